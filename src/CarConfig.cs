@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class CarConfig
+{
+	public Car[] CAR { get; set; }
+}

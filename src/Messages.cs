@@ -1,0 +1,72 @@
+using UnityEngine;
+using System;
+
+/// <summary>
+/// Chat or friend message; strength is a field.
+/// </summary>
+public class Messages {
+	
+	public int strength;
+	
+    public Messages() { }
+
+    public string mid { get; set; }
+
+    public string related_mid { get; set; }
+
+    public string type { get; set; }
+
+    public string sender { get; set; }
+
+    public string sender_name { get; set; }
+
+    public string rcpt { get; set; }
+
+    public string rcpt_name { get; set; }
+
+    public string title { get; set; }
+
+    public string body { get; set; }
+	
+	/// <summary>
+	/// localTime holds the time, and created is worked out from it.
+	/// </summary>
+	public DateTime localTime{
+		get;
+		set;
+	}
+
+    /// <summary>
+    /// created is read as milliseconds but returned as seconds, so a round trip does not give back
+    /// the same number.
+    /// </summary>
+    public long created {
+		get{
+			// Example: a localTime 5000 ms after the local epoch reads back as 5.
+			return (long)(localTime-new DateTime(1970,1,1).ToLocalTime()).TotalSeconds;
+		}
+		set{
+			// The epoch is built without a kind and then changed to local time, so the offset
+			// depends on the device time zone.
+			localTime = new DateTime(1970,1,1);
+			localTime = localTime.ToLocalTime();
+			localTime = localTime.AddMilliseconds(value);
+		}
+	}
+
+    public int gender { get; set; }
+
+    public int avatar { get; set; }
+
+    public string carname { get; set; }
+
+    public string carScale { get; set; }
+
+    public string initScale { get; set; }
+
+    public string carPrefab { get; set; }
+
+    public string chenghaoname { get; set; }
+
+    public int chenghaolevel { get; set; }
+}

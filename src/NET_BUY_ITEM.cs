@@ -1,0 +1,35 @@
+/// <summary>
+/// 购买道具
+/// </summary>
+public class NET_BUY_ITEM
+{
+    /// <summary>
+    /// Player buying the item.
+    /// </summary>
+    public string uid { get; set; }//player id
+    /// <summary>
+    /// Source, either from an item or from a purchase.
+    /// </summary>
+    public string type { get; set; }//数据来源：道具 购买
+    /// <summary>
+    /// Item ids; each lines up with the same index in count.
+    /// </summary>
+    public string[] informationids { get; set; }//物品ID
+    /// <summary>
+    /// Quantity for the id at the same index in informationids.
+    /// </summary>
+    public int[] count { get; set; }//物品数量
+    /// <summary>
+    /// Marks a reply that is split into several packets.
+    /// </summary>
+    public bool splitData { get; set; }
+
+    /// <summary>
+    /// Plain integer result code.
+    /// </summary>
+    public int result { set; get; }
+    /// <summary>
+    /// Text message returned with the result.
+    /// </summary>
+    public string text { set; get; }
+}

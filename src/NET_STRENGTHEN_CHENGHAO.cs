@@ -1,0 +1,6 @@
+/// <summary>
+/// 强化称号
+/// </summary>
+public class NET_STRENGTHEN_CHENGHAO
+{ 
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// 强化道具
+/// </summary>
+public class NET_STRENGTHEN_ITEM
+{
+
+}

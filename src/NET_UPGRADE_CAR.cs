@@ -1,0 +1,34 @@
+/// <summary>
+/// 升级（提升星级）
+/// </summary>
+public class NET_UPGRADE_CAR
+{
+    /// <summary>
+    /// Player raising the star level.
+    /// </summary>
+    public string uid { get; set; }//player id
+    /// <summary>
+    /// Source of the upgrade, either from an item or from a purchase.
+    /// </summary>
+    public string type { get; set; }//数据来源：道具 购买
+    /// <summary>
+    /// Item ids; each lines up with the same index in count.
+    /// </summary>
+    public string[] informationids { get; set; }//物品ID
+    /// <summary>
+    /// Quantity for the id at the same index in informationids.
+    /// </summary>
+    public int[] count { get; set; }//物品数量
+    /// <summary>
+    /// Marks a reply that is split into several packets.
+    /// </summary>
+    public bool splitData { get; set; }
+    /// <summary>
+    /// Outcome of the upgrade.
+    /// </summary>
+    public HResult result { set; get; }
+    /// <summary>
+    /// Car state after the upgrade.
+    /// </summary>
+    public UserPcar car { set; get; }
+}

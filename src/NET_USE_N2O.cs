@@ -1,0 +1,34 @@
+/// <summary>
+/// 使用n2o
+/// </summary>    
+public class NET_USE_N2O
+{
+    /// <summary>
+    /// Player using the nitro.
+    /// </summary>
+    public string uid { get; set; }//player id
+    /// <summary>
+    /// Source, either from an item or from a purchase.
+    /// </summary>
+    public string type { get; set; }//数据来源：道具 购买
+    /// <summary>
+    /// Item ids; each lines up with the same index in count.
+    /// </summary>
+    public string[] informationids { get; set; }//物品ID
+    /// <summary>
+    /// Quantity for the id at the same index in informationids.
+    /// </summary>
+    public int[] count { get; set; }//物品数量
+    /// <summary>
+    /// Marks a reply that is split into several packets.
+    /// </summary>
+    public bool splitData { get; set; }
+    /// <summary>
+    /// Outcome of the request.
+    /// </summary>
+    public HResult result { set; get; }
+    /// <summary>
+    /// Nitro state after use.
+    /// </summary>
+    public UserN2O n2o { get; set; }
+}

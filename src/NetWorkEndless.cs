@@ -1,0 +1,170 @@
+public class NetWorkEndless : NetWorkView, INetworkProcessor
+{
+    private static NetWorkEndless _defaultCenter;
+    public string HelpID;
+    public bool isHelp;
+    public string ToolID;
+    public NetWorkEndless()
+    {
+        // Each command id is tied to the request method that sends it, so NetWorkingNew(id,
+        // callback) can send the request and route its reply to the callback.
+        _dic.Add(2501, Enter);
+        _dic.Add(2502, GetRank);
+        _dic.Add(2507, GetChallengeFriendList);
+        _dic.Add(2508, GetSysRecommend);
+        _dic.Add(2510, SeleteChallengeFriend);
+        _dic.Add(2503, GetChallengeUserProps);
+        _dic.Add(2504, BuyChallengeProps);
+        _dic.Add(2505, ExtractionChallengeProps);
+    }
+
+    /// <summary>
+    /// Lazily created single instance; Clean clears it so the next call builds a new one with a
+    /// fresh handler table.
+    /// </summary>
+    public static NetWorkEndless DefaultCenter()
+    {
+        if (_defaultCenter == null)
+        {
+            _defaultCenter = new NetWorkEndless();
+        }
+        return _defaultCenter;
+    }
+
+    /// <summary>
+    /// Unregisters before dropping the instance so the socket never keeps calling Process on a
+    /// discarded object.
+    /// </summary>
+    public void Clean()
+    {
+        NetWorkUnregister();
+        HelpID = string.Empty;
+        ToolID = string.Empty;
+        _defaultCenter = null;
+    }
+
+    // 开始挑战
+    public void Enter()
+    {
+        NET_RACEREQ req = new NET_RACEREQ();
+        req.uid = StaticInfo.Setting.pn.uid;
+        CSocketNetwork.sharedNetwork.Send(2501, req);
+    }
+
+    // 排行榜
+    public void GetRank()
+    {
+        ChallengeRequest req = new ChallengeRequest();
+        req.uid = StaticInfo.Setting.pn.uid;
+        // Asks for the first 30 leaderboard entries, counting from 1.
+        req.start = 1;
+        req.end = 30;
+        CSocketNetwork.sharedNetwork.Send(2502, req);
+    }
+
+    // 获取好友列表
+    public void GetChallengeFriendList()
+    {
+        NET_RACEREQ req = new NET_RACEREQ();
+        req.uid = StaticInfo.Setting.pn.uid;
+        CSocketNetwork.sharedNetwork.Send(2507, req);
+    }
+
+    //系统推荐
+    public void GetSysRecommend()
+    {
+        NET_RACEREQ req = new NET_RACEREQ();
+        req.uid = StaticInfo.Setting.pn.uid;
+        CSocketNetwork.sharedNetwork.Send(2508, req);
+    }
+    
+    //选择助战好友
+    public void SeleteChallengeFriend()
+    {
+        ChallengeRequest req = new ChallengeRequest();
+        req.uid = StaticInfo.Setting.pn.uid;
+        // HelpID and isHelp must be set before this call; isHelp false asks the server to drop the
+        // helper rather than choose it.
+        req.taid = HelpID;
+        req.choose = isHelp;
+        CSocketNetwork.sharedNetwork.Send(2510, req);
+    }
+
+    public void GetChallengeUserProps()
+    {
+        NET_RACEREQ req = new NET_RACEREQ();
+        req.uid = StaticInfo.Setting.pn.uid;
+        CSocketNetwork.sharedNetwork.Send(2503, req);
+    }
+
+    public void BuyChallengeProps()
+    {
+        ChallengeRequest req = new ChallengeRequest();
+        req.uid = StaticInfo.Setting.pn.uid;
+        req.itemid = ToolID;
+        // Buys one unit of the item named by ToolID, which must be set first.
+        req.itemValue = 1;
+        CSocketNetwork.sharedNetwork.Send(2504, req);
+    }
+
+    public void ExtractionChallengeProps()
+    {
+        NET_RACEREQ req = new NET_RACEREQ();
+        req.uid = StaticInfo.Setting.pn.uid;
+        CSocketNetwork.sharedNetwork.Send(2505, req);
+    }
+
+    /// <summary>
+    /// Always reports enabled; the setter ignores the value.
+    /// </summary>
+    public bool Enabled
+    {
+        get
+        {
+            return true;
+        }
+
+        set
+        {
+        }
+    }
+
+    /// <summary>
+    /// Returns true only for the endless-mode commands it decodes, so other replies go on to other
+    /// processors.
+    /// </summary>
+    public bool Process(CSocketMsg msg)
+    {
+        switch (msg.Header.Cmd)
+        {
+            case 2501:
+            case 2502:
+            case 2507:
+            case 2508:
+            case 2510:
+                // Rank, friend, recommend, select and enter replies share the ChallengeRespone
+                // shape; each handled reply also closes the waiting indicator.
+                _event(msg.ToObject<ChallengeRespone>());
+                NetworkMono.CloseWait();
+                return true;
+            case 2503:
+            case 2504:
+            case 2505:
+                // Item list, buy and extract replies decode as ChallengeItemInfo instead.
+                _event(msg.ToObject<ChallengeItemInfo>());
+                NetworkMono.CloseWait();
+                return true;
+        }
+        return false;
+    }
+
+    public void NetWorkRegister()
+    {
+        CSocketNetwork.sharedNetwork.RegisterNetworkProcessor(this);
+    }
+
+    public void NetWorkUnregister()
+    {
+        CSocketNetwork.sharedNetwork.UnregisterNetworkProcessor(this);
+    }
+}

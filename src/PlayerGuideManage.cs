@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class PlayerGuideManage : MonoBehaviour {
+
+	public PlayerGuideManage()
+	{
+
+	}
+	
+}

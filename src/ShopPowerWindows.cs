@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// Holds no members; only the class exists.
+/// </summary>
+public class ShopPowerWindows : MonoBehaviour {
+}

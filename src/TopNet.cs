@@ -1,0 +1,20 @@
+using UnityEngine;
+using protocol.constant;
+using com.nucleus.net.messages;
+
+
+/// <summary>
+/// Empty behaviour; it does nothing at run time.
+/// </summary>
+public class TopNet : MonoBehaviour {
+	
+	// Use this for initialization
+	void Start () {
+		
+	}
+	
+	// Update is called once per frame
+	void Update () {
+
+	}
+}

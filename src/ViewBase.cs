@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class ViewBase : MonoBehaviour
+{
+    void Start()
+    {
+	}
+
+    void Update()
+    {
+	}
+}

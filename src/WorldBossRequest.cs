@@ -1,0 +1,5 @@
+public class WorldBossRequest
+{
+    public string uid;
+    public string data;
+}
