@@ -1,6 +1,7 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
+using LitJson;
 
 /// <summary>
 /// Scene-wide store of the AI profiles, parsed once in Awake from the assigned text asset.

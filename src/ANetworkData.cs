@@ -13,6 +13,19 @@ public abstract class ANetworkData
 {
     public delegate void ConnectedResult(short cmd, NetState code, object data);
 
+    /// <summary>
+    /// Replies a ConnectedResult callback tells apart by cmd, under the command numbers of CMD.
+    /// </summary>
+    public enum CMDLIST
+    {
+        Load_Download_Resp = CMD.CMD_DOWNLOAD,
+        User_Tutorlevel_Get_Resp = CMD.CMD_TUTORLEVEL_GET,
+        User_Tutorlevel_Get_Resp2 = CMD.CMD_GETNEWHANDGUIDE,
+        Challenge_ResultLevel_Resp = CMD.CMD_CHALLENGEPASSCHECKPOINT,
+        Challenge_rank_resp = CMD.CMD_GETRANK,
+        Load_LEVELOPEN_Resp = CMD.CMD_GETOPENCHAPTERFINISH,
+    }
+
     private ConnectedResult connectedResult;
 
     private object data;

@@ -1,5 +1,5 @@
 using UnityEngine;
-using SimpleJSON;
+using LitJson;
 
 /// <summary>
 /// GetAchievement always returns null here, so the getters return empty strings or 0.

@@ -37,7 +37,7 @@ public class AchievementScript : MonoBehaviour,INetworkProcessor
 	{
 		switch(msg.Header.Cmd)
 		{
-			case (short)NetCmdDef.GETACHIEVEMENAWARD:
+			case (short)CMD.CMD_GETACHIEVEMENTSAWARD:
 				AchievementResult ar = msg.ToObject<AchievementResult>();
 				// A nonzero result leaves the list and counters untouched, but SetCanClick still
 				// runs below so the click lock is always released.
@@ -74,12 +74,12 @@ public class AchievementScript : MonoBehaviour,INetworkProcessor
 					{
 						if(StaticInfo.DailyTaskNum <= 0)
 						{
-							CompleteTipHandle.Instance().SetTipActive((int)CompleteTipHandle.ViewIndex.PLAYER_INDEX_MODIFY,false);
+							CompleteTipHandle.Instance().SetTipActive(CompleteTipHandle.STATE_MAIN_TASK,false);
 						}
 						else
 						{
-							CompleteTipHandle.Instance().SetTipActive((int)CompleteTipHandle.ViewIndex.PLAYER_INDEX_MODIFY,true);
-							CompleteTipHandle.Instance().SetValue((int)CompleteTipHandle.ViewIndex.PLAYER_INDEX_MODIFY,StaticInfo.DailyTaskNum);
+							CompleteTipHandle.Instance().SetTipActive(CompleteTipHandle.STATE_MAIN_TASK,true);
+							CompleteTipHandle.Instance().SetValue(CompleteTipHandle.STATE_MAIN_TASK,StaticInfo.DailyTaskNum);
 						}
 					}
 					
@@ -89,11 +89,11 @@ public class AchievementScript : MonoBehaviour,INetworkProcessor
 					
 					if(StaticInfo.Achievement <= 0)
 					{
-						CompleteTipHandle.Instance().SetTipActive((int)CompleteTipHandle.ViewIndex.PLAYER_INDEX_MESSAGESHOW,false);
+						CompleteTipHandle.Instance().SetTipActive(CompleteTipHandle.STATE_ACHIEVEMENT,false);
 					}
 					else
                     {
-						CompleteTipHandle.Instance().SetValue((int)CompleteTipHandle.ViewIndex.PLAYER_INDEX_MESSAGESHOW,StaticInfo.Achievement);
+						CompleteTipHandle.Instance().SetValue(CompleteTipHandle.STATE_ACHIEVEMENT,StaticInfo.Achievement);
 					}
 				}
 				// Delay lets the slide-out animation finish before the cover is lifted and another
@@ -179,11 +179,11 @@ public class AchievementScript : MonoBehaviour,INetworkProcessor
 	/// </summary>
 	private void onNetworkCallBack(short cmd, NetState code, object data)
 	{
-		if(code == NetState.RES_SUCCESS)
+		if(code == NetState.ConnectionSuccess)
 		{
 			switch (cmd)
 			{ 
-				case (short)NetCmdDef.GETACHIEVEMENAWARD:
+				case (short)CMD.CMD_GETACHIEVEMENTSAWARD:
 		         AchievementResult ar = (AchievementResult)data;
 		         if(ar.result.result == 0){
 					StaticInfo.UIMusicSource.PlayEffect(49);
@@ -212,22 +212,22 @@ public class AchievementScript : MonoBehaviour,INetworkProcessor
 					
 					if(StaticInfo.DailyTaskNum <= 0)
 					{
-						CompleteTipHandle.Instance().SetTipActive((int)CompleteTipHandle.ViewIndex.PLAYER_INDEX_MODIFY,false);
+						CompleteTipHandle.Instance().SetTipActive(CompleteTipHandle.STATE_MAIN_TASK,false);
 					}
 					else
 					{
-						CompleteTipHandle.Instance().SetTipActive((int)CompleteTipHandle.ViewIndex.PLAYER_INDEX_MODIFY,true);
-						CompleteTipHandle.Instance().SetValue((int)CompleteTipHandle.ViewIndex.PLAYER_INDEX_MODIFY,StaticInfo.DailyTaskNum);
+						CompleteTipHandle.Instance().SetTipActive(CompleteTipHandle.STATE_MAIN_TASK,true);
+						CompleteTipHandle.Instance().SetValue(CompleteTipHandle.STATE_MAIN_TASK,StaticInfo.DailyTaskNum);
 					}
 					StaticInfo.Achievement--;
 					
 					if(StaticInfo.Achievement <= 0)
 					{
-						CompleteTipHandle.Instance().SetTipActive((int)CompleteTipHandle.ViewIndex.PLAYER_INDEX_MESSAGESHOW,false);
+						CompleteTipHandle.Instance().SetTipActive(CompleteTipHandle.STATE_ACHIEVEMENT,false);
 					}
 					else
                     {
-						CompleteTipHandle.Instance().SetValue((int)CompleteTipHandle.ViewIndex.PLAYER_INDEX_MESSAGESHOW,StaticInfo.Achievement);
+						CompleteTipHandle.Instance().SetValue(CompleteTipHandle.STATE_ACHIEVEMENT,StaticInfo.Achievement);
 					}
 				}
 				Invoke("SetCanClick",0.9f);
@@ -456,12 +456,12 @@ public class AchievementScript : MonoBehaviour,INetworkProcessor
 		// from DailyTaskNum.
 		StaticInfo.TaskNum = StaticInfo.DailyTaskNum-StaticInfo.Achievement;
 		if(StaticInfo.TaskNum > 0)
-			CompleteTipHandle.Instance().InitTip((int)CompleteTipHandle.ViewIndex.PLAYER_INDEX_GIFT_SEND,StaticInfo.TaskNum,SwithBtns[0].gameObject,new Vector2(76,24),25);
+			CompleteTipHandle.Instance().InitTip(CompleteTipHandle.STATE_DAILY_TASK,StaticInfo.TaskNum,SwithBtns[0].gameObject,new Vector2(76,24),25);
 	}
 	private void SetAchievementTip()
 	{
 		if(StaticInfo.Achievement > 0)
-			CompleteTipHandle.Instance().InitTip((int)CompleteTipHandle.ViewIndex.PLAYER_INDEX_MESSAGESHOW,StaticInfo.Achievement,SwithBtns[1].gameObject,new Vector2(76,24),25);
+			CompleteTipHandle.Instance().InitTip(CompleteTipHandle.STATE_ACHIEVEMENT,StaticInfo.Achievement,SwithBtns[1].gameObject,new Vector2(76,24),25);
 	}
 	
 	/// <summary>
@@ -502,7 +502,7 @@ public class AchievementScript : MonoBehaviour,INetworkProcessor
 		AchievementRequest ar = new AchievementRequest();
 		ar.uid = uid;
 		ar.achievementId = achievementId;
-		CSocketNetwork.sharedNetwork.Send((short)NetCmdDef.GETACHIEVEMENAWARD, ar);
+		CSocketNetwork.sharedNetwork.Send((short)CMD.CMD_GETACHIEVEMENTSAWARD, ar);
 		return true;
 	}
 	#endregion 网络请求

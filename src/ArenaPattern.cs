@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using som;
 using System;
 
 /// <summary>
@@ -114,7 +113,7 @@ public class ArenaPattern : GamePattern, INetworkProcessor
     {
         if (Input.GetKey(KeyCode.K))
         {
-            otherCarControl.carStatus.curStatus = RaceConfig.Car.Status.Dead;
+            otherCarControl.carStatus.curStatus = (int)CarStatus.status.Die;
         }
     }
 
@@ -193,7 +192,7 @@ public class ArenaPattern : GamePattern, INetworkProcessor
         brain.uiLogic.infoUIManage.MyGamingBegin.SetInActiveTask();
         StaticInfo.IsBeginEffectCamera = true;
         StaticInfo.IsBeginOperationStatus = false;
-        brain.CreateOriginPoint();
+        brain.CreateOriginPoint(5f);
         // With exactly two cars the player starts shown as second until the first ranking sort
         // runs.
         brain.playerRankNum = 2;
@@ -303,11 +302,11 @@ public class ArenaPattern : GamePattern, INetworkProcessor
         {
             return true;
         }
-        if (carControl.carStatus.curStatus == RaceConfig.Car.Status.Dead)
+        if (carControl.carStatus.curStatus == (int)CarStatus.status.Die)
         {
             return true;
         }
-        if (otherCarControl.carStatus.curStatus == RaceConfig.Car.Status.Dead)
+        if (otherCarControl.carStatus.curStatus == (int)CarStatus.status.Die)
         {
             killName = ArenaConfig.ArenaPlayerInfo.user.nickName;
             return true;
@@ -324,12 +323,12 @@ public class ArenaPattern : GamePattern, INetworkProcessor
         brain.isGameEnd = true;
         // The time scale is put back to normal, so the end sequence and panel run in real time.
         Time.timeScale = 1;
-        if (otherCarControl.carStatus.curStatus == RaceConfig.Car.Status.Dead)
+        if (otherCarControl.carStatus.curStatus == (int)CarStatus.status.Die)
         {
             this.isGameWin = true;
         }
         if (!isGameWin
-            && carControl.carStatus.curStatus != RaceConfig.Car.Status.Dead
+            && carControl.carStatus.curStatus != (int)CarStatus.status.Die
             && curGameTime <= modelArena.WinTime)
         {
             if (carControl.transform.position.z >= otherCarControl.transform.position.z)
@@ -410,7 +409,7 @@ public class ArenaPattern : GamePattern, INetworkProcessor
     void response(short cmd, NetState code, object data)
     {
         NetworkMono.CloseWait();
-        if (code == NetState.SUCCESS)
+        if (code == NetState.ConnectionSuccess)
         {
             switch (cmd)
             {

@@ -265,8 +265,8 @@ public class ArmsCheckJump : MonoBehaviour
     {
         if (other.gameObject.name.Equals("PropWeapon"))
         {
-            // Only the girl-controlled car counts weapon pickups in the game log.
-            if (carContorl.carType == CarControl.CarType.GirlContorl)
+            // Only the player's car counts weapon pickups in the game log.
+            if (carContorl.carType == CarControl.CarType.Player)
             {
                 carContorl.gamelog.weapon_gain++;
             }

@@ -464,7 +464,7 @@ public class BossControl : MonoBehaviour, INetworkProcessor {
         case CMD.CMD_HITBOSS:
             UploadingTotalSubHpCallBack();
             return true;
-        case CMD.CMD_RACEREQ:  
+        case CMD.CMD_COPYDEAD:  
             // The race request reply is the cue to send the end-of-boss log.
             EndBOSS(StaticInfo.Setting.Uid,brain.P2Log());
             return true;
@@ -523,7 +523,7 @@ public class BossControl : MonoBehaviour, INetworkProcessor {
         UnityEngine.Debug.LogError("@@@@@@@@@@@@@CopyDead");
         NET_RACEREQ request = new NET_RACEREQ();
         request.uid = uid;
-        CSocketNetwork.sharedNetwork.Send((int)CMD.CMD_RACEREQ, request);
+        CSocketNetwork.sharedNetwork.Send((int)CMD.CMD_COPYDEAD, request);
         return true;
     }
 
@@ -568,12 +568,12 @@ public class BossControl : MonoBehaviour, INetworkProcessor {
     }
 
     /// <summary>
-    /// Reply handler in the TheNet callback style. NetState.NON means success. On failure, a retry
+    /// Reply handler in the TheNet callback style. NetState.ConnectionSuccess means success. On failure, a retry
     /// frame re-sends the matching request through ResetUpdate2 or ResetUpdate3.
     /// </summary>
     private void CallBack(short cmd, NetState code, object data)
     {
-        if (code == NetState.NON)
+        if (code == NetState.ConnectionSuccess)
         {
             switch (cmd)
             {
@@ -586,7 +586,7 @@ public class BossControl : MonoBehaviour, INetworkProcessor {
                 case CMD.CMD_HITBOSS:
                     UploadingTotalSubHpCallBack();
                     break;
-                case CMD.CMD_RACEREQ:
+                case CMD.CMD_COPYDEAD:
                     // Same chain as Process: a successful race request is followed by the
                     // end-of-boss upload.
                     TheNet.CreateTheNet(CallBack).EndBOSS(StaticInfo.Setting.Uid, brain.P2Log());
@@ -603,7 +603,7 @@ public class BossControl : MonoBehaviour, INetworkProcessor {
                 case CMD.CMD_ENDBOSS:
                     NetworkMonoTip.ShowFrame(code, ResetUpdate2);
                     break;
-                case CMD.CMD_RACEREQ:
+                case CMD.CMD_COPYDEAD:
                     NetworkMonoTip.ShowFrame(code, ResetUpdate3);
                     break;
             }
@@ -1772,7 +1772,7 @@ public class BossControl : MonoBehaviour, INetworkProcessor {
                 break;
         }
         
-        if (carContorl.carStatus.curStatus == CarStatus.Status.Die || curHp <= 0) {
+        if (carContorl.carStatus.curStatus == (int)CarStatus.status.Die || curHp <= 0) {
             ResetAllState();
             if (curType == Type.Charge) {
                 curType = Type.Common;
@@ -1821,7 +1821,7 @@ public class BossControl : MonoBehaviour, INetworkProcessor {
     /// </summary>
     public void CarSpeedChange()
     {
-        if (carContorl.carStatus.curStatus == CarStatus.Status.Die) {
+        if (carContorl.carStatus.curStatus == (int)CarStatus.status.Die) {
             return;
         }
 
@@ -2060,7 +2060,7 @@ public class BossControl : MonoBehaviour, INetworkProcessor {
     /// </summary>
     public bool CheckAngerFinishFire() {
         if ((curType == Type.Common) && bossAnim.isFinishAni && isFinishCharge && bossWeapon.isFinishGuidedMissile && bossWeapon.isFinishLaserGun && bossWeapon.isFinishNpc 
-        && bossWeapon.isFinishMine && bossWeapon.isFinishGatlingGun && GetIsFinishJumpHit() && GetIsFinishPlasmaAction() && GetIsFinishEruptionAction() && carContorl.carStatus.curStatus != CarStatus.Status.Die ) {
+        && bossWeapon.isFinishMine && bossWeapon.isFinishGatlingGun && GetIsFinishJumpHit() && GetIsFinishPlasmaAction() && GetIsFinishEruptionAction() && carContorl.carStatus.curStatus != (int)CarStatus.status.Die ) {
             return true;
         }
         return false;
@@ -2072,7 +2072,7 @@ public class BossControl : MonoBehaviour, INetworkProcessor {
     /// <returns></returns>
     public bool IsFinishFire() {
         if ((curType == Type.Common) && bossAnim.isFinishAni && isFinishCharge && bossWeapon.isFinishGuidedMissile && bossWeapon.isFinishLaserGun && bossWeapon.isFinishNpc 
-        && bossWeapon.isFinishMine && bossWeapon.isFinishGatlingGun && GetIsFinishJumpHit() && GetIsFinishPlasmaAction() && GetIsFinishEruptionAction() && carContorl.carStatus.curStatus != CarStatus.Status.Die 
+        && bossWeapon.isFinishMine && bossWeapon.isFinishGatlingGun && GetIsFinishJumpHit() && GetIsFinishPlasmaAction() && GetIsFinishEruptionAction() && carContorl.carStatus.curStatus != (int)CarStatus.status.Die 
         && curAngerType == AngerType.Wait && bossAnim.isEndEnter && executeManager.IsOverExexuteSkillAction())
         {
             return true;
@@ -3057,7 +3057,7 @@ public class BossControl : MonoBehaviour, INetworkProcessor {
     /// 死亡减去怒气
     /// </summary>
     private void DieSubAnger() {
-        if (brain.carContorl.carStatus.curStatus == CarStatus.Status.Die) {
+        if (brain.carContorl.carStatus.curStatus == (int)CarStatus.status.Die) {
             dieSubAngerTime += Time.deltaTime;
             if (dieSubAngerTime >= 1) {
                 brain.carContorl.bossPlay.anger -= secondSubAnger;

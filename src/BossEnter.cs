@@ -23,12 +23,12 @@ public class BossEnter
     {
         // isFinish is set only for the boss reply. Failures show a frame whose retry sends the
         // request again.
-        if (code == NetState.STATE_SUCCESS)
+        if (code == NetState.ConnectionSuccess)
         {
             NetworkMono.CloseWait();
             switch (cmd)
             {
-            case CMD.DRAGONBOAT_BOSS:
+            case CMD.CMD_BEGINBOSS:
                 isFinish = true;
                 break;
             }

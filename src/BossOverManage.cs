@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
-using ANetworkData;
+using static ANetworkData;
 using System;
 
 /// <summary>
@@ -52,16 +52,16 @@ public class BossOverManage : MonoBehaviour, INetworkProcessor
 
         switch (msg.Header.Cmd)
         {
-            case (short)PTCode.ServerTime:
+            case (short)CMD.CMD_SERVERTIME:
                 NET_SERVERTIME netServerTime = msg.ToObject<NET_SERVERTIME>();
                 updataServerTime(netServerTime);
                 return true;
-            case (short)PTCode.CopyCD:
+            case (short)CMD.CMD_COPYCDINFO:
                 NET_COPYCDINFO copCDInfo = msg.ToObject<NET_COPYCDINFO>();
                 getBossOverInfo_Net(copCDInfo);
                 return true;
             //开始游戏    
-            case (short)PTCode.Race:
+            case (short)CMD.CMD_BEGINBOSS:
                 BossRespone bossCoin = msg.ToObject<BossRespone>();
                 beginBoss_Net(bossCoin);
                 return true;
@@ -292,7 +292,7 @@ public class BossOverManage : MonoBehaviour, INetworkProcessor
     public bool ServerTime()
     {
         NET_SERVERTIME msg = new NET_SERVERTIME();
-        CSocketNetwork.sharedNetwork.Send((short)PTCode.ServerTime, msg);
+        CSocketNetwork.sharedNetwork.Send((short)CMD.CMD_SERVERTIME, msg);
         return true;
     }
     //发送查询boss结算协议
@@ -300,7 +300,7 @@ public class BossOverManage : MonoBehaviour, INetworkProcessor
     {
         NET_RACEREQ msg = new NET_RACEREQ();
         msg.uid = uid;
-        CSocketNetwork.sharedNetwork.Send((short)PTCode.CopyCD, msg);
+        CSocketNetwork.sharedNetwork.Send((short)CMD.CMD_COPYCDINFO, msg);
         return true;
     }
     //发送开始游戏协议
@@ -309,7 +309,7 @@ public class BossOverManage : MonoBehaviour, INetworkProcessor
         BossRespone msg = new BossRespone();
         msg.uid = uid;
         msg.racetype = UriUtil.RACE_TYPE[3];
-        CSocketNetwork.sharedNetwork.Send((short)PTCode.Race, msg);
+        CSocketNetwork.sharedNetwork.Send((short)CMD.CMD_BEGINBOSS, msg);
         return true;
     }
 }

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using som;
 using System;
 
 /// <summary>
@@ -154,7 +153,7 @@ public class BossPattern : GamePattern, INetworkProcessor
         CreateRoadLogic();
         if (!brain.isGameEnd)
         {
-            if (brain.carContorl.carStatus.curStatus != RaceConfig.Car.Status.Dead)
+            if (brain.carContorl.carStatus.curStatus != (int)CarStatus.status.Die)
             {
                 brain.createObj.BossPatternCreateObj();
             }
@@ -239,7 +238,7 @@ public class BossPattern : GamePattern, INetworkProcessor
     #region 复活回调
     private void CallBack(short cmd, NetState state, object obj)
     {
-        if (state == NetState.SUCCESS)
+        if (state == NetState.ConnectionSuccess)
         {
             switch (cmd)
             {
@@ -320,7 +319,7 @@ public class BossPattern : GamePattern, INetworkProcessor
             ChangeRandRoadType(RandRoadType.Common);
             // A new common road name is chosen each time a common stretch begins, and it is reused
             // for every piece in that stretch.
-            randRoadCommonName = brain.createRoad.SetDIYRoadOdds(100);
+            randRoadCommonName = brain.createRoad.SetDIYRoadOdds(100, 0);
             isInitRandRoad = false;
         }
         switch (curRandRoadType)
@@ -354,7 +353,7 @@ public class BossPattern : GamePattern, INetworkProcessor
                 else
                 {
                     ChangeRandRoadType(RandRoadType.Common);
-                    randRoadCommonName = brain.createRoad.SetDIYRoadOdds(100);
+                    randRoadCommonName = brain.createRoad.SetDIYRoadOdds(100, 0);
                 }
                 break;
         }

@@ -49,7 +49,7 @@ public class BossPlaneContorl : MonoBehaviour
         // The plane starts 5 units behind the car at height 3, then climbs and moves ahead.
         planeZ = -5;
         planeY = 3;
-        StaticInfo.GamingMusicSource.PlayEffect((int)MiderelEngine.AudioType.Hero_Skill_Pass, false);
+        StaticInfo.GamingMusicSource.PlayEffect(39, false);
     }
 
     void FixedUpdate()

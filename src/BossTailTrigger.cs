@@ -155,7 +155,7 @@ public class BossTailTrigger : MonoBehaviour
             if (cc != null)
             {
                 //自己碰撞boss;
-                if (cc.carType == CarControl.CarType.PLAYER
+                if (cc.carType == CarControl.CarType.Player
                     && bossControl.specialReboundCount == 0)
                 {
                     bossControl.specialReboundCount = 1;

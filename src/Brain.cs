@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
+using LitJson;
 
 public class Brain : MonoBehaviour
 {
@@ -1052,7 +1053,7 @@ public class Brain : MonoBehaviour
 		this.barrierLists.Clear();
 	}
 	
-	public void CreateCanPickUpWeapon(int randId, float posZ, float posY)
+	public void CreateCanPickUpWeapon(int randId, float posZ, float posY = 0f)
 	{
 		GamePrefabsLoad.LoadAllPrefabs(this, new string[]
 		{
@@ -1163,7 +1164,7 @@ public class Brain : MonoBehaviour
 	/// Returns null for the same reason: the fire is created only once its prefab has loaded.
 	/// Without item data its hp is set to 1.
 	/// </summary>
-	public BarrierControl CreateSeaFireBarrier(int randId,  float posZ,  ModelItemProperty itemPropertyModel)
+	public BarrierControl CreateSeaFireBarrier(int randId,  float posZ,  ModelItemProperty itemPropertyModel = null)
 	{
 		string path = "SeaFireBarrier";
 		GamePrefabsLoad.LoadAllPrefabs(this, new string[]
@@ -1351,7 +1352,7 @@ public class Brain : MonoBehaviour
 		} );
 	}
 	
-	public void CreateBarrier(int barId,  int randId,  float posZ,  GameObject parent,  ModelItemProperty mip = null)
+	public void CreateBarrier(int barId,  int randId,  float posZ,  GameObject parent = null,  ModelItemProperty mip = null)
 	{
 		GamePrefabsLoad.LoadAllPrefabs(this, new string[]
 		{
@@ -1383,7 +1384,7 @@ public class Brain : MonoBehaviour
 		} );
 	}
 	
-	public void CreateAcceleratingRibbon(int randId,  float posZ,  GameObject parent)
+	public void CreateAcceleratingRibbon(int randId,  float posZ,  GameObject parent = null)
 	{
 		GamePrefabsLoad.LoadAllPrefabs(this, new string[]
 		{
@@ -1409,7 +1410,7 @@ public class Brain : MonoBehaviour
 		} );
 	}
 	
-	public void CreateDecelerationStrip(int randId,  float posZ,  GameObject parent)
+	public void CreateDecelerationStrip(int randId,  float posZ,  GameObject parent = null)
 	{
 		GamePrefabsLoad.LoadAllPrefabs(this, new string[]
 		{
@@ -1458,7 +1459,7 @@ public class Brain : MonoBehaviour
 		} );
 	}
 	
-	public void CreateSlope(int randSlopeType,  int randId,  float posZ,  GameObject parent)
+	public void CreateSlope(int randSlopeType,  int randId,  float posZ,  GameObject parent = null)
 	{
 		// Slopes are skipped on the named road pieces and whenever the road has auto-wheel
 		// sections on either side.
@@ -1784,7 +1785,7 @@ public class Brain : MonoBehaviour
 		} );
 	}
 	
-	public void CreateGoods(string fileName,  int randId,  float posZ,  float posY,  GameObject parent)
+	public void CreateGoods(string fileName,  int randId,  float posZ,  float posY = 0f,  GameObject parent = null)
 	{
 		if (this.carContorl.gamelog.isCareerPlay() || this.carContorl.gamelog.isEndlessPlay())
 		{

@@ -77,7 +77,7 @@ public class BrakingKiller : MonoBehaviour
             var otherControl = carTransform.parent.GetComponent<CarControl>();
             // Only the two AI car types can be disrupted; other car types are passed over.
             if (otherControl.carType != CarControl.CarType.AINPC &&
-                otherControl.carType != CarControl.CarType.AIPlayer)
+                otherControl.carType != CarControl.CarType.AINPC)
             {
                 return;
             }

@@ -47,7 +47,7 @@ public class CLoginNET : MonoBehaviour,INetworkProcessor
 	{
 		switch (msg.Header.Cmd)
 		{
-			case (int)GySocket.LOGIN:
+			case (int)CMD.CMD_ADDUSER:
 			{
 				NET_ADDUSER login = msg.ToObject<NET_ADDUSER>();
 
@@ -310,7 +310,7 @@ public class CLoginNET : MonoBehaviour,INetworkProcessor
 				isStartnow=true;
 				return false;
 			}
-			case (int)GySocket.GETACHIEVEMENTS:
+			case (int)CMD.CMD_GETACHIEVEMENTS:
 			{
 				
 				AchievementInfo achievementInfo = msg.ToObject<AchievementInfo>();
@@ -327,7 +327,7 @@ public class CLoginNET : MonoBehaviour,INetworkProcessor
 			}
 			
 
-			case (int)GySocket.GET_CDTIME:
+			case (int)CMD.CMD_GET_CD_LIST:
 				{
 					
 					StrengthCDTimeList ListcdTime = msg.ToObject<StrengthCDTimeList>();
@@ -353,7 +353,7 @@ public class CLoginNET : MonoBehaviour,INetworkProcessor
 					return false;
 
 				}
-			case (int)GySocket.GETMAIL:
+			case (int)CMD.CMD_GETUSERMAIL:
 			{
 				
 				UserSystemMailInfo mList = msg.ToObject<UserSystemMailInfo>();
@@ -362,7 +362,7 @@ public class CLoginNET : MonoBehaviour,INetworkProcessor
 				SendNum++;
 				return false;
 			}
-			case (int)SID.SID_SID:
+			case (int)CMD.CMD_SERVERLIST:
 			{
 				NET_SERVERLIST SLmsg = msg.ToObject<NET_SERVERLIST>();
 				// Builds one ServerItem per server. ServerID is 1-based, so the third server gets
@@ -403,7 +403,7 @@ public class CLoginNET : MonoBehaviour,INetworkProcessor
 				}	
 				return false;
 			}
-			case (int)SID.SID_SAVESID:
+			case (int)CMD.CMD_SAVESID:
 			{
 				NET_SAVESID SidMsg = msg.ToObject<NET_SAVESID>();
 				if(SidMsg.state.code == 0)		
@@ -431,7 +431,7 @@ public class CLoginNET : MonoBehaviour,INetworkProcessor
 					}
 					return false;
 				}
-			case (int)GySocket.GET_USER_WEAPON_LIST:
+			case (int)CMD.CMD_GETUSERWEAPONLIST:
 			{		
 					WeaponResponse weaponObject = msg.ToObject<WeaponResponse>();		
 					if(weaponObject.result.result == 0)
@@ -460,7 +460,7 @@ public class CLoginNET : MonoBehaviour,INetworkProcessor
 					SendNum++;
 					return false;
 			}
-			case (int)GySocket.GET_SYSTEM_WEAPONL_LIST:
+			case (int)CMD.CMD_SYSTEMWEAPON:
 			{
 					WeaponResponse weaponObject = msg.ToObject<WeaponResponse>();		
 					if(weaponObject.result.result == 0)
@@ -491,7 +491,7 @@ public class CLoginNET : MonoBehaviour,INetworkProcessor
 					return false;
 			}
 			// Not counted in SendNum, so login doesn't wait for this reply.
-			case (int)GySocket.GET_WEAPON_INFO:
+			case (int)CMD.CMD_GETWEAPONINFO:
 			{
 				WeaponUpgradeInfo weaponObject = msg.ToObject<WeaponUpgradeInfo>();	
 				
@@ -500,7 +500,7 @@ public class CLoginNET : MonoBehaviour,INetworkProcessor
 				return false;
 			}
 			//新手引导阶段
-			case (int)GySocket.NEWHANDREQ:
+			case (int)CMD.CMD_GETNEWHANDGUIDE:
 			{ 
 				NET_NEWHANDREQ wm=msg.ToObject<NET_NEWHANDREQ>();
 				
@@ -567,7 +567,7 @@ public class CLoginNET : MonoBehaviour,INetworkProcessor
 				return false;
 				
 			}
-			case (int)OS.OS_GETUSERINFO:
+			case (int)CMD.CMD_GETUSERINFO:
 			{
 				NET_GETUSERINFO message = msg.ToObject<NET_GETUSERINFO>();
 				
@@ -646,7 +646,7 @@ public class CLoginNET : MonoBehaviour,INetworkProcessor
 				SendNum++;
 				return false;
 			}
-			case (int)GySocket.NET_GET_GONGGAO:
+			case (int)CMD.CMD_NOTICE:
 			{
 				
 				List<Announcement> sml = msg.ToObject<List<Announcement>>();
@@ -830,7 +830,7 @@ public class CLoginNET : MonoBehaviour,INetworkProcessor
 		req.account = account;
 		req.sid = int.Parse( StaticInfo.Setting.pn.serverSID);
 		req.deviceLog=DeviceLog.CreateFactory();
-		CSocketNetwork.sharedNetwork.Send((int)GySocket.LOGIN, req);
+		CSocketNetwork.sharedNetwork.Send((int)CMD.CMD_ADDUSER, req);
 		return true;
 	}
 
@@ -838,7 +838,7 @@ public class CLoginNET : MonoBehaviour,INetworkProcessor
 	{
 		NET_GETUSERINFO req = new NET_GETUSERINFO();
 		req.uid = uid;
-		CSocketNetwork.sharedNetwork.Send((int)OS.OS_GETUSERINFO, req);
+		CSocketNetwork.sharedNetwork.Send((int)CMD.CMD_GETUSERINFO, req);
 		return true;
 	}
 
@@ -846,14 +846,14 @@ public class CLoginNET : MonoBehaviour,INetworkProcessor
 	public bool GetNewHandGuide(string uid){
 		NET_NEWHANDREQ req = new NET_NEWHANDREQ();
 		req.uid = uid;
-		CSocketNetwork.sharedNetwork.Send((int)GySocket.NEWHANDREQ, req);
+		CSocketNetwork.sharedNetwork.Send((int)CMD.CMD_GETNEWHANDGUIDE, req);
 		return true;
 	}
 	
 	public bool GetCDList(string uid){
 		NET_GET_CD req = new NET_GET_CD();
 		req.uid = uid;
-		CSocketNetwork.sharedNetwork.Send((int)GySocket.GET_CDTIME, req);
+		CSocketNetwork.sharedNetwork.Send((int)CMD.CMD_GET_CD_LIST, req);
 		return true;
 	}
 	
@@ -862,7 +862,7 @@ public class CLoginNET : MonoBehaviour,INetworkProcessor
 	{
 		NET_GETMAIL msg = new NET_GETMAIL();
 		msg.uid = uid;
-		CSocketNetwork.sharedNetwork.Send((int)GySocket.GETMAIL, msg);
+		CSocketNetwork.sharedNetwork.Send((int)CMD.CMD_GETUSERMAIL, msg);
 		return true;
 	}
 	
@@ -871,7 +871,7 @@ public class CLoginNET : MonoBehaviour,INetworkProcessor
 	{
 		NET_GETMSG req = new NET_GETMSG();
 		req.uid = uid;
-		CSocketNetwork.sharedNetwork.Send((int)GySocket.GET_MSG, req);
+		CSocketNetwork.sharedNetwork.Send((int)CMD.CMD_GETMSG, req);
 		return true;
 	}
 	
@@ -880,7 +880,7 @@ public class CLoginNET : MonoBehaviour,INetworkProcessor
 	{
 		UserWeaponRequest req = new UserWeaponRequest();
 		req.uid = uid;
-		CSocketNetwork.sharedNetwork.Send((int)GySocket.GET_USER_WEAPON_LIST, req);
+		CSocketNetwork.sharedNetwork.Send((int)CMD.CMD_GETUSERWEAPONLIST, req);
 		return true;
 	}
 	
@@ -889,7 +889,7 @@ public class CLoginNET : MonoBehaviour,INetworkProcessor
 	{
 		AchievementRequest req = new AchievementRequest();
 		req.uid = uid;
-		CSocketNetwork.sharedNetwork.Send((int)GySocket.GETACHIEVEMENTS, req);
+		CSocketNetwork.sharedNetwork.Send((int)CMD.CMD_GETACHIEVEMENTS, req);
 		return true;
 	}
 	
@@ -898,7 +898,7 @@ public class CLoginNET : MonoBehaviour,INetworkProcessor
 	{
 		UserWeaponRequest req = new UserWeaponRequest();
 		req.uid = uid;
-		CSocketNetwork.sharedNetwork.Send((int)GySocket.GET_SYSTEM_WEAPONL_LIST, req);
+		CSocketNetwork.sharedNetwork.Send((int)CMD.CMD_SYSTEMWEAPON, req);
 		return true;
 	}
 	
@@ -909,7 +909,7 @@ public class CLoginNET : MonoBehaviour,INetworkProcessor
 		req.uid = uid;
 		req.weaponid = weaponId;
 		req.type = type;
-		CSocketNetwork.sharedNetwork.Send((int)GySocket.GET_WEAPON_INFO, req);
+		CSocketNetwork.sharedNetwork.Send((int)CMD.CMD_GETWEAPONINFO, req);
 		return true;
 	}
 	
@@ -919,8 +919,8 @@ public class CLoginNET : MonoBehaviour,INetworkProcessor
 		// The shop query code goes both in the request field and as the command id.
 		NET_BUYREQUEST req = new NET_BUYREQUEST();
 		req.uid = StaticInfo.Setting.Uid;
-		req.n = (int)IB.IB_SHOPINFOSTRENGTH;
-		CSocketNetwork.sharedNetwork.Send((int)IB.IB_SHOPINFOSTRENGTH, req);
+		req.n = (int)CMD.CMD_SHOPINFOSTRENGTH;
+		CSocketNetwork.sharedNetwork.Send((int)CMD.CMD_SHOPINFOSTRENGTH, req);
 		return true;
 	}
 

@@ -225,7 +225,7 @@ public class CSocket
                 if(m_Header.Cmd != 0 && m_Header.Cmd != -1)
                 {
                     m_LastReceivedBytes = asyncState.Buffer;
-                    var crc = new ICSharpCode.SharpZipLib.Checksums.Crc32();
+                    var crc = new ICSharpCode.SharpZipLib.Checksum.Crc32();
                     crc.Update(m_LastReceivedBytes);
                 }
                 byte[] pBuffer = asyncState.Buffer;

@@ -165,7 +165,7 @@ public class CSocketNetwork : INetworkProcessor
 					return;
 				}
 				StaticInfo.IsPauseGame = false;
-				ICSharpCode.SharpZipLib.Checksums.Crc32 crc32 = new ICSharpCode.SharpZipLib.Checksums.Crc32();
+				ICSharpCode.SharpZipLib.Checksum.Crc32 crc32 = new ICSharpCode.SharpZipLib.Checksum.Crc32();
 				crc32.Update(_socket.LastReceivedBytes);
 				NET_CONNECT_REQ obj = new NET_CONNECT_REQ();
 				obj.account = StaticInfo.Setting.AccountNumber;
@@ -209,7 +209,7 @@ public class CSocketNetwork : INetworkProcessor
 	}
 
 	public void onResendTimeout(){
-		if (UISkipScript.curSceneType == UISkipScript.SceneType.Welcome) {
+		if (UISkipScript.curSceneType == UISkipScript.Type.Login) {
 			return;
 		}
 

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using HoloUtils;
 using UnityEngine;
 
 public class CW_Button : IInit_UI {
@@ -194,7 +193,7 @@ public class CW_Button : IInit_UI {
         MainLineTaskStatic.CoverInitOver += () => {
             MainwindownBehaviour mb = FindObjectOfType(typeof(MainwindownBehaviour)) as MainwindownBehaviour;
             if (mb != null && mb.gameObject.activeSelf) {
-                mb.everyTaskBtnEvent();
+                mb.everyTaskBtnEvent(mb.everyTaskBtn);
             }
 
         };

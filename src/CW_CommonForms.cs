@@ -1,5 +1,4 @@
 using UnityEngine;
-using HoloUtils;
 using Holoville.HOTween;
 
 public class CW_CommonForms : MonoBehaviour

@@ -1110,7 +1110,7 @@ public class CallBackGrobal {
     /// </summary>
     private static void CallBack(short cmd, NetState code, object data)
     {
-        if (code == NetState.Succeed)
+        if (code == NetState.ConnectionSuccess)
         {
             NET_LOGIN msg = (NET_LOGIN)data;
             if (msg.status != 0)

@@ -257,7 +257,7 @@ public class CarCheckJump : MonoBehaviour
         if (other.name.Equals("SlopeRotationTrigger"))
         {
             // 如果当前是飞机状态
-            if (carContorl.curJumpAirplaneType != CarControl.JumpAirplaneType.None)
+            if (carContorl.curJumpAirplaneType != CarControl.JumpAirplaneType.Wait)
             {
                 // A car already in airplane mode must not start the rotation stunt on top of it.
                 return;
@@ -279,17 +279,17 @@ public class CarCheckJump : MonoBehaviour
         if (other.name.Equals("FitSlope"))              // 轨道车
         {
             // 轨道中强制关闭部分BUFF
-            if (carContorl.curJumpAirplaneType == CarControl.JumpAirplaneType.None)
+            if (carContorl.curJumpAirplaneType == CarControl.JumpAirplaneType.Wait)
             {
                 carContorl.isLockBtn = true;
                 carContorl.SetJumpStatusUp(other.transform.eulerAngles.x);
-                carContorl.ForceCloseBuff();
+                carContorl.ForceCloseBuff(4);
             }
         }
         if (other.name.Equals("FitTrigger"))
         {
             // 如果当前是飞机状态
-            if (carContorl.curJumpAirplaneType != CarControl.JumpAirplaneType.None)
+            if (carContorl.curJumpAirplaneType != CarControl.JumpAirplaneType.Wait)
             {
                 return;
             }
@@ -772,13 +772,13 @@ public class CarCheckJump : MonoBehaviour
             
 
             Destroy(other.gameObject);
-			if(carContorl.carType == CarControl.CarType.Girl){
+			if(carContorl.carType == CarControl.CarType.Player){
 				carContorl.gamelog.weapon_gain += 1;
 			}
         }
         else if (other.gameObject.name.Equals("PropWeapon"))
         {
-			if(carContorl.carType == CarControl.CarType.Girl){
+			if(carContorl.carType == CarControl.CarType.Player){
 				carContorl.gamelog.weapon_gain += 1;
 			}
             // 挑战赛
@@ -891,7 +891,7 @@ public class CarCheckJump : MonoBehaviour
         }
 
         // While drifting left the car ignores fork colliders.
-        if (carContorl.carStatus.curStatus == CarStatus.Status.IsDriftLeft)
+        if (carContorl.carAnimator.isDriftingLeft)
         {
             return;
         }
@@ -1169,17 +1169,17 @@ public class CarCheckJump : MonoBehaviour
     {
         if (other.name.Equals("DecelerationStripCollider"))
         {
-            if (carContorl.curJumpAirplaneType != CarControl.JumpAirplaneType.None)
+            if (carContorl.curJumpAirplaneType != CarControl.JumpAirplaneType.Wait)
             {
                 return;
             }
 
-            if (carContorl.curJumpStatus != CarControl.JumpStatus.None)
+            if (carContorl.curJumpStatus != CarControl.JumpStatus.Common)
             {
                 return;
             }
 
-            if (carContorl.curJumpDynamiteType != CarControl.JumpDynamiteType.None)
+            if (carContorl.curJumpDynamiteType != CarControl.JumpDynamiteType.Wait)
             {
                 return;
             }
@@ -1228,7 +1228,7 @@ public class CarCheckJump : MonoBehaviour
                 careerMission.AddLimitBarCount(1);
             }
             carContorl.speed = 0;
-            if (carContorl.carType == CarControl.CarType.Girl)
+            if (carContorl.carType == CarControl.CarType.Player)
             {
                 carContorl.cFollow.OpenHitShock();
             }
@@ -1422,7 +1422,7 @@ public class CarCheckJump : MonoBehaviour
                 carContorl.challengeData.AddPickupScore();
 
             carContorl.brain.curLevelDiamond++;
-            TitleAchieveCondition.Dispose(TitleData.TitleRequire.PropBlueCount, 1);
+            TitleAchieveCondition.Dispose(9, 1);
             carContorl.carEffect.CreateBoxFlicker();
             Destroy(other.gameObject);
 

@@ -5497,7 +5497,7 @@ public class CarControl : MonoBehaviour
 	
 		private void CallBack (short cmd, NetState code, object data)
 		{
-				if (code == NetState.OK) {
+				if (code == NetState.ConnectionSuccess) {
 						switch (cmd) {
 						case 633:
 								break;
@@ -5511,7 +5511,7 @@ public class CarControl : MonoBehaviour
 
 		#region 车辆死亡处理
 		
-		public bool CheckCarHP (DieStateDir statie)
+		public bool CheckCarHP (DieStateDir statie = DieStateDir.Front)
 		{
 				if (carHp <= 0) { 
 						ChangeDieState (statie);

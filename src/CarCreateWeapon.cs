@@ -284,7 +284,7 @@ public class CarCreateWeapon : MonoBehaviour {
 	}
 
 	public void GuidedMissileFire(float atk) {
-		StaticInfo.GamingMusicSource.PlayEffect(cache_audio_effectsName.car_GM_Missile_Fire);
+		StaticInfo.GamingMusicSource.PlayEffect(63);
 		FireGM(atk);
 	}
 
@@ -534,7 +534,7 @@ public class CarCreateWeapon : MonoBehaviour {
 	/// </summary>
 	public bool LaserGunFire() {
 		if(LGAnimator.curState == LaserGunAnimator.State.CanFire) {
-			StaticInfo.GamingMusicSource.PlayEffect(cache_audio_effectsName.car_LG_Missile_Fire);
+			StaticInfo.GamingMusicSource.PlayEffect(64);
 			LGAnimator.useControl = carControl;
 			LGAnimator.SetFire(true);
 			return true;

@@ -107,7 +107,7 @@ public class CarEffect : MonoBehaviour {
 	
 	private bool IsUsePlayer()
 	{
-		if (carControl != null && carControl.carType == CarType.Player)
+		if (carControl != null && carControl.carType == CarControl.CarType.Player)
 		{
 			return true;
 		}

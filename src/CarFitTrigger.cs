@@ -32,7 +32,7 @@ public class CarFitTrigger : MonoBehaviour
                 return;
             Transform otherBody = other.transform.parent;
             CarControl brainNpc = otherBody.GetComponent<CarControl>();
-            if (brainNpc.carType != CarControl.CarType.PLAYER)
+            if (brainNpc.carType != CarControl.CarType.Player)
             {
                 // Assumes every non-player CarControl is an NpcControl; a plain CarControl here
                 // would give null.

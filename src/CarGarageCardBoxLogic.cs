@@ -29,7 +29,7 @@ public class CarGarageCardBoxLogic : MonoBehaviour, INetworkProcessor {
 	public bool Process (CSocketMsg msg){
 		HResult qireply;
 		switch (msg.Header.Cmd) { 
-		case (short)NETCMD.USECARD:
+		case (short)CMD.CMD_ADDCARD:
 			qireply = msg.ToObject<HResult> ();
 			buyBoxResult(qireply);
 			return true;
@@ -225,7 +225,7 @@ public class CarGarageCardBoxLogic : MonoBehaviour, INetworkProcessor {
 		UserCardRequest qi = new UserCardRequest();
 		qi.uid = uid;
 		qi.pcardId = pcardId;
-		CSocketNetwork.sharedNetwork.Send(NETCMD.USECARD, qi);
+		CSocketNetwork.sharedNetwork.Send(CMD.CMD_ADDCARD, qi);
 		
 		return true;
 	}

@@ -34,12 +34,12 @@ public class CarGarageDownBtn : MonoBehaviour {
     /// <param name="data"></param>
     void CallBack(short cmd, NetState code, object data)
     {
-        if (code == NetState.State_OK)
+        if (code == NetState.ConnectionSuccess)
         {
 
             switch (cmd)
             {
-                case (short)NETCMD.CMD_BOSS_FIGHTING:
+                case (short)CMD.CMD_BEGINBOSS:
                     if (StaticInfo.bossHitMessage != null)
                     {
                         StaticInfo.bossHitMessage.Clear();

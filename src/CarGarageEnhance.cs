@@ -2,11 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using MiniJSON;
-using JsonFx.Json;
 using System.IO;
-using SPacket;
-using CSocket.Core;
 public class CarGarageEnhance : MonoBehaviour, INetworkProcessor
 {
     /// <summary>
@@ -1131,7 +1127,7 @@ public class CarGarageEnhance : MonoBehaviour, INetworkProcessor
     /// </summary>
     private void onNetworkCallback(short cmd, NetState state, object obj)
     {
-        if (state == NetState.NS_RECEIVED)
+        if (state == NetState.ConnectionSuccess)
         {
             switch (cmd)
             {
@@ -1484,7 +1480,7 @@ public class CarGarageEnhance : MonoBehaviour, INetworkProcessor
     {
         RecordUpgradeCount.GoldCallBackGrobal(-gold);
         UserPcar newCar = CloneCar(car); // 将车辆数据copy一份；
-        UpgradeType upgradeType = UpgradeType.NULL;
+        UpgradeType upgradeType = UpgradeType.None;
         string upgradePropertyString = string.Empty;
         int currentPiece = 0;
         int upgradetypeLevel = 0;

@@ -959,11 +959,11 @@ public class CarGarageUpgrade : MonoBehaviour {
     }   
     
 	/// <summary>
-	/// Runs when a garage request answers, only for STATE_RECV; cmd 600 is buy car, 602 is stat
+	/// Runs when a garage request answers, only for ConnectionSuccess; cmd 600 is buy car, 602 is stat
 	/// upgrade, 603 is ending a cooldown early, 604 is raising the tier.
 	/// </summary>
 	private void onNetworkCallback(short cmd, NetState state, object obj){
-        if (state == NetState.STATE_RECV) {
+        if (state == NetState.ConnectionSuccess) {
             switch (cmd) {
  			case 602:			
                 NET_STRENGTHEN_CAR strengThenCar = (NET_STRENGTHEN_CAR)obj;

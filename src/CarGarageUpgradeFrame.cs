@@ -105,7 +105,7 @@ public class CarGarageUpgradeFrame : MonoBehaviour,INetworkProcessor
 	/// </summary>
 	void onNetworkCallback(short cmd, NetState state, object obj)
 	{
-		if (state == NetState.TNA_SUCCESS)
+		if (state == NetState.ConnectionSuccess)
 		{
 			switch (cmd) {
 			case UPGRADECAR_REQUEST:{

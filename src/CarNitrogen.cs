@@ -121,13 +121,13 @@ public class CarNitrogen : MonoBehaviour
             return;
         if(!StaticInfo.brain.isOperationGame)
             return;
-        if (carControl.carType == CarType.Player)
+        if (carControl.carType == CarControl.CarType.Player)
         {
             if (infoUIEffect == null)
             {
                 infoUIEffect = carControl.brain.uiLogic.infoUIEffect;
             }
-            if (carControl.carType == CarType.Player)
+            if (carControl.carType == CarControl.CarType.Player)
             {
                 if (StaticInfo.brain.uiLogic.infoUIManage.nitrogenCircleParent.activeInHierarchy)
                 {
@@ -186,7 +186,7 @@ public class CarNitrogen : MonoBehaviour
         curNitrogen -= consumeSpeed;
         if (curNitrogen <= 0)
         {
-            if (carControl.carType == CarType.Player)
+            if (carControl.carType == CarControl.CarType.Player)
             {
                 // The nitrogen timer is closed only on the step that empties the meter, and only
                 // for the player.
@@ -251,7 +251,7 @@ public class CarNitrogen : MonoBehaviour
     /// <param name="type"></param>
     public void AddNitrogenLog(float number, AddNitrogenType type)
     {
-        if (carControl.carType != CarType.Player)
+        if (carControl.carType != CarControl.CarType.Player)
             return;
         // gas_bottle counts every logged add, including zero amounts after clamping. Prop amounts
         // are logged in whole units, while Reply logs refill in hundredths.

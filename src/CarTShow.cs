@@ -81,10 +81,10 @@ public class CarTShow : MonoBehaviour {
         UserPcar uCar = null;
         for (int iLoop = 0; iLoop < StaticInfo.Setting.pn.pcarList.Count; iLoop++)
         {
-            if(string.Compare(StaticInfo.Setting.pn.pcarList[iLoop].CARID,StaticInfo.Setting.pn.currentCar) == 0)
+            if(string.Compare(((UserPcar)StaticInfo.Setting.pn.pcarList[iLoop]).CARID,StaticInfo.Setting.pn.currentCar) == 0)
             {
-                uCar = StaticInfo.Setting.pn.pcarList[iLoop];
-                FileName = StaticInfo.Setting.pn.pcarList[iLoop].FileName;
+                uCar = (UserPcar)StaticInfo.Setting.pn.pcarList[iLoop];
+                FileName = ((UserPcar)StaticInfo.Setting.pn.pcarList[iLoop]).FileName;
                 break;
             }
         }
@@ -184,9 +184,9 @@ public class CarTShow : MonoBehaviour {
         string FileName = null;
         for (int iLoop = 0; iLoop < StaticInfo.Setting.pn.pcarList.Count; iLoop++)
         {
-            if (string.Compare(StaticInfo.Setting.pn.pcarList[iLoop].CARID, StaticInfo.Setting.pn.currentCar) == 0)
+            if (string.Compare(((UserPcar)StaticInfo.Setting.pn.pcarList[iLoop]).CARID, StaticInfo.Setting.pn.currentCar) == 0)
             {
-                FileName = StaticInfo.Setting.pn.pcarList[iLoop].FileName;
+                FileName = ((UserPcar)StaticInfo.Setting.pn.pcarList[iLoop]).FileName;
                 break;
             }
         }
@@ -322,7 +322,7 @@ public class CarTShow : MonoBehaviour {
 	}
 	
 	Car mc;
-	public void onButtonTouched(int index, float offsetX)
+	public void onButtonTouched(int index, float offsetX = 0f)
 	{
 		if(index < 0 || index >= StaticInfo.CarData.Length)
 			return ;

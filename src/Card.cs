@@ -1,6 +1,3 @@
-using IParser;
-using SimpleJson;
-using Common;
 
 /*
  * 卡牌表模型

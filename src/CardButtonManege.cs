@@ -52,7 +52,7 @@ public class CardButtonManege : MonoBehaviour {
         noBuyCarLogic();
         for (int i = 0; i < info.currentNum; i++)
         {
-            if (boxList[i].GetComponent<CarGarageCardBoxLogic>().state == CarGarageCardBoxLogic.BoxState.noOpen)
+            if (boxList[i].GetComponent<CarGarageCardBoxLogic>().state == CarGarageCardBoxLogic.BOX_STATE._lock)
             {
                 boxList[i].GetComponent<CarGarageCardBoxLogic>().buyBoxOKLogic();
             }
@@ -112,9 +112,9 @@ public class CardButtonManege : MonoBehaviour {
     {
         for (int i = 0; i < StaticInfo.Setting.pn.pcarList.Count; i++)
         {
-            if (StaticInfo.Setting.pn.pcarList[i].CARID == carID)
+            if (((UserPcar)StaticInfo.Setting.pn.pcarList[i]).CARID == carID)
             {
-                return StaticInfo.Setting.pn.pcarList[i];
+                return (UserPcar)StaticInfo.Setting.pn.pcarList[i];
             }
         }
         return null;
@@ -131,7 +131,7 @@ public class CardButtonManege : MonoBehaviour {
         int num = getCarAtt(carID).currentSlotCount;
         for (int i = 0; i < num; i++)
         {
-            if (boxList[i].GetComponent<CarGarageCardBoxLogic>().state == CarGarageCardBoxLogic.BoxState.noOpen)
+            if (boxList[i].GetComponent<CarGarageCardBoxLogic>().state == CarGarageCardBoxLogic.BOX_STATE._lock)
             {
                 boxList[i].GetComponent<CarGarageCardBoxLogic>().buyBoxOKLogic();
             }

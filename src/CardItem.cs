@@ -36,10 +36,10 @@ public class CardItem : MonoBehaviour
     {
         switch (state)
         {
-            case NetState.STATE_DATA:
+            case NetState.ConnectionSuccess:
                 switch (cmd)
                 {
-                    case (short)ROLE.USE_CARD:
+                    case (short)CMD.CMD_USECARD:
                         NET_USE_CARD data = (NET_USE_CARD)obj;
                         Debug.Log("使用了卡牌编号为"+data.uid);
                             break;

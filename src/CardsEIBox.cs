@@ -414,7 +414,7 @@ public class CardsEIBox : MonoBehaviour , INetworkProcessor
 		UserCardRequest userCard = new UserCardRequest();
 		userCard.uid = uid;
 		userCard.pcardId = pcardId;
-		CSocketNetwork.sharedNetwork.Send<UserCardRequest>(611, userCard);
+		CSocketNetwork.sharedNetwork.Send(611, userCard);
 		return true;
 	}
 	
@@ -425,7 +425,7 @@ public class CardsEIBox : MonoBehaviour , INetworkProcessor
 		UserCardRequest userCard = new UserCardRequest();
 		userCard.uid = uid;
 		userCard.cardId = cardId;
-		CSocketNetwork.sharedNetwork.Send<UserCardRequest>(618, userCard);
+		CSocketNetwork.sharedNetwork.Send(618, userCard);
 		return true;
 	}
 	#endregion

@@ -153,7 +153,7 @@ public class CardsEIItem : MonoBehaviour,INetworkProcessor{
 		UserCardRequest userCard = new UserCardRequest();
 		userCard.uid = uid;
 		userCard.cardId = cardId;
-		CSocketNetwork.sharedNetwork.Send<UserCardRequest>(618, userCard);
+		CSocketNetwork.sharedNetwork.Send(618, userCard);
 		return true;
 	}
 	#endregion

@@ -66,7 +66,7 @@ public class CardsEIScriptManage : MonoBehaviour, INetworkProcessor
 	{
 		switch (msg.Header.Cmd)
 		{
-			case (short)HG_CMD.CS_GET_USER_CARD_STORE:
+			case (short)CMD.CMD_CARDSTOREINFO:
 				Enabled = false;
 				CardHouseInfo cardHouseInfoRes = msg.ToObject<CardHouseInfo>();
 				if (cardHouseInfoRes.result.result == 0)
@@ -78,7 +78,7 @@ public class CardsEIScriptManage : MonoBehaviour, INetworkProcessor
 				GetCardSlotInfo_Net();
 				return true;
 
-			case (short)HG_CMD.CS_GET_USER_CARD_SLOT:
+			case (short)CMD.CMD_GETCARDSLOTINFO:
 				Enabled = false;
 				CardSlotInfo cardSlotInfoRes = msg.ToObject<CardSlotInfo>();
 				if (cardSlotInfoRes.result.result == 0)
@@ -88,7 +88,7 @@ public class CardsEIScriptManage : MonoBehaviour, INetworkProcessor
 					// boxList.Length or this throws.
 					for (int i = 0; i < cardSlotInfoRes.currentNum; i++)
 					{
-						if (boxList[i].GetComponent<CardsEIBox>().state == CardsEIBox.BoxState.BUYBOX)
+						if (boxList[i].GetComponent<CardsEIBox>().state == CardsEIBox.BOX_STATE._lock)
 						{
 							boxList[i].GetComponent<CardsEIBox>().buyBoxOKLogic();
 						}
@@ -102,7 +102,7 @@ public class CardsEIScriptManage : MonoBehaviour, INetworkProcessor
 
 				return true;
 
-			case (short)HG_CMD.CS_GET_USER_OWN_CARD:
+			case (short)CMD.CMD_GETUSECARDLIST:
 				Enabled = false;
 				UserCardResponse res1 = msg.ToObject<UserCardResponse>();
 				// The box panel is shown on the first equipped-card response, even one that
@@ -397,7 +397,7 @@ public class CardsEIScriptManage : MonoBehaviour, INetworkProcessor
 		{
 			for (int i = 0; i < cardSlotInfoRes.currentNum; i++)
 			{
-				if (boxList[i].GetComponent<CardsEIBox>().state == CardsEIBox.BoxState.BUYBOX)
+				if (boxList[i].GetComponent<CardsEIBox>().state == CardsEIBox.BOX_STATE._lock)
 				{
 					boxList[i].GetComponent<CardsEIBox>().buyBoxOKLogic();
 				}
@@ -466,7 +466,7 @@ public class CardsEIScriptManage : MonoBehaviour, INetworkProcessor
 		UserCardRequest sendData = new UserCardRequest();
 		sendData.uid = uid;
 		sendData.pcardId = pcardId;
-		CSocketNetwork.sharedNetwork.Send((int)HG_CMD.CS_GET_USER_OWN_CARD, sendData);
+		CSocketNetwork.sharedNetwork.Send((int)CMD.CMD_GETUSECARDLIST, sendData);
 		return true;
 	}
 
@@ -479,7 +479,7 @@ public class CardsEIScriptManage : MonoBehaviour, INetworkProcessor
 		UserCardRequest sendData = new UserCardRequest();
 		sendData.uid = uid;
 		sendData.pcardId = pcardId;
-		CSocketNetwork.sharedNetwork.Send((int)HG_CMD.CS_GET_USER_CARD_SLOT, sendData);
+		CSocketNetwork.sharedNetwork.Send((int)CMD.CMD_GETCARDSLOTINFO, sendData);
 		return true;
 	}
 
@@ -491,7 +491,7 @@ public class CardsEIScriptManage : MonoBehaviour, INetworkProcessor
 		Enabled = true; //防止发重复包
 		UserCardRequest sendData = new UserCardRequest();
 		sendData.uid = uid;
-		CSocketNetwork.sharedNetwork.Send((int)HG_CMD.CS_GET_USER_CARD_STORE, sendData);
+		CSocketNetwork.sharedNetwork.Send((int)CMD.CMD_CARDSTOREINFO, sendData);
 		return true;
 	}
 

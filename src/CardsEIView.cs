@@ -519,24 +519,24 @@ public class CardsEIView : MonoBehaviour, INetworkProcessor
     {
         switch (msg.Header.Cmd)
         {
-            case (int)EMsgCommand.ECMD_USER_CAR_CANCELCARD:
+            case (int)CMD.CMD_DELETECARD:
                 Enabled = false;
                 UserCardResponse da = msg.ToObject<UserCardResponse>();
                 cardsManage.unloadCard_Net(da);
                 return true;
-            case (int)EMsgCommand.ECMD_USER_CARD_ENHANCE:
+            case (int)CMD.CMD_STRENGTHEN_CARD:
                 Enabled = false;
                 HResult data = msg.ToObject<HResult>();
                 strengthCard(data);
                 // Closes the wait that StrengThenCard opened with StartWait.
                 NetworkMono.CloseWait();
                 return false;
-            case (int)EMsgCommand.ECMD_USER_CAR_ENHANCEINFO:
+            case (int)CMD.CMD_GETCARDENHANCEINFO:
                 Enabled = false;
                 StrengthCardInfo info = msg.ToObject<StrengthCardInfo>();
                 strengthCardInfo(info);
                 return false;
-            case (int)EMsgCommand.ECMD_USER_CAR_EQUIPPCARD:
+            case (int)CMD.CMD_USECARD:
                 Enabled = false;
                 UserCardResponse card = msg.ToObject<UserCardResponse>();
                 cardsManage.equipCard_Net(card);
@@ -555,7 +555,7 @@ public class CardsEIView : MonoBehaviour, INetworkProcessor
         data.uid = uid;
         data.cardId = cardId;
         data.pcardId = pcardId;
-        CSocketNetwork.sharedNetwork.Send((int)EMsgCommand.ECMD_USER_CAR_CANCELCARD, data);
+        CSocketNetwork.sharedNetwork.Send((int)CMD.CMD_DELETECARD, data);
         return true;
     }
 
@@ -567,7 +567,7 @@ public class CardsEIView : MonoBehaviour, INetworkProcessor
         data.uid = uid;
         data.cardId = cardId;
         data.strengthCount = count;
-        CSocketNetwork.sharedNetwork.Send((int)EMsgCommand.ECMD_USER_CARD_ENHANCE, data);
+        CSocketNetwork.sharedNetwork.Send((int)CMD.CMD_STRENGTHEN_CARD, data);
         return true;
     }
 
@@ -577,7 +577,7 @@ public class CardsEIView : MonoBehaviour, INetworkProcessor
         UserCardRequest data = new UserCardRequest();
         data.uid = uid;
         data.cardId = cardId;
-        CSocketNetwork.sharedNetwork.Send((int)EMsgCommand.ECMD_USER_CAR_ENHANCEINFO, data);
+        CSocketNetwork.sharedNetwork.Send((int)CMD.CMD_GETCARDENHANCEINFO, data);
         return true;
     }
 }

@@ -1,9 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System.Runtime.Serialization.Formatters.Binary;
-using ANetworkData;
-using com.dorsadex.tormetro.arena.net.servers;
-using com.dorsadex.tormetro.arena;
+using static ANetworkData;
 using System;
 
 /// <summary>
@@ -101,7 +99,7 @@ public class CardsEquipUIManage : MonoBehaviour
 
     void Callback(short cmd, NetState net, object data)
     {
-        if (net == NetState.Finished)
+        if (net == NetState.ConnectionSuccess)
         { 
             // 获得玩家新手卡
             if (cmd == 610)

@@ -64,10 +64,10 @@ public class Cards_BtnEvent : MonoBehaviour {
 
     private void Callback(short cmd, NetState net, object data)
     {      
-        if (net == NetState.NET_RESULT_SUCCEED)
+        if (net == NetState.ConnectionSuccess)
         {
             NetworkMono.CloseWait();//关闭等待界面
-            if (cmd == (int)NetDataProtocol.MsgCmd.CMD_CARD)//协议号
+            if (cmd == (int)CMD.CMD_GAIN_CARD)//协议号
             {
                 NET_GAIN_CARD mNet_Gain_Card = (NET_GAIN_CARD)data;
                 if (mNet_Gain_Card.result.result == 0)

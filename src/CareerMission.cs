@@ -195,7 +195,7 @@ public class CareerMission
 			return;
 		}
 
-		if (brain.carContorl.carStatus.curStatus == NormalCarStatus.Destroy)
+		if (brain.carContorl.carStatus.curStatus == (int)CarStatus.status.Die)
 		{
 			return;
 		}

@@ -69,9 +69,9 @@ public class CareerPattern : GamePattern
 		StaticInfo.IsBeginOperationStatus = false;
 		CloseSmallMapLogic();
 
-		// Only ForeverSpeed stages run the 3-2-1 countdown. Other stages start already moving at
+		// Only GetFirst stages run the 3-2-1 countdown. Other stages start already moving at
 		// speed 50.
-		if(modelLevelData.MissionType[0] != (int)MissionStatic.MissionType.ForeverSpeed){
+		if(modelLevelData.MissionType[0] != (int)CareerMission.MissionType.GetFirst){
 			carContorl.isExecuteBegin321 = false;
 			carContorl.speed = 50;
 		}else{
@@ -80,7 +80,7 @@ public class CareerPattern : GamePattern
 			brain.CreateOriginPoint(5);
 		}
 		
-		if(modelLevelData.MissionType[0] != (int)MissionStatic.MissionType.ByColliderCreate){
+		if(modelLevelData.MissionType[0] != (int)CareerMission.MissionType.Collider){
 			brain.InitCreateNpcData(StaticInfo.SelectLevelIndex.ToString());
 		}else{
 			brain.CreateByColliderNpc();
@@ -93,7 +93,7 @@ public class CareerPattern : GamePattern
 			StaticInfo.IsBeginEffectCamera = false;
 			StaticInfo.IsBeginOperationStatus = true;
 
-			GameObject obj = Instantiate(Resources.Load("Game/GuideLevelConf")) as GameObject;
+			GameObject obj = GameObject.Instantiate(Resources.Load("Game/GuideLevelConf")) as GameObject;
 			GuideLevelConf conf = obj.GetComponent<GuideLevelConf>();
 			conf.brain = brain;
 			conf.createObj = brain.createObj;
@@ -208,7 +208,7 @@ public class CareerPattern : GamePattern
 		if(tempStorySystem == null){
 			tempStorySystem = Resources.Load("UI/StorySystem/StorySystem") as GameObject;
 		}
-		GameObject storyObj = Instantiate(tempStorySystem) as GameObject;
+		GameObject storyObj = GameObject.Instantiate(tempStorySystem) as GameObject;
 		storyObj.transform.parent = brain.uiLogic.GamingPanel.transform;
 		storyObj.transform.localScale = brain.uiLogic.GamingPanel.transform.localScale;
 		storyObj.transform.position = brain.uiLogic.GamingPanel.transform.position;
@@ -349,7 +349,7 @@ public class CareerPattern : GamePattern
 		}
 		
 		carContorl = brain.carContorl;
-		if(brain.carContorl.carStatus.curStatus != (int)CarStatus.StatusType.EndGame){
+		if(brain.carContorl.carStatus.curStatus != (int)CarStatus.status.Die){
 			brain.createObj.BossPatternCreateObj();
 		}
 		if(cMission != null){
@@ -424,7 +424,7 @@ public class CareerPattern : GamePattern
 			if(!brain.isGameEnd && brain.bossControl.isBossDie && brain.bossControl.carHp <= 0){
 				if(brain.carContorl.transform.position.z > brain.bossControl.transform.position.z + 10){
 					brain.isGameEnd = true;
-					brain.uiLogic.CareerPatternEnd(UILogic.EndPanelType.CertainlyWin);
+					brain.uiLogic.CareerPatternEnd(UILogic.EndPanelType.CertainlyWin, true);
 				}
 			}
 			break;
@@ -435,7 +435,7 @@ public class CareerPattern : GamePattern
 	{
 		yield return new WaitForSeconds(1.2f);
 		brain.isGameEnd = true;
-		brain.uiLogic.CareerPatternEnd(UILogic.EndPanelType.CertainlyWin);
+		brain.uiLogic.CareerPatternEnd(UILogic.EndPanelType.CertainlyWin, true);
 	}
 	
 	void CheckBossIsTriggerCar()

@@ -107,7 +107,7 @@ public class ChallengeDeathRacingAction
         for (int i = 0; i < brain.carLists.Count; i++)
         {
             CarControl car = brain.carLists[i];
-            if (car.carType != CarControl.CarType.CarPlayer)
+            if (car.carType != CarControl.CarType.Player)
             {
                 brain.NeedDestroyObj(brain.carLists[i].gameObject);
                 brain.carLists[i] = null;

@@ -143,19 +143,19 @@ public class ChallengeMassacreManager
         {
             return;
         }
-        if (cPattern.curRandomEvent != ChallengePattern.RandomEventType.None)
+        if (cPattern.curRandomEvent != ChallengePattern.RandomEventType.Common)
         {
             return;
         }
-        if (cPattern.brain.carContorl.curJumpAirplaneType != CarControl.JumpAirplaneType.None)
+        if (cPattern.brain.carContorl.curJumpAirplaneType != CarControl.JumpAirplaneType.Wait)
         {
             return;
         }
-        if (cPattern.brain.carContorl.curJumpStatus != CarControl.JumpStatus.Idle)
+        if (cPattern.brain.carContorl.curJumpStatus != CarControl.JumpStatus.Common)
         {
             return;
         }
-        if (cPattern.brain.carContorl.curJumpDynamiteType != CarControl.JumpDynamiteType.None)
+        if (cPattern.brain.carContorl.curJumpDynamiteType != CarControl.JumpDynamiteType.Wait)
         {
             return;
         }

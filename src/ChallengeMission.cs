@@ -144,7 +144,7 @@ public class ChallengeMission
         }
         else
         {
-            taskForm.SetValue(s2);
+            taskForm.SetValue(s2, 0);
         }
     }
 

@@ -135,8 +135,8 @@ public class ChallengePattern : GamePattern,INetworkProcessor
                 {
                     return;
                 }
-                // Events start only while the car's jump-airplane state is StarLost.
-                if (brain.carContorl.curJumpAirplaneType != JumpAirplaneType.StarLost)
+                // Events start only while the car is not in an airplane jump.
+                if (brain.carContorl.curJumpAirplaneType != CarControl.JumpAirplaneType.Wait)
                 {
                     return;
                 }
@@ -624,7 +624,7 @@ public class ChallengePattern : GamePattern,INetworkProcessor
     {
         switch (msg.Header.Cmd)
         {
-            case (short)CMD.CHALLENGE_SUBMIT:
+            case (short)CMD.CMD_UPDATECHALLENGEDATA:
                 {
                     challengeBalanceInfo = msg.ToObject<ChallengeBalanceInfo>();
 
@@ -639,11 +639,11 @@ public class ChallengePattern : GamePattern,INetworkProcessor
                     }
                     return true;
                 }
-            case (short)CMD.DAILYTASK:
+            case (short)CMD.CMD_UPLOADDAILYTASKDATA:
                 // This reuses the balance info stored from the submit reply.
                 CreateChallengeEnd(challengeBalanceInfo);
                 return true;
-            case (short)CMD.CHALLENGE_DOT_SUBMIT:
+            case (short)CMD.CMD_CHALLENGEPASSCHECKPOINT:
                 DoPassCheckPointRespon(msg);
                 return true;
             default:
@@ -891,7 +891,7 @@ public class ChallengePattern : GamePattern,INetworkProcessor
     /// </summary>
     private void SubDisLogic()
     {
-        if (brain.carContorl.carStatus.curStatus == (int)CarStatus.StatusType.End)
+        if (brain.carContorl.carStatus.curStatus == (int)CarStatus.status.Die)
         {
             return;
         }
@@ -924,7 +924,7 @@ public class ChallengePattern : GamePattern,INetworkProcessor
     /// </summary>
     private void SubHpLogic()
     {
-        if (brain.carContorl.carStatus.curStatus != (int)CarStatus.StatusType.End
+        if (brain.carContorl.carStatus.curStatus != (int)CarStatus.status.Die
             && !brain.carContorl.IsCarArms)
         {
             subHpTime += Time.deltaTime;
@@ -1083,10 +1083,10 @@ public class ChallengePattern : GamePattern,INetworkProcessor
                     int rc = bag.RewardCount[i];
                     switch (r.BigType)
                     {
-                        case (int)PropsBigType.Prop:
+                        case (int)GamingStaticData.PropBigType.Gold:
                             switch (r.SmallType)
                             {
-                                case (int)PropsSmallType.Gold:
+                                case (int)GamingStaticData.PropDiamond.Gold:
                                     // Each Gold entry overwrites the last one, so only the last
                                     // Gold entry in the bag counts.
                                     rewardGold = rc;
@@ -1157,11 +1157,11 @@ public class ChallengePattern : GamePattern,INetworkProcessor
     /// <param name="data"></param>
     private void CallBack(short cmd, NetState code, object data)
     {
-        if (code == NetState.ECF_OK)
+        if (code == NetState.ConnectionSuccess)
         {
             switch (cmd)
             {
-                case (short)CMD.CHALLENGE_SUBMIT:
+                case (short)CMD.CMD_UPDATECHALLENGEDATA:
                     {
                         challengeBalanceInfo = (ChallengeBalanceInfo)data;
                         if (challengeBalanceInfo.result.result == 0)
@@ -1174,7 +1174,7 @@ public class ChallengePattern : GamePattern,INetworkProcessor
                         }
                         break;
                     }
-                case (short)CMD.DAILYTASK:
+                case (short)CMD.CMD_UPLOADDAILYTASKDATA:
                     NetworkMono.CloseWait();
                     CreateChallengeEnd(challengeBalanceInfo);
                     break;
@@ -1246,7 +1246,7 @@ public class ChallengePattern : GamePattern,INetworkProcessor
         dReq.CareerPlay = play;
         dReq.gameModel = StaticInfo.GameModel.ToString();
 
-        CSocketNetwork.sharedNetwork.Send((short)CMD.DAILYTASK, dReq);
+        CSocketNetwork.sharedNetwork.Send((short)CMD.CMD_UPLOADDAILYTASKDATA, dReq);
         return true;
     }
 
@@ -1439,7 +1439,7 @@ public class ChallengePattern : GamePattern,INetworkProcessor
         req.gold = brain.curLevelGold;
         req.endlessPlay = player;
 
-        CSocketNetwork.sharedNetwork.Send((short)CMD.CHALLENGE_SUBMIT, req);
+        CSocketNetwork.sharedNetwork.Send((short)CMD.CMD_UPDATECHALLENGEDATA, req);
         return true;
     }
 
@@ -1481,7 +1481,7 @@ public class ChallengePattern : GamePattern,INetworkProcessor
         req.secret = verify;
         req.stage = iStage;
         req.gold = brain.curLevelGold;
-        CSocketNetwork.sharedNetwork.Send((short)CMD.CHALLENGE_DOT_SUBMIT, req);
+        CSocketNetwork.sharedNetwork.Send((short)CMD.CMD_CHALLENGEPASSCHECKPOINT, req);
     }
     /// <summary>
     /// 通关检查点上传数据返回处理

@@ -395,7 +395,7 @@ public class ChallengePlaneContor : MonoBehaviour {
     // 场景 NPC 开火.
     void FireSceneNpc () {
         for (int i = 0; i < brain.carLists.Count; i++) {
-            if (brain.carLists[i].carType != CarVO.CarType.Player && brain.carLists[i].gameObject.activeInHierarchy) {
+            if (brain.carLists[i].carType != CarControl.CarType.Player && brain.carLists[i].gameObject.activeInHierarchy) {
                 GuidedMissileFireTarget gmft = CreateGuidedMissile(brain.carLists[i].gameObject, GuidedMissileFireTarget.FireType.RelativeSpeed, 10000, brain.carLists[i].gameObject);
                 gmft.offectPos = new Vector3(0, 1.2f, 0);
             }

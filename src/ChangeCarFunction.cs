@@ -193,15 +193,15 @@ public class ChangeCarFunction : MonoBehaviour
         if (curChangeState != ChangeState.Wait) {
             return;
         }
-        if (cPattern != null&&cPattern.curRandomEvent!=ChallengePattern.RandomEvent.null_event) {
+        if (cPattern != null&&cPattern.curRandomEvent!=ChallengePattern.RandomEventType.Common) {
             return;
         }
 
         if (showFriendNum <= 0) {
             return;
         }
-        if (carControl.isInQTE || carControl.isWheelL || carControl.isWheelR || carControl.curJumpStatus != Brain.JumpStatus.Up
-            || carControl.IsCarArms || carControl.curJumpAirplaneType != CarControl.JumpAirplaneType.null_jump) {
+        if (carControl.isInQTE || carControl.isWheelL || carControl.isWheelR || carControl.curJumpStatus != CarControl.JumpStatus.Common
+            || carControl.IsCarArms || carControl.curJumpAirplaneType != CarControl.JumpAirplaneType.Wait) {
             return;
         }
         ((EndlessPlay)brian.carContorl.gamelog).friend_join = 1;
@@ -243,7 +243,7 @@ public class ChangeCarFunction : MonoBehaviour
     {
         // The swap is refused while the car is in a QTE, on a wheel or not grounded, and the state
         // then stays unchanged.
-        if (carControl.isInQTE || carControl.isWheelL || carControl.isWheelR || carControl.curJumpStatus != Brain.JumpStatus.Up)
+        if (carControl.isInQTE || carControl.isWheelL || carControl.isWheelR || carControl.curJumpStatus != CarControl.JumpStatus.Common)
         {
             return;
         }
@@ -365,11 +365,11 @@ public class ChangeCarFunction : MonoBehaviour
             showFrendTime = 0.2f;
             return false;
         }
-        if (myCarCon.curJumpStatus != Brain.JumpStatus.Up) {
+        if (myCarCon.curJumpStatus != CarControl.JumpStatus.Common) {
             showFrendTime = 0.2f;
             return false;
         }
-        if (myCarCon.curJumpAirplaneType != CarControl.JumpAirplaneType.null_jump) {
+        if (myCarCon.curJumpAirplaneType != CarControl.JumpAirplaneType.Wait) {
             showFrendTime = 0.2f;
             return false;
         }

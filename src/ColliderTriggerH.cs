@@ -54,8 +54,8 @@ public class ColliderTriggerH : ColliderTriggerParent
             if (otherControl != null)
             {
                 //正在QTE不检测；
-                if (myControl.carStatus.curStatus == (int)BrainLogic.BrainStatus.QTE
-                    || otherControl.carStatus.curStatus == (int)BrainLogic.BrainStatus.QTE) return;
+                if (myControl.isInQTE
+                    || otherControl.isInQTE) return;
                 if(CheckBossNpc()) return;
                 if (SpecialStatus()) return;
                 // Effects and damage apply once per cooldown window; ResetOnlyColTime starts the
@@ -73,7 +73,7 @@ public class ColliderTriggerH : ColliderTriggerParent
                         else
                             Hurt(CarControl.DieStateDir.Tail);
                     }
-                    if (myControl.carType == CarControl.CarType.PLAYER
+                    if (myControl.carType == CarControl.CarType.Player
                         && myControl.cFollow != null)
                     {
                         myControl.cFollow.OpenHitShock();

@@ -64,8 +64,8 @@ public class ColliderTriggerL : ColliderTriggerParent
         }
         if (otherControl != null)
         {
-            if (myControl.carStatus.curStatus == (int)BrainLogic.BrainStatus.QTE
-                || otherControl.carStatus.curStatus == (int)BrainLogic.BrainStatus.QTE) return;
+            if (myControl.isInQTE
+                || otherControl.isInQTE) return;
             if (other.name.Equals("BodyCollider"))
             {
                 if (ArmsColliderDispose(CarControl.DieStateDir.Right))
@@ -92,8 +92,8 @@ public class ColliderTriggerL : ColliderTriggerParent
                 //声音;
                 if (StaticInfo.GamingMusicSource != null)
                 {
-                    if (myControl.carType == CarControl.CarType.PLAYER
-                        || otherControl.carType == CarControl.CarType.PLAYER)
+                    if (myControl.carType == CarControl.CarType.Player
+                        || otherControl.carType == CarControl.CarType.Player)
                     {
                         StaticInfo.GamingMusicSource.PlayEffect(43);
                     }
@@ -144,7 +144,7 @@ public class ColliderTriggerL : ColliderTriggerParent
     }
     void OtherControlThrow()
     {
-        if (otherControl.carType == CarControl.CarType.PLAYER
+        if (otherControl.carType == CarControl.CarType.Player
             && otherControl.carHp > 0)
         {
             otherControl.carAnimator.PlayCarRightThrow();

@@ -52,7 +52,7 @@ public class ColliderTriggerParent : MonoBehaviour
     {
         // Any non-player car is cast straight to NpcControl, so every non-player CarType has to be
         // backed by an NpcControl or this cast throws.
-        if (myControl.carType != CarControl.CarType.PlayerCar)
+        if (myControl.carType != CarControl.CarType.Player)
         {
             NpcControl npc = (NpcControl)myControl;
             npc.isOnlyOneCol = b;
@@ -88,10 +88,10 @@ public class ColliderTriggerParent : MonoBehaviour
     {
         // A player car that is on its wheel, in QTE or in any jump state wrecks the other car
         // outright and takes no damage.
-        if (myControl.carType == CarControl.CarType.PlayerCar && otherControl != null)
+        if (myControl.carType == CarControl.CarType.Player && otherControl != null)
         {
             //玩家車子的車輪狀態下撞到彼方
-            if (myControl.isWheelL || myControl.isWheelR || myControl.isInQTE || myControl.curJumpStatus != CarControl.CarJumpStatus.None || myControl.curJumpAirplaneType != CarControl.CarJumpAirplaneType.None || myControl.curJumpDynamiteType != CarControl.CarJumpDynamiteType.None)
+            if (myControl.isWheelL || myControl.isWheelR || myControl.isInQTE || myControl.curJumpStatus != CarControl.JumpStatus.Common || myControl.curJumpAirplaneType != CarControl.JumpAirplaneType.Wait || myControl.curJumpDynamiteType != CarControl.JumpDynamiteType.Wait)
             {
                 StaticInfo.GamingMusicSource.PlayEffect(27);
 
@@ -205,7 +205,7 @@ public class ColliderTriggerParent : MonoBehaviour
 
     protected void NpcThiefLogic(Collider other)
     {
-        if (myControl.carType == CarControl.CarType.Thief && otherControl.carType == CarControl.CarType.PlayerCar)
+        if (myControl.carType == CarControl.CarType.Thief && otherControl.carType == CarControl.CarType.Player)
         {
             CareerMission careerMission = StaticInfo.brain.careerMission;
             if (careerMission != null)
@@ -221,7 +221,7 @@ public class ColliderTriggerParent : MonoBehaviour
 
     protected void CountNpcColliderCount()
     {
-        if (myControl.carType != CarControl.CarType.PlayerCar)
+        if (myControl.carType != CarControl.CarType.Player)
         {
             NpcControl npc = (NpcControl)myControl;
             npc.colliderCount++;
@@ -236,7 +236,7 @@ public class ColliderTriggerParent : MonoBehaviour
     {
         // Each return of true means the caller stops handling this contact. That skips the
         // cooldown, damage and wheel logic below.
-        if (otherControl.carType == CarControl.CarType.PlayerCar)
+        if (otherControl.carType == CarControl.CarType.Player)
         {
             if (otherControl.IsCarGhost)
             {
@@ -249,7 +249,7 @@ public class ColliderTriggerParent : MonoBehaviour
                 return true;
             }
         }
-        else if (myControl.carType == CarControl.CarType.PlayerCar)
+        else if (myControl.carType == CarControl.CarType.Player)
         {
             if (myControl.IsCarGhost)
             {
@@ -308,7 +308,7 @@ public class ColliderTriggerParent : MonoBehaviour
     {
         // Only player-versus-plain-NPC contacts count toward mission collision totals. Thief,
         // Special and Boss cars are excluded.
-        if (myControl.carType == CarControl.CarType.PlayerCar && otherControl.carType == CarControl.CarType.NPC)
+        if (myControl.carType == CarControl.CarType.Player && otherControl.carType == CarControl.CarType.NPC)
         {
 
             CareerMission careerMission = StaticInfo.brain.careerMission;
@@ -343,7 +343,7 @@ public class ColliderTriggerParent : MonoBehaviour
     private void ColliderDieCar(CarControl dieControl, CarControl.DieStateDir dir)
     {
         //車子死掉
-        if (dieControl.carStatus.curStatus != CarStatus.ENDGAME_FLY && dieControl.carHp <= 0)
+        if (dieControl.carStatus.curStatus != (int)CarStatus.status.Die && dieControl.carHp <= 0)
         {
             CheckPlayBombSound();
 
@@ -366,7 +366,7 @@ public class ColliderTriggerParent : MonoBehaviour
                 myControl.colliderTriggerL.ZeroOnlyColTime();
             }
 
-            if (dieControl.carType == CarControl.CarType.PlayerCar)
+            if (dieControl.carType == CarControl.CarType.Player)
             {
                 //轉到死掉的狀態
                 if (!dieControl.brain.IsDieChallengeUseFriend())
@@ -458,7 +458,7 @@ public class ColliderTriggerParent : MonoBehaviour
 
     private void CheckPlayBombSound()
     {
-        if (myControl.carType == CarControl.CarType.PlayerCar)
+        if (myControl.carType == CarControl.CarType.Player)
         {
             StaticInfo.GamingMusicSource.PlayEffect(27);
         }

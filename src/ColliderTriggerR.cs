@@ -62,8 +62,8 @@ public class ColliderTriggerR : ColliderTriggerParent
         if (otherControl != null)
         {
 
-            if (myControl.carStatus.curStatus == CarStatus.ENDGAME_FLY ||
-                otherControl.carStatus.curStatus == CarStatus.ENDGAME_FLY)
+            if (myControl.carStatus.curStatus == (int)CarStatus.status.Die ||
+                otherControl.carStatus.curStatus == (int)CarStatus.status.Die)
             {
                 return;
             }
@@ -188,7 +188,7 @@ public class ColliderTriggerR : ColliderTriggerParent
     /// </summary>
     void OtherControlThrow()
     {
-        if (otherControl.carType == CarControl.CarType.PlayerCar)
+        if (otherControl.carType == CarControl.CarType.Player)
         {
             if (otherControl.carHp > 0)
             {

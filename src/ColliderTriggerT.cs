@@ -52,7 +52,7 @@ public class ColliderTriggerT : ColliderTriggerParent
         if (other.name.Equals("TriggerHead"))
         {
             //狗骨頭或兩傍設置Trigger會造成相互撞擊
-            if (myControl.carType != CarControl.CarType.PlayerCar)
+            if (myControl.carType != CarControl.CarType.Player)
             {
                 if (StaticInfo.GamingMusicSource != null)
                 {
@@ -69,8 +69,8 @@ public class ColliderTriggerT : ColliderTriggerParent
             otherControl = other.gameObject.GetComponent<ColliderTriggerH>().myControl;
             if (otherControl != null)
             {
-                if (myControl.carStatus.curStatus == CarStatus.ENDGAME_FLY ||
-                    otherControl.carStatus.curStatus == CarStatus.ENDGAME_FLY)
+                if (myControl.carStatus.curStatus == (int)CarStatus.status.Die ||
+                    otherControl.carStatus.curStatus == (int)CarStatus.status.Die)
                 {
                     return;
                 }
@@ -129,8 +129,8 @@ public class ColliderTriggerT : ColliderTriggerParent
 
                     if (StaticInfo.GamingMusicSource != null)
                     {
-                        if (myControl.carType == CarControl.CarType.PlayerCar ||
-                            otherControl.carType == CarControl.CarType.PlayerCar)
+                        if (myControl.carType == CarControl.CarType.Player ||
+                            otherControl.carType == CarControl.CarType.Player)
                         {
                             // Sound 42 plays only when the player car is involved, so rear-ends
                             // between two NPCs stay silent.
@@ -139,7 +139,7 @@ public class ColliderTriggerT : ColliderTriggerParent
                     }
 
                     //車輪狀態
-                    if (myControl.carType != CarControl.CarType.PlayerCar &&
+                    if (myControl.carType != CarControl.CarType.Player &&
                         myControl.carHp > 0)
                     {
                         NpcControl me = (NpcControl)myControl;
@@ -158,21 +158,21 @@ public class ColliderTriggerT : ColliderTriggerParent
                         switch (value)
                         {
                             case 0:
-                                if (otherControl.carType == CarControl.CarType.PlayerCar)
+                                if (otherControl.carType == CarControl.CarType.Player)
                                 {
                                     otherControl.carStatus.SetLeftRearEnd();
                                 }
                                 isWheel = true;
                                 break;
                             case 1:
-                                if (otherControl.carType == CarControl.CarType.PlayerCar)
+                                if (otherControl.carType == CarControl.CarType.Player)
                                 {
                                     otherControl.carStatus.SetRightRearEnd();
                                 }
                                 isWheel = true;
                                 break;
                             default:
-                                if (otherControl.carType == CarControl.CarType.PlayerCar)
+                                if (otherControl.carType == CarControl.CarType.Player)
                                 {
                                     otherControl.carStatus.SetRearEnd();
                                 }

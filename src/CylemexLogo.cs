@@ -35,7 +35,7 @@ public class CylemexLogo : LogoMonoBehaviour
     private void Update()
     {
         // While the update check has no answer yet, hold here until ShowTime has passed.
-        if ((Time.time - m_StartTime) < ShowTime && m_hotFixUpdate.NeedToBeUpdate == HotfixUpdateBehaviour.UpdateState.NoTelligence )
+        if ((Time.time - m_StartTime) < ShowTime && m_hotFixUpdate.NeedToBeUpdate == HotfixUpdateBehaviour.UpdateState.eUnknow )
         {
             return;
         }
@@ -50,7 +50,7 @@ public class CylemexLogo : LogoMonoBehaviour
         {
             return;
         }
-        if (m_hotFixUpdate.NeedToBeUpdate == HotfixUpdateBehaviour.UpdateState.NoTelligence )
+        if (m_hotFixUpdate.NeedToBeUpdate == HotfixUpdateBehaviour.UpdateState.eUnknow )
         {
             // No answer after ShowTime: OnDestroy opens the hotfix update screen. Execution
             // continues below this frame.
@@ -83,7 +83,7 @@ public class CylemexLogo : LogoMonoBehaviour
     {
         // The update state at destroy time picks the next screen: hotfix, full-client download
         // confirm, or the game.
-        if (m_hotFixUpdate.NeedToBeUpdate == HotfixUpdateBehaviour.UpdateState.eNeeded || m_hotFixUpdate.NeedToBeUpdate == HotfixUpdateBehaviour.UpdateState.NoTelligence)
+        if (m_hotFixUpdate.NeedToBeUpdate == HotfixUpdateBehaviour.UpdateState.eNeeded || m_hotFixUpdate.NeedToBeUpdate == HotfixUpdateBehaviour.UpdateState.eUnknow)
         {
             Instantiate(Resources.Load("Logo/HotfixUpdate") as GameObject);
             Debug.Log("goto hot fix update");

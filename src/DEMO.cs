@@ -63,7 +63,7 @@ public class DEMO : MonoBehaviour{
 		// debug 模式调试阶段使用, 实际发布时此方法无作用
 		SdkU3d.setDebugMode(true);
 		// Unity3d支付必接示例: 参数依次为 productId, 商品定价币种, 商品价格, 商品价格 分
-		SdkU3d.regProduct(
+		NtOrderInfo.regProduct(
 			"com.zenvalor.unisdk.consumable.item1",
 			"game_coin", 1, 100);
 		// 设置该Unity3d Sdk回调监听所在的 GameObject 名称

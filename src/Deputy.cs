@@ -1,6 +1,7 @@
 using System;
 
 /// <summary>
+/// One advisor: HaveAdvise checks the situation and may store a target, which GiveAdvise then uses.
 /// Sorted by ascending priority, so a smaller number is asked first; the default is 999.
 /// </summary>
 public abstract class Deputy : IComparable, Advisor {

@@ -28,7 +28,7 @@ public class DiamondControl : MonoBehaviour
     {
         NetworkMono.CloseWait();
         DebugWrapper.Log("> DiamondControl,diamondCallBack < -- > start <");
-        if (code == NetState.Success)
+        if (code == NetState.ConnectionSuccess)
         {
             if (cmd == 91)
             {

@@ -1,5 +1,5 @@
 using System;
-using ANetworkData;
+using static ANetworkData;
 using UnityEngine;
 
 /// <summary>

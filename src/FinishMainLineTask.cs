@@ -1,6 +1,5 @@
 using UnityEngine;
 using SqmDll;
-using SqmDll.Logic;
 
 /// <summary>
 /// 完成当前主线任务窗口类.

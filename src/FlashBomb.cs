@@ -83,7 +83,7 @@ public class FlashBomb : MonoBehaviour {
 			Transform t = other.transform.parent;
 			CarControl a = t.parent.GetComponent<CarControl> ();
 			// Only AI rivals take the attached burst.
-			if (a.carType == CarControl.CarType.MainCar) {
+			if (a.carType == CarControl.CarType.Player) {
 				return;
 			}
 			if (a.carType != CarControl.CarType.AINPC) {

@@ -1,5 +1,5 @@
 using System.Collections;
-using ANetworkData;
+using static ANetworkData;
 using UnityEngine;
 
 public class FullEmail : EmailBaseScript
@@ -30,7 +30,7 @@ public class FullEmail : EmailBaseScript
     protected override void CallBack(short cmd, NetState code, object data) {
         // The wait overlay is closed for every reply, successful or not.
         NetworkMono.CloseWait();
-        if (NetState.Success == code) {
+        if (NetState.ConnectionSuccess == code) {
             switch (cmd) {
                 // 1007 is the read reply; once the read succeeds the attachment claim is sent
                 // right away.

@@ -1,4 +1,4 @@
-using ANetworkData;
+using static ANetworkData;
 using UnityEngine;
 
 public class FullEmailScript : MonoBehaviour
@@ -74,7 +74,7 @@ public class FullEmailScript : MonoBehaviour
     }
     public void CallBack(short cmd, NetState code, object data)
     {
-        if (code == NetState.Success)
+        if (code == NetState.ConnectionSuccess)
         {
             // The wait overlay is closed only on success; on failure the retry frame is shown.
             NetworkMono.CloseWait();

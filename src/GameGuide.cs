@@ -1,5 +1,4 @@
 using UnityEngine;
-using Com.Game.Message;
 
  public class GameGuide {
 

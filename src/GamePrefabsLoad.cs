@@ -13,6 +13,7 @@ using System.Collections;           //基本集合
 using System.Collections.Generic;   //泛型集合
 using System.ComponentModel;        //提供类的运行时和设计时行为的特性
 using UnityEngine;
+using LitJson;
 
 
 /// <summary>
@@ -981,7 +982,7 @@ public class GamePrefabsLoad
     {
         switch (StaticInfo.GameModel)
         {
-            case StaticInfo.ModelType.career:
+            case StaticInfo.ModelType.Common:
                 ModelLevelData tempLevelData = StaticInfo.ModelLevelData[StaticInfo.SelectLevelIndex];
                 if (tempLevelData!=null && tempLevelData.MissionType[0] == 23)
                 {

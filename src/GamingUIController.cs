@@ -323,11 +323,11 @@ public class GamingUIController : MonoBehaviour
     /// </summary>
     void CallBack(short cmd, NetState code, object data)
     {
-        if (code == NetState.kRequestSuccess)
+        if (code == NetState.ConnectionSuccess)
         {
             switch (cmd)
             {
-                case (int)cs_pb.cmd.END_GAME:
+                case 80:
                     break;
                 default:
                     break;

@@ -130,8 +130,8 @@ public class GatlingGunEffect : MonoBehaviour {
             if (cc.IsCarGhost || cc.IsCarSuper || cc.IsCarRoadKing) {//超级车身、隐身
                 return;
             }
-            // Flying cars are not hit, and the round carries on.
-            if (cc.carStatus.curStatus == CarControl.CarStatus.Flying) {
+            // Dead cars are not hit, and the round carries on.
+            if (cc.carStatus.curStatus == (int)CarStatus.status.Die) {
                 return;
             }
 			if (cc.Equals(useControl)) {//不能伤害自己

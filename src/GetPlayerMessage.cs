@@ -29,7 +29,7 @@ public class GetPlayerMessage : MonoBehaviour ,INetworkProcessor
         FriendRespone response;
         switch (msg.Header.Cmd)
         {
-            case Protocol.FRIEND_ADDZHIYOU:
+            case CMD.CMD_FRIENDZHIYOUADD:
                 response = msg.ToObject<FriendRespone>();
                 NetWorkAddZhiYou(response);
                 return true;
@@ -122,7 +122,7 @@ public class GetPlayerMessage : MonoBehaviour ,INetworkProcessor
         FriendRequest friend = new FriendRequest();
         friend.uid = uid;
         friend.taid = taid;
-        CSocketNetwork.sharedNetwork.Send(Protocol.FRIEND_ADDZHIYOU, friend);
+        CSocketNetwork.sharedNetwork.Send(CMD.CMD_FRIENDZHIYOUADD, friend);
         return true;
     }
 }

@@ -26,7 +26,7 @@ public class GoldControl : MonoBehaviour {
         // The wait indicator is closed first. Only command 91 builds rows, and a null list leaves
         // the board empty.
         NetworkMono.CloseWait();
-        if (code == NetState.Success)
+        if (code == NetState.ConnectionSuccess)
         {
             if (cmd == 91)
             {

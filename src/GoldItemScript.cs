@@ -137,7 +137,7 @@ public class GoldItemScript : MonoBehaviour, INetworkProcessor
         NetWorkTool.OpenEventLayer("store");
 #endif
         NET_BUYRESPONSE s = (NET_BUYRESPONSE)data;
-        if (s.result.result == (int)NetResult.OK)
+        if (s.result.result == NetWorkTool.SUCCESS_RESULT_CODE)
         {
             StaticInfo.UIMusicSource.PlayEffect(49);
             StaticInfo.Setting.pn.recharge += s.value;
@@ -167,7 +167,7 @@ public class GoldItemScript : MonoBehaviour, INetworkProcessor
         NetWorkTool.OpenEventLayer("store");
 #endif
         NET_BUYRESPONSE s = (NET_BUYRESPONSE)data;
-        if (s.result.result == (int)NetResult.OK)
+        if (s.result.result == NetWorkTool.SUCCESS_RESULT_CODE)
         {
             StaticInfo.UIMusicSource.PlayEffect(49);
              
@@ -201,7 +201,7 @@ public class GoldItemScript : MonoBehaviour, INetworkProcessor
         Debug.Log ("回调checkOrder2" + data);
         HResult s = (HResult)data;
         Debug.Log("回调checkOrder" + s.result);
-        if (s.result == (int)NetResult.OK)
+        if (s.result == NetWorkTool.SUCCESS_RESULT_CODE)
         {
             Debug.Log("check is ok");
             SetAward = false;
@@ -243,7 +243,7 @@ public class GoldItemScript : MonoBehaviour, INetworkProcessor
     public void VipInfoCallback(NET_VIPINFO info)
     {
         NetWorkTool.OpenEventLayer("store");
-        if (info.hResult.result == (int)NetResult.OK)
+        if (info.hResult.result == NetWorkTool.SUCCESS_RESULT_CODE)
         {
             StaticInfo.currentVIPInfo = info.bags[info.vipLevelCur - 1];
             store.VIPTips.SetActive(true);
@@ -295,7 +295,7 @@ public class GoldItemScript : MonoBehaviour, INetworkProcessor
 #endif
 
         NET_BUYRESPONSE s = (NET_BUYRESPONSE)data;
-        if (s.result.result == (int)NetResult.OK)
+        if (s.result.result == NetWorkTool.SUCCESS_RESULT_CODE)
         {
             StaticInfo.UIMusicSource.PlayEffect(51);
             store.BuySucceed("获得 X " + s.value + " 金币！");
@@ -318,7 +318,7 @@ public class GoldItemScript : MonoBehaviour, INetworkProcessor
         s.deviceid = device_id;
         s.app_channel = SdkU3d.getAppChannel();
 
-        CSocketNetwork.sharedNetwork.Send((short)SendCode.BUY_DIAMOND, s);
+        CSocketNetwork.sharedNetwork.Send((short)CMD.CMD_BUYDIAMOND, s);
         return true;
     }
 
@@ -327,7 +327,7 @@ public class GoldItemScript : MonoBehaviour, INetworkProcessor
         NET_BUYREQUEST s = new NET_BUYREQUEST();
         s.uid = uid;
         s.n = n;
-        CSocketNetwork.sharedNetwork.Send((short)SendCode.BUY_GOLD, s);
+        CSocketNetwork.sharedNetwork.Send((short)CMD.CMD_BUYGOLD, s);
         return true;
     }
     #endregion

@@ -116,7 +116,7 @@ public class GuideConditions
 				{
 					if (StaticInfo.brain != null)
 					{
-						if ((StaticInfo.GameModel == StaticInfo.ModelType.Story) || (StaticInfo.GameModel == StaticInfo.ModelType.AloneBoss))
+						if ((StaticInfo.GameModel == StaticInfo.ModelType.Common) || (StaticInfo.GameModel == StaticInfo.ModelType.AloneBoss))
 						{
 							return true;
 						}

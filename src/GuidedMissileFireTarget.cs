@@ -303,7 +303,7 @@ public class GuidedMissileFireTarget : MonoBehaviour
                     else
                     {
                         NpcControl npc = car as NpcControl;
-                        npc.ChangeDieState(this.carControl, CarControl.DieStateDir.Tail);//死亡
+                        npc.ChangeDieState(this.carControl, CarControl.DieStateDir.Tail, CarControl.AccountType.Weapon, 1);//死亡
                     }
 
                     //碰撞特效

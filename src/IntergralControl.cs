@@ -24,7 +24,7 @@ public class IntergralControl : MonoBehaviour
         // the board and the player's own points are updated.
         NetworkMono.CloseWait();
         DebugWrapper.Log("> IntergralControl,intergralCallBack < -- > start <");
-        if (code == NetState.Success)
+        if (code == NetState.ConnectionSuccess)
         {
             if (cmd == 91)
             {

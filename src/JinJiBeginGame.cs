@@ -61,15 +61,15 @@ public class JinJiBeginGame
     /// <param name="data"></param>
     void OnRaceCallBack(short cmd, NetState code, object data)
     {
-        if (code == NetState.STATE_SUCCESS)
+        if (code == NetState.ConnectionSuccess)
         {
             NetworkMono.CloseWait();
             switch (cmd)
             {
-                case CMD.NET_CMD_RANDOMUSER://狂热赛事广播(服务器自动广播 客户端只接收不请求)
+                case CMD.CMD_RANDOMUSER://狂热赛事广播(服务器自动广播 客户端只接收不请求)
                     InitRandOmuser((NET_RANDOMUSER)data);
                     break;
-                case CMD.NET_CMD_BEGINGAME://赛车开始
+                case CMD.CMD_BEGINGAME://赛车开始
                     NET_BEGINGAME game = (NET_BEGINGAME)data;
                     // Only result 0 stores the race secret and finishes; other results leave
                     // isFinish false with no message.

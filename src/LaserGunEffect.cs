@@ -196,7 +196,7 @@ public class LaserGunEffect : MonoBehaviour
 
                         if (car.tag.Equals("Player") && useControl.tag.Equals("NPC"))
                         {
-                            StaticInfo.GamingMusicSource.PlayEffect((int)Belrora.MusicPlay.SingleEffectSource.SingleEffectType.Gun_M_Armoured);
+                            StaticInfo.GamingMusicSource.PlayEffect(29, false);
                             if (car.cFollow != null)
                             {
                                 car.cFollow.OpenHitShock();
@@ -219,13 +219,13 @@ public class LaserGunEffect : MonoBehaviour
                             {
                                 if (useControl.carType == CarControl.CarType.Player)
                                 {
-                                    StaticInfo.GamingMusicSource.PlayEffect((int)Belrora.MusicPlay.SingleEffectSource.SingleEffectType.InstantiatedDestroy);
+                                    StaticInfo.GamingMusicSource.PlayEffect(26, false);
                                     if (car.carType == CarControl.CarType.Special)
                                     {
                                         np.npcSpecial.CreateDieEffect();
                                     }
                                 }
-                                np.ChangeDieState(this.useControl, CarControl.DieStateDir.Tail);
+                                np.ChangeDieState(this.useControl, CarControl.DieStateDir.Tail, CarControl.AccountType.Weapon, 1);
                             }
                         }
 

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Logic_Kit;
 using System;
 using System.Collections.Generic;
 

@@ -340,7 +340,7 @@ public class LevelGameScript : MonoBehaviour {
 	}
 
 	void CallBack(short cmd, NetState code, object data) {
-		if(code == NetState.NS_SUCCESS) {
+		if(code == NetState.ConnectionSuccess) {
 			NetworkMono.CloseWait();
 			switch(cmd) {
 			case 530:
@@ -406,7 +406,7 @@ public class LevelGameScript : MonoBehaviour {
 	}
 
 	void Callback2(short cmd, NetState code, object data) {
-		if(code == NetState.NS_SUCCESS) {
+		if(code == NetState.ConnectionSuccess) {
 			NetworkMono.CloseWait();
 			switch(cmd) {
 			case 60:

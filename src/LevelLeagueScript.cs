@@ -177,11 +177,11 @@ public class LevelLeagueScript : MonoBehaviour
 	/// </summary>
 	private void Callback2(short cmd, NetState code, object data)
 	{
-		if (code == NetState.Success)
+		if (code == NetState.ConnectionSuccess)
 		{
 			switch (cmd)
 			{
-				case GlobalCMD.KJoin:
+				case CMD.CMD_KORACE:
 					NetworkMono.CloseWait();
 					NET_KORACE k = (NET_KORACE)data;
 					if (k.result == 0)
@@ -249,12 +249,12 @@ public class LevelLeagueScript : MonoBehaviour
 	/// </summary>
 	private void CallBack(short cmd, NetState code, object data)
 	{
-		if (code == NetState.Success)
+		if (code == NetState.ConnectionSuccess)
 		{
 			NetworkMono.CloseWait();
 			switch (cmd)
 			{
-				case GlobalCMD.KJoin://60
+				case CMD.CMD_KORACE://60
 					NET_KORACE k = (NET_KORACE)data;
 					if (k.result == 0)
 					{
@@ -273,7 +273,7 @@ public class LevelLeagueScript : MonoBehaviour
 						NetworkMono.Show("确定", "比赛还未开始哦~！", null);
 					}
 					break;
-				case GlobalCMD.RACERANK://100
+				case CMD.CMD_RACERANK://100
 					StaticInfo.RaceRank = (NET_RACERANK)data;
 					if (StaticInfo.RaceRank.content != null)
 					{
@@ -296,14 +296,14 @@ public class LevelLeagueScript : MonoBehaviour
 					JoinIn(leagueType);
 					NetworkMono.CloseWait();
 					break;
-				case GlobalCMD.KOCONFIG://50
+				case CMD.CMD_KOCONFIG://50
 					NET_KOCONFIG kc = (NET_KOCONFIG)data;
 					StaticInfo.RaceOpen = kc.opened == 1;
 					uRaceType = kc.racetype;
 					uRaceLevel = kc.racelevel;
 					TheNet.CreateTheNet(CallBack).ServerTime();
 					break;
-				case GlobalCMD.SERVERTIME://530
+				case CMD.CMD_SERVERTIME://530
 					StaticInfo.ServerTime = ((NET_SERVERTIME)data).localTime;
 					LevelTypeJinJiController.GetTimeSpan(StaticInfo.KoConfig.timeconfig);
 					NetworkMono.StartWait();

@@ -53,7 +53,7 @@ public class LevelTypeJinJiButton : MonoBehaviour
 
 	private void CallBack(short cmd, NetState code, object data)
 	{
-		if (code == NetState.Success)
+		if (code == NetState.ConnectionSuccess)
 		{
 			ConnectedSuccess(cmd, data);
 		}
@@ -76,13 +76,13 @@ public class LevelTypeJinJiButton : MonoBehaviour
 	/// </summary>
 	private void ConnectedSuccess(short cmd, object data)
 	{
-		if (cmd == GlobalCMD.RACERANK)
+		if (cmd == CMD.CMD_RACERANK)
 		{
 			StaticInfo.RaceRank = (NET_RACERANK)data;
 			Root.SendMessage("JoinIn", OkType);
 			NetworkMono.CloseWait();
 		}
-		else if (cmd == GlobalCMD.SERVERTIME)
+		else if (cmd == CMD.CMD_SERVERTIME)
 		{
 			StaticInfo.ServerTime = ((NET_SERVERTIME)data).localTime;
 			LevelTypeJinJiController.GetTimeSpan(StaticInfo.KoConfig.timeconfig);
@@ -121,7 +121,7 @@ public class LevelTypeJinJiButton : MonoBehaviour
 				TheNet.CreateTheNet(CallBack).RaceRank(StaticInfo.Setting.Uid, 0, 0, 0, GlobalCMD.MY_SOCRE);
 			}
 		}
-		else if (cmd == GlobalCMD.KOCONFIG)
+		else if (cmd == CMD.CMD_KOCONFIG)
 		{
 			NET_KOCONFIG kc = (NET_KOCONFIG)data;
 			StaticInfo.RaceOpen = kc.opened == 1;

@@ -98,11 +98,11 @@ public class LevelTypeJinJiController : MonoBehaviour
 
 	private void CallBack(short cmd, NetState code, object data)
 	{
-		if (code == NetState.Success)
+		if (code == NetState.ConnectionSuccess)
 		{
 			switch (cmd)
 			{
-				case GlobalCMD.KJoin:
+				case CMD.CMD_KORACE:
 					NET_KORACE k = (NET_KORACE)data;
 					// On success the wait is left open, since nothing here leaves the scene.
 					if (k.result == 0)
@@ -114,10 +114,10 @@ public class LevelTypeJinJiController : MonoBehaviour
 						NetworkMono.Show("确定", k.text, null);
 					}
 					break;
-				case GlobalCMD.RACERANK:
+				case CMD.CMD_RACERANK:
 					StaticInfo.RaceRank = (NET_RACERANK)data;
 					break;
-				case GlobalCMD.SERVERTIME:
+				case CMD.CMD_SERVERTIME:
 					StaticInfo.ServerTime = ((NET_SERVERTIME)data).localTime;
 					GetTimeSpan(StaticInfo.KoConfig.timeconfig);
 					// Indices outside 1 to Length point to koName entries 0 or 4, so no countdown

@@ -23,7 +23,7 @@ public class LoadGameJSON
     {
         // Any game mode not listed leaves text null, so text.text below throws.
         TextAsset text = null;
-        if(StaticInfo.GameModel == StaticInfo.ModelType.WorldLevelModel)
+        if(StaticInfo.GameModel == StaticInfo.ModelType.Common)
             text = (TextAsset)Resources.Load(BasePath + "Gudie_"+levelID.ToString());
 		else if(StaticInfo.GameModel == StaticInfo.ModelType.ChallengeLetter)
             text = (TextAsset)Resources.Load(BasePath + "ChallengeLetter");

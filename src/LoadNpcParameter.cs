@@ -163,7 +163,7 @@ public class LoadNpcParameter : MonoBehaviour
         NPC3_Level_3_Paremeter = StoreMethod("NPC3_Level_3_Paremeter");
         NPC3_Level_4_Paremeter = StoreMethod("NPC3_Level_4_Paremeter");
 
-        NPC4_Level_1_Paremeter = StoreMethod("NPC3_Level_1_Paremeter");
+        NPC4_Level_1_Paremeter = StoreMethod("NPC4_Level_1_Paremeter");
         NPC4_Level_2_Paremeter = StoreMethod("NPC4_Level_2_Paremeter");
         NPC4_Level_3_Paremeter = StoreMethod("NPC4_Level_3_Paremeter");
         NPC4_Level_4_Paremeter = StoreMethod("NPC4_Level_4_Paremeter");

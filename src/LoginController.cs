@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using System.Text.RegularExpressions;
-using SqmDll.Logic;
 
 /// <summary>
 /// Drives the login, register and password-recovery panels, chains the network calls that follow a
@@ -306,13 +305,13 @@ public class LoginController : MonoBehaviour
     /// <param name="data">网络返回数据</param>
     void CallBack(short cmd, NetState code, object data)
     {
-        if (code == NetState.RequestSuccess)
+        if (code == NetState.ConnectionSuccess)
         {
             switch (cmd)
             {
                 // Stores and saves the generated account before asking the server to add the user,
                 // so the profile keeps the account even if add fails.
-                case (short)CmdDef.regist:                          //MainLine1主机注册
+                case (short)CMD.CMD_REGISTID:                          //MainLine1主机注册
                     NET_REGISTID regist = (NET_REGISTID)data;
                     StaticInfo.Setting.AccountNumber = regist.data.userId.ToString();       //保存团体用户名
                     StaticInfo.Setting.PasswordNumber = regist.data.pwd;      //保存团体密码
@@ -321,7 +320,7 @@ public class LoginController : MonoBehaviour
                     FileOperation.SaveProfile();           //保存数据
                     TheNet.CreateTheNet(CallBack).AddUser(StaticInfo.Setting.AccountNumber);
                     break;
-                case (short)CmdDef.add:
+                case (short)CMD.CMD_ADDUSER:
 
                     NET_ADDUSER add = (NET_ADDUSER)data;
                     StaticInfo.Setting.Uid = add.user.uid;
@@ -329,7 +328,7 @@ public class LoginController : MonoBehaviour
                     SmoothMove(Login, Register);
 					NetworkMono.CloseWait();
                     break;
-                case (short)CmdDef.login_web1:                     //MainLine1团体登陆
+                case (short)CMD.CMD_LOGINWEB:                     //MainLine1团体登陆
                     NET_LOGINWEB info = (NET_LOGINWEB)data;
                     // A state code of 0 means the account check passed; only then is the player
                     // login sent, using the saved AccountNumber rather than the typed name.
@@ -343,7 +342,7 @@ public class LoginController : MonoBehaviour
                         NetworkMono.Show("确定", "用户名或密码错误", null);
                     }
                     break;
-                case (short)CmdDef.login:     //个人信息登录
+                case (short)CMD.CMD_LOGIN:     //个人信息登录
                     NET_LOGIN log = (NET_LOGIN)data;
 
                     #region 清空玩家数据
@@ -431,17 +430,17 @@ public class LoginController : MonoBehaviour
                     loadData = new LoginLoadData();
                     break;
 
-                case (short)CmdDef.query_baseinfo2:     //初始化数据
+                case (short)CMD.CMD_GETUSERBASEINFO:     //初始化数据
                     break;
 
-                case (short)CmdDef.editpwd:     //MainLine1修改团体密码
+                case (short)CMD.CMD_EDITPWD:     //MainLine1修改团体密码
                     NetworkMono.CloseWait();
                     StaticInfo.Setting.PasswordNumber = textRegisterPwd.GetComponent<UIInput>().value;
                     FileOperation.SaveProfile();
                     SmoothMove(Register, Login);
                     break;
 
-                case (short)CmdDef.find_pwd:    //MainLine1密码找回（邮箱）
+                case (short)CMD.CMD_FINDPWDBYMAIL_UID:    //MainLine1密码找回（邮箱）
                     NetworkMono.CloseWait();
                     NET_FINDPWDBYMAIL_UID email = (NET_FINDPWDBYMAIL_UID)data;
                     if (email.state.code == 0)
@@ -463,22 +462,22 @@ public class LoginController : MonoBehaviour
             NetworkMono.CloseWait();
             switch (cmd)
             {
-                case (short)CmdDef.regist:
+                case (short)CMD.CMD_REGISTID:
                     NetException(code, "注册"); 
                     break;
-                case (short)CmdDef.add:
+                case (short)CMD.CMD_ADDUSER:
                     NetException(code, "向服务器添加用户"); 
                     break;
-                case (short)CmdDef.login:
+                case (short)CMD.CMD_LOGIN:
                     NetException(code, "登陆"); 
                     break;
-                case (short)CmdDef.editpwd:
+                case (short)CMD.CMD_EDITPWD:
                     NetException(code, "修改密码"); 
                     break;
-                case (short)CmdDef.find_pwd:
+                case (short)CMD.CMD_FINDPWDBYMAIL_UID:
                     NetException(code, "找回密码"); 
                     break;
-                case (short)CmdDef.login_web1:
+                case (short)CMD.CMD_LOGINWEB:
                     NetworkMono.Show("确定", "无法连接服务器,请重新再连!!!", null); 
                     break;
                 default:

@@ -184,7 +184,7 @@ public class LoginLoadData:MonoBehaviour,INetworkProcessor
         if (curStatuc == LoginLoadData.Statuc.Wait)
         {
             Debug.LogError("code" + code);
-            if (code == NetState.NORMAL)
+            if (code == NetState.ConnectionSuccess)
             {
                 Debug.LogError("code" + code);
                 Debug.LogError("cmd" + cmd);

@@ -67,7 +67,7 @@ public class LoginNET : MonoBehaviour
 
 	private void CallBack(short cmd, NetState code, object data)
 	{
-		if(code == NetState.Success)
+		if(code == NetState.ConnectionSuccess)
 		{
 			ConnectedSuccess(cmd, data);
 		}
@@ -119,7 +119,7 @@ public class LoginNET : MonoBehaviour
 	/// <param name="data">Data.</param>
 	private void ConnectFirstCallback(short cmd, NetState code, object data)
 	{
-		if(code == NetState.Success)
+		if(code == NetState.ConnectionSuccess)
 		{
 			NET_CONNECT_RESP resp = (NET_CONNECT_RESP)data;
 			if(resp.type == 1)

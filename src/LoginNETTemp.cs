@@ -2,6 +2,7 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using System;
+using LitJson;
 
 public class LoginNETTemp : MonoBehaviour {
 
@@ -24,7 +25,7 @@ public class LoginNETTemp : MonoBehaviour {
     /// </summary>
     void CallBack(short cmd, NetState code, object data)
     {
-        if (code == NetState.Ok)
+        if (code == NetState.ConnectionSuccess)
         {
             ConnectedSuccess(cmd, data);
         }
@@ -38,7 +39,7 @@ public class LoginNETTemp : MonoBehaviour {
     {
         switch (cmd)
         {
-            case SubCommand.registUserId:
+            case CMD.CMD_REGISTID:
                 NET_REGISTID rid = (NET_REGISTID)data;
                 // A newly issued account and password are stored only when none exists yet. An
                 // existing account is kept, and login always goes ahead with whatever is stored.
@@ -52,7 +53,7 @@ public class LoginNETTemp : MonoBehaviour {
                 }
                 sendLogin(StaticInfo.Setting.AccountNumber, StaticInfo.Setting.PasswordNumber);
                 break;
-            case SubCommand.loginWeb:
+            case CMD.CMD_LOGINWEB:
                 NET_LOGINWEB loginWeb = (NET_LOGINWEB)data;
                 if (loginWeb.state.code == 0)
                 {
@@ -91,7 +92,7 @@ public class LoginNETTemp : MonoBehaviour {
                     }
                 }
                 break;
-            case SubCommand.addUser:
+            case CMD.CMD_ADDUSER:
                 {  
                     // The girls request goes out before the status check, so it is sent even when
                     // the status later turns out to be -1.
@@ -311,14 +312,14 @@ public class LoginNETTemp : MonoBehaviour {
                     loadData = new LoginLoadData();
                 }
                 break;
-            case SubCommand.getAchievements:
+            case CMD.CMD_GETACHIEVEMENTS:
                 AchievementInfo achievementInfo = (AchievementInfo)data;
                 if (achievementInfo.result.result == 0)
                 {
                     StaticInfo.AchievementData = achievementInfo.list;
                 }
                 break;
-            case SubCommand.getStrengthCDTimeList:
+            case CMD.CMD_GET_CD_LIST:
 
                 StrengthCDTimeList _tmpTimeList = (StrengthCDTimeList)data;
                 if (_tmpTimeList.result.result == 0)
@@ -336,12 +337,12 @@ public class LoginNETTemp : MonoBehaviour {
                     }
                 }
                 break;
-            case SubCommand.getUserMail:
+            case CMD.CMD_GETUSERMAIL:
                 UserSystemMailInfo MailInfo = (UserSystemMailInfo)data;
                 MessageNewManager.AddEmail(MailInfo);
                 StaticInfo.Setting.IsPuchEmail = true;
                 break;
-            case SubCommand.getServerList:
+            case CMD.CMD_SERVERLIST:
                 NET_SERVERLIST server = (NET_SERVERLIST)data;
                 if (server.state.code == 0)
                 {
@@ -360,7 +361,7 @@ public class LoginNETTemp : MonoBehaviour {
 					addUser();
                 }
                 break;
-            case SubCommand.saveSID:
+            case CMD.CMD_SAVESID:
 
                 NET_SAVESID saveSid = (NET_SAVESID)data;
                 if (saveSid.state.code == 0)
@@ -368,7 +369,7 @@ public class LoginNETTemp : MonoBehaviour {
                     Debug.Log(saveSid.state.msg);
                 }
                 break;
-            case SubCommand.getUserGirl:
+            case CMD.CMD_GETGIRLS:
                 UserGirlResponse userGirl = (UserGirlResponse)data;
                 if (userGirl.girList != null)
                 {
@@ -383,7 +384,7 @@ public class LoginNETTemp : MonoBehaviour {
                     }
                 }
                 break;
-            case SubCommand.getUserWeaponList:
+            case CMD.CMD_GETUSERWEAPONLIST:
                 WeaponResponse weaponlist = (WeaponResponse)data;
                 if (weaponlist.result.result == 0)
                 {
@@ -409,7 +410,7 @@ public class LoginNETTemp : MonoBehaviour {
                     TheNet.CreateTheNet(CallBack).GetSystemWeapon(StaticInfo.Setting.pn.uid);
                 }
                 break;
-            case SubCommand.getSystemWeapon:
+            case CMD.CMD_SYSTEMWEAPON:
                 WeaponResponse Systemweaponlist = (WeaponResponse)data;
                 if (Systemweaponlist.result.result == 0)
                 {
@@ -438,11 +439,11 @@ public class LoginNETTemp : MonoBehaviour {
                     }
                 }
                 break;
-            case SubCommand.getUserWeaponUpgradeInfo:
+            case CMD.CMD_GETWEAPONINFO:
                 WeaponUpgradeInfo messageinfo = (WeaponUpgradeInfo)data;
                 StaticInfo.InitWeaponUpgradeInfo = messageinfo;
                 break;
-            case SubCommand.getTaskInfo:
+            case CMD.CMD_GETNEWHANDGUIDE:
                 NET_NEWHANDREQ gguideinfo = (NET_NEWHANDREQ)data;
                 if (gguideinfo.info != null)
                 {
@@ -458,7 +459,7 @@ public class LoginNETTemp : MonoBehaviour {
                 }
                 Debug.Log(StaticInfo.GuideStep);
                 break;
-            case SubCommand.getUserInfo:
+            case CMD.CMD_GETUSERINFO:
                 NET_GETUSERINFO userInfo = (NET_GETUSERINFO)data;
                 StaticInfo.GirlData = NetWorkTool.JsonToObject<GirlConfig>("jsonData/Girl").Girl;
                 StaticInfo.GirlStrengthData = NetWorkTool.JsonToObject<GirlStrengthInfoJson>("jsonData/StrengthGirlEntity").strengthGirlEntity;
@@ -525,7 +526,7 @@ public class LoginNETTemp : MonoBehaviour {
 					}
 				}
                 break;
-            case SubCommand.getNotice:
+            case CMD.CMD_ANNOUNCEMENT:
                 List<Announcement> sml = (List<Announcement>)data;
                 // The announcement prefab is built only once per session. A leftover clone is
                 // destroyed first so that two never exist. It is parked far off-screen and kept
@@ -548,7 +549,7 @@ public class LoginNETTemp : MonoBehaviour {
                     });
                 }
                 break;
-            case SubCommand.getPower:
+            case CMD.CMD_GETPOWER:
                 Debug.Log("获取体力");
                 NET_GETPOWER getPower = (NET_GETPOWER)data;
 				// The strength value from the server is skipped while the top bar marks strength
@@ -560,7 +561,7 @@ public class LoginNETTemp : MonoBehaviour {
 				}
                 StaticInfo.Setting.pn.maxStrength = getPower.maxStrength;
                 break;
-            case ItemInfoCommand.SUB_S_SHOP_INFO_ST
+            case CMD.CMD_SHOPINFOSTRENGTH
 
                     :
                 ShopPower.currentCount = ((NET_SHOPINFOSTRENGTH)data).currBuyCount;
@@ -576,7 +577,7 @@ public class LoginNETTemp : MonoBehaviour {
     {
         switch (cmd)
         {
-            case SubCommand.loginWeb:
+            case CMD.CMD_LOGINWEB:
                 if (code == NetState.ConnectFail)
                 {
                     Debug.Log("NetState.ConnectFail");
@@ -590,7 +591,7 @@ public class LoginNETTemp : MonoBehaviour {
                 }
                 break;
 
-            case SubCommand.registUserId:
+            case CMD.CMD_REGISTID:
                 if (code == NetState.ConnectFail)
                 {
                     NetworkMono.CloseWait();
@@ -628,7 +629,7 @@ public class LoginNETTemp : MonoBehaviour {
                 DebugWrapper.RedLog("------------------AddUserConnectCallbackFlag----------open-------");
                 NetworkMono.CloseWait();
 
-                var dialog = UIDialogFactory.CreateDialog<UIWarnDialogNew>();
+                var dialog = UIDialogFactory.CreateDialog<UIWarnDialogNew>(UIDialogFactory.DIALOG_WARN_NEW);
 
                 // When the transporter reports that reconnecting is possible, the old session is
                 // resumed. Otherwise a brand-new connection is opened. The wait indicator shows
@@ -826,7 +827,7 @@ public class LoginNETTemp : MonoBehaviour {
 
     private void ConnectFirstCallback(short cmd, NetState code, object data)
     {
-        if (code == NetState.Ok)
+        if (code == NetState.ConnectionSuccess)
         {
             NET_CONNECT_RESP resp = (NET_CONNECT_RESP)data;
             // The handshake has two steps. Type 1 returns a public key and a random string, which

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Net;
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
-using Data.NetWork.Http.VO;
 
 public class LoginNormalMediator : Mediator
 {

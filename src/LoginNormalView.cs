@@ -1,5 +1,4 @@
 using UnityEngine;
-using Data.NetWork.Http.VO;
 
 public class LoginNormalView : ViewBase
 {

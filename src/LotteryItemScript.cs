@@ -85,7 +85,7 @@ public class LotteryItemScript : MonoBehaviour, INetworkProcessor
         NetWorkTool.OpenEventLayer("store");
 #endif
         NET_BUYRESPONSE s = (NET_BUYRESPONSE)data;
-        if (s.result.result == (int)NetResult.OK)
+        if (s.result.result == NetWorkTool.SUCCESS_RESULT_CODE)
         {
             StaticInfo.Setting.pn.recharge += s.value;
 
@@ -108,7 +108,7 @@ public class LotteryItemScript : MonoBehaviour, INetworkProcessor
     public void VipInfoCallback(object data)
     {
         NET_VIPINFO s = (NET_VIPINFO)data;
-        if (s.hResult.result == (int)NetResult.OK)
+        if (s.hResult.result == NetWorkTool.SUCCESS_RESULT_CODE)
         {
             StaticInfo.currentVIPInfo = s.bags[s.vipLevelCur - 1];
             store.VIPTips.SetActive(true);
@@ -158,7 +158,7 @@ public class LotteryItemScript : MonoBehaviour, INetworkProcessor
 #endif
 
         NET_BUYRESPONSE s = (NET_BUYRESPONSE)data;
-        if (s.result.result == (int)NetResult.OK)
+        if (s.result.result == NetWorkTool.SUCCESS_RESULT_CODE)
         {
             store.BuySucceed("获得 X " + s.value + " 金币！");
         }
@@ -175,7 +175,7 @@ public class LotteryItemScript : MonoBehaviour, INetworkProcessor
         NET_BUYREQUEST s = new NET_BUYREQUEST();
         s.uid = uid;
         s.n = n;
-        CSocketNetwork.sharedNetwork.Send((short)SendCode.BUY_LOTTERY, s);
+        CSocketNetwork.sharedNetwork.Send((short)CMD.CMD_LOTTERY, s);
         return true;
     }
 
@@ -184,7 +184,7 @@ public class LotteryItemScript : MonoBehaviour, INetworkProcessor
         NET_BUYREQUEST s = new NET_BUYREQUEST();
         s.uid = uid;
         s.n = n;
-        CSocketNetwork.sharedNetwork.Send((short)SendCode.BUY_GOLD, s);
+        CSocketNetwork.sharedNetwork.Send((short)CMD.CMD_BUYGOLD, s);
         return true;
     }
     #endregion

@@ -1,7 +1,6 @@
 using UnityEngine;
 using SqmDll;
 
-using SqmDll.Logic;
 
 /// <summary>
 /// 主线任务网络类.
@@ -30,7 +29,7 @@ public class MainLineNet : MonoBehaviour, INetworkProcessor
         short cmd = msg.Header.Cmd;
         switch (cmd)
         {
-            case (short)CmdDef.GET_MAINLINETASKAWARD:
+            case (short)CMD.CMD_GETMAINLINEAWARD:
                 {
                     return true;
                 }
@@ -60,7 +59,7 @@ public class MainLineNet : MonoBehaviour, INetworkProcessor
         // The request reuses NET_BOSSPLAYERNUM as the container for the uid.
         NET_BOSSPLAYERNUM get = new NET_BOSSPLAYERNUM();
         get.uid = uid;
-        CSocketNetwork.sharedNetwork.Send((short)CmdDef.GET_MAINLINETASKAWARD, get);
+        CSocketNetwork.sharedNetwork.Send((short)CMD.CMD_GETMAINLINEAWARD, get);
         return true;
     }
 }

@@ -151,7 +151,7 @@ public class MainLineTaskBase : MonoBehaviour, INetworkProcessor
     {
         switch (msg.Header.Cmd)
         {
-            case (Int16)(Eumn_SOC_CMD.ASKAWARD):
+            case (Int16)(CMD.CMD_GETMAINLINEAWARD):
                 StaticInfo.UIMusicSource.PlayEffect((int)Eumn_Music.Btn_GetCardAward);
                 MainTaskRespone data = msg.ToObject<MainTaskRespone>();
                 MainLineTaskStatic.GetAwardCallback(this, data);
@@ -176,7 +176,7 @@ public class MainLineTaskBase : MonoBehaviour, INetworkProcessor
         {
             NET_BOSSPLAYERNUM num = new NET_BOSSPLAYERNUM();
             num.uid = StaticInfo.Setting.pn.uid;
-            CSocketNetwork.sharedNetwork.Send((Int16)(Eumn_SOC_CMD.ASKAWARD), num);
+            CSocketNetwork.sharedNetwork.Send((Int16)(CMD.CMD_GETMAINLINEAWARD), num);
             return true;
         }
         return false;

@@ -363,12 +363,12 @@ public static class MainLineTaskStatic
                 {
                     CarGarageEnhance mScene = UnityEngine.Object.FindObjectOfType(typeof(CarGarageEnhance)) as CarGarageEnhance;
                     StaticInfo.playerguideManage.CheckGuide();
-                    if (GetCurrenTask.skipScene == (int)UISkipScript.Type.Pattern_Reinforce)
+                    if (GetCurrenTask.skipScene == (int)UISkipScript.Type.EnhanceCar)
                     {
                         mScene.onEnhanceButtonTouched();
                         return;
                     }
-                    else if (GetCurrenTask.skipScene == (int)UISkipScript.Type.Pattern_Nitrous_Oxide)
+                    else if (GetCurrenTask.skipScene == (int)UISkipScript.Type.EnhanceN2O)
                     {
                         mScene.onN2OButtonTouched();
                         return;

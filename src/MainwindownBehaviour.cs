@@ -4,7 +4,6 @@
 /// </summary>
 using System;
 using UnityEngine;
-using commons.NetManager;
 
 /// <summary>
 /// Main-menu behaviour. It also registers as a network processor so that card and assistant replies
@@ -101,9 +100,9 @@ public class MainwindownBehaviour : MonoBehaviour, INetworkProcessor
         switch (msg.Header.Cmd)
         {
             // The pack-info reply is claimed as handled but nothing is read from it.
-            case ProtoNo.BT_GET_PACK_INFO_REQ:
+            case CMD.CMD_GETBAGINFO:
                 return true;
-            case ProtoNo.GET_USER_CARD_INFO_REQ:
+            case CMD.CMD_GETUSECARDLIST:
                 UserCardResponse responseCard = msg.ToObject<UserCardResponse>();
                 if (responseCard.card == null)
                 {
@@ -112,7 +111,7 @@ public class MainwindownBehaviour : MonoBehaviour, INetworkProcessor
                 //获取到的车卡信息，保存到静态类信息中去
                 StaticInfo.cardProperty = new CarCardProperty(responseCard.card);
                 return true;
-            case ProtoNo.GET_USER_GIRL_INFO_REQ:
+            case CMD.CMD_GETGIRLS:
                 UserGirlResponse responseGirl = msg.ToObject<UserGirlResponse>();
                 // The assistant list is only replaced when StaticInfo.GirlData already exists.
                 // Otherwise the reply is dropped, but it still counts as handled.
@@ -446,7 +445,7 @@ public class MainwindownBehaviour : MonoBehaviour, INetworkProcessor
         // unlock tip and 5 enters the mode.
         if (StaticInfo.Setting.GuideOrderID < 5)
         {
-            NetTip.Show("确定", "完成第6关开启", CloseShowTip);
+            NetworkMono.Show("确定", "完成第6关开启", CloseShowTip);
         }
 
         else
@@ -1020,7 +1019,7 @@ public class MainwindownBehaviour : MonoBehaviour, INetworkProcessor
         NET_RACEREQ req = new NET_RACEREQ();
         req.uid = uid;
         //请求返回信息，返回对象为UserGirlResponse
-        CSocketNetwork.sharedNetwork.Send(ProtoNo.GET_USER_GIRL_INFO_REQ, req);
+        CSocketNetwork.sharedNetwork.Send(CMD.CMD_GETGIRLS, req);
         return true;
     }
 
@@ -1038,7 +1037,7 @@ public class MainwindownBehaviour : MonoBehaviour, INetworkProcessor
         //为单个车卡ID,可以为-1（全部）,可以为用逗号隔开的多个ID值
         //请求返回信息，返回对象为：UserCardResponse（可以有多个返回对象processor调用）,
         //使用后可直接在StaticInfo.cardProperty中获取信息，使用方式同原来
-        CSocketNetwork.sharedNetwork.Send(ProtoNo.GET_USER_CARD_INFO_REQ, req);
+        CSocketNetwork.sharedNetwork.Send(CMD.CMD_GETUSECARDLIST, req);
         return true;
     }
 

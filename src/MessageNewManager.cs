@@ -68,7 +68,7 @@ public class MessageNewManager : MonoBehaviour, INetworkProcessor
     {
         switch (msg.Header.Cmd)
         {
-            case NetWorkTool.SYSTEM_MAIL_AWARD:
+            case CMD.CMD_MAILAWARD:
                 HResult hr = msg.ToObject<HResult>();
                 // A "get one" reply, or any reply before state is set, goes to OpenEmailCallback.
                 if (state == 1)
@@ -80,11 +80,11 @@ public class MessageNewManager : MonoBehaviour, INetworkProcessor
                     OpenEmailCallback(hr);
                 }
                 return true;
-            case NetWorkTool.SYSTEM_MAIL_POWER_CMD:
+            case CMD.CMD_GETFRIENDPOWER:
                 HResult hr2 = msg.ToObject<HResult>();
                 GivePowerCallback(hr2);
                 return true;
-            case NetWorkTool.SYSTEM_MAIL_READ_CMD:
+            case CMD.CMD_READMAILOFMY:
                 HResult _hr5 = msg.ToObject<HResult>();
                 OpenEmailCallback(_hr5);
                 return true;
@@ -790,7 +790,7 @@ public class MessageNewManager : MonoBehaviour, INetworkProcessor
         nma.uid = uid;
         nma.sysmailid = sysmailid;
         nma.attachid = attachid;
-        CSocketNetwork.sharedNetwork.Send(NetWorkTool.SYSTEM_MAIL_AWARD, nma);
+        CSocketNetwork.sharedNetwork.Send(CMD.CMD_MAILAWARD, nma);
         return true;
     }
 
@@ -805,7 +805,7 @@ public class MessageNewManager : MonoBehaviour, INetworkProcessor
         SystemMailRequest smr = new SystemMailRequest();
         smr.mid = mid;
         smr.uid = uid;
-        CSocketNetwork.sharedNetwork.Send(NetWorkTool.SYSTEM_MAIL_POWER_CMD, smr);
+        CSocketNetwork.sharedNetwork.Send(CMD.CMD_GETFRIENDPOWER, smr);
         return true;
     }
 
@@ -814,7 +814,7 @@ public class MessageNewManager : MonoBehaviour, INetworkProcessor
         SystemMailRequest smr = new SystemMailRequest();
         smr.mid = mid;
         smr.uid = uid;
-        CSocketNetwork.sharedNetwork.Send(NetWorkTool.SYSTEM_MAIL_READ_CMD, smr);
+        CSocketNetwork.sharedNetwork.Send(CMD.CMD_READMAILOFMY, smr);
         return true;
     }
     #endregion

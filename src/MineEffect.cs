@@ -95,7 +95,7 @@ public class MineEffect : MonoBehaviour
                 // A Player hit by a mine blast is counted as hurt by a boss, even when it takes no
                 // damage; the counter goes up before the hp check.
                 car.carDataStatistics.AddHurtByBossCount();
-                StaticInfo.GamingMusicSource.PlayEffect((int)Belrora.MusicPlay.SingleEffectSource.SingleEffectType.Element_Injured);
+                StaticInfo.GamingMusicSource.PlayEffect(30, false);
                 car.cFollow.OpenHitShock();
 
                 if (StaticInfo.GameModel == StaticInfo.ModelType.EnduranceChallenge
@@ -120,7 +120,7 @@ public class MineEffect : MonoBehaviour
                     {
                         np.npcSpecial.CreateDieEffect();
                     }
-                    np.ChangeDieState(this.useControl, CarControl.DieStateDir.Tail);
+                    np.ChangeDieState(this.useControl, CarControl.DieStateDir.Tail, CarControl.AccountType.Weapon, 1);
                     
                 }
                 if (car.tag.Equals("Player"))

@@ -1,4 +1,3 @@
-using Common;
 
 /// <summary>
 /// 竞技场数据模型

@@ -1,4 +1,3 @@
-using Common;
 
 /// <summary>
 /// Tuning for the second boss. Each AtkType number in the comments tags one damage source, and the

@@ -1,4 +1,3 @@
-using Common;
 
 /// <summary>
 /// Tuning for the third boss; its AtkType numbers run 1 to 11 and differ from those of the other

@@ -1,4 +1,3 @@
-using Common;
 
 /// <summary>
 /// Tuning for the first boss. It uses single counts such as LaserCount where the later bosses use

@@ -1,6 +1,3 @@
-using Common;
-using IParser;
-using SimpleJson;
 using UnityEngine;
 
 /*

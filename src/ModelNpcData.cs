@@ -1,5 +1,4 @@
 using System;
-using ParaConfig;
 
 /// <summary>
 /// Row type for the NPC car table; each car's limits and which weapons it carries.

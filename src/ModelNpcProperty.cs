@@ -1,5 +1,4 @@
 using System;
-using ParaConfig;
 
 /// <summary>
 /// Maps an NPC id to its display name and the file name it loads from.

@@ -1,4 +1,3 @@
-using ParaConfig;
 
 //道具创建类型父类
 public class ModelPropCreateType

@@ -1,4 +1,3 @@
-using ParaConfig;
 
 //道具属性模型类
 public class ModelPropProperty

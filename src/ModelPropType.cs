@@ -1,4 +1,3 @@
-using ParaConfig;
 
 //道具类型模型类
 public class ModelPropType

@@ -1,5 +1,4 @@
 using System;
-using ParaConfig;
 
 /// <summary>
 /// Reward row; RewardType lists the reward entries as strings.

@@ -57,7 +57,13 @@ public class MonoContext : MonoBehaviour
     {
         if (act != null)
         {
-            System.Threading.ThreadPool.QueueUserWorkItem((a) => ((Action)a).Invoke(), act);
+            // As in the Unity player, an exception on the worker thread is logged and does not
+            // end the process.
+            System.Threading.ThreadPool.QueueUserWorkItem((a) =>
+            {
+                try { ((Action)a).Invoke(); }
+                catch (Exception e) { Debug.LogError(e.ToString()); }
+            }, act);
         }
 	}
 

@@ -1,4 +1,3 @@
-using GameTask;
 /// <summary>
 /// 今天任务
 /// </summary>

@@ -1,5 +1,4 @@
 using UnityEngine;
-using ArrowScorePlugin;
 
 public class NPCSpecial : MonoBehaviour {
 

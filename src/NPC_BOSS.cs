@@ -76,9 +76,9 @@ public class NPC_BOSS : MonoBehaviour
 	
 	private void bossbehavior_AllCD()
 	{
-		// The shared attack timer pauses while the player car is in the KenLook status and stops
+		// The shared attack timer pauses while the player car is dead and stops
 		// once it reaches ALL_AttckCD_setting.
-		if(StaticInfo.brain.carContorl.carStatus.curStatus != CarStatusDefine.KenLook && ALL_Attck < ALL_AttckCD_setting)
+		if(StaticInfo.brain.carContorl.carStatus.curStatus != (int)CarStatus.status.Die && ALL_Attck < ALL_AttckCD_setting)
 		{
 			ALL_Attck += Time.deltaTime;
 		}

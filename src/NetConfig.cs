@@ -1,5 +1,3 @@
-using SimpleJSONAdapter;
-
 public class giftDiamodConfig
 {
     public int index;

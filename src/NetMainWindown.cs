@@ -1,7 +1,5 @@
 using System;
 using UnityEngine;
-using JSonDataType;
-using Protocol;
 
 public class NetMainWindown : MonoBehaviour, INetworkProcessor
 {
@@ -32,7 +30,7 @@ public class NetMainWindown : MonoBehaviour, INetworkProcessor
         switch (msg.Header.Cmd)
         {
             //发送请求 处理时间
-            case Protocol.ProtocolType.Server_Local_Time:
+            case CMD.CMD_SERVERTIME:
                 {
                     // Server time must be stored before the boss request goes out, because the
                     // countdown is computed as boss time minus this value.
@@ -42,7 +40,7 @@ public class NetMainWindown : MonoBehaviour, INetworkProcessor
                     return false;
                 }
             //发送世界boss请求 处理
-            case Protocol.ProtocolType.GOTOUPDATEBOSSTIMEEVENTSEND_RESPONSE:
+            case CMD.CMD_GETGOTOBOSSINFO:
                 {
                     GotoBossInfoRequest gr = msg.ToObject<GotoBossInfoRequest>();
                     // Only the first started, not-over entry is shown, and it returns at once. An
@@ -110,7 +108,7 @@ public class NetMainWindown : MonoBehaviour, INetworkProcessor
         GotoBossInfoRequest cs = new GotoBossInfoRequest();
 
         cs.uid = uid;
-        CSocketNetwork.sharedNetwork.Send(ProtocolType.GOTOUPDATEBOSSTIMEEVENTSEND_RESPONSE, cs);
+        CSocketNetwork.sharedNetwork.Send(CMD.CMD_GETGOTOBOSSINFO, cs);
         return true;
     }
     /// <summary>
@@ -119,7 +117,7 @@ public class NetMainWindown : MonoBehaviour, INetworkProcessor
     public  bool ServerTime()
     {
         NET_SERVERTIME nd = new NET_SERVERTIME();
-        CSocketNetwork.sharedNetwork.Send(ProtocolType.Server_Local_Time, nd);
+        CSocketNetwork.sharedNetwork.Send(CMD.CMD_SERVERTIME, nd);
         return true;
     }
     public void boss_Net(Action initTabel)
@@ -133,14 +131,14 @@ public class NetMainWindown : MonoBehaviour, INetworkProcessor
         {
             return;
         }
-        if (state == NetState.STATE_RECV)
+        if (state == NetState.ConnectionSuccess)
         {
             switch (cmd)
             {
 
 
                 //发送世界boss请求 处理
-                case ProtocolType.GOTOUPDATEBOSSTIMEEVENTSEND_RESPONSE:
+                case CMD.CMD_GETGOTOBOSSINFO:
                     {
                         GotoBossInfoRequest gr = (GotoBossInfoRequest)obj;
 

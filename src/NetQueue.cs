@@ -33,7 +33,7 @@ public class NetQueue
         Debug.Log("--->callback-___---> " + cmd);
 		NetworkMono.CloseWait ();
         Debug.LogError("___________________________" + cmd + "________________________________________________________________________");
-        if (code == NetState.RequestSucceedCode)
+        if (code == NetState.ConnectionSuccess)
         {
             if (succeedCallBack != null)
             {

@@ -1,5 +1,4 @@
 using UnityEngine;
-using WingFightTemplateProject;
 
 public class NetTip : MonoBehaviour
 {

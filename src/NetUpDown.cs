@@ -1,3 +1,5 @@
+using LitJson;
+
 /// <summary>
 /// 文件下载完成回调
 /// </summary>

@@ -6,8 +6,8 @@ using System.Text;
 using System.Reflection;
 using System.Collections.Generic;
 using System.Net.Sockets;
-using SimpleJSONAdapter;
 using UnityEngine;
+using LitJson;
 
 /// <summary>
 /// 基础数据结构、序列化等方法

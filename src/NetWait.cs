@@ -1,5 +1,4 @@
 using UnityEngine;
-using WingFightTemplateProject;
 
 public class NetWait : MonoBehaviour
 {
@@ -19,7 +18,7 @@ public class NetWait : MonoBehaviour
 			usetimes += Time.deltaTime;
 		}
 		
-		if (usetimes > 10 && UISkipScript.curSceneType != GameModuleType.GAME_MODULE_GUIDE && CSocketNetwork.sharedNetwork.IsConnected) {
+		if (usetimes > 10 && UISkipScript.curSceneType != UISkipScript.Type.Pattern_Main_guide && CSocketNetwork.sharedNetwork.IsConnected) {
 			NetworkMono.CloseWait ();
 		}
 		

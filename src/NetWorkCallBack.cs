@@ -16,7 +16,7 @@ public class NetWorkCallBack
     /// </summary>
     public void CallBack(short cmd, NetState code, object data)
     {
-        if (code == NetState.NormalState)
+        if (code == NetState.ConnectionSuccess)
         {
             if (_netWork != null)
             {

@@ -15,10 +15,10 @@ public class NetWorkDialyBouns : NetWorkView ,INetworkProcessor
 
     public NetWorkDialyBouns()
     {
-        _dic.Add(Protocol.GETDAILYREWARD_INFO, GetDailyRewardInfo);
-        _dic.Add(Protocol.GETDAILYREWARD_CONTINUE, GetDailyRewardContinue);
-        _dic.Add(Protocol.GETDAILYREWARD_ADDUP, GetDailyRewardAddUp);
-        _dic.Add(Protocol.GETDAILYREWARD_WEEKEND, GetDailyRewardWeek);
+        _dic.Add(CMD.CMD_DAILYREWARDINFO, GetDailyRewardInfo);
+        _dic.Add(CMD.CMD_GETDAILYREWARD_CONTINUE, GetDailyRewardContinue);
+        _dic.Add(CMD.CMD_GETDAILYREWARD_ADDUP, GetDailyRewardAddUp);
+        _dic.Add(CMD.CMD_GETDAILYREWARD_WEEK, GetDailyRewardWeek);
         IsOpenDailyReward = true;
         IsMainBtnToJump = false;
     }
@@ -95,7 +95,7 @@ public class NetWorkDialyBouns : NetWorkView ,INetworkProcessor
     {
         AwardRequest request = new AwardRequest();
         request.uid = StaticInfo.Setting.pn.uid;
-        CSocketNetwork.sharedNetwork.Send(Protocol.GETDAILYREWARD_INFO, request);
+        CSocketNetwork.sharedNetwork.Send(CMD.CMD_DAILYREWARDINFO, request);
     }
     public void GetDailyRewardContinue()
     {
@@ -103,20 +103,20 @@ public class NetWorkDialyBouns : NetWorkView ,INetworkProcessor
         request.uid = StaticInfo.Setting.pn.uid;
         // Day is set by the clicked login bar just before this request is sent.
         request.index = Day;
-        CSocketNetwork.sharedNetwork.Send(Protocol.GETDAILYREWARD_CONTINUE, request);
+        CSocketNetwork.sharedNetwork.Send(CMD.CMD_GETDAILYREWARD_CONTINUE, request);
     }
     public void GetDailyRewardAddUp()
     {
         AwardRequest request = new AwardRequest();
         request.uid = StaticInfo.Setting.pn.uid;
-        CSocketNetwork.sharedNetwork.Send(Protocol.GETDAILYREWARD_ADDUP, request);
+        CSocketNetwork.sharedNetwork.Send(CMD.CMD_GETDAILYREWARD_ADDUP, request);
     }
     public void GetDailyRewardWeek()
     {
         //周末奖励
         AwardRequest request = new AwardRequest();
         request.uid = StaticInfo.Setting.pn.uid;
-        CSocketNetwork.sharedNetwork.Send(Protocol.GETDAILYREWARD_WEEKEND, request);
+        CSocketNetwork.sharedNetwork.Send(CMD.CMD_GETDAILYREWARD_WEEK, request);
     }
     /// <summary>
     /// Always enabled; the setter ignores its value.
@@ -134,15 +134,15 @@ public class NetWorkDialyBouns : NetWorkView ,INetworkProcessor
     {
         switch (msg.Header.Cmd)
         {
-            case Protocol.GETDAILYREWARD_INFO:
+            case CMD.CMD_DAILYREWARDINFO:
                 // The info reply and the three claim replies use different response types, so each
                 // handler must cast to the matching one.
                 _event(msg.ToObject<EverydayLoginRespone>());
                 NetworkMono.CloseWait();
                 return true;
-            case Protocol.GETDAILYREWARD_CONTINUE:
-            case Protocol.GETDAILYREWARD_ADDUP:
-            case Protocol.GETDAILYREWARD_WEEKEND:
+            case CMD.CMD_GETDAILYREWARD_CONTINUE:
+            case CMD.CMD_GETDAILYREWARD_ADDUP:
+            case CMD.CMD_GETDAILYREWARD_WEEK:
 
                 _event(msg.ToObject<HResult>());
                 NetworkMono.CloseWait();

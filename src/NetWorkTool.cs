@@ -46,6 +46,10 @@ public class NetWorkTool : MonoBehaviour {
     }
     public const int NUMBER = 5;
     /// <summary>
+    /// HResult.result of a request the server carried out.
+    /// </summary>
+    public const int SUCCESS_RESULT_CODE = 0;
+    /// <summary>
     /// 设置TweenPosition的from 和to
     /// </summary>
     /// <param name="tp"></param>

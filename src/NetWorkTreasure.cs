@@ -26,9 +26,9 @@ public class NetWorkTreasure : NetWorkView, INetworkProcessor
     public NetWorkTreasure()
     {
 		// Maps command IDs to request senders.
-		_dic.Add((short)NetDefine.LotteryInfo, PickCarInfo);
-		_dic.Add((short)NetDefine.LotteryCommit, PickCar);
-		_dic.Add((short)NetDefine.ServerTime, GetServerTime);
+		_dic.Add((short)CMD.CMD_PICKCARINFO, PickCarInfo);
+		_dic.Add((short)CMD.CMD_PICKCAR, PickCar);
+		_dic.Add((short)CMD.CMD_SERVERTIME, GetServerTime);
 		
 		SetDic();
     }
@@ -111,7 +111,7 @@ public class NetWorkTreasure : NetWorkView, INetworkProcessor
         SnatchRequest obj = new SnatchRequest();
         obj.uid = StaticInfo.Setting.pn.uid;
         obj.type = ViewState;
-        CSocketNetwork.sharedNetwork.Send(NetDefine.LotteryInfo, obj);
+        CSocketNetwork.sharedNetwork.Send(CMD.CMD_PICKCARINFO, obj);
     }
 
 	/// <summary>
@@ -123,14 +123,14 @@ public class NetWorkTreasure : NetWorkView, INetworkProcessor
         t.uid = StaticInfo.Setting.pn.uid;
         t.type = ViewState;
         t.count = DrawCount;
-        CSocketNetwork.sharedNetwork.Send(NetDefine.LotteryCommit, t);
+        CSocketNetwork.sharedNetwork.Send(CMD.CMD_PICKCAR, t);
     }
 
     public void GetServerTime()
     {
         NET_SERVERTIME obj = new NET_SERVERTIME();
 
-        CSocketNetwork.sharedNetwork.Send(NetDefine.ServerTime, obj);
+        CSocketNetwork.sharedNetwork.Send(CMD.CMD_SERVERTIME, obj);
     }
 
 	#region INetworkProcessor  implementation
@@ -152,17 +152,17 @@ public class NetWorkTreasure : NetWorkView, INetworkProcessor
     /// </summary>
     public bool Process(CSocketMsg msg)
     {
-        switch ((NetDefine)msg.Header.Cmd)
+        switch (msg.Header.Cmd)
         {
-            case NetDefine.LotteryInfo:
+            case CMD.CMD_PICKCARINFO:
                 _event(msg.ToObject<SnatchInfo>());
                 NetworkMono.CloseWait();
             return true;
-            case NetDefine.LotteryCommit:
+            case CMD.CMD_PICKCAR:
                 _event(msg.ToObject<SnatchRespone>());
                 NetworkMono.CloseWait();
                 return true;
-            case NetDefine.ServerTime:
+            case CMD.CMD_SERVERTIME:
                 _event(msg.ToObject<NET_SERVERTIME>());
                 NetworkMono.CloseWait();
                 return false;

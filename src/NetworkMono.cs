@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System;
-using WingFightTemplateProject;
 using System.Diagnostics;
 
 public class NetworkMono : MonoBehaviour
@@ -176,7 +175,7 @@ public class NetworkMono : MonoBehaviour
     }
 
     //一个按钮tip
-    public static void Show(string middle, string tipText, NetTip.DelegateButtonClick ClickEven)
+    public static void Show(string middle, string tipText, NetTip.DelegateButtonClick ClickEven = null)
     {
         if (!ShowTip)
         {
@@ -200,7 +199,7 @@ public class NetworkMono : MonoBehaviour
         }
     }
     //两个按钮时候的方法
-    public static void Show(string Left, string Right, string tipText, NetTip.DelegateButtonClick ClickEvenLeft, NetTip.DelegateButtonClick ClickEvenRight)
+    public static void Show(string Left, string Right, string tipText, NetTip.DelegateButtonClick ClickEvenLeft, NetTip.DelegateButtonClick ClickEvenRight = null)
     {
         if (!ShowTip)
         {

@@ -238,7 +238,7 @@ public class NewBiePattern : GamePattern
 		{
 			if (!(this.brain.carLists[i] == null))
 			{
-				if (this.brain.carLists[i].carType != CarControl.CarType.MyCar)
+				if (this.brain.carLists[i].carType != CarControl.CarType.Player)
 				{
 					if (this.brain.carLists[i].carType != CarControl.CarType.AINPC)
 					{

@@ -142,7 +142,7 @@ public class NewSettlementBtn : MonoBehaviour
 
     private void CallBack(short cmd, NetState code, object data)
     {
-        if (code == NetState.STATE_SUCCESS)
+        if (code == NetState.ConnectionSuccess)
         {
             switch (cmd)
             {

@@ -1,5 +1,5 @@
 using UnityEngine;
-using ANetworkData;
+using static ANetworkData;
 
 public class NewSettlementUIManage : MonoBehaviour
 {
@@ -297,7 +297,7 @@ public class NewSettlementUIManage : MonoBehaviour
 
     private void CallBack(short cmd, NetState code, object data)
     {
-        if (code == NetState.Success)
+        if (code == NetState.ConnectionSuccess)
         {
             ConnectedSuccess(cmd, data);
         }
@@ -329,7 +329,7 @@ public class NewSettlementUIManage : MonoBehaviour
     {
         switch (cmd)
         {
-            case (short)PTCode.EndGame:
+            case (short)CMD.CMD_ENDGAME:
                 {
                     NET_ENDGAME endGame = (NET_ENDGAME)data;
 

@@ -266,11 +266,11 @@ public class NewbieTool
             return false;
         }
 
-        // A step opens only if unseen, the player is not in the guide level, the mode is Adventure
+        // A step opens only if unseen, the player is not in the guide level, the mode is Common (career)
         // or AloneBoss, and the game has not ended.
         if (StaticInfo.gs.FirstGuidecondition[id].Equals("0") && StaticInfo.SelectLevelIndex != StaticInfo.GuideLevelIndex)
         {
-            if (StaticInfo.GameModel == StaticInfo.ModelType.Adventure || StaticInfo.GameModel == StaticInfo.ModelType.AloneBoss)
+            if (StaticInfo.GameModel == StaticInfo.ModelType.Common || StaticInfo.GameModel == StaticInfo.ModelType.AloneBoss)
             {
                 if (!StaticInfo.brain.isGameEnd)
                 {

@@ -269,7 +269,7 @@ public class NosAttributeScript : MonoBehaviour {
 	{
 		// Closes the wait spinner opened by StartWait for every reply, success or failure.
 		NetworkMono.CloseWait();
-		if(net == NetState.OK)
+		if(net == NetState.ConnectionSuccess)
         {
 			// 642 answers StrengThenN2O, 643 UpN2O, 532 N2Oinit and 533 N2OSpeedValue.
 			if(cmd == 642)	

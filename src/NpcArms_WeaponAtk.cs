@@ -66,7 +66,7 @@ public class NpcArms_WeaponAtk : MonoBehaviour {
 		}
 		// Once this car has finished, its trigger objects are switched off on every physics step
 		// while it stays in that state.
-		if (npcControl.carStatus.curStatus == CarStatus.Life.AtTheEnd) {
+		if (npcControl.carStatus.curStatus == (int)CarStatus.status.Die) {
 			if (triggerObj != null) {
 				for (int i = 0; i < triggerObj.Length; i++) {
 					triggerObj[i].SetActive(false);

@@ -1,4 +1,3 @@
-using ArrowScorePlugin;
 using UnityEngine;
 
 public class NpcAttack : MonoBehaviour {

@@ -1,4 +1,3 @@
-using ArrowScorePlugin;
 using System.Collections.Generic;
 using UnityEngine;
 

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using ProtoTurbo;
 
 /// <summary>
 /// NPC过坡脚本
@@ -137,7 +136,7 @@ public class NpcCheckJump : CarCheckJump
 
         // This tests the car held by StaticInfo.brain, not this NPC. While that car is dead, every
         // check below is skipped, including pickups and obstacles.
-        if (StaticInfo.brain.carContorl.carStatus.curStatus == (int)CarStatus.Die) return;
+        if (StaticInfo.brain.carContorl.carStatus.curStatus == (int)CarStatus.status.Die) return;
       
         GetBigForklift(other);
 
@@ -247,7 +246,7 @@ public class NpcCheckJump : CarCheckJump
         if (Time.frameCount % 2 == 0)
             return;
 
-        if (StaticInfo.brain.carContorl.carStatus.curStatus == (int)CarStatus.Die) return;
+        if (StaticInfo.brain.carContorl.carStatus.curStatus == (int)CarStatus.status.Die) return;
 
         GetIsLockTurn(other, true);
 

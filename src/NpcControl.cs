@@ -259,7 +259,7 @@ public class NpcControl : CarControl
 	
 	/// <summary>
 	/// Order matters here. Pause and countdown gates come first, then the subsystem updates, then
-	/// either respawn (Lose) or exactly one movement state.
+	/// either respawn (Die) or exactly one movement state.
 	/// </summary>
 	private void FixedUpdate()
 	{
@@ -320,7 +320,7 @@ public class NpcControl : CarControl
             }
         }
 
-        if (carStatus.curStatus == (int)CarStatus.StatusType.Lose)
+        if (carStatus.curStatus == (int)CarStatus.status.Die)
         {
             if(curShowTargetEffect != null)
             {
@@ -425,7 +425,7 @@ public class NpcControl : CarControl
                         OpenDodge();
                     }
 
-                    if (carStatus.curStatus == (int)CarStatus.StatusType.Run)
+                    if (carStatus.curStatus == (int)CarStatus.status.Run)
                     {
                         isOnlyOneCol = true;
                     }
@@ -551,7 +551,7 @@ public class NpcControl : CarControl
 		isTurnR = true;
 		isTurnL = false;
 		
-		if (carStatus.curStatus == (int)CarStatus.StatusType.Run)
+		if (carStatus.curStatus == (int)CarStatus.status.Run)
 			carAnimator.PlayRightTurnOpen();
 		return true;
 	}
@@ -567,7 +567,7 @@ public class NpcControl : CarControl
 		isTurnR = false;
 		isTurnL = true;
 		
-		if (carStatus.curStatus == (int)CarStatus.StatusType.Run)
+		if (carStatus.curStatus == (int)CarStatus.status.Run)
 			carAnimator.PlayLeftTurnOpen();
 		return true;
 	}
@@ -869,7 +869,7 @@ public class NpcControl : CarControl
                 return;
             }
 
-			if (carStatus.curStatus == (int)CarStatus.StatusType.Lose)
+			if (carStatus.curStatus == (int)CarStatus.status.Die)
 			{
 				return;
 			}
@@ -889,7 +889,7 @@ public class NpcControl : CarControl
 	public void ResetNpcAllStatus()
 	{
 		// Wrecked cars are skipped; respawn handles them instead.
-		if (carStatus.curStatus != (int)CarStatus.StatusType.Lose)
+		if (carStatus.curStatus != (int)CarStatus.status.Die)
 		{
 			groundHigh = 0;
 			transform.position = new Vector3(wheelPosX[wheelID],

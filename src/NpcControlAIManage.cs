@@ -94,7 +94,7 @@ public class NpcControlAIManage : MonoBehaviour {
 		get {
 			// A null carControl is checked only after the npcControl members, so npcControl must
 			// already be assigned.
-			if (StaticInfo.IsPauseGame || !StaticInfo.IsBeginOperationStatus || !StaticInfo.brain.isOperationGame || npcControl.isInQTE || npcControl.isWheelL || npcControl.isWheelR || npcControl.curJumpStatus == CarControl.JumpStatus.Donw || carControl == null || carControl.carStatus.curStatus == CarStatus.Life.AtTheEnd) {
+			if (StaticInfo.IsPauseGame || !StaticInfo.IsBeginOperationStatus || !StaticInfo.brain.isOperationGame || npcControl.isInQTE || npcControl.isWheelL || npcControl.isWheelR || npcControl.curJumpStatus == CarControl.JumpStatus.Donw || carControl == null || carControl.carStatus.curStatus == (int)CarStatus.status.Die) {
 				return false;
 			}
 
@@ -510,7 +510,7 @@ public class NpcControlAIManage : MonoBehaviour {
 	private float resetWheelTimer;
 
 	private void resetNpcPosition() {
-		if (npcControl.carStatus.curStatus == CarStatus.Life.AtTheEnd)
+		if (npcControl.carStatus.curStatus == (int)CarStatus.status.Die)
 			return;
 		// A height different from the player's for 10 seconds straight resets the car, and so does
 		// 5 seconds straight with isInSWheel set. Each timer goes back to zero whenever its

@@ -28,7 +28,7 @@ public class NpcDodge : MonoBehaviour
         if (carControl == null || carControl.carStatus == null) { return; }
         // This guard requires all five conditions together. It does not skip the step when only
         // one of them is set.
-        if (carControl.carStatus.curStatus == (int)CarStatus.StatusType.Lose && carControl.isInSWheel
+        if (carControl.carStatus.curStatus == (int)CarStatus.status.Die && carControl.isInSWheel
             && carControl.isInTortuous && carControl.isWheelL && carControl.isWheelR)
         { return; }
         if (isExistObj && isOpenDodge)

@@ -94,7 +94,7 @@ public class NpcTriggerBroadL : NpcTriggerParent
                         // tortuous section, any left-flank contact destroys this car outright. No
                         // HP damage is dealt.
                         if (carControl.isWheelL || carControl.isWheelR || carControl.isInSWheel ||
-                            (carControl.curJumpStatus != CarControl.JumpStatus.None) || 
+                            (carControl.curJumpStatus != CarControl.JumpStatus.Common) || 
                             carControl.isInQTE  || carControl.isInTortuous)
                         {
                             if (colliderSoundTime <= 0f)
@@ -139,7 +139,7 @@ public class NpcTriggerBroadL : NpcTriggerParent
                                 CreateSparkEffect(otherNpcControl, other);
                             }
                         }
-                        else if (otherNpcControl.curJumpStatus != CarControl.JumpStatus.None && 
+                        else if (otherNpcControl.curJumpStatus != CarControl.JumpStatus.Common && 
                                  otherNpcControl.carType == CarControl.CarType.AINPC)
                         {
                             myNpcControl.carEffect.OpenBombEffect();

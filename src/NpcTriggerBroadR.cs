@@ -76,7 +76,7 @@ public class NpcTriggerBroadR : NpcTriggerParent {
 
                     // If the player is weaving, jumping, in QTE or on a tortuous section, the NPC
                     // is destroyed outright and no damage is exchanged.
-                    if (carControl.isWheelL || carControl.isWheelR || carControl.isInSWheel || carControl.curJumpStatus != CarControl.CarJumpStatus.None || carControl.isInQTE || carControl.isInTortuous) {
+                    if (carControl.isWheelL || carControl.isWheelR || carControl.isInSWheel || carControl.curJumpStatus != CarControl.JumpStatus.Common || carControl.isInQTE || carControl.isInTortuous) {
                         //被碰撞的NPC车辆没插队，但是自己却插队了的情况
                         //玩家偷袭，读条中，连续压弯插队导致炸车的时间等于0.3s【0.6s】
                         if (colliderSoundTime <= 0) {
@@ -108,7 +108,7 @@ public class NpcTriggerBroadR : NpcTriggerParent {
                             myNpcControl.DisposeCollide(0.6f);
                             CreateSparkEffect(otherNpcControl, other);
                         }
-                    } else if (otherNpcControl.curJumpStatus != CarControl.CarJumpStatus.None && otherNpcControl.carType == CarControl.CarType.AINPC) {
+                    } else if (otherNpcControl.curJumpStatus != CarControl.JumpStatus.Common && otherNpcControl.carType == CarControl.CarType.AINPC) {
                         myNpcControl.carEffect.OpenBombEffect();
                         myNpcControl.ChangeDieState(CarControl.DieStateDir.Left);
                     } else {
@@ -492,7 +492,7 @@ public class NpcTriggerBroadR : NpcTriggerParent {
                 carControl.brain.uiLogic.SetGamingMessage(ValueInfoCtrl.State.DanQiAdd, (int)add);
             }
             //碰撞成就，混世魔王
-            TitleAchieveCondition.Dispose(TitleAchieveManager.TaType.BreakCar, 1f);
+            TitleAchieveCondition.Dispose(5, 1f);
             if (myNpcControl.carType == CarControl.CarType.Special) {
                 myNpcControl.npcSpecial.CreateDieEffect();
             }

@@ -42,7 +42,7 @@ public class NpcTriggerTail : NpcTriggerParent {
                     //车魂幽灵，索超车特殊状态
                     if (SpecialStatus(carControl)) return;
 
-                    if (carControl.isWheelL || carControl.isWheelR || carControl.isInSWheel || carControl.curJumpStatus != CarControl.CarJumpStatus.None || carControl.isInQTE || carControl.isInTortuous) {
+                    if (carControl.isWheelL || carControl.isWheelR || carControl.isInSWheel || carControl.curJumpStatus != CarControl.JumpStatus.Common || carControl.isInQTE || carControl.isInTortuous) {
                         myNpcControl.carEffect.OpenBombEffect();
                         myNpcControl.ChangeDieState(CarControl.DieStateDir.Tail);
                     } else {
@@ -290,7 +290,7 @@ public class NpcTriggerTail : NpcTriggerParent {
                 carControl.brain.uiLogic.SetGamingMessage(ValueInfoCtrl.State.DanQiAdd, (int)add);
             }
             //碰撞成就，混世魔王
-            TitleAchieveCondition.Dispose(TitleAchieveManager.TaType.BreakCar, 1f);
+            TitleAchieveCondition.Dispose(5, 1f);
             if (myNpcControl.carType == CarControl.CarType.Special) {
                 myNpcControl.npcSpecial.CreateDieEffect();
             }

@@ -58,13 +58,13 @@ public class NullEmailScript : MonoBehaviour
 
     public void CallBack(short cmd, NetState code, object data)
     {
-        if (code == NetState.SUCCESS)
+        if (code == NetState.ConnectionSuccess)
         {
             // The wait indicator is closed only on success.
             NetworkMono.CloseWait();
             switch (cmd)
             {
-                case NetWorkTool.SYSTEM_MAIL_READ_CMD:
+                case CMD.CMD_READMAILOFMY:
                     HResult hr = (HResult)data;
                     if (hr.result == NetWorkTool.SUCCESS_RESULT_CODE)
                     {

@@ -24,7 +24,7 @@ public class OilTankBombTrigger : MonoBehaviour {
 		case LogicStatus.Wait:
 			// The tank waits until its owning NPC car reaches the Die status, so a live carrier
 			// never triggers it.
-			if (npcControl != null && npcControl.carStatus.curStatus == NpcCarAI.TransitionStatus.Die)
+			if (npcControl != null && npcControl.carStatus.curStatus == (int)CarStatus.status.Die)
 			{
 				ChangeLogicStatus(LogicStatus.Create);
 			}

@@ -20,11 +20,11 @@ public static class PerformanceMath
 		}
 		for(int i=0;i<StaticInfo.Setting.pn.pcarList.Count;i++)
 		{
-			if(StaticInfo.Setting.CurrentCarMessage.CARID.Equals(StaticInfo.Setting.pn.pcarList[i].CARID))
+			if(StaticInfo.Setting.CurrentCarMessage.CARID.Equals(((UserPcar)StaticInfo.Setting.pn.pcarList[i]).CARID))
 			{
                 // Example: HP 100, speed 50, acc 2, control 0.5 gives 1000 + 1000 + 100 + 500 =
                 // 2600, truncated to int. If several list entries share the ID, the last one wins.
-                StaticInfo.carScore = (int)(StaticInfo.Setting.pn.pcarList[i].currentHP * 10f + StaticInfo.Setting.pn.pcarList[i].currentSpeed * 20f + StaticInfo.Setting.pn.pcarList[i].currentAcc * 50f + StaticInfo.Setting.pn.pcarList[i].Controllability * 1000f);
+                StaticInfo.carScore = (int)(((UserPcar)StaticInfo.Setting.pn.pcarList[i]).currentHP * 10f + ((UserPcar)StaticInfo.Setting.pn.pcarList[i]).currentSpeed * 20f + ((UserPcar)StaticInfo.Setting.pn.pcarList[i]).currentAcc * 50f + ((UserPcar)StaticInfo.Setting.pn.pcarList[i]).Controllability * 1000f);
 			}
 		}
 	}
@@ -55,9 +55,9 @@ public static class PerformanceMath
         StaticInfo.cardScore = 0;
         for (int i = 0; i < StaticInfo.Setting.cardKuangList.Count; i++)
         {
-            if (StaticInfo.Setting.cardKuangList[i].isEquip)
+            if (((CardKuangInfo)StaticInfo.Setting.cardKuangList[i]).isEquip)
             {
-                switch (StaticInfo.Setting.cardKuangList[i].starLevel)
+                switch (((CardKuangInfo)StaticInfo.Setting.cardKuangList[i]).starLevel)
                 {
                     case 1:
                         StaticInfo.cardScore += 50;
@@ -122,9 +122,9 @@ public static class PerformanceMath
         {
             for (int i = 0; i < StaticInfo.Setting.pn.pcarList.Count; i++)
             {
-                if (ID.Equals(StaticInfo.Setting.pn.pcarList[i].CARID))
+                if (ID.Equals(((UserPcar)StaticInfo.Setting.pn.pcarList[i]).CARID))
                 {
-                    StaticInfo.carScore = (int)(StaticInfo.Setting.pn.pcarList[i].currentHP * 10f + StaticInfo.Setting.pn.pcarList[i].currentSpeed * 20f + StaticInfo.Setting.pn.pcarList[i].currentAcc * 50f + StaticInfo.Setting.pn.pcarList[i].Controllability * 1000f);
+                    StaticInfo.carScore = (int)(((UserPcar)StaticInfo.Setting.pn.pcarList[i]).currentHP * 10f + ((UserPcar)StaticInfo.Setting.pn.pcarList[i]).currentSpeed * 20f + ((UserPcar)StaticInfo.Setting.pn.pcarList[i]).currentAcc * 50f + ((UserPcar)StaticInfo.Setting.pn.pcarList[i]).Controllability * 1000f);
                 }
             }
         }

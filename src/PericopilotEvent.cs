@@ -101,14 +101,14 @@ public class PericopilotEvent : MonoBehaviour,INetworkProcessor
                         if (ScriptControl.Instance.ble.isgold)
                         {
                             StaticInfo.UIMusicSource.PlayEffect(EffectSoundType.BUG_FAIL);
-                            UIDialogFactory.CreateDialog(DialogType.BUY_GOLD_NOT_ENOUGH_FAIL,
+                            UIDialogFactory.CreateDialog(UIDialogFactory.DIALOG_LACK_GOLD,
                             ScriptControl.Instance.tipsFather);
                         }
                         else
                         {
                             //钻石不足
                             StaticInfo.UIMusicSource.PlayEffect(EffectSoundType.BUG_FAIL);
-                            UIDialogFactory.CreateDialog(DialogType.BUY_DIAMOND_NOT_ENOUGH_FAIL,
+                            UIDialogFactory.CreateDialog(UIDialogFactory.DIALOG_LACK_DIAMOND,
                             ScriptControl.Instance.tipsFather);
                         }
                     }
@@ -147,7 +147,7 @@ public class PericopilotEvent : MonoBehaviour,INetworkProcessor
                     else if (userGridResponse.result == 2)
                     {
                         StaticInfo.UIMusicSource.PlayEffect(EffectSoundType.BUG_FAIL);
-                        UIDialogFactory.CreateDialog(DialogType.UPDATA_GOLD_NOT_ENOUGH_FAIL,
+                        UIDialogFactory.CreateDialog(UIDialogFactory.DIALOG_LACK_GOLD,
                             ScriptControl.Instance.tipsFather);
                     }
                     // Runs on both the success and the failure branch so that the wait indicator
@@ -277,7 +277,7 @@ public class PericopilotEvent : MonoBehaviour,INetworkProcessor
     /// </summary>
     private void CallBack(Int16 cmd, NetState state, System.Object obj)
     {
-        if (state == NetState.REQUEST_SUCCESS)
+        if (state == NetState.ConnectionSuccess)
         {
             switch (cmd)
             {
@@ -318,13 +318,13 @@ public class PericopilotEvent : MonoBehaviour,INetworkProcessor
                                     if (ScriptControl.Instance.ble.isgold)
                                     {
                                         StaticInfo.UIMusicSource.PlayEffect(EffectSoundType.BUG_FAIL);
-                                        UIDialogFactory.CreateDialog(DialogType.BUY_GOLD_NOT_ENOUGH_FAIL,
+                                        UIDialogFactory.CreateDialog(UIDialogFactory.DIALOG_LACK_GOLD,
                                         ScriptControl.Instance.tipsFather);
                                     }
                                     else
                                     {//钻石不足
                                         StaticInfo.UIMusicSource.PlayEffect(EffectSoundType.BUG_FAIL);
-                                        UIDialogFactory.CreateDialog(DialogType.BUY_DIAMOND_NOT_ENOUGH_FAIL,
+                                        UIDialogFactory.CreateDialog(UIDialogFactory.DIALOG_LACK_DIAMOND,
                                         ScriptControl.Instance.tipsFather); 
                                     }
 								}
@@ -395,7 +395,7 @@ public class PericopilotEvent : MonoBehaviour,INetworkProcessor
                         else if (userGridResponse.result == 2)
                         {
                             StaticInfo.UIMusicSource.PlayEffect(EffectSoundType.BUG_FAIL);
-							UIDialogFactory.CreateDialog(DialogType.UPDATA_GOLD_NOT_ENOUGH_FAIL,
+							UIDialogFactory.CreateDialog(UIDialogFactory.DIALOG_LACK_GOLD,
 							ScriptControl.Instance.tipsFather);
                         }
                         break;
@@ -482,7 +482,7 @@ public class PericopilotEvent : MonoBehaviour,INetworkProcessor
             else
             {
                 StaticInfo.UIMusicSource.PlayEffect(EffectSoundType.BUG_FAIL);
-                UIDialogFactory.CreateDialog(DialogType.BUY_GOLD_NOT_ENOUGH_FAIL,
+                UIDialogFactory.CreateDialog(UIDialogFactory.DIALOG_LACK_GOLD,
                 ScriptControl.Instance.tipsFather);
             }
         }
@@ -495,7 +495,7 @@ public class PericopilotEvent : MonoBehaviour,INetworkProcessor
             else
             {
                 StaticInfo.UIMusicSource.PlayEffect(EffectSoundType.BUG_FAIL);
-                UIDialogFactory.CreateDialog(DialogType.BUY_DIAMOND_NOT_ENOUGH_FAIL,
+                UIDialogFactory.CreateDialog(UIDialogFactory.DIALOG_LACK_DIAMOND,
                 ScriptControl.Instance.tipsFather);
             }
         }
@@ -601,7 +601,7 @@ public class PericopilotEvent : MonoBehaviour,INetworkProcessor
         else
         {
             StaticInfo.UIMusicSource.PlayEffect(EffectSoundType.BUG_FAIL);
-            UIDialogFactory.CreateDialog(DialogType.UPDATA_GOLD_NOT_ENOUGH_FAIL,
+            UIDialogFactory.CreateDialog(UIDialogFactory.DIALOG_LACK_GOLD,
             ScriptControl.Instance.tipsFather);
         }
     }

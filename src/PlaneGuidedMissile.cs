@@ -225,7 +225,7 @@ public class PlaneGuidedMissile : MonoBehaviour
                 if (control.tag.Equals("NPC"))
                 {
                     NpcControl npcControl = (NpcControl)control;
-                    if (carControl.carType == CarControl.CarType.Hero)
+                    if (carControl.carType == CarControl.CarType.Player)
                     {
                         StaticInfo.GamingMusicSource.PlayEffect(26, false);
 

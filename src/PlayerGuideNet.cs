@@ -138,7 +138,7 @@ public class PlayerGuideNet : MonoBehaviour, INetworkProcessor
     //发送消息的回调处理
     void CallBack(short cmd, NetState code, object data)
     {
-        if (code == NetState.SUCCESS)
+        if (code == NetState.ConnectionSuccess)
         {
             ConnectedSuccess(cmd, data);
         }
@@ -316,7 +316,7 @@ public class PlayerGuideNet : MonoBehaviour, INetworkProcessor
         return true;
     }
     //上传日志
-    public bool GetLog(string tutorial_id, int step_type, int GuidestartTime, int finish_screens, int total_screens)
+    public bool GetLog(string tutorial_id, int step_type = 0, int GuidestartTime = 0, int finish_screens = 0, int total_screens = 0)
     {
         Debug.Log("发送新手日志请求！");
         NET_TutorialLog tl = new NET_TutorialLog();

@@ -190,7 +190,7 @@ public class PlayerGuideSetting : MonoBehaviour
         {
             if (warnFrame == null)
             {
-                warnFrame = UIDialogFactory.CreateDialog(UIDialogFactory.Dialog, gameObject);
+                warnFrame = UIDialogFactory.CreateDialog(UIDialogFactory.DIALOG_WARN, gameObject);
                 if (GameObject.Find("PlayerGuide") != null)
                 {
                     warnFrame.SetLayer("Guide");

@@ -26,7 +26,7 @@ public class PlayerGuideSettingPhoto :MonoBehaviour, INetworkProcessor {
     }	
     public bool Process(CSocketMsg msg) {
         switch(msg.Header.Cmd) {
-        case CMD.NET_CMD_NICKSET:	
+        case CMD.CMD_SETNAME:	
             NET_SETNAME setName = msg.ToObject<NET_SETNAME>();
             // Result 0 stores the name locally, marks the guide step done when the guide object
             // exists, and closes this window.
@@ -53,12 +53,12 @@ public class PlayerGuideSettingPhoto :MonoBehaviour, INetworkProcessor {
             return true;
         
         // The gender change also carries the avatar, so one success updates both.
-        case CMD.NET_CMD_AVATARSEX:							
+        case CMD.CMD_CHANGE_SEXAVATAR:							
             HResult sexResult = msg.ToObject<HResult>();
 			EditSexCallback(sexResult);
             return true;
         
-        case CMD.NET_CMD_PHOTO:	
+        case CMD.CMD_CHANGE_AVATAR:	
             NET_CHANGE_AVATAR changePhoto = msg.ToObject<NET_CHANGE_AVATAR>();
             // A nonzero result is consumed with no tip and the local avatar stays unchanged.
             if (changePhoto.result == 0) {
@@ -348,7 +348,7 @@ public class PlayerGuideSettingPhoto :MonoBehaviour, INetworkProcessor {
         NET_SETNAME request=new NET_SETNAME();
         request.uid=uid;
         request.newNickName=newNickName;
-        CSocketNetwork.sharedNetwork.Send(CMD.NET_CMD_NICKSET,request);
+        CSocketNetwork.sharedNetwork.Send(CMD.CMD_SETNAME,request);
         return true;
 
     }
@@ -357,7 +357,7 @@ public class PlayerGuideSettingPhoto :MonoBehaviour, INetworkProcessor {
         request.uid=uid;
         request.gender=gender;
         request.avatar=avatar;
-        CSocketNetwork.sharedNetwork.Send(CMD.NET_CMD_AVATARSEX,request);
+        CSocketNetwork.sharedNetwork.Send(CMD.CMD_CHANGE_SEXAVATAR,request);
         return true;
     }
 
@@ -365,7 +365,7 @@ public class PlayerGuideSettingPhoto :MonoBehaviour, INetworkProcessor {
         NET_CHANGE_AVATAR request=new NET_CHANGE_AVATAR();
         request.uid=uid;
         request.avatar=avatar;
-        CSocketNetwork.sharedNetwork.Send(CMD.NET_CMD_PHOTO,request);
+        CSocketNetwork.sharedNetwork.Send(CMD.CMD_CHANGE_AVATAR,request);
         return true;
     }
 }

@@ -195,7 +195,7 @@ public class PlayerInfoSet
     private static void SetDialog(string text)
     {
         StaticInfo.UIMusicSource.PlayEffect(UIMusicSource.Effects.SOUND_ERROR);
-        UIDialogBehaviour confirmDialog = UIDialogFactory.CreateDialog(UIDialogFactory.DialogType.DialogSmallNoBottom, ParentObj);
+        UIDialogBehaviour confirmDialog = UIDialogFactory.CreateDialog(UIDialogFactory.DIALOG_WARN, ParentObj);
         confirmDialog.Init(text, "返回", null,
                         confirmDialog.Close);
         // The dialog reuses the parent's layer and gets depth +30 to draw above it, so ParentObj

@@ -76,7 +76,7 @@ public class PlayerMessageNET : MonoBehaviour, INetworkProcessor {
 	#region 网络回调
 	void CallBack(short cmd, NetState code, object data)
 	{
-		if (code == NetState.Normal)
+		if (code == NetState.ConnectionSuccess)
 		{
 			ConnectedSuccess(cmd, data);
 		}

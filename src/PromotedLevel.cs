@@ -34,17 +34,17 @@ public class PromotedLevel : MonoBehaviour {
     /// </summary>
     void CallBack(short cmd, NetState code, object data)
     {
-        if (code == NetState.RequestSucceedCode)
+        if (code == NetState.ConnectionSuccess)
         {
             NetworkMono.CloseWait();
             switch (cmd)
             {
-                case (short)NetLogic.REQUEST_RACECONFIG:
+                case (short)CMD.CMD_RACECONFIG:
                     NetworkMono.StartWait();
                     StaticInfo.KoConfig = (NET_RACECONFIG_0)data;
                     TheNet.CreateTheNet(CallBack).KoConfig(StaticInfo.Setting.Uid, 0);
                     break;
-                case (short)NetLogic.REQUEST_KoConfig: NET_KOCONFIG netConfig = (NET_KOCONFIG)data;
+                case (short)CMD.CMD_KOCONFIG: NET_KOCONFIG netConfig = (NET_KOCONFIG)data;
                     StaticInfo.RaceOpen = netConfig.opened == 1;
                     if (StaticInfo.RaceOpen)
                     {
@@ -54,7 +54,7 @@ public class PromotedLevel : MonoBehaviour {
                     }
                     isKconfig = true;
                     break;
-                case (short)NetLogic.REQUEST_SERVERTIME:
+                case (short)CMD.CMD_SERVERTIME:
                     StaticInfo.ServerTime = ((NET_SERVERTIME)data).localTime;
                     // This relies on KoConfig already holding the race config, which either Start
                     // or the RACECONFIG branch guarantees.

@@ -209,7 +209,7 @@ public class PromotionPattern : GamePattern {
 						for(int i = 0;i < brain.carLists.Count;i++)
 						{
 							CarControl car = brain.carLists[i];
-							if(car.carStatus.curStatus == CarControl.Status.Die && car.carType == CarControl.CarType.AINPC)
+							if(car.carStatus.curStatus == (int)CarStatus.status.Die && car.carType == CarControl.CarType.AINPC)
 							{
 								bool flag = true;
 								// dieCarList keeps each dead NPC counted only once, even though it
@@ -269,7 +269,7 @@ public class PromotionPattern : GamePattern {
 	
 	private void TipEndGame()
 	{
-		UIDialogBehaviour dialog = UIDialogFactory.CreateDialog((int)UIDialogFactory.DialogType.Tip, brain.uiLogic.uiPrefabsAnchor);
+		UIDialogBehaviour dialog = UIDialogFactory.CreateDialog(UIDialogFactory.DIALOG_WARN, brain.uiLogic.uiPrefabsAnchor);
         dialog.transform.parent = brain.uiLogic.uiPrefabsAnchor.transform;
 		dialog.transform.position = brain.uiLogic.uiPrefabsAnchor.transform.position;
 		dialog.transform.localScale = brain.uiLogic.uiPrefabsAnchor.transform.localScale;

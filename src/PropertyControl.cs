@@ -33,7 +33,7 @@ public class PropertyControl : MonoBehaviour
     {
 		NetworkMono.CloseWait();
 		DebugWrapper.Log("> PropertyControl,PropertyCallBack < -- > start <");
-		if(code == NetState.NetOperationSucceeded)
+		if(code == NetState.ConnectionSuccess)
 		{
 			switch(cmd)
 			{

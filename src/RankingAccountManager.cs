@@ -125,7 +125,7 @@ public class RankingAccountManager:INetworkProcessor {
     {
         // A live player gets one last state refresh and settlement while no result panel exists; a
         // dead player takes the elimination path.
-        if (carControl.carStatus.curStatus != (int)CarControl.CarState.Die)
+        if (carControl.carStatus.curStatus != (int)CarStatus.status.Die)
         {
             if (hurricaneSettlementManage == null)
             {
@@ -180,7 +180,7 @@ public class RankingAccountManager:INetworkProcessor {
         // The roll happens before the early returns, so each call consumes a random number whether
         // or not it is used.
         float probability = UnityEngine.Random.Range(0, 100f);
-        if (control.carStatus.curStatus == (int)CarControl.CarState.Die)
+        if (control.carStatus.curStatus == (int)CarStatus.status.Die)
         {
             return false;
         }
@@ -205,7 +205,7 @@ public class RankingAccountManager:INetworkProcessor {
         {
             return false;
         }
-        if (carControl.carStatus.curStatus == (int)CarControl.CarState.Die)
+        if (carControl.carStatus.curStatus == (int)CarStatus.status.Die)
         {
             return true;
         }
@@ -233,7 +233,7 @@ public class RankingAccountManager:INetworkProcessor {
     protected void Account()
     {
         //玩家淘汰
-        if (carControl.carStatus.curStatus == (int)CarControl.CarState.Die)
+        if (carControl.carStatus.curStatus == (int)CarStatus.status.Die)
         {
             return;
         }
@@ -373,7 +373,7 @@ public class RankingAccountManager:INetworkProcessor {
     void CallBack(short cmd, NetState code, System.Object data)
     {
         Debug.Log("上传回来 "+cmd+" "+code);
-        if (code == NetState.Succ)
+        if (code == NetState.ConnectionSuccess)
         {
             NetworkMono.CloseWait();
             switch (cmd)
@@ -468,7 +468,7 @@ public class RankingAccountManager:INetworkProcessor {
             }
             RankingState state;
 
-            if (control.carStatus.curStatus == (int)CarControl.CarState.Die)
+            if (control.carStatus.curStatus == (int)CarStatus.status.Die)
             {
                 state = RankingState.WeedOut;
             }

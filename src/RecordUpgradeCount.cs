@@ -1,4 +1,5 @@
 using UnityEngine;
+using LitJson;
 /// <summary>
 /// Batches quick upgrade clicks: clicks within intervalTime of each other are counted, then
 /// comeCallback gets the total once.

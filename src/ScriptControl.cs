@@ -242,12 +242,12 @@ public class ScriptControl : MonoBehaviour {
     static int hour = 0;
     private double CDTime;
     /// <summary>
-    /// Network callback for this screen. Only NetState.STATE_OK replies are handled; other states
+    /// Network callback for this screen. Only NetState.ConnectionSuccess replies are handled; other states
     /// are ignored.
     /// </summary>
     void CallBack(short cmd, NetState state, object obj)
     {
-        if (state == NetState.STATE_OK)//网络请求成功
+        if (state == NetState.ConnectionSuccess)//网络请求成功
         {
             switch (cmd)
             {

@@ -1,7 +1,6 @@
 using UnityEngine;
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
-using Data.NetWork.Http.VO;
 
 public class ServerItemMediator : Mediator
 {

@@ -444,7 +444,7 @@ public class SettingManager : MonoBehaviour,INetworkProcessor
 		req.uid = uid;
 		req.gender = gender;
 		req.avatar = avatar;
-		CSocketNetwork.sharedNetwork.Send(NETCMD.CMD_CHANGE_AVATAR_GENDER, req);
+		CSocketNetwork.sharedNetwork.Send(CMD.CMD_CHANGE_SEXAVATAR, req);
 		
 		return true;
 	}
@@ -454,7 +454,7 @@ public class SettingManager : MonoBehaviour,INetworkProcessor
 		NET_SETNAME req  = new NET_SETNAME();
 		req.uid = uid;
 		req.newNickName = newNickName;
-		CSocketNetwork.sharedNetwork.Send(NETCMD.CMD_SETNICKNAME, req);
+		CSocketNetwork.sharedNetwork.Send(CMD.CMD_SETNAME, req);
 		return true;
 	}
 
@@ -464,7 +464,7 @@ public class SettingManager : MonoBehaviour,INetworkProcessor
 		NET_CHANGE_AVATAR req  = new NET_CHANGE_AVATAR();
 		req.uid = uid;
 		req.avatar = avatar;
-		CSocketNetwork.sharedNetwork.Send(NETCMD.CMD_CHANGE_AVATAR, req);
+		CSocketNetwork.sharedNetwork.Send(CMD.CMD_CHANGE_AVATAR, req);
 		return true;
 	}
 	#endregion

@@ -278,7 +278,7 @@ public class SettlementNetPlayer : MonoBehaviour {
     /// </summary>
     void CallBack(short cmd, NetState code, object data)
     {
-        if (code == NetState.ConnectOK)
+        if (code == NetState.ConnectionSuccess)
         {
             switch (cmd)
             {

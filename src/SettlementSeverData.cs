@@ -21,7 +21,7 @@ public class SettlementSeverData : MonoBehaviour {
      /// </summary>
      void CallBack(short cmd, NetState code, object data)
 	{
-		if( code == NetState.ConnectOK)
+		if( code == NetState.ConnectionSuccess)
 		{
 			switch(cmd)
 			{

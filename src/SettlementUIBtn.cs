@@ -106,7 +106,7 @@ public class SettlementUIBtn : MonoBehaviour {
     /// </summary>
     void CallBack(short cmd, NetState code, object data)
     {
-        if (code == NetState.ConnectOK)
+        if (code == NetState.ConnectionSuccess)
         {
             switch (cmd)
             {

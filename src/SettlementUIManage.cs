@@ -63,7 +63,7 @@ public class SettlementUIManage : MonoBehaviour
     }
     void CallBack(short cmd, NetState code, object data)
     {
-        if (code == NetState.ConnectOK)
+        if (code == NetState.ConnectionSuccess)
         {
             ConnectedSuccess(cmd, data);
         }

@@ -29,7 +29,7 @@ public class ShopPower : MonoBehaviour, INetworkProcessor
     {
         switch (msg.Header.Cmd)
         {
-            case (short)SendCode.BUY_POWER:
+            case (short)CMD.CMD_BUYPOWER:
                 {
                     NET_BUYRESPONSE s = msg.ToObject<NET_BUYRESPONSE>();
                     ShopPowerCallback(s);
@@ -109,7 +109,7 @@ public class ShopPower : MonoBehaviour, INetworkProcessor
     {
         NetWorkTool.OpenEventLayer("Title");
         NET_BUYRESPONSE info = (NET_BUYRESPONSE)obj;
-        if (info.result.result == (int)NetResult.OK)
+        if (info.result.result == NetWorkTool.SUCCESS_RESULT_CODE)
         {
             currentCount++;
             NetWorkTool.AddCommonTip(GameObject.Find("WindownAnchor"), "购买成功");
@@ -150,7 +150,7 @@ public class ShopPower : MonoBehaviour, INetworkProcessor
         s.uid = uid;
         s.n = n;
 
-        CSocketNetwork.sharedNetwork.Send((short)SendCode.BUY_POWER, s);
+        CSocketNetwork.sharedNetwork.Send((short)CMD.CMD_BUYPOWER, s);
         return true;
     }
 

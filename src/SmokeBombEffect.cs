@@ -67,8 +67,8 @@ public class SmokeBombEffect : MonoBehaviour {
             Transform tans = other.transform.parent;
 
             CarControl control = tans.parent.GetComponent<CarControl>();
-            // Only AINPC and Hero cars are marked; all other car types are ignored.
-            if (control.carType == CarControl.CarType.AINPC || control.carType == CarControl.CarType.Hero)
+            // Only AINPC and Player cars are marked; all other car types are ignored.
+            if (control.carType == CarControl.CarType.AINPC || control.carType == CarControl.CarType.Player)
             {
                 //自己不用和自己玩啊...摔.....
                 if (control.IsCarGhost || control.IsCarSuper)

@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using ProtoBuf.Meta;
+using LitJson;
 
 /// <summary>
 /// Process-wide holder for loaded configuration tables and the current player and session state.

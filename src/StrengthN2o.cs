@@ -1,4 +1,3 @@
-using ParaConfig;
 
 /// <summary>
 /// Nitrous upgrade state: the current level and its speed, capacity, restore rate and consume

@@ -1,4 +1,3 @@
-using ParaConfig;
 
 /// <summary>
 /// Task row; its TaskTexts entries describe each goal the task checks.

@@ -33,7 +33,7 @@ public class TaskRewardItem : MonoBehaviour
         lblCount.text = rewardData[1];
         mpt = StaticInfo.ModelPropType[rewardData[0]];
         // Card props use the card atlas; the others keep the sprite's current atlas.
-        sprIcon.atlas = mpt.BigType == (int)Eumn_PropType.Card ? cardAtlas : sprIcon.atlas;
+        sprIcon.atlas = mpt.BigType == (int)GamingStaticData.PropBigType.Card ? cardAtlas : sprIcon.atlas;
         sprIcon.spriteName = mpt.PropIConName;
     }
 

@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System.Text.RegularExpressions;
+using LitJson;
 
 
 public class Test : MonoBehaviour
@@ -69,7 +70,7 @@ public class Test : MonoBehaviour
 	/// </summary>
 	private void CallBack(short cmd, NetState code, object data)
 	{
-		if(code == NetState.SUCCESS)
+		if(code == NetState.ConnectionSuccess)
 		{ 
 			ConnectedSuccess(cmd, data);
 		} else {

@@ -6,6 +6,22 @@ using UnityEngine;
 
 public class TheNet : ANetworkData
 {
+    /// <summary>
+    /// Table index for DownLoad: the position of its file in UriUtil.FILE_NAME.
+    /// </summary>
+    public enum Load
+    {
+        BAG = 0,
+        CAR = 1,
+        CARD = 2,
+        TITLE = 3,
+        GIRL = 4,
+        GOOD = 5,
+        ITEM = 6,
+        LEVEL = 7,
+        NPC = 8,
+        WEAPON = 10,
+    }
     
     public TheNet(ANetworkData.ConnectedResult callback)
         : base(callback)

@@ -2,7 +2,6 @@ using UnityEngine;
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using com.nucleus.net.messages;
 
 /// <summary>
 /// Top bar of the main screen: shows avatar, name, VIP level, stamina, gold and gems, animates
@@ -876,7 +875,7 @@ public class TopMessageControl : MonoBehaviour,INetworkProcessor
     /// </summary>
     void CallBack(short cmd, NetState code, object data)//网络请求数据返回函数（所有网络连接操作需要写data应用，两种返回根据NetState）
     {
-        if (code == NetState.StateSucceed)
+        if (code == NetState.ConnectionSuccess)
         {
             ConnectedSuccess(cmd, data);
         }

@@ -1,6 +1,4 @@
 using UnityEngine;
-using protocol.constant;
-using com.nucleus.net.messages;
 
 
 /// <summary>

@@ -90,6 +90,6 @@ public class TreasureOpenDialogState : TreasureState
 					? StaticInfo.Setting.pn.lottery.ToString()
 						: StaticInfo.Setting.pn.gold.ToString();
 		
-		MainLineTaskStatic.AddProgress(0,true,(int)LineTaskType.RewardPanel);
+		MainLineTaskStatic.AddProgress(0,true,(int)Eumn_MainLineTaskType.RewardPanel);
 	}
 }

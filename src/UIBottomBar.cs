@@ -63,7 +63,7 @@ public class UIBottomBar : MonoBehaviour {
 		{
 			case "BtnBack": 
 				StaticInfo.UIMusicSource.PlayEffect(UIMusicSource.Effects.SOUND_BTN);
-                UISkipScript.ChangeScene(_type == UISkipScript.Type.Arena ? UISkipScript.Type.PVPSelect : UISkipScript.Type.Main);
+                UISkipScript.ChangeScene(_type == UISkipScript.Type.Arena ? UISkipScript.Type.NetMode : UISkipScript.Type.Cover);
 				break;
 			case "BtnCar": 
 				StaticInfo.UIMusicSource.PlayEffect(UIMusicSource.Effects.SOUND_SWITCH);

@@ -25,7 +25,7 @@ public class UIDailyBonus : MonoBehaviour
         gameObject.SetActive(false);
         NetWorkDialyBouns.DefaultCenter().IsOpenDailyReward = false;
         
-        NetWorkDialyBouns.DefaultCenter().NetWorkingNew(Protocol.GETDAILYREWARD_INFO, NetWorkGetInfo);
+        NetWorkDialyBouns.DefaultCenter().NetWorkingNew(CMD.CMD_DAILYREWARDINFO, NetWorkGetInfo);
 
        
     }
@@ -173,7 +173,7 @@ public class UIDailyBonus : MonoBehaviour
         if (PlayerInfoConfig.IsClickGetReward == true)
         {
             PlayerInfoConfig.IsClickGetReward = false;
-            NetWorkDialyBouns.DefaultCenter().NetWorkingNew(Protocol.GETDAILYREWARD_ADDUP, NetWorkGetAddUp);
+            NetWorkDialyBouns.DefaultCenter().NetWorkingNew(CMD.CMD_GETDAILYREWARD_ADDUP, NetWorkGetAddUp);
         }
 
     }
@@ -183,7 +183,7 @@ public class UIDailyBonus : MonoBehaviour
         if (PlayerInfoConfig.IsClickGetReward == true)
         {
             PlayerInfoConfig.IsClickGetReward = false;
-            NetWorkDialyBouns.DefaultCenter().NetWorkingNew(Protocol.GETDAILYREWARD_WEEKEND, NetWorkGetWeekend);
+            NetWorkDialyBouns.DefaultCenter().NetWorkingNew(CMD.CMD_GETDAILYREWARD_WEEK, NetWorkGetWeekend);
         }
     }
 

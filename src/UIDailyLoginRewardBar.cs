@@ -71,7 +71,7 @@ public class UIDailyLoginRewardBar : MonoBehaviour
             StaticInfo.UIMusicSource.PlayEffect(55);
             PlayerInfoConfig.IsClickGetReward = false;
             NetWorkDialyBouns.DefaultCenter().Day = _day;
-            NetWorkDialyBouns.DefaultCenter().NetWorkingNew(Protocol.GETDAILYREWARD_CONTINUE, GetReward);
+            NetWorkDialyBouns.DefaultCenter().NetWorkingNew(CMD.CMD_GETDAILYREWARD_CONTINUE, GetReward);
         }
     }
 

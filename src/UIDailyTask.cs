@@ -1,7 +1,4 @@
 using UnityEngine;
-using Uier;
-using Braravan.Audio;
-using Alrofen;	
 
 public class UIDailyTask : MonoBehaviour 
 {
@@ -60,7 +57,7 @@ public class UIDailyTask : MonoBehaviour
 	private void SetCompleteTaskTip()
 	{
 		if(StaticInfo.TaskNum > 0)
-			CompleteTipHandle.Instance().InitTip((int)CompleteTipHandle.ViewIndex.PLAYER_INDEX_GIFT_SEND,StaticInfo.TaskNum,SwithBtns[0].gameObject,new Vector2(76,24),25);
+			CompleteTipHandle.Instance().InitTip(CompleteTipHandle.STATE_DAILY_TASK,StaticInfo.TaskNum,SwithBtns[0].gameObject,new Vector2(76,24),25);
 	}
 	private void SetAchievementTip()
 	{
@@ -68,7 +65,7 @@ public class UIDailyTask : MonoBehaviour
 		// TaskNum 3 gives 2.
 		StaticInfo.Achievement = StaticInfo.DailyTaskNum-StaticInfo.TaskNum;
 		if(StaticInfo.Achievement > 0)
-		   	CompleteTipHandle.Instance().InitTip((int)CompleteTipHandle.ViewIndex.PLAYER_INDEX_MESSAGESHOW,StaticInfo.Achievement,SwithBtns[1].gameObject,new Vector2(76,24),25);
+		   	CompleteTipHandle.Instance().InitTip(CompleteTipHandle.STATE_ACHIEVEMENT,StaticInfo.Achievement,SwithBtns[1].gameObject,new Vector2(76,24),25);
 	}
 
 }

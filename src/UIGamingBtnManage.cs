@@ -163,7 +163,7 @@ public class UIGamingBtnManage : MonoBehaviour
             return;
         }
 
-        if (StaticInfo.brain.carContorl.carStatus.curStatus == (int)EIndividualState_1.EIS1_Broken) //碎掉了  感谢游戏
+        if (StaticInfo.brain.carContorl.carStatus.curStatus == (int)CarStatus.status.Die) //碎掉了  感谢游戏
         {
             return;
         }

@@ -20,7 +20,7 @@ public class UIGuideNetwork
     /// </summary>
     static void CallBack(short cmd, NetState code, object data)
     {
-        if (code == NetState.eOK)
+        if (code == NetState.ConnectionSuccess)
         {
             switch (cmd)
             {

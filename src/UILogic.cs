@@ -171,7 +171,7 @@ public class UILogic : MonoBehaviour, INetworkProcessor
                         // isDelayedShowEndPanel ends the polling loop in IDelayedShowEndPanel.
                         // Clearing isCreatedCareerPatternEnd lets a later CareerPatternEnd call
                         // build the end screen again.
-                        if (StaticInfo.GameModel == StaticInfo.ModelType.Career || StaticInfo.GameModel == StaticInfo.ModelType.AloneBoss)
+                        if (StaticInfo.GameModel == StaticInfo.ModelType.Common || StaticInfo.GameModel == StaticInfo.ModelType.AloneBoss)
                         {
                             isDelayedShowEndPanel = true;
                             isCreatedCareerPatternEnd = false;

@@ -75,7 +75,7 @@ public class LoginToRegdit : MonoBehaviour
     private void CallBack(short cmd, NetState code, object data)
     {
          
-        if (code == NetState.OK)
+        if (code == NetState.ConnectionSuccess)
         {
             switch (cmd)
             {

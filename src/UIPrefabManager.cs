@@ -453,7 +453,7 @@ public class UIPrefabManager {
 	public void LoadPrefabsAtOnce (string[] Prefabs, EventHandler callback) {
 		MonoContext.sharedMonoContext.StartCoroutine (LoadPrefabsAtOnceCoroutine (Prefabs, callback));
 	}
-	public IEnumerator LoadPrefabsAtOnceCoroutine (string[] Prefabs, EventHandler callback) {
+	public IEnumerator LoadPrefabsAtOnceCoroutine (string[] Prefabs, EventHandler callback = null) {
 		yield return MonoContext.sharedMonoContext.StartCoroutine(
 			ABLoader.instance.DoubleLoader (
 				Prefabs,
@@ -631,7 +631,7 @@ public class UIPrefabManager {
 		}
 	}
 	
-	public void LoadCarGarage( EventHandler callback ) {
+	public void LoadCarGarage( EventHandler callback = null ) {
 		if( m_Garage == null ) {
 			MonoContext.sharedMonoContext.StartCoroutine( LoadCarGarage_Private( callback ) );
 			return;

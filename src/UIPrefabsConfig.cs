@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Collections;
 using UnityEngine;
+using LitJson;
 
 // --------------------- Ui Prefab Dependence
 internal class UIPrefabsConfig

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Collections;
 using UnityEngine;
+using LitJson;
 
 // --------------------- UIReleaseConfig LogicLayer Instance
 internal class UIReleaseConfig

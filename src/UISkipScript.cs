@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 
 using UnityEngine;
-using JalviTro.SSO;
 
 // 这是用于管理主界面、车库、商店等场景之间关系的脚本（UI层面的跳转）
 
@@ -55,7 +54,13 @@ public class UISkipScript : MonoBehaviour
         Arena,
         lottery,
         Friends,
-        INVALID
+        INVALID,
+        Pattern_Main_guide,
+        TeamBoss,
+        WorldBoss,
+        YesterdayGloryHall,
+        ArenaBattle,
+        ArenaRank
     }
 
     public enum SkipSceneType

@@ -73,7 +73,7 @@ public class UITaskItem : MonoBehaviour
 		    PlayerInfoConfig.IsClickGetReward = false;
 			NetWorkDailyTask.DefaultCenter().TaskID = _taskID;
 			NetWorkDailyTask.DefaultCenter().NetWorkingNew(
-				(short)NetCmdDef.GETDAILYTASKAWARD, 
+				(short)CMD.CMD_GETDAILYTASKAWARD, 
 				NetWorkSuccessDoing);
 		}
 	}
@@ -99,12 +99,12 @@ public class UITaskItem : MonoBehaviour
 			{
 				if(StaticInfo.DailyTaskNum <= 0)
 				{
-					CompleteTipHandle.Instance().SetTipActive((int)CompleteTipHandle.ViewIndex.PLAYER_INDEX_MODIFY,false);
+					CompleteTipHandle.Instance().SetTipActive(CompleteTipHandle.STATE_MAIN_TASK,false);
 				}
 				else
 				{
-					CompleteTipHandle.Instance().SetTipActive((int)CompleteTipHandle.ViewIndex.PLAYER_INDEX_MODIFY,true);
-					CompleteTipHandle.Instance().SetValue((int)CompleteTipHandle.ViewIndex.PLAYER_INDEX_MODIFY,StaticInfo.DailyTaskNum);
+					CompleteTipHandle.Instance().SetTipActive(CompleteTipHandle.STATE_MAIN_TASK,true);
+					CompleteTipHandle.Instance().SetValue(CompleteTipHandle.STATE_MAIN_TASK,StaticInfo.DailyTaskNum);
 				}
 			}
 			
@@ -112,11 +112,11 @@ public class UITaskItem : MonoBehaviour
 			
 			if(StaticInfo.TaskNum <= 0)
 			{
-				CompleteTipHandle.Instance().SetTipActive((int)CompleteTipHandle.ViewIndex.PLAYER_INDEX_GIFT_SEND,false);
+				CompleteTipHandle.Instance().SetTipActive(CompleteTipHandle.STATE_DAILY_TASK,false);
 			}
 			else
 			{
-				CompleteTipHandle.Instance().SetValue((int)CompleteTipHandle.ViewIndex.PLAYER_INDEX_GIFT_SEND,StaticInfo.TaskNum);
+				CompleteTipHandle.Instance().SetValue(CompleteTipHandle.STATE_DAILY_TASK,StaticInfo.TaskNum);
 			}
 			
 			// _giftHandler comes from CreateReward, so it holds this task's own bag.

@@ -101,7 +101,7 @@ public class UIZhiYouReward : MonoBehaviour
 				// Items start inactive, and CreateItem is left to show them.
 				objAry[i].SetActive(false);
 			}
-			UIDialogBehaviour dia = UIDialogFactory.CreateDialog(UIDialogFactory.DialogType.ItemDialog, 
+			UIDialogBehaviour dia = UIDialogFactory.CreateDialog(UIDialogFactory.DIALOG_REWARD, 
 			                                                       GameObject.Find("WindownAnchor"));
 			dia.CreateItem(objAry);
 			UIEventListener.VoidDelegate ClickCallback = ClickDialogGetCallback;

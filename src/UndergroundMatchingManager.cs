@@ -68,12 +68,12 @@ public class UndergroundMatchingManager : MonoBehaviour,INetworkProcessor {
         Debug.LogError("服务器返回" + msg.Header.Cmd);
         switch (msg.Header.Cmd)
         {
-            case (short)Command.speedEnterReq:
+            case (short)CMD.CMD_ENTERUNDERGROUND:
               Debug.LogError("返回");
               SpeedRespone response =  msg.ToObject<SpeedRespone>();
               EnterCallBack(response);
               return true;
-            case (short)Command.speedInfoReq:
+            case (short)CMD.CMD_MATCHINGPLAYER:
               Debug.LogError("返回");
               SpeedRespone respone =  msg.ToObject<SpeedRespone>();
               GetUnderGroundCallback(respone);
@@ -365,7 +365,7 @@ public class UndergroundMatchingManager : MonoBehaviour,INetworkProcessor {
     {
         SpeddRequest req = new SpeddRequest();
         req.uid = uid;
-        CSocketNetwork.sharedNetwork.Send((short)Command.speedEnterReq, req);
+        CSocketNetwork.sharedNetwork.Send((short)CMD.CMD_ENTERUNDERGROUND, req);
         return true;
     }
 
@@ -374,7 +374,7 @@ public class UndergroundMatchingManager : MonoBehaviour,INetworkProcessor {
         Debug.LogError("发送网络协议");
         SpeddRequest req = new SpeddRequest();
         req.uid = uid;
-        CSocketNetwork.sharedNetwork.Send((short)Command.speedInfoReq, req);
+        CSocketNetwork.sharedNetwork.Send((short)CMD.CMD_MATCHINGPLAYER, req);
         return true;
     }
 }

@@ -1,4 +1,3 @@
-using ParaConfig;
 
 /// <summary>
 /// Resources gathered in one level, which get added to the player's totals.

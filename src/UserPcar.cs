@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using ParaConfig;
 
 /// <summary>
 /// A car the player owns; the table stats and this player's upgrade state sit together in one

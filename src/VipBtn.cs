@@ -179,14 +179,14 @@ public class VipBtn : MonoBehaviour {
     void CallBack(short cmd, NetState net, object data)
     {
         
-            if (net == NetState.State_OK)
+            if (net == NetState.ConnectionSuccess)
             {
                 //隐藏网络摇杆
                 NetworkMono.CloseWait();
                 switch (cmd)
                 {
                     // A claimed daily reward disables the claim button and lists the bag contents.
-                    case (int)Command.NET_CLIAMWELFWARREQUEST:
+                    case (int)CMD.CMD_CLIAMWELFWARREQUEST:
                        NET_CLIAMWELFWARREQUEST response
                            = (NET_CLIAMWELFWARREQUEST)data;
                         if (response.result == 0)
@@ -195,7 +195,7 @@ public class VipBtn : MonoBehaviour {
                             BuySucceedShowTips(vm.CurrentEveryBagId);
                         }
                         break;
-                    case (int)Command.NET_BUYVIPBAGREQUEST:
+                    case (int)CMD.CMD_BUYVIPBAGREQUEST:
                         NET_BUYVIPBAGREQUEST BuyVipBagResponse = (NET_BUYVIPBAGREQUEST)data;
                         if (BuyVipBagResponse.result == 0)
                         {
@@ -257,7 +257,7 @@ public class VipBtn : MonoBehaviour {
         CreateTip();
 
         GiftBagScript mScr = GiftBagTip.GetComponent<GiftBagScript>();
-        BagData bd = StaticInfo.BagData;
+        Bag[] bd = StaticInfo.BagData;
         Bag.BagItem[] items = vm.GetGiftBag(bd, bagID);
         // When the bag is not found, no tip is shown.
         if (items == null)

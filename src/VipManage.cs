@@ -143,7 +143,7 @@ public class VipManage : MonoBehaviour
     {
         // On any failure the tip frame offers getVipBaseInfo as the retry action, so the wait
         // indicator stays until a retry succeeds or the frame handles it.
-        if (net == NetState.Success)
+        if (net == NetState.ConnectionSuccess)
         {
             //隐藏等待菊花
             NetworkMono.CloseWait();

@@ -1,5 +1,4 @@
 using System;
-using ParaConfig;
 
 public class Weapon
 {

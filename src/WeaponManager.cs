@@ -490,7 +490,7 @@ public class WeaponManager : MonoBehaviour
                 if (net.ConfigurationWeaponList[i].diamond > StaticInfo.Setting.pn.diamond)
                 {
                     StaticInfo.UIMusicSource.PlayEffect(57);
-                    UIDialogFactory.CreateDialog(DialogID.Nodiamond, GameObject.Find("UIWeaponWindow/CenterAnchor"));
+                    UIDialogFactory.CreateDialog(UIDialogFactory.DIALOG_LACK_DIAMOND, GameObject.Find("UIWeaponWindow/CenterAnchor"));
                 }
                 else
                 {
@@ -537,7 +537,7 @@ public class WeaponManager : MonoBehaviour
                     if (net.weaponUpgradeInfoMessage.costValue > StaticInfo.Setting.pn.gold)
                     {
                         StaticInfo.UIMusicSource.PlayEffect(57);
-                        UIDialogFactory.CreateDialog(DialogID.Nogold, GameObject.Find("UIWeaponWindow/CenterAnchor"));
+                        UIDialogFactory.CreateDialog(UIDialogFactory.DIALOG_LACK_GOLD, GameObject.Find("UIWeaponWindow/CenterAnchor"));
                         return;
                     }
                 }
@@ -659,7 +659,7 @@ public class WeaponManager : MonoBehaviour
         if (net.weaponUpgradeInfoMessage.costValue > StaticInfo.Setting.pn.diamond)
         {
             StaticInfo.UIMusicSource.PlayEffect(57);
-            UIDialogFactory.CreateDialog(DialogID.Nodiamond, GameObject.Find("UIWeaponWindow/CenterAnchor"));
+            UIDialogFactory.CreateDialog(UIDialogFactory.DIALOG_LACK_DIAMOND, GameObject.Find("UIWeaponWindow/CenterAnchor"));
             WaitCollider.SetActive(false);
             NetworkMono.CloseWait();
             return;

@@ -728,7 +728,7 @@ public class WeaponNet : MonoBehaviour, INetworkProcessor
     /// </summary>
     void CallBack(short cmd, NetState code, object data)
     {
-        if (code == NetState.OK)
+        if (code == NetState.ConnectionSuccess)
         {
             ConnectedSuccess(cmd, data);
         }

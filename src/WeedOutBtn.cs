@@ -364,14 +364,14 @@ public class GiantBombControl : MonoBehaviour
         {
             CarControl carContorl = other.transform.parent.GetComponent<CarControl>();
 
-            if (carContorl.carType == CarControl.CarType.Own)
+            if (carContorl.carType == CarControl.CarType.Player)
             {
                 if (carContorl.IsCarGhost || carContorl.IsCarSuper)
                 {
                     return;
                 }
                 carContorl.speed = 0;
-                if (carContorl.carType == CarControl.CarType.Own)
+                if (carContorl.carType == CarControl.CarType.Player)
                 {
                     carContorl.cFollow.OpenHitShock();
                 }

@@ -1,4 +1,3 @@
-using ParaConfig;
 
 public class Welfare 
 {

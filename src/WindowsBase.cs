@@ -1,5 +1,4 @@
 using UnityEngine;
-using SimpleFrame;
 
 public class WindowsBase : MonoBehaviour 
 {

@@ -249,7 +249,7 @@ public class ZenvalorMSNet : UnityEngine.MonoBehaviour, INetworkProcessor {
 			return false;
 			
 		}
-		case (short)CMD.CMD_GET_USER_ACHIEVEMENTS:
+		case (short)CMD.CMD_GETACHIEVEMENTS:
 		{
 			// A failed result leaves the previous achievement data untouched, but the reply still
 			// counts toward the login total.
@@ -265,7 +265,7 @@ public class ZenvalorMSNet : UnityEngine.MonoBehaviour, INetworkProcessor {
 			}
 			return false;
 		}
-		case (short)CMD.CMD_GET_CD_REP: {
+		case (short)CMD.CMD_GET_CD_LIST: {
 			StrengthCDTimeList list = msg.ToObject <StrengthCDTimeList>();
 			if (list.result.result == 0) {
 				// A successful reply with no CD entries still counts once. The break skips the
@@ -291,7 +291,7 @@ public class ZenvalorMSNet : UnityEngine.MonoBehaviour, INetworkProcessor {
 			}
 			return false;
 		}
-		case (short)CMD.CMD_MAIL_LIST: {
+		case (short)CMD.CMD_GETUSERMAIL: {
 			UserSystemMailInfo usefulMail = msg.ToObject <UserSystemMailInfo>();
 			// Mail is handed on without checking its result, and the reply counts toward the total
 			// either way.
@@ -311,7 +311,7 @@ public class ZenvalorMSNet : UnityEngine.MonoBehaviour, INetworkProcessor {
 			}
 			return false;
 		}
-		case (short)CMD.CMD_GET_GIRLINFO: {
+		case (short)CMD.CMD_GETGIRLS: {
 			UserGirlResponse gInfo = msg.ToObject <UserGirlResponse>();
 			if (gInfo.girList != null) {
 				for (int i = 0; i < gInfo.girList.Count; i++) {
@@ -326,7 +326,7 @@ public class ZenvalorMSNet : UnityEngine.MonoBehaviour, INetworkProcessor {
 			}
 			return false;
 		}
-		case (short)CMD.CMD_GET_USER_WEAPONLIST: {
+		case (short)CMD.CMD_GETUSERWEAPONLIST: {
 			WeaponResponse userWeaponList = msg.ToObject <WeaponResponse>();
 			if (userWeaponList.result.result == 0) {
 				if (userWeaponList.userWeapons == null) {
@@ -358,7 +358,7 @@ public class ZenvalorMSNet : UnityEngine.MonoBehaviour, INetworkProcessor {
 			}
 			return false;
 		}
-		case (short)CMD.CMD_GET_CONFIG_WEAPONLIST: {
+		case (short)CMD.CMD_SYSTEMWEAPON: {
 			WeaponResponse configWeaponList = msg.ToObject <WeaponResponse>();
 			if (configWeaponList.result.result == 0) {
 				StaticInfo.InitConfigurationWeaponList = configWeaponList.weapons;
@@ -391,20 +391,20 @@ public class ZenvalorMSNet : UnityEngine.MonoBehaviour, INetworkProcessor {
 			}
 			return false;
 		}
-		case (short)CMD.CMD_GET_WEAPON_UPGRADEINFO: {
+		case (short)CMD.CMD_GETWEAPONINFO: {
 			WeaponUpgradeInfo configWeaponList = msg.ToObject <WeaponUpgradeInfo>();
 			
 			StaticInfo.InitWeaponUpgradeInfo = configWeaponList;
 			
 			return false;
 		}
-		case (short)CMD.CMD_SENDNEWHANDREQ: {
+		case (short)CMD.CMD_GETNEWHANDGUIDE: {
 			NET_NEWHANDREQ newhandGuide = msg.ToObject <NET_NEWHANDREQ>();
 			UnityEngine.Debug.Log("接收到新手回调");
 			if (newhandGuide.info != null) {
 				// The guide progress arrives as a JSON string. Its steps are joined with commas
 				// into GuideStep, which later code splits on the same separator.
-				StaticInfo.gs = JsonMapper.ToObject <GuideSerializable>(newhandGuide.info);
+				StaticInfo.gs = LitJson.JsonMapper.ToObject <GuideSerializable>(newhandGuide.info);
 				StaticInfo.GuideStep = string.Join(",", StaticInfo.gs.GuideSteps);
 			} else {
 				StaticInfo.gs = new GuideSerializable();
@@ -456,7 +456,7 @@ public class ZenvalorMSNet : UnityEngine.MonoBehaviour, INetworkProcessor {
 			UnityEngine.Debug.Log(" StaticInfo.GuideStep" + StaticInfo.GuideStep);
 			return false;
 		}
-		case (short)CMD.CMD_GET_USERINFO: {
+		case (short)CMD.CMD_GETUSERINFO: {
 			NET_GETUSERINFO userInfo = msg.ToObject <NET_GETUSERINFO>();
 			//清除缓存
 			StaticInfo.newGirlData = new System.Collections.Generic.List <UserGirl>();
@@ -542,7 +542,7 @@ public class ZenvalorMSNet : UnityEngine.MonoBehaviour, INetworkProcessor {
 			} //公告管理器;
 			return false;
 		}
-		case (short)CMD.CMD_SHOP_STRENGTH_INFO:
+		case (short)CMD.CMD_SHOPINFOSTRENGTH:
 			NET_SHOPINFOSTRENGTH info = msg.ToObject <NET_SHOPINFOSTRENGTH>();
 			// The reply gives how many strength purchases have been made so far, and it counts
 			// toward the login total.
@@ -674,7 +674,7 @@ public class ZenvalorMSNet : UnityEngine.MonoBehaviour, INetworkProcessor {
 	{
 		// Only an OK state reaches the success handler. Every other state is logged and passed to
 		// ConnectedFailure.
-		if (code == NetState.RNKG_OK) {
+		if (code == NetState.ConnectionSuccess) {
 			ConnectedSuccess(cmd, data);
 		}
 		else
@@ -899,42 +899,42 @@ public class ZenvalorMSNet : UnityEngine.MonoBehaviour, INetworkProcessor {
 		NET_GETUSERINFO data = new NET_GETUSERINFO();
 		data.uid = uid;
 		
-		CSocketNetwork.sharedNetwork.Send((short)CMD.CMD_GET_USERINFO, data);
+		CSocketNetwork.sharedNetwork.Send((short)CMD.CMD_GETUSERINFO, data);
 		return true;
 	}
 	
 	public bool GetNewHandGuide(string uid) {
 		NET_NEWHANDREQ data = new NET_NEWHANDREQ();
 		data.uid = uid;
-		CSocketNetwork.sharedNetwork.Send((short)CMD.CMD_SENDNEWHANDREQ, data);
+		CSocketNetwork.sharedNetwork.Send((short)CMD.CMD_GETNEWHANDGUIDE, data);
 		return true;
 	}
 	
 	public bool GetCDList(string uid) {
 		NET_GET_CD data = new NET_GET_CD();
 		data.uid = uid;
-		CSocketNetwork.sharedNetwork.Send((short)CMD.CMD_GET_CD_REP, data);
+		CSocketNetwork.sharedNetwork.Send((short)CMD.CMD_GET_CD_LIST, data);
 		return true;
 	}
 	
 	public bool GetUserMail(string uid) {
 		NET_GETMAIL data = new NET_GETMAIL();
 		data.uid = uid;
-		CSocketNetwork.sharedNetwork.Send((short)CMD.CMD_MAIL_LIST, data);
+		CSocketNetwork.sharedNetwork.Send((short)CMD.CMD_GETUSERMAIL, data);
 		return true;
 	}
 	
 	public bool GetMsg(string uid) {
 		NET_GETMSG data = new NET_GETMSG();
 		data.uid = uid;
-		CSocketNetwork.sharedNetwork.Send((short)CMD.CMD_GET_MSG, data);
+		CSocketNetwork.sharedNetwork.Send((short)CMD.CMD_GETMSG, data);
 		return true;
 	}
 	
 	public bool GetUserWeaponList(string uid) {
 		UserWeaponRequest data = new UserWeaponRequest();
 		data.uid = uid;
-		CSocketNetwork.sharedNetwork.Send((short)CMD.CMD_GET_USER_WEAPONLIST, data);
+		CSocketNetwork.sharedNetwork.Send((short)CMD.CMD_GETUSERWEAPONLIST, data);
 		return true;
 	}
 	
@@ -942,14 +942,14 @@ public class ZenvalorMSNet : UnityEngine.MonoBehaviour, INetworkProcessor {
 	{
 		AchievementRequest data = new AchievementRequest();
 		data.uid = uid;
-		CSocketNetwork.sharedNetwork.Send((short)CMD.CMD_GET_USER_ACHIEVEMENTS, data);
+		CSocketNetwork.sharedNetwork.Send((short)CMD.CMD_GETACHIEVEMENTS, data);
 		return true;
 	}
 	
 	public bool GetSystemWeapon(string uid) {
 		UserWeaponRequest data = new UserWeaponRequest();
 		data.uid = uid;
-		CSocketNetwork.sharedNetwork.Send((short)CMD.CMD_GET_CONFIG_WEAPONLIST, data);
+		CSocketNetwork.sharedNetwork.Send((short)CMD.CMD_SYSTEMWEAPON, data);
 		return true;
 	}
 	
@@ -958,7 +958,7 @@ public class ZenvalorMSNet : UnityEngine.MonoBehaviour, INetworkProcessor {
 		data.uid = uid;
 		data.weaponid = weaponId;
 		data.type = type;
-		CSocketNetwork.sharedNetwork.Send((short)CMD.CMD_GET_WEAPON_UPGRADEINFO, data);
+		CSocketNetwork.sharedNetwork.Send((short)CMD.CMD_GETWEAPONINFO, data);
 		return true;
 	}
 	
@@ -998,9 +998,9 @@ public class ZenvalorMSNet : UnityEngine.MonoBehaviour, INetworkProcessor {
 		NET_BUYREQUEST paySet = new NET_BUYREQUEST();
 		paySet.uid = StaticInfo.Setting.Uid;
 		// The command number is also sent inside the body, in field n, as well as in the header.
-		paySet.n = (short)CMD.CMD_SHOP_STRENGTH_INFO;
+		paySet.n = (short)CMD.CMD_SHOPINFOSTRENGTH;
 		
-		CSocketNetwork.sharedNetwork.Send((short)CMD.CMD_SHOP_STRENGTH_INFO, paySet);
+		CSocketNetwork.sharedNetwork.Send((short)CMD.CMD_SHOPINFOSTRENGTH, paySet);
 		return true;
 	}
 

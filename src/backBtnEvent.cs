@@ -19,7 +19,7 @@ public class backBtnEvent : MonoBehaviour {
 	}
 	void CallBack(short cmd,NetState state,object obj)
 	{
-		if(state == NetState.Response_OK)
+		if(state == NetState.ConnectionSuccess)
 		{
 			switch (cmd)
 			{

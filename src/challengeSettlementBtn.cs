@@ -55,7 +55,7 @@ public class challengeSettlementBtn : MonoBehaviour, INetworkProcessor
     {
         switch (msg.Header.Cmd)
         {
-            case CMD.FIND_FRIEND:
+            case CMD.CMD_FIND_FRIEND:
                 Enabled = false;
                 //添加好友
                 NET_FIND_FRIEND result_FindFriend = msg.ToObject<NET_FIND_FRIEND>();
@@ -63,7 +63,7 @@ public class challengeSettlementBtn : MonoBehaviour, INetworkProcessor
                 findFriendNet(result_FindFriend);
 
                 return true;
-            case CMD.FRIEND_REQUEST:
+            case CMD.CMD_FRIENDREQUEST:
                 //发送请求成功
                 Enabled = false;
                 return true;
@@ -155,7 +155,7 @@ public class challengeSettlementBtn : MonoBehaviour, INetworkProcessor
 
         result.uid = uid;
         result.nickname = nickname;
-        CSocketNetwork.sharedNetwork.Send((short)CMD.FIND_FRIEND, result);
+        CSocketNetwork.sharedNetwork.Send((short)CMD.CMD_FIND_FRIEND, result);
         return true;
     }
     /// <summary>
@@ -169,7 +169,7 @@ public class challengeSettlementBtn : MonoBehaviour, INetworkProcessor
         NET_FRIENDREQUEST result = new NET_FRIENDREQUEST();
         result.uid = uid;
         result.friend_id = friend_id;
-        CSocketNetwork.sharedNetwork.Send((short)CMD.FRIEND_REQUEST, result);
+        CSocketNetwork.sharedNetwork.Send((short)CMD.CMD_FRIENDREQUEST, result);
         return true;
     }
 }

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using SimpleJson;
 using LitJson;
 
 /// <summary>
@@ -203,7 +202,7 @@ public class challengeSettlementManage : MonoBehaviour {
 
     void CallBack(short cmd, NetState code, object data)
     {
-        if (code == NetState.ConnectSuccess)
+        if (code == NetState.ConnectionSuccess)
         {
             ConnectedSuccess(cmd, data);
         }

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using UI;
 
 public class cs_cover_btnbegin : MonoBehaviour {
     public SmoothMoves.BoneAnimation bone;
@@ -160,7 +159,7 @@ public class cs_cover_btnbegin : MonoBehaviour {
     /// and the retry repeats with no limit.
     /// </summary>
     private void CallBack(short cmd, NetState code, object data) {
-        if (code == NetState.Success) {
+        if (code == NetState.ConnectionSuccess) {
             ConnectedSuccess(cmd, data);
         }
         else {

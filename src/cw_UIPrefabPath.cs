@@ -1,4 +1,5 @@
 using UnityEngine;
+using LitJson;
 
 /// <summary>
 /// Resource paths passed to loaders; the "UI/" and "jsonData"/"JsonData" prefixes are used as

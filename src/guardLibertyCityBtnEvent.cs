@@ -1,4 +1,3 @@
-using Boss;
 using UnityEngine;
 
 public class GuardlibertyCityBtnEvent : MonoBehaviour
@@ -61,7 +60,7 @@ public class GuardlibertyCityBtnEvent : MonoBehaviour
 
 	void CallBack(short cmd, NetState state, object obj)
 	{
-		if (state == NetState.Success)
+		if (state == NetState.ConnectionSuccess)
 		{
 			switch (cmd)
 			{

@@ -1,4 +1,3 @@
-using ParaConfig;
 
 /// <summary>
 /// Base stats for one player row, keyed by OrderID.

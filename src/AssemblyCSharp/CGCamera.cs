@@ -1,6 +1,7 @@
 namespace AssemblyCSharp
 {
 	using UnityEngine;
+	using LitJson;
 
 	/// <summary>
 	/// Plays keyframed camera moves from a JSON file under Resources/Configuration, selected by

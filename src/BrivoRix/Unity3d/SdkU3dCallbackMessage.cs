@@ -1,7 +1,5 @@
-using CardsSenior;
 using LitJson;
 using BrivoRix.Unity3d;
-using P1GoogleDebugLog;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -362,7 +360,7 @@ namespace BrivoRix.Unity3d {
 		{
 			Debug.LogError ("帐号认证-start-");
 			AccountvalidationMode amode = new AccountvalidationMode ();
-			BrivoRix.Unity3d.DeviceLog dl = LoginUnisdk.dl;
+			DeviceLog dl = LoginUnisdk.dl;
 			amode.device_model = dl.device_model;
 			amode.os_name = dl.os_name;
 			amode.os_ver = dl.os_ver;

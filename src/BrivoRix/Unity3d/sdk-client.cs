@@ -6,6 +6,7 @@ using System.Security.Cryptography;
 using System.Text;
 using System.IO;
 using UnityEngine;
+using LitJson;
 
 namespace BrivoRix.Unity3d
 {

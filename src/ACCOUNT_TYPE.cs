@@ -1,0 +1,11 @@
+/// <summary>
+/// Sub-panels of the account settings page (AccountControl).
+/// </summary>
+public enum ACCOUNT_TYPE
+{
+    MAIN,
+    PASSWORD,
+    EMAIL,
+    ACCOUNT,
+    HEADER
+}

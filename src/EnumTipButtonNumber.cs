@@ -1,0 +1,8 @@
+/// <summary>
+/// How many buttons TipController's tip shows.
+/// </summary>
+public enum EnumTipButtonNumber
+{
+    ONE,
+    TOW
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// Answer to a friend request.
+/// </summary>
+public enum FRIEND_RESPONSE
+{
+    APPOVE,
+    REFUSE
+}

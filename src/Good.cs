@@ -1,0 +1,6 @@
+/// <summary>
+/// One row of the goods table (Good.txt) that login loads into StaticInfo.GoodData.
+/// </summary>
+public class Good
+{
+}

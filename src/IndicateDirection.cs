@@ -1,0 +1,8 @@
+/// <summary>
+/// Direction of a newbie-guide pointer arrow.
+/// </summary>
+public enum IndicateDirection
+{
+    left,
+    up,
+}

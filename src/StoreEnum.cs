@@ -1,0 +1,9 @@
+/// <summary>
+/// Store tabs.
+/// </summary>
+public enum StoreEnum
+{
+    Gold,
+    Diamond,
+    Lottery
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// Whether TopbarCommon adds to or takes from a currency.
+/// </summary>
+public enum UpdateStatus
+{
+    Add,
+    Sub
+}

@@ -1,0 +1,13 @@
+// Stand-in for Mono.Math.Prime.ConfidenceFactor (Mono.Security): how sure a primality test must be.
+namespace Mono.Math.Prime
+{
+    public enum ConfidenceFactor
+    {
+        ExtraLow,
+        Low,
+        Medium,
+        High,
+        ExtraHigh,
+        Provable
+    }
+}

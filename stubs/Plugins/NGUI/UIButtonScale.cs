@@ -1,0 +1,28 @@
+// Stands in for the NGUI UI toolkit: UIButtonScale, which tweens a button's scale up while it is
+// pressed and back when it is released.
+using UnityEngine;
+
+public class UIButtonScale : MonoBehaviour
+{
+    public Transform tweenTarget;
+    public Vector3 pressed = new Vector3(1.05f, 1.05f, 1.05f);
+    public float duration = 0.2f;
+
+    Vector3 mScale;
+    bool mStarted = false;
+
+    void Start()
+    {
+        if (mStarted) return;
+        mStarted = true;
+        if (tweenTarget == null) tweenTarget = transform;
+        mScale = tweenTarget.localScale;
+    }
+
+    void OnPress(bool isPressed)
+    {
+        if (!enabled) return;
+        Start();
+        TweenScale.Begin(tweenTarget.gameObject, duration, isPressed ? Vector3.Scale(mScale, pressed) : mScale);
+    }
+}
