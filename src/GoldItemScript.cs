@@ -170,6 +170,8 @@ public class GoldItemScript : MonoBehaviour, INetworkProcessor
         if (s.result.result == NetWorkTool.SUCCESS_RESULT_CODE)
         {
             StaticInfo.UIMusicSource.PlayEffect(49);
+            // the item whose order is checked is the one the server's diamond push (3300) completes
+            StoreScript.currnetShopDiamond = this;
              
             string lingId = null;
             

@@ -100,7 +100,7 @@ public class LoginNormalMediator : Mediator
 	{
 		m_LoginTryTimes = 3;
 		string uri = string.Format("{0}/LoginServer/login!login?userId={1}&pwd={2}&phoneMark={3}",GlobalDefine.LoginHost,Component.Account.value,CryptoHelper.StrEncode("654321#" + Component.Password.value),SystemInfo.deviceUniqueIdentifier);
-		HttpNetwork.Request(uri, 5, onLoginCallback);
+		HttpNetwork.Request(uri, 5000, onLoginCallback);
 	}
 	private void onLoginCallback(WebRequest req , WebResponse resp , WebException ex)
 	{
@@ -109,7 +109,7 @@ public class LoginNormalMediator : Mediator
 			m_LoginTryTimes--;
 			if(m_LoginTryTimes > 0)
 			{
-				HttpNetwork.Request(req.RequestUri.ToString(),5,onLoginCallback);
+				HttpNetwork.Request(req.RequestUri.ToString(),5000,onLoginCallback);
 			}
 		}
 		else if(ex.Status == WebExceptionStatus.Success)

@@ -57,13 +57,7 @@ public class MonoContext : MonoBehaviour
     {
         if (act != null)
         {
-            // As in the Unity player, an exception on the worker thread is logged and does not
-            // end the process.
-            System.Threading.ThreadPool.QueueUserWorkItem((a) =>
-            {
-                try { ((Action)a).Invoke(); }
-                catch (Exception e) { Debug.LogError(e.ToString()); }
-            }, act);
+            System.Threading.ThreadPool.QueueUserWorkItem((a) => ((Action)a).Invoke(), act);
         }
 	}
 

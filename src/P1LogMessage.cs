@@ -75,21 +75,12 @@ public class P1LogMessage
         //获取传来的httpWebRequest。
         HttpWebRequest wr = asyncResult.AsyncState as HttpWebRequest;
 
-        // As in the Unity player, an exception on this callback thread is logged and does not
-        // end the process.
-        try
-        {
-            //通过EndGetResponse获取到HttpWebResponse的实例。
-            HttpWebResponse webRequest = wr.EndGetResponse(asyncResult) as HttpWebResponse;
+        //通过EndGetResponse获取到HttpWebResponse的实例。
+        HttpWebResponse webRequest = wr.EndGetResponse(asyncResult) as HttpWebResponse;
 
-            //关闭对象
-            wr.GetRequestStream().Close();
-            webRequest.Close();
-        }
-        catch (System.Exception e)
-        {
-            Debug.LogError("RecordLOG.err=" + e.Message);
-        }
+        //关闭对象
+        wr.GetRequestStream().Close();
+        webRequest.Close();
     }
 }
 

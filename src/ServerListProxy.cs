@@ -36,7 +36,7 @@ internal class ServerListProxy : MonoProxy
     public override void OnRegister()
     {
         base.OnRegister();
-        HttpNetwork.Request("http://192.168.1.1/", 5, OnHttpGetServerList);
+        HttpNetwork.Request("http://192.168.1.1/", 5000, OnHttpGetServerList);
     }
 
     private void OnHttpGetServerList(WebRequest request, WebResponse response, WebException exception)
@@ -51,6 +51,7 @@ internal class ServerListProxy : MonoProxy
             result = reader.ReadToEnd();
         }
         Debug.Log(result);
+        Data = JsonMapper.ToObject<List<ServerInfoVO>>(result);
         IsDone = true;
     }
 }

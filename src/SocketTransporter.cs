@@ -126,7 +126,8 @@ public class SocketTransporter
             TimeoutObject.Reset();
             try
             {
-                socket.ConnectAsync(connArgs);
+                // false: done already (a loopback refusal often is), and Completed is not raised
+                if (!socket.ConnectAsync(connArgs)) SocketConnectCompeleted(socket, connArgs);
             }
             catch (Exception)
             {

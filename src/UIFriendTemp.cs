@@ -363,6 +363,8 @@ public class NetWorkFriend:NetWorkView,INetworkProcessor
 
     {
 
+        NetWorkUnregister();
+
 		FriendUid = string.Empty;
 
 		MessageID = string.Empty;

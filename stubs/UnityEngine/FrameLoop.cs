@@ -13,6 +13,13 @@ namespace UnityEngine
 {
     public static class FrameLoop
     {
+        // As in the Unity player, an exception that a script leaves unhandled on a worker thread
+        // (thread pool, socket and web callbacks) is logged and does not end the process.
+        static FrameLoop()
+        {
+            System.Runtime.ExceptionServices.ExceptionHandling.SetUnhandledExceptionHandler(e => { Debug.LogException(e); return true; });
+        }
+
         static string s_Root;
         // absolute, as the engine's paths are (the scripts make file:// URLs of them)
         public static string Root
