@@ -1,17 +1,12 @@
 using System.Diagnostics;
 
 /// <summary>
-/// Logging front of the network layer: hands messages on to UnityEngine.Debug. StartCountDown and
-/// LogCountDown log the milliseconds passed since the last StartCountDown.
+/// Logging front of the network layer: hands messages on to UnityEngine.Debug. LogCountDown logs
+/// the milliseconds passed since the last StartCountDown.
 /// </summary>
 public class DebugWrapper
 {
     private static Stopwatch countDown = new Stopwatch();
-
-    public static void Log(object message)
-    {
-        UnityEngine.Debug.Log(message);
-    }
 
     public static void Log(string message)
     {

@@ -327,7 +327,7 @@ public class GamingUIController : MonoBehaviour
         {
             switch (cmd)
             {
-                case 80:
+                case CMD.CMD_ENDGAME:
                     break;
                 default:
                     break;

@@ -27,7 +27,7 @@ namespace UnityEngine
         }
     }
 
-    public enum QueueMode { CompleteOthers = 0, PlayNow = 2 }
+    public enum QueueMode { CompleteOthers = 0 }
 
     public sealed class Animator : Behaviour
     {

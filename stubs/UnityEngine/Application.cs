@@ -17,7 +17,6 @@ namespace UnityEngine
         // the writable folders exist, as on a device
         public static string persistentDataPath { get { return Existing(Path.Combine(FrameLoop.Root, "Persistent")); } }
         public static string streamingAssetsPath { get { return Path.Combine(FrameLoop.Root, "StreamingAssets"); } }
-        public static string temporaryCachePath { get { return Existing(Path.Combine(FrameLoop.Root, "Temp")); } }
 
         static string Existing(string path) { Directory.CreateDirectory(path); return path; }
 
@@ -30,19 +29,11 @@ namespace UnityEngine
         public static string loadedLevelName { get; private set; } = string.Empty;
 
         public static void LoadLevel(string name) { s_PendingLevel = name; s_PendingOperation = null; }
-        public static void LoadLevel(int index) { LoadLevel(LevelName(index)); }
         public static AsyncOperation LoadLevelAsync(string name)
         {
             LoadLevel(name);
             s_PendingOperation = new AsyncOperation();
             return s_PendingOperation;
-        }
-        public static AsyncOperation LoadLevelAsync(int index) { return LoadLevelAsync(LevelName(index)); }
-
-        static string LevelName(int index)
-        {
-            while (s_Levels.Count <= index) s_Levels.Add("Level" + s_Levels.Count);
-            return s_Levels[index];
         }
 
         // Called by the frame loop at the end of a frame.

@@ -1,7 +1,5 @@
 // Stand-in for the Unity engine: UnityEngine.AssetBundle as the stand-in's own plain container: a file
-// whose mainAsset is a TextAsset holding the file's text and bytes.
-using System;
-using System.IO;
+// whose mainAsset is a TextAsset of the file's text.
 
 namespace UnityEngine
 {
@@ -22,21 +20,10 @@ namespace UnityEngine
 
         public static AssetBundleCreateRequest CreateFromMemory(byte[] binary)
         {
-            AssetBundleCreateRequest r = new AssetBundleCreateRequest();
-            r.m_AssetBundle = FromBytes(string.Empty, binary);
-            r.m_IsDone = true;
-            return r;
+            return new AssetBundleCreateRequest { m_IsDone = true };
         }
-        public static AssetBundle CreateFromFile(string path)
-        {
-            if (!File.Exists(path)) return null;
-            return FromBytes(Path.GetFileNameWithoutExtension(path), File.ReadAllBytes(path));
-        }
-        public static AssetBundle LoadFromFile(string path) { return CreateFromFile(path); }
 
         // the container holds one asset: a load by any name finds it
-        public Object Load(string name) { return m_MainAsset; }
-        public Object LoadAsset(string name) { return m_MainAsset; }
         public Object[] LoadAll() { return new Object[] { m_MainAsset }; }
         public void Unload(bool unloadAllLoadedObjects)
         {
@@ -45,9 +32,5 @@ namespace UnityEngine
         }
     }
 
-    public class AssetBundleCreateRequest : AsyncOperation
-    {
-        internal AssetBundle m_AssetBundle;
-        public AssetBundle assetBundle { get { return m_AssetBundle; } }
-    }
+    public class AssetBundleCreateRequest : AsyncOperation { }
 }

@@ -3,15 +3,7 @@ using System;
 
 namespace UnityEngine
 {
-    public class MissingComponentException : Exception
-    {
-        public MissingComponentException() { }
-        public MissingComponentException(string message) : base(message) { }
-    }
+    public class MissingComponentException : Exception { }
 
-    public class MissingReferenceException : Exception
-    {
-        public MissingReferenceException() { }
-        public MissingReferenceException(string message) : base(message) { }
-    }
+    public class MissingReferenceException : Exception { }
 }

@@ -434,9 +434,9 @@ namespace UnityEngine
             s_Invokes.RemoveAll(i => i.target == (object)target && (method == null || i.method == method));
         }
 
-        internal static bool IsInvoking(MonoBehaviour target, string method)
+        internal static bool IsInvoking(MonoBehaviour target)
         {
-            return s_Invokes.Any(i => i.target == (object)target && (method == null || i.method == method));
+            return s_Invokes.Any(i => i.target == (object)target);
         }
 
         static void RunInvokes()

@@ -21,11 +21,11 @@ namespace UnityEngine
         public TouchPhase phase { get; set; }
     }
 
-    public enum TouchPhase { Began = 0, Moved = 1, Ended = 3 }
+    public enum TouchPhase { Began = 0, Ended = 3 }
 
     public enum KeyCode
     {
-        None = 0, Escape = 27,
+        Escape = 27,
         A = 97, B = 98, C = 99, D = 100, E = 101, F = 102, G = 103, I = 105, J = 106, K = 107, L = 108, M = 109,
         N = 110, O = 111, P = 112, Q = 113, R = 114, T = 116, U = 117, V = 118, W = 119, X = 120, Y = 121, Z = 122,
         UpArrow = 273, DownArrow = 274, RightArrow = 275, LeftArrow = 276, Home = 278,

@@ -40,18 +40,14 @@ namespace UnityEngine
             }
             return FrameLoop.StartCoroutine(this, routine, methodName);
         }
-        public void StopCoroutine(IEnumerator routine) { FrameLoop.StopCoroutines(this, c => c.m_Routine == routine); }
-        public void StopCoroutine(Coroutine routine) { FrameLoop.StopCoroutines(this, c => c == routine); }
         public void StopCoroutine(string methodName) { FrameLoop.StopCoroutines(this, c => c.m_MethodName == methodName); }
-        public void StopAllCoroutines() { FrameLoop.StopCoroutines(this, c => true); }
 
         // ---- invoke ----
         public void Invoke(string methodName, float time) { FrameLoop.AddInvoke(this, methodName, time, -1f); }
         public void InvokeRepeating(string methodName, float time, float repeatRate) { FrameLoop.AddInvoke(this, methodName, time, repeatRate); }
         public void CancelInvoke() { FrameLoop.CancelInvoke(this, null); }
         public void CancelInvoke(string methodName) { FrameLoop.CancelInvoke(this, methodName); }
-        public bool IsInvoking() { return FrameLoop.IsInvoking(this, null); }
-        public bool IsInvoking(string methodName) { return FrameLoop.IsInvoking(this, methodName); }
+        public bool IsInvoking() { return FrameLoop.IsInvoking(this); }
     }
 
     public class ScriptableObject : Object { }

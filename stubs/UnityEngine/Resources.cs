@@ -16,14 +16,6 @@ namespace UnityEngine
             return file != null ? TextAsset.FromFile(file) : null;
         }
 
-        // every file of the folder, as text assets
-        public static Object[] LoadAll(string path)
-        {
-            string dir = Path.Combine(Folder, path);
-            if (!Directory.Exists(dir)) return new Object[0];
-            return Directory.GetFiles(dir).OrderBy(f => f, StringComparer.Ordinal).Select(f => (Object)TextAsset.FromFile(f)).ToArray();
-        }
-
         public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation { m_IsDone = true }; }
 
         // path is relative to the Resources folder, without the file's extension (any extension).

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: UnityEngine.TextAsset (text and bytes of a file).
+// Stand-in for the Unity engine: UnityEngine.TextAsset (the text of a file).
 using System.IO;
 using System.Text;
 
@@ -24,7 +24,6 @@ namespace UnityEngine
                 return Encoding.UTF8.GetString(m_Bytes, skip, m_Bytes.Length - skip);
             }
         }
-        public byte[] bytes { get { return m_Bytes; } }
         public override string ToString() { return text; }
     }
 }

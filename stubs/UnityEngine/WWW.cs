@@ -81,7 +81,6 @@ namespace UnityEngine
 
         public string url { get { return m_Url; } }
         public bool isDone { get { return m_IsDone; } }
-        public float progress { get { return m_IsDone ? 1f : 0f; } }
         public string error { get { return m_IsDone ? m_Error : null; } }
         public byte[] bytes { get { return m_IsDone ? m_Bytes : new byte[0]; } }
         public string text

@@ -92,6 +92,8 @@ local function row(id)
       impacteRate = 0.25, dodgeRate = 0.5, attackRate = 0.1, overtrackRate = 0.2, changeRate = 0.3,
       n2oRate = 0.4, destroy_front = 60, destroy_buttom = 40, mimHP = 100, maxHP = 300,
       minspeed = 80, maxspeed = 140 + id, changeRoadCD = 2, refushRange = 500, lifeTime = 90,
+      speedup = 1.5, slowspeed = 0.5, Hit_times = 3, destroy_distance = 30, CDSetting_Time = 5,
+      font_destroy = 60, buttom_destroy = 40, acceleratedspeed = 20,
       AILevel_1 = id, AILevel_2 = 2, AILevel_3 = 3, AILevel_4 = 4 }
   end
 end
@@ -128,5 +130,9 @@ return t
 
         loader.LoadNPC1_Level(4);                                // the first level loaded stays
         Assert.Equal(12, StaticInfoAI.npc1_p.NPC1_Leve_ID);
+
+        StaticInfoAI.npc4_p = null;
+        loader.LoadNPC4_Level(1);                                // each NPC reads its own function
+        Assert.Equal(41, StaticInfoAI.npc4_p.NPC4_Leve_ID);
     }
 }

@@ -49,7 +49,7 @@ namespace Holoville.HOTween
             }
         }
 
-        public bool isComplete { get; private set; }
+        bool isComplete;
 
         /// <summary>Advances by dt seconds; true once the tween has ended or its target is destroyed.</summary>
         internal bool Update(float dt)
@@ -73,29 +73,18 @@ namespace Holoville.HOTween
 
         internal static float Ease(EaseType easeType, float t)
         {
-            switch (easeType)
-            {
-                case EaseType.EaseInQuad: return t * t;
-                case EaseType.EaseOutQuad: return -t * (t - 2f);
-                case EaseType.EaseInOutQuad: return t < 0.5f ? 2f * t * t : -1f + (4f - 2f * t) * t;
-                default: return t;
-            }
+            return -t * (t - 2f); // EaseOutQuad, the only ease type the scripts use
         }
 
         static bool CanTween(Type type)
         {
-            return type == typeof(float) || type == typeof(double) || type == typeof(int) || type == typeof(Vector2)
-                || type == typeof(Vector3) || type == typeof(Vector4) || type == typeof(Color);
+            return type == typeof(float) || type == typeof(Vector3) || type == typeof(Color);
         }
 
         static object Lerp(object a, object b, float k)
         {
             if (a is float) return (float)a + ((float)b - (float)a) * k;
-            if (a is double) return (double)a + ((double)b - (double)a) * k;
-            if (a is int) return (int)Math.Round((int)a + ((int)b - (int)a) * (double)k);
-            if (a is Vector2) return (Vector2)a + ((Vector2)b - (Vector2)a) * k;
             if (a is Vector3) return (Vector3)a + ((Vector3)b - (Vector3)a) * k;
-            if (a is Vector4) return (Vector4)a + ((Vector4)b - (Vector4)a) * k;
             return (Color)a + ((Color)b - (Color)a) * k;
         }
 

@@ -48,11 +48,6 @@ namespace Mono.Math
             return (uint)(bi.value % ui);
         }
 
-        public override string ToString()
-        {
-            return value.ToString();
-        }
-
         private static uint[] SievePrimes(int below)
         {
             bool[] composite = new bool[below];

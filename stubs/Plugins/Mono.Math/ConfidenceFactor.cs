@@ -3,11 +3,6 @@ namespace Mono.Math.Prime
 {
     public enum ConfidenceFactor
     {
-        ExtraLow,
-        Low,
-        Medium,
-        High,
-        ExtraHigh,
-        Provable
+        Medium = 2
     }
 }

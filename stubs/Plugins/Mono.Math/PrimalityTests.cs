@@ -1,15 +1,11 @@
 // Stand-in for Mono.Math.Prime.PrimalityTests (Mono.Security): a Miller-Rabin strong probable
-// prime test with the small primes as bases, its rounds set by the size and the confidence asked.
-using System;
+// prime test with the small primes as bases, its rounds set by the size (at the Medium confidence,
+// the only one the scripts ask).
 
 namespace Mono.Math.Prime
 {
-    public sealed class PrimalityTests
+    public static class PrimalityTests
     {
-        private PrimalityTests()
-        {
-        }
-
         private static int GetSPPRounds(BigInteger bi, ConfidenceFactor confidence)
         {
             long bc = (long)bi.Value.GetBitLength();
@@ -30,25 +26,7 @@ namespace Mono.Math.Prime
             else if (bc <= 1250) Rounds = 3;
             else Rounds = 2;
 
-            switch (confidence)
-            {
-                case ConfidenceFactor.ExtraLow:
-                    Rounds >>= 2;
-                    return Rounds != 0 ? Rounds : 1;
-                case ConfidenceFactor.Low:
-                    Rounds >>= 1;
-                    return Rounds != 0 ? Rounds : 1;
-                case ConfidenceFactor.Medium:
-                    return Rounds;
-                case ConfidenceFactor.High:
-                    return Rounds << 1;
-                case ConfidenceFactor.ExtraHigh:
-                    return Rounds << 2;
-                case ConfidenceFactor.Provable:
-                    throw new Exception("The Rabin-Miller test can not be executed in a way such that its results are provable");
-                default:
-                    throw new ArgumentOutOfRangeException("confidence");
-            }
+            return Rounds;
         }
 
         public static bool SmallPrimeSppTest(BigInteger bi, ConfidenceFactor confidence)

@@ -68,8 +68,6 @@ public class EventDelegate
         return false;
     }
 
-    public override int GetHashCode() { return mMethodName != null ? mMethodName.GetHashCode() : 0; }
-
     /// Runs every delegate of the list in order (an exception is logged and the next one runs);
     /// one-shot delegates are taken out once run.
     public static void Execute(List<EventDelegate> list)

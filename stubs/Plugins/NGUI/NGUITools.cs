@@ -50,11 +50,9 @@ public static class NGUITools
         return null;
     }
 
-    /// Tells the widgets under the GameObject that a parent has changed, so they find their panel again.
-    public static void MarkParentAsChanged(GameObject go)
-    {
-        foreach (UIWidget w in go.GetComponentsInChildren<UIWidget>()) w.ParentHasChanged();
-    }
+    /// The toolkit has the widgets under the GameObject find their panel again to draw them; nothing
+    /// is drawn here.
+    public static void MarkParentAsChanged(GameObject go) { }
 
     /// Gives the active panels consecutive depths from 0 in their current order (equal depths stay equal).
     public static void NormalizePanelDepths()

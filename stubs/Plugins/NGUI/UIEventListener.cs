@@ -1,5 +1,5 @@
 // Stands in for the NGUI UI toolkit: UIEventListener, a component that hands the UI events sent to
-// its GameObject (OnClick, OnPress, OnSelect, OnDrag, as the toolkit's UICamera sends them) to delegates.
+// its GameObject (OnClick, OnPress, OnDrag, as the toolkit's UICamera sends them) to delegates.
 using UnityEngine;
 
 public class UIEventListener : MonoBehaviour
@@ -10,12 +10,10 @@ public class UIEventListener : MonoBehaviour
 
     public VoidDelegate onClick;
     public BoolDelegate onPress;
-    public BoolDelegate onSelect;
     public VectorDelegate onDrag;
 
     void OnClick() { if (onClick != null) onClick(gameObject); }
     void OnPress(bool isPressed) { if (onPress != null) onPress(gameObject, isPressed); }
-    void OnSelect(bool selected) { if (onSelect != null) onSelect(gameObject, selected); }
     void OnDrag(Vector2 delta) { if (onDrag != null) onDrag(gameObject, delta); }
 
     /// The listener of the GameObject, added if it has none.

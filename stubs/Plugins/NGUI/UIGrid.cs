@@ -5,9 +5,6 @@ using UnityEngine;
 
 public class UIGrid : MonoBehaviour
 {
-    public enum Arrangement { Horizontal, Vertical }
-
-    public Arrangement arrangement = Arrangement.Horizontal;
     public int maxPerLine = 0;
     public float cellWidth = 200f;
     public float cellHeight = 200f;
@@ -36,7 +33,7 @@ public class UIGrid : MonoBehaviour
         return list;
     }
 
-    /// Places the children: left to right then down (Horizontal), or top to bottom then right (Vertical).
+    /// Places the children left to right, then down.
     public void Reposition()
     {
         repositionNow = false;
@@ -46,9 +43,7 @@ public class UIGrid : MonoBehaviour
         foreach (Transform t in list)
         {
             float depth = t.localPosition.z;
-            t.localPosition = arrangement == Arrangement.Horizontal ?
-                new Vector3(cellWidth * x, -cellHeight * y, depth) :
-                new Vector3(cellWidth * y, -cellHeight * x, depth);
+            t.localPosition = new Vector3(cellWidth * x, -cellHeight * y, depth);
             if (++x >= maxPerLine && maxPerLine > 0)
             {
                 x = 0;

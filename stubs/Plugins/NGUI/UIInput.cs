@@ -1,6 +1,6 @@
 // Stands in for the NGUI UI toolkit: UIInput, a text field. It holds its value and shows it (or the
-// default text when empty and not selected) on its label; a change of value runs onChange, Submit
-// runs onSubmit. There is no keyboard, so text only comes from code.
+// default text when empty and not selected) on its label; a change of value runs onChange. There
+// is no keyboard, so text only comes from code.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -8,7 +8,7 @@ public class UIInput : MonoBehaviour
 {
     public enum InputType { Standard, AutoCorrect, Password }
 
-    /// The input whose onChange / onSubmit delegates are running.
+    /// The input whose onChange delegates are running.
     public static UIInput current;
     /// The input that has the focus.
     public static UIInput selection;
@@ -16,7 +16,6 @@ public class UIInput : MonoBehaviour
     public UILabel label;
     public InputType inputType = InputType.Standard;
     public List<EventDelegate> onChange = new List<EventDelegate>();
-    public List<EventDelegate> onSubmit = new List<EventDelegate>();
 
     [SerializeField] string mValue = "";
     [SerializeField] string mDefaultText;
@@ -64,15 +63,6 @@ public class UIInput : MonoBehaviour
         if (isSelected) selection = this;
         else if (selection == this) selection = null;
         UpdateLabel();
-    }
-
-    /// Runs onSubmit, as the Enter key does.
-    public void Submit()
-    {
-        if (current != null) return;
-        current = this;
-        EventDelegate.Execute(onSubmit);
-        current = null;
     }
 
     void ExecuteOnChange()

@@ -38,10 +38,6 @@ public class UIPanel : UIRect
         return 0;
     }
 
-    /// Makes the widgets under the panel look their panel up again.
-    public void Refresh()
-    {
-        foreach (UIWidget w in GetComponentsInChildren<UIWidget>(true))
-            w.ParentHasChanged();
-    }
+    /// The toolkit redraws the panel's widgets; nothing is drawn here.
+    public void Refresh() { }
 }

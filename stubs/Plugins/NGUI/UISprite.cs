@@ -4,7 +4,7 @@ using UnityEngine;
 
 public class UISprite : UIWidget
 {
-    public enum Flip { Nothing, Horizontally, Vertically, Both }
+    public enum Flip { Nothing, Vertically }
 
     public UIAtlas atlas;
     public string spriteName;

@@ -5,10 +5,7 @@ using UnityEngine;
 
 public class UITable : MonoBehaviour
 {
-    public enum Direction { Down, Up }
-
     public int columns = 0;
-    public Direction direction = Direction.Down;
     public Vector2 padding = Vector2.zero;
     public bool sorted = false;
     public bool hideInactive = true;
@@ -51,7 +48,7 @@ public class UITable : MonoBehaviour
                 Bounds b = bounds[r * cols + c];
                 Vector3 pos = t.localPosition;
                 pos.x = x + padding.x - b.min.x;
-                pos.y = direction == Direction.Down ? -(y + padding.y) - b.max.y : y + padding.y - b.min.y;
+                pos.y = -(y + padding.y) - b.max.y;
                 t.localPosition = pos;
                 x += colWidth[c] + padding.x * 2f;
             }

@@ -1,13 +1,13 @@
 // Stands in for the NGUI UI toolkit: UITweener, the base of the tweens. As frames pass it moves a
 // factor from 0 to 1 over `duration` seconds (after `delay`; game time, or real time when
-// ignoreTimeScale), plays once, loops or ping-pongs (style), and when a Once tween ends it runs
+// ignoreTimeScale), plays once or ping-pongs (style), and when a Once tween ends it runs
 // onFinished and sends callWhenFinished to eventReceiver.
 using System.Collections.Generic;
 using UnityEngine;
 
 public abstract class UITweener : MonoBehaviour
 {
-    public enum Style { Once, Loop, PingPong }
+    public enum Style { Once, PingPong }
 
     /// The tween whose end handlers are running.
     public static UITweener current;
@@ -58,11 +58,7 @@ public abstract class UITweener : MonoBehaviour
 
         mFactor += amountPerDelta * delta;
 
-        if (style == Style.Loop)
-        {
-            if (mFactor > 1f) mFactor -= Mathf.Floor(mFactor);
-        }
-        else if (style == Style.PingPong)
+        if (style == Style.PingPong)
         {
             if (mFactor > 1f)
             {
@@ -128,14 +124,6 @@ public abstract class UITweener : MonoBehaviour
         mStarted = false;
         mFactor = amountPerDelta < 0f ? 1f : 0f;
         Sample(mFactor, false);
-    }
-
-    /// Plays in the other direction.
-    public void Toggle()
-    {
-        if (mFactor > 0f) mAmountPerDelta = -amountPerDelta;
-        else mAmountPerDelta = Mathf.Abs(amountPerDelta);
-        enabled = true;
     }
 
     /// The tween of that type on the GameObject (added if none), set to play once from its start

@@ -4,7 +4,8 @@ using UnityEngine;
 
 public class UIWidget : UIRect
 {
-    public enum Pivot { TopLeft, Top, TopRight, Left, Center, Right, BottomLeft, Bottom, BottomRight }
+    // the values are NGUI's: pivotOffset reads the row and column from them
+    public enum Pivot { Left = 3, Center = 4 }
 
     public Color color = Color.white;
     public Pivot pivot = Pivot.Center;
@@ -13,8 +14,6 @@ public class UIWidget : UIRect
     public int height = 100;
     /// The batch the widget is drawn with; set by drawing, which is not done here.
     [System.NonSerialized] public UIDrawCall drawCall;
-
-    UIPanel mPanel;
 
     public override float alpha { get { return color.a; } set { Color c = color; c.a = value; color = c; } }
 
@@ -48,19 +47,6 @@ public class UIWidget : UIRect
             };
         }
     }
-
-    /// The panel the widget belongs to: the first one found in its parents.
-    public UIPanel panel
-    {
-        get
-        {
-            if (mPanel == null) mPanel = NGUITools.FindInParents<UIPanel>(gameObject);
-            return mPanel;
-        }
-    }
-
-    /// Called when a parent has changed: the panel is looked up again.
-    public void ParentHasChanged() { mPanel = null; }
 
     /// Snaps the widget to whole pixels.
     public virtual void MakePixelPerfect()

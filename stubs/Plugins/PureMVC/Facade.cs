@@ -68,11 +68,6 @@ namespace PureMVC.Patterns
             return m_model.RemoveProxy(proxyName);
         }
 
-        public virtual bool HasProxy(string proxyName)
-        {
-            return m_model.HasProxy(proxyName);
-        }
-
         public virtual void RegisterCommand(string notificationName, Type commandType)
         {
             m_controller.RegisterCommand(notificationName, commandType);
@@ -93,19 +88,9 @@ namespace PureMVC.Patterns
             m_view.RegisterMediator(mediator);
         }
 
-        public virtual IMediator RetrieveMediator(string mediatorName)
-        {
-            return m_view.RetrieveMediator(mediatorName);
-        }
-
         public virtual IMediator RemoveMediator(string mediatorName)
         {
             return m_view.RemoveMediator(mediatorName);
-        }
-
-        public virtual bool HasMediator(string mediatorName)
-        {
-            return m_view.HasMediator(mediatorName);
         }
 
         public virtual void NotifyObservers(INotification notification)
@@ -121,11 +106,6 @@ namespace PureMVC.Patterns
         public virtual void SendNotification(string notificationName, object body)
         {
             NotifyObservers(new Notification(notificationName, body));
-        }
-
-        public virtual void SendNotification(string notificationName, object body, string type)
-        {
-            NotifyObservers(new Notification(notificationName, body, type));
         }
     }
 }

@@ -8,14 +8,12 @@ namespace PureMVC.Interfaces
     {
         string Name { get; }
         object Body { get; set; }
-        string Type { get; set; }
     }
 
     public interface INotifier
     {
         void SendNotification(string notificationName);
         void SendNotification(string notificationName, object body);
-        void SendNotification(string notificationName, object body, string type);
     }
 
     public interface ICommand
@@ -26,7 +24,6 @@ namespace PureMVC.Interfaces
     public interface IProxy
     {
         string ProxyName { get; }
-        object Data { get; set; }
         void OnRegister();
         void OnRemove();
     }
@@ -34,7 +31,6 @@ namespace PureMVC.Interfaces
     public interface IMediator
     {
         string MediatorName { get; }
-        object ViewComponent { get; set; }
         IList<string> ListNotificationInterests();
         void HandleNotification(INotification notification);
         void OnRegister();
@@ -52,7 +48,6 @@ namespace PureMVC.Interfaces
         void RegisterProxy(IProxy proxy);
         IProxy RetrieveProxy(string proxyName);
         IProxy RemoveProxy(string proxyName);
-        bool HasProxy(string proxyName);
     }
 
     public interface IView
@@ -61,15 +56,12 @@ namespace PureMVC.Interfaces
         void RemoveObserver(string notificationName, object notifyContext);
         void NotifyObservers(INotification notification);
         void RegisterMediator(IMediator mediator);
-        IMediator RetrieveMediator(string mediatorName);
         IMediator RemoveMediator(string mediatorName);
-        bool HasMediator(string mediatorName);
     }
 
     public interface IController
     {
         void RegisterCommand(string notificationName, Type commandType);
-        void ExecuteCommand(INotification notification);
         void RemoveCommand(string notificationName);
         bool HasCommand(string notificationName);
     }
@@ -79,14 +71,10 @@ namespace PureMVC.Interfaces
         void RegisterProxy(IProxy proxy);
         IProxy RetrieveProxy(string proxyName);
         IProxy RemoveProxy(string proxyName);
-        bool HasProxy(string proxyName);
         void RegisterCommand(string notificationName, Type commandType);
         void RemoveCommand(string notificationName);
         bool HasCommand(string notificationName);
         void RegisterMediator(IMediator mediator);
-        IMediator RetrieveMediator(string mediatorName);
         IMediator RemoveMediator(string mediatorName);
-        bool HasMediator(string mediatorName);
-        void NotifyObservers(INotification notification);
     }
 }

@@ -12,8 +12,6 @@ namespace PureMVC.Patterns
         protected string m_mediatorName;
         protected object m_viewComponent;
 
-        public Mediator() : this(NAME, null) { }
-
         public Mediator(string mediatorName) : this(mediatorName, null) { }
 
         public Mediator(string mediatorName, object viewComponent)

@@ -22,11 +22,6 @@ namespace PureMVC.Core
             lock (m_syncRoot) return m_proxyMap.TryGetValue(proxyName, out proxy) ? proxy : null;
         }
 
-        public virtual bool HasProxy(string proxyName)
-        {
-            lock (m_syncRoot) return m_proxyMap.ContainsKey(proxyName);
-        }
-
         public virtual IProxy RemoveProxy(string proxyName)
         {
             IProxy proxy;

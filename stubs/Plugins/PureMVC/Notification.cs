@@ -5,26 +5,16 @@ namespace PureMVC.Patterns
 {
     public class Notification : INotification
     {
-        public Notification(string name) : this(name, null, null) { }
+        public Notification(string name) : this(name, null) { }
 
-        public Notification(string name, object body) : this(name, body, null) { }
-
-        public Notification(string name, object body, string type)
+        public Notification(string name, object body)
         {
             Name = name;
             Body = body;
-            Type = type;
         }
 
         public string Name { get; private set; }
 
         public object Body { get; set; }
-
-        public string Type { get; set; }
-
-        public override string ToString()
-        {
-            return "Notification Name: " + Name + "\nBody:" + (Body == null ? "null" : Body.ToString()) + "\nType:" + (Type == null ? "null" : Type);
-        }
     }
 }

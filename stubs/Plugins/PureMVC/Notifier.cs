@@ -16,11 +16,6 @@ namespace PureMVC.Patterns
             Facade.SendNotification(notificationName, body);
         }
 
-        public virtual void SendNotification(string notificationName, object body, string type)
-        {
-            Facade.SendNotification(notificationName, body, type);
-        }
-
         protected IFacade Facade
         {
             get { return PureMVC.Patterns.Facade.Instance; }

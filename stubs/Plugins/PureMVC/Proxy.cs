@@ -10,10 +10,6 @@ namespace PureMVC.Patterns
         protected string m_proxyName;
         protected object m_data;
 
-        public Proxy() : this(NAME, null) { }
-
-        public Proxy(string proxyName) : this(proxyName, null) { }
-
         public Proxy(string proxyName, object data)
         {
             m_proxyName = proxyName ?? NAME;

@@ -75,12 +75,6 @@ namespace PureMVC.Core
             mediator.OnRegister();
         }
 
-        public virtual IMediator RetrieveMediator(string mediatorName)
-        {
-            IMediator mediator;
-            lock (m_syncRoot) return m_mediatorMap.TryGetValue(mediatorName, out mediator) ? mediator : null;
-        }
-
         public virtual IMediator RemoveMediator(string mediatorName)
         {
             IMediator mediator;
@@ -95,11 +89,6 @@ namespace PureMVC.Core
             }
             mediator.OnRemove();
             return mediator;
-        }
-
-        public virtual bool HasMediator(string mediatorName)
-        {
-            lock (m_syncRoot) return m_mediatorMap.ContainsKey(mediatorName);
         }
     }
 }
