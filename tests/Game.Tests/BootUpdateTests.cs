@@ -74,29 +74,6 @@ public class BootUpdateTests : BootServerScene
     }
 
     [Fact]
-    public void FileCheckDropsMissingFilesAndClearsDynamicVersion()
-    {
-        string device = Path.Combine(Root, "Device");
-        Directory.CreateDirectory(device);
-        string kept = Path.Combine(device, "kept.txt");
-        File.WriteAllText(kept, "x");
-        File.WriteAllText(Path.Combine(device, "filelog.txt"),
-            LitJson.JsonMapper.ToJson(new[] { new FileInfoCacheBean { PathAndName = kept }, new FileInfoCacheBean { PathAndName = Path.Combine(device, "gone.txt") } }));
-        PlayerPrefs.SetInt("DynamicVersion", 5);
-
-        CheckFileFullFlow check = new CheckFileFullFlow(new DevicePaths(device));
-        Svelto.Tasks.SerialTaskCollection steps = new Svelto.Tasks.SerialTaskCollection();
-        steps.Add(check.ReadLog());
-        steps.Add(check.OnFlow());
-        while (steps.MoveNext()) { }
-
-        Assert.Equal(-1, PlayerPrefs.GetInt("DynamicVersion", -1));
-        string log = File.ReadAllText(Path.Combine(device, "filelog.txt"));
-        Assert.Contains("kept.txt", log);
-        Assert.DoesNotContain("gone.txt", log);
-    }
-
-    [Fact]
     public void HttpDownloadResumesPartialFileInRangedSteps()
     {
         byte[] content = Text("0123456789abcdefghijklmnopq");

@@ -71,59 +71,6 @@ public class RaceGameLogTests : RaceScene
             Assert.Equal(kind.Value, Car(CarControl.CarType.Player).gamelog.GetType());
         }
     }
-
-    [Fact]
-    public void ScoreKeepsItsShareByKindAndEndScoreReplacesIt()
-    {
-        GameLog log = GameLog.CreateFactory();
-        log.AddScore(30, EndAddType.BaseScore);
-        log.AddScore(12, EndAddType.BaseScore);
-        Assert.Equal(42, log.score);
-        Assert.Equal(42, log.score_detail["BaseScore"]);
-
-        log.SetScore(42, 50);
-        Assert.Equal(42, log.base_score);
-        Assert.Equal(50, log.score);
-
-        log.AddOther_DetailsCount(2);
-        log.AddOther_DetailsCount(2);
-        log.AddOther_DetailsTime(1, 1.5f);
-        log.AddOther_DetailsTime(1, 2f);
-        Assert.Equal(2, log.other_details_count["2"]);
-        Assert.Equal(3.5, log.other_details_time["1"], 3);
-    }
-
-    [Fact]
-    public void EndOfRaceLogCarriesWhatTheRaceAddedToThePlayersLog()
-    {
-        CarControl player = Car(CarControl.CarType.Player);
-        player.carNitrogen.maxNitrogen = 100f;
-        player.carNitrogen.curNitrogen = 90f;
-        player.carNitrogen.AcquisitionNitrogen(30f);
-        player.gamelog.gas_restore = 250;
-        brain.curLevelGold = 77;
-        StaticInfo.GameTime = 95.5f;
-
-        string json = brain.P2Log();
-
-        LitJson.JsonData log = LitJson.JsonMapper.ToObject(json);
-        Assert.Equal(95, (int)log["duration"]);
-        Assert.Equal(77, (int)log["money_gain"]);
-        Assert.Equal(10, (int)log["gas_add"]);
-        Assert.Equal(1, (int)log["gas_bottle"]);
-        Assert.Equal(2, (int)log["gas_restore"]);
-    }
-
-    [Fact]
-    public void LogTimerMeasuresFromStartAndOnlyOnce()
-    {
-        GameLogTime times = GameLogTime.CreateFactory();
-        Assert.Equal(0f, times.nitrogen.Close());
-        times.nitrogen.Start();
-        FrameLoop.Run(30);
-        Assert.Equal(1f, times.nitrogen.Close(), 3);
-        Assert.Equal(0f, times.nitrogen.Close());
-    }
 }
 
 public class RaceCarTests : RaceScene

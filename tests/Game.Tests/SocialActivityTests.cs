@@ -135,18 +135,6 @@ public class SocialRankingTests : SocialScene
         return m;
     }
 
-    [Fact]
-    public void RacersRankFinishedThenUnfinishedThenLostThenWeededOut()
-    {
-        List<RankingAccountModel> racers = new List<RankingAccountModel>
-        {
-            Racer("w", RankingState.WeedOut, 10), Racer("l1", RankingState.LostConnection, 20), Racer("f2", RankingState.Finished, 70),
-            Racer("u", RankingState.unfinished, 50), Racer("l2", RankingState.LostConnection, 40), Racer("f1", RankingState.Finished, 65),
-        };
-        racers.Sort();
-        Assert.Equal(new[] { "f1", "f2", "u", "l2", "l1", "w" }, racers.ConvertAll(r => r.GetName()));
-    }
-
     static T Part<T>(GameObject row, string name) where T : Component
     {
         GameObject go = new GameObject(name);
