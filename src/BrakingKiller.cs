@@ -75,9 +75,9 @@ public class BrakingKiller : MonoBehaviour
         {
             var carTransform = other.transform.parent;
             var otherControl = carTransform.parent.GetComponent<CarControl>();
-            // Only the two AI car types can be disrupted; other car types are passed over.
+            // Only the player car and the AI cars can be disrupted; other car types are passed over.
             if (otherControl.carType != CarControl.CarType.AINPC &&
-                otherControl.carType != CarControl.CarType.AINPC)
+                otherControl.carType != CarControl.CarType.Player)
             {
                 return;
             }

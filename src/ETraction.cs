@@ -88,7 +88,7 @@ public class ETraction : MonoBehaviour
             // the tether.
             otherControl = carTransform.parent.GetComponent<CarControl>();
             if (otherControl.carType != CarControl.CarType.AINPC &&
-                       otherControl.carType != CarControl.CarType.AINPC)
+                       otherControl.carType != CarControl.CarType.Player)
             {
                 return;
             }

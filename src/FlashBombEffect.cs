@@ -76,7 +76,7 @@ public class FlashBombEffect : MonoBehaviour
             var carTransform = other.transform.parent;
             var otherControl = carTransform.parent.GetComponent<CarControl>();
             if (otherControl.carType != CarControl.CarType.AINPC &&
-                otherControl.carType != CarControl.CarType.AINPC)
+                otherControl.carType != CarControl.CarType.Player)
             {
                 return;
             }
@@ -92,7 +92,7 @@ public class FlashBombEffect : MonoBehaviour
             }
             // The player car gets a screen overlay on its camera follower, while an NPC car is
             // told to react through its weapon controller.
-            if (otherControl.carType == CarControl.CarType.AINPC)
+            if (otherControl.carType == CarControl.CarType.Player)
             {
                 var parentObj = otherControl.cFollow.gameObject;
                 var obj = Instantiate(injuredEffect) as GameObject;//被撞击的特效

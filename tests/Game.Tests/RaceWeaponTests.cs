@@ -43,6 +43,32 @@ public class RaceWeaponTests : RaceScene
     }
 
     [Fact]
+    public void FlashBlindsThePlayerThroughItsCameraAndTellsARivalToReact()
+    {
+        CarControl thrower = Car(CarControl.CarType.AINPC, 40f);
+        CarControl player = Car(CarControl.CarType.Player);
+        player.cFollow = new GameObject("CameraFollow").AddComponent<CameraFollow>();
+        CarControl rival = Car(CarControl.CarType.AINPC, 20f);
+        rival.createWeapon = rival.gameObject.AddComponent<CarCreateWeapon>();
+        GameObject overlay = new GameObject("FlashInjured");
+        overlay.AddComponent<FlashBombInjured>();
+
+        FlashBombEffect flash = new GameObject("Flash").AddComponent<FlashBombEffect>();
+        flash.useControl = thrower;
+        flash.continueTime = 3f;
+        flash.injuredEffect = overlay;
+        FrameLoop.Run(8);                                       // active from 0.2 s on
+        flash.gameObject.SendMessage("OnTriggerEnter", HitPoint(player));
+        flash.gameObject.SendMessage("OnTriggerEnter", HitPoint(rival));
+
+        FlashBombInjured blind = player.cFollow.GetComponentInChildren<FlashBombInjured>();
+        Assert.NotNull(blind);
+        Assert.Equal(3f, blind.destroyTime);
+        Assert.True(rival.createWeapon.isInjuredFlashBomb);
+        Assert.Null(rival.GetComponentInChildren<FlashBombInjured>());
+    }
+
+    [Fact]
     public void GunRoundAndMissileHitARivalAndCountOnTheShootersLog()
     {
         GamePrefabsLoad.effectList = new Dictionary<string, GameObject>
