@@ -51,7 +51,7 @@ public class DES3
 			                                          CryptoStreamMode.Read);
 			
 			byte[] nByte = new byte[data.Length];
-			csEncrypt.Read(nByte, 0, nByte.Length);
+			Array.Resize(ref nByte, csEncrypt.ReadAtLeast(nByte, nByte.Length, false));
 			return nByte;
 		}
 		catch (CryptographicException ce) 
@@ -106,7 +106,7 @@ public class DES3
 			                                          CryptoStreamMode.Read);
 			
 			byte[] nByte = new byte[data.Length];
-			csEncrypt.Read(nByte, 0, nByte.Length);
+			Array.Resize(ref nByte, csEncrypt.ReadAtLeast(nByte, nByte.Length, false));
 			return nByte;
 		}
 		catch (CryptographicException ce) 

@@ -18,6 +18,18 @@ public abstract class TestScene : IDisposable
         FrameLoop.Root = Root;
     }
 
+    /// <summary>Puts the shipped data (data/, copied beside the host as GameHome) into this test's game folder.</summary>
+    protected void UseShippedData()
+    {
+        string shipped = Path.Combine(AppContext.BaseDirectory, "GameHome");
+        foreach (string file in Directory.GetFiles(shipped, "*", SearchOption.AllDirectories))
+        {
+            string target = Path.Combine(Root, Path.GetRelativePath(shipped, file));
+            Directory.CreateDirectory(Path.GetDirectoryName(target));
+            File.Copy(file, target, true);
+        }
+    }
+
     public void Dispose()
     {
         FrameLoop.Reset();
