@@ -630,7 +630,7 @@ public class ZenvalorMSNet : UnityEngine.MonoBehaviour, INetworkProcessor {
 
 			break;
 		//-------------------公告
-		case (short)CMD.CMD_NOTICE:
+		case (short)CMD.CMD_ANNOUNCEMENT:
 			System.Collections.Generic.List <Announcement> ackNetDataAnnot = (System.Collections.Generic.List <Announcement>)data;
 			if (StaticInfo.noticeManage == null) {
 				if (UnityEngine.GameObject.Find("NoticePrefabs(Clone)") != null) {

@@ -108,11 +108,72 @@ public class BootTests : BootServerScene
         finally { EndSignIn(); }
     }
 
+    [Fact]
+    public void SdkScreenListsTheServedAnnouncements()
+    {
+        Serve(target => target.Contains("announcementAction!getAllAnnouncement") ? Text(
+            "[{\"title\":\"Season\",\"content\":\"Cup opens\",\"weight\":2,\"type\":\"event\",\"isNew\":1}," +
+            "{\"title\":\"Upkeep\",\"content\":\"Down at 5\",\"weight\":1,\"type\":\"notice\",\"isNew\":0}]") : Text("{}"));
+        try
+        {
+            SignInScene(null);
+            // the waiting prefab the screen's Netinit takes from Resources, and the prefabs it loads
+            NetworkMono.UILoading = NetworkMono.mWaitting.gameObject;
+            GameObject notices = new GameObject("NoticePrefabs"), item = new GameObject("noticeBtnItem");
+            NoticeManage manage = new GameObject("Notice").AddComponent<NoticeManage>();
+            manage.btnItemFather = new GameObject("Grid").AddComponent<UIGrid>().gameObject;
+            manage.dargPanel = new GameObject("Drag").AddComponent<UIPanel>().gameObject;
+            manage.dargPanel.AddComponent<UIScrollView>();
+            manage.noticeText = new GameObject("Text").AddComponent<UILabel>();
+            NoticeBtnItem button = item.AddComponent<NoticeBtnItem>();
+            item.AddComponent<UIButton>();
+            button.name = item;
+            button.title = item.AddComponent<UILabel>();
+            button.kind = new GameObject("Kind").AddComponent<UILabel>();
+            button.newOrHot = new GameObject("New").AddComponent<UISprite>();
+            button.btnSpr = new GameObject("Bg").AddComponent<UISprite>();
+            manage.transform.parent = notices.transform;
+            foreach (Transform part in new[] { manage.btnItemFather.transform, manage.dargPanel.transform, manage.noticeText.transform }) part.parent = manage.transform;
+            foreach (Transform part in new[] { button.kind.transform, button.newOrHot.transform, button.btnSpr.transform }) part.parent = item.transform;
+            AssetbundleCacher[] held = Prefabs(notices, item, new GameObject("NetworkMonoTest").AddComponent<NetworkMono>().gameObject);
+
+            // the screen's parts, as its scene holds them
+            LoginUnisdk screen = new GameObject("LoginUnisdk").AddComponent<LoginUnisdk>();
+            foreach (FieldInfo f in typeof(LoginUnisdk).GetFields())
+                if (f.FieldType == typeof(GameObject)) f.SetValue(screen, new GameObject(f.Name));
+            new GameObject("Label").AddComponent<UILabel>().transform.parent = screen.ClickLogin.transform;
+            screen.UseragreementButton.AddComponent<UIAnchor>();
+            screen.zenvalorMsnet = new GameObject("ZenvalorMSNet").AddComponent<ZenvalorMSNet>();
+
+            Assert.True(RunUntilAnswered(() => StaticInfo.noticeManage != null && StaticInfo.noticeManage.GetComponentInChildren<NoticeManage>().btnItemFather.transform.childCount == 2));
+            Transform list = StaticInfo.noticeManage.GetComponentInChildren<NoticeManage>().btnItemFather.transform;
+            List<NoticeBtnItem> items = Enumerable.Range(0, 2).Select(i => list.GetChild(i).GetComponent<NoticeBtnItem>()).OrderBy(b => b.title.text).ToList();
+            Assert.Equal(new[] { "Season", "Upkeep" }, items.Select(b => b.title.text));
+            Assert.Equal(new[] { true, false }, items.Select(b => b.newOrHot.gameObject.activeSelf));
+            Assert.Equal("[7d3504]Cup opens", StaticInfo.noticeManage.GetComponentInChildren<NoticeManage>().noticeText.text);
+            GC.KeepAlive(held);
+        }
+        finally { EndSignIn(); ForgetLoader(); }
+    }
+
+    // Objects as a prefab's bundle holds them, put in the bundle loader's cache (which holds them
+    // weakly: the caller keeps the cachers).
+    static AssetbundleCacher[] Prefabs(params GameObject[] prefabs)
+    {
+        ForgetLoader();
+        var cache = (WeakDictionary<string, AssetbundleCacher>)typeof(ABLoader).GetField("abCache", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(ABLoader.instance);
+        AssetbundleCacher[] held = prefabs.Select(p => new AssetbundleCacher(p, new UnityEngine.Object[] { p })).ToArray();
+        foreach (AssetbundleCacher c in held) cache.AddItem(c.MainAsset.name, c);
+        return held;
+    }
+
+    static void ForgetLoader() { typeof(ABLoader).GetField("st", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null); }
+
     static void FreshFacade()
     {
         typeof(ApplicationFacade).GetField("s_Instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
         typeof(PureMVC.Patterns.Facade).GetField("m_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
-        typeof(ABLoader).GetField("st", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+        ForgetLoader();
     }
 
     [Fact]
