@@ -181,7 +181,7 @@ namespace UnityEngine
                 string rootName = slash < 0 ? path : path.Substring(0, slash);
                 foreach (GameObject go in FrameLoop.AllGameObjects())
                 {
-                    if (go.transform.m_Parent != null || go.name != rootName) continue;
+                    if ((name[0] == '/' && go.transform.m_Parent != null) || go.name != rootName) continue;
                     Transform t = slash < 0 ? go.transform : go.transform.Find(path.Substring(slash + 1));
                     if (t != null && t.m_GameObject.activeInHierarchy) return t.m_GameObject;
                 }

@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.Reflection;
+using LitJson;
 using UnityEngine;
 using Xunit;
 
@@ -262,5 +264,53 @@ public class UiMainWindowTests : UiScene
         bottom.SetContinuAndStart(false);
         Assert.False(bottom.BtnContinue.activeSelf);
         Assert.True(bottom.BtnStartGame.activeSelf);
+    }
+}
+
+/// <summary>The main window opened as its prefab lays it out, with the game's socket on the loopback server.</summary>
+public class UiMainWindowServerTests : SocialScene
+{
+    [Fact]
+    public void MainWindowAsksForGirlsAndCardsAndKeepsTheAnswers()
+    {
+        // the TopMessage prefab, as the bundle loader holds it once loaded
+        GameObject top = new GameObject("TopMessage");
+        UiScene.Child(UiScene.Child(top, "Script"), "TopMessageControl");
+        top.SetActive(false);
+        var loaded = (Dictionary<string, AssetbundleCacher>)typeof(ABLoader).GetField("tempStorage", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(ABLoader.instance);
+        loaded["TopMessage"] = new AssetbundleCacher(top, new UnityEngine.Object[0]);
+
+        // the main window: its anchors, the buttons Start looks up, and the window's scripts
+        GameObject window = new GameObject("MainWindown"), panel = UiScene.Child(window, "Panel");
+        GameObject left = UiScene.Child(panel, "LeftAnchor");
+        UiScene.Child(panel, "WindownAnchor");
+        foreach (string name in new[] { "DailyMession", "Rankings", "Email" })
+        {
+            GameObject button = UiScene.Child(left, name);
+            button.AddComponent<UIButtonScale>();
+            button.AddComponent<TweenScale>();
+        }
+        foreach (string name in new[] { "TopAnchor", "Camera_main", "ButtonCareer", "Buttongarage", "ButtonLeague", "RogueBtn", "ButtonEndlessMode", "ButtonWeapon", "ButtonAssistant", "Signin" })
+            UiScene.Child(panel, name);
+        UiScene.Child(panel, "DelegateWindownAnimation").AddComponent<WindownControl>();
+        MainwindownBehaviour main = UiScene.Child(window, "Script").AddComponent<MainwindownBehaviour>();
+        main.mainBc = UiScene.Child(panel, "MainBG");
+        main.PopularBtn = UiScene.Child(panel, "Popular");
+        main.nmw = main.gameObject.AddComponent<NetMainWindown>();
+
+        StaticInfo.isOnceNotice = true;
+        StaticInfo.PlayerUIOpenConfig = new PlayerUIOpenConfig { UIOpenConfig = new UIOpenConfig[0] };
+        StaticInfo.Setting.pn.currentCar = "car-1";
+        StaticInfo.GirlData = new[] { new Girl { ID = "4", SkillValue = "2,1" } };
+        StaticInfo.girlProperty = null;
+        StaticInfo.cardProperty = null;
+        FrameLoop.Run(1);
+
+        Reply(CMD.CMD_GETGIRLS, "{\"result\":{\"result\":0},\"girList\":[{\"ID\":\"4\",\"GIRLID\":\"g-1\",\"isEquip\":true}]}");
+        Reply(CMD.CMD_GETUSECARDLIST, "{\"result\":{\"result\":0},\"card\":[{\"baseType\":\"destory\",\"baseValue\":3,\"extraType1\":\"\",\"extraType2\":\"\"}]}");
+        Assert.Equal("u1", (string)JsonMapper.ToObject(Server.Received(CMD.CMD_GETGIRLS).Json)["uid"]);
+        Assert.Equal("car-1", (string)JsonMapper.ToObject(Server.Received(CMD.CMD_GETUSECARDLIST).Json)["pcardId"]);
+        Assert.Equal("g-1", StaticInfo.girlProperty.GID);
+        Assert.Equal(new[] { CarCardProperty.CardsType.Destory }, StaticInfo.cardProperty.curCardsTypes);
     }
 }

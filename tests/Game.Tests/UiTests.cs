@@ -24,7 +24,7 @@ public abstract class UiScene : TestScene
     static FieldInfo Field(Type type, string name) { return type.GetField(name, BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public); }
     protected static void SetStatic(Type type, string field, object value) { Field(type, field).SetValue(null, value); }
     protected static T GetStatic<T>(Type type, string field) { return (T)Field(type, field).GetValue(null); }
-    protected static GameObject Child(GameObject parent, string name)
+    internal static GameObject Child(GameObject parent, string name)
     {
         GameObject go = new GameObject(name);
         if (parent != null) go.transform.parent = parent.transform;
