@@ -98,6 +98,7 @@ public class UpdateResInGameCtrl : IBarValue
 	void stepFinish ()
 	{
 		finishedFlowCount ++;
+		DynamicVersion ();
 	}
 
 	public void DynamicVersion ()
