@@ -41,8 +41,9 @@ public class Cards_BtnEvent : MonoBehaviour {
         // Both balances must cover both prices; a card priced only in gold needs CutDiamond of 0.
         if (StaticInfo.Setting.pn.diamond - card.CutDiamond >= 0 && StaticInfo.Setting.pn.gold - card.CutGold >= 0)
         {
-            // Only the wait screen starts here; the request itself is not sent in this method.
+            // The wait screen stays up until Callback has the server's answer.
             NetworkMono.StartWait();
+            TheNet.CreateTheNet(new ANetworkData.ConnectedResult(Callback)).GainCard(StaticInfo.Setting.Uid, card.ID);
         }
         else
         {
@@ -69,7 +70,7 @@ public class Cards_BtnEvent : MonoBehaviour {
             NetworkMono.CloseWait();//关闭等待界面
             if (cmd == (int)CMD.CMD_GAIN_CARD)//协议号
             {
-                NET_GAIN_CARD mNet_Gain_Card = (NET_GAIN_CARD)data;
+                BuyCardResult mNet_Gain_Card = (BuyCardResult)data;
                 if (mNet_Gain_Card.result.result == 0)
                 {
                     #region 购买列表信息存储至数组

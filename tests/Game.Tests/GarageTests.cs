@@ -240,6 +240,63 @@ public class GarageTests : TestScene
     }
 
     [Fact]
+    public void GarageCardIsBoughtOnTheServerOnlyWithEnoughMoney()
+    {
+        PlayerProfileNet pn = Player();
+        (pn.gold, pn.diamond) = (100, 30);
+        StaticInfo.currentVIPInfo = new GiftBag { vipLevel = 2, discount = 0.8 };
+        NetTip tip = UiDialogTests.BuildNetTip();
+        // the card shop (its Start builds the shop from prefabs: not run here) and one card's button
+        BuyCardsUIManage shop = Ui<BuyCardsUIManage>("BuyCards");
+        shop.enabled = false;
+        (shop.SucceedTip, shop.Effs) = (Go("SucceedTip", shop.gameObject), Go("Effs", shop.gameObject));
+        UILabel succeed = Ui<UILabel>("Text", shop.SucceedTip);
+        shop.Effs.SetActive(false);
+        Cards_BtnEvent button = Ui<Cards_BtnEvent>("Cards_01_Style");
+        (button.CurrentCard, button.starNum) = (button.gameObject, 3);
+        button.CardName = Ui<UILabel>("CardName", button.gameObject).gameObject;
+        button.CardName.GetComponent<UILabel>().text = "Nitro";
+
+        button.card = new Card { ID = "c8", CutDiamond = 50 };
+        button.BuyCardMethod();
+        Assert.False(Waiting);
+        Assert.Equal("钻石或金币不够，无法购买！", tip.TipText.GetComponent<UILabel>().text);
+
+        using (NetworkGameServer server = new NetworkGameServer { Secret = DiffieHellmanUtil.getInstanse().secret })
+        {
+            SocketTransporter transporter = SocketTransporter.getInstanse();
+            transporter.Connect("127.0.0.1", server.Port, (sender, args) => { });
+            server.Accept();
+            // the NetworkMonoTest prefab's NetworkMono hands the network's answers to the main thread
+            // (answers queued by earlier tests' requests are dropped first, as in a fresh game)
+            typeof(NetworkMono).GetField("NetDel", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+            tip.GetComponent<NetworkMono>().StartCoroutine("disposeEvent");
+            try
+            {
+                button.card = new Card { ID = "c9", CutDiamond = 30 };
+                button.BuyCardMethod();
+                Assert.True(Waiting);
+                NetworkGameServer.Frame buy;
+                while ((buy = server.Read()).Cmd != CMD.CMD_GAIN_CARD) { }  // requests earlier tests left queued go first
+                Assert.Equal(("u1", "c9"), ((string)buy.Json["uid"], (string)buy.Json["cardId"]));  // not c8
+                Card bought = new Card { ID = "c9", CARDID = "pc-1", CutDiamond = 30, CheckCardType = true };
+                server.Write(CMD.CMD_GAIN_CARD, buy.Seq, JsonMapper.ToJson(new BuyCardResult { result = Ok, mycard = new[] { bought } }));
+                Assert.True(SocialScene.Until(() => pn.cardList.Count > 0));
+            }
+            finally
+            {
+                transporter.SocketDispose();
+                transporter.CancelEventHandle();
+            }
+        }
+        Assert.False(Waiting);
+        Assert.Equal("pc-1", ((Card)Assert.Single(pn.cardList)).CARDID);
+        Assert.Equal(24, TopMessageControl.diamond_num);  // 30 diamonds at the member discount of 0.8
+        Assert.True(shop.SucceedTip.activeSelf);
+        Assert.Contains("Nitro", succeed.text);
+    }
+
+    [Fact]
     public void GarageWeaponListReplyKeepsOwnedWeapons()
     {
         PlayerProfileNet pn = Player();

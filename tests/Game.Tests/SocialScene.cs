@@ -95,7 +95,7 @@ public abstract class SocialScene : TestScene, IDisposable
     }
 
     /// <summary>Runs frames until done holds, for at most five seconds of wall time.</summary>
-    protected static bool Until(Func<bool> done)
+    internal static bool Until(Func<bool> done)
     {
         Stopwatch watch = Stopwatch.StartNew();
         while (!done())

@@ -188,7 +188,7 @@ public class UiNavigationTests : UiScene
 public class UiDialogTests : UiScene
 {
     // The NetworkMonoTest prefab's tip, as InitNetworkMono would hand it to NetworkMono.
-    static NetTip BuildNetTip()
+    internal static NetTip BuildNetTip()
     {
         GameObject go = new GameObject("NetworkMonoTest");
         go.AddComponent<NetworkMono>();
