@@ -119,11 +119,7 @@ public class BootTests : BootServerScene
     public void StartupReadsBundleConfigAndVersionThenRunsAppInit()
     {
         Serve(target => target.StartsWith("http://www.version.example") ? Text("1.0.3") : null);
-        string bundles = Path.Combine(Root, "StreamingAssets");
-        Directory.CreateDirectory(Path.Combine(bundles, "UI"));
-        Directory.CreateDirectory(Path.Combine(bundles, "Cars"));
-        File.WriteAllText(Path.Combine(bundles, "UI", "ui.assetbundle"), "{\"Prefabs\":{\"ZenvalorLogo\":{\"dependencies\":{\"path\":[\"logo_atlas\",\"font\"]}}}}");
-        File.WriteAllText(Path.Combine(bundles, "Cars", "carcfg.assetbundle"), "{\"Prefabs\":{}}");
+        UseShippedData();
         FreshFacade();
         try
         {
@@ -133,7 +129,9 @@ public class BootTests : BootServerScene
 
             Assert.True(RunUntilAnswered(() => facade.HasCommand("LOGOUT") && !facade.HasCommand("APP_INITIALIZED")), "APP_INITIALIZED never ran");
             AssetBundleConfigProxy config = (AssetBundleConfigProxy)facade.RetrieveProxy(AssetBundleConfigProxy.NAME);
-            Assert.Equal(new[] { "logo_atlas", "font" }, config.UI["ZenvalorLogo"].Dependencies);
+            Assert.Contains("LoginUniSdk", config.UI.Keys);     // the shipped UI/ui's first entry and its last: each entry is read
+            Assert.Contains("WarnDialog_New", config.UI.Keys);
+            Assert.Empty(config.Cars);
             Assert.True(config.IsDone);
             Assert.True(((ApplicationProxy)facade.RetrieveProxy(ApplicationProxy.NAME)).IsDone);
             Assert.Contains(server.Requests, r => r.Target.StartsWith("http://www.version.example"));
@@ -165,7 +163,7 @@ public class BootTests : BootServerScene
         Assert.Equal(1, StaticInfo.Setting.CameraType);
     }
 
-    static T Audio<T>(string[] music, string[] effects, int sources = 4) where T : AudioBase
+    internal static T Audio<T>(string[] music, string[] effects, int sources = 4) where T : AudioBase
     {
         GameObject go = new GameObject(typeof(T).Name);
         T audio = go.AddComponent<T>();

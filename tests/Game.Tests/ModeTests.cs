@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using LitJson;
 using UnityEngine;
 using Xunit;
@@ -226,6 +227,44 @@ public class ModeHurricaneTests : ModeScene
             Assert.False(Reply(manager, 2923, "{}"));
             Assert.True(Reply(manager, 2902, "{'result':0}"));
             Assert.False(brain.uiLogic.GamingPanel.activeSelf);
+        }
+    }
+
+    static UndergroundMatching Slot()
+    {
+        UndergroundMatching slot = new GameObject("Slot").AddComponent<UndergroundMatching>();
+        slot.lblName = new GameObject("Name").AddComponent<UILabel>();
+        slot.sprPhoto = new GameObject("Photo").AddComponent<UISprite>();
+        slot.sprBg = new GameObject("Bg").AddComponent<UISprite>();
+        slot.netArray = new[] { new GameObject("Wifi"), new GameObject("Carrier"), new GameObject("Offline") };
+        return slot;
+    }
+
+    [Fact]
+    public void UndergroundMatchAddsNamedComputerPlayersToOneServerPlayerThenEnters()
+    {
+        UseShippedData();
+        RandomNameManager.ModelNameFront = null; // the names come from the shipped name table
+        StaticInfo.modelSound = null; // no sound table: PlayEffect takes its fixed clip names
+        StaticInfo.UIMusicSource = BootTests.Audio<UIAudioMgr>(new string[0], new[] { "Match" }, 2);
+        DialogueStatic.GetNpcProperty.modelUserAvatar = new List<DIALOGUENPCCONFIG> { new DIALOGUENPCCONFIG { id = 1, spriteName = "tx1" } }; // as sign-in loads it
+        using (ModeServer server = new ModeServer())
+        {
+            GameObject lobby = new GameObject("UndergroundMatching");
+            lobby.AddComponent<UICamera>();
+            UndergroundMatchingManager matching = lobby.AddComponent<UndergroundMatchingManager>();
+            matching.array = Enumerable.Range(0, 5).Select(i => Slot()).ToArray();
+            FrameLoop.Step();
+            Assert.Equal("u1", (string)server.Frame(CMD.CMD_MATCHINGPLAYER)["uid"]);
+            Assert.True(Reply(matching, CMD.CMD_MATCHINGPLAYER, "{'result':{'result':0},'ranks':[{'uid':'u9','name':'Rival'}]}"));
+
+            List<Rank> ranks = UndergroundMatchingManager.speedRespone.ranks;
+            Assert.Equal(new[] { "u9", "-1", "u1", "-1", "-1" }, ranks.Select(r => r.uid));
+            var names = RandomNameManager.ModelNameFront.SelectMany(f => RandomNameManager.ModelNameLast.Select(l => f.nameFront + l.nameLast));
+            Assert.All(ranks.Where(r => r.uid == "-1"), r => Assert.Contains(r.name, names));
+            Assert.True(FrameLoop.RunUntil(() => matching.index < 0, 120), "the slots did not all report");
+            Assert.Equal("u1", (string)server.Frame(CMD.CMD_ENTERUNDERGROUND)["uid"]);
+            UnityEngine.Object.DestroyImmediate(lobby); // the lobby closes while connected (OnDestroy leaves the network)
         }
     }
 }

@@ -8,6 +8,8 @@ public class StartTests : TestScene
     [Fact]
     public void BootSceneBuildsPersistentObjectAndRegistersStartupCommands()
     {
+        UseShippedData();
+        UIPrefabLoad.share_UIPrefabLoad.LoadStatus = 0;
         BootScene.Build();
         FrameLoop.Run(3);
 
@@ -25,5 +27,8 @@ public class StartTests : TestScene
         Assert.True(facade.HasCommand("APPEXIT"));
         Assert.True(facade.HasCommand("LOGOUT"));
         Assert.True(facade.HasCommand("NETWORK_MESSAGE"));
+
+        // the update check reads the four start tables from the shipped data folder
+        Assert.True(FrameLoop.RunUntil(() => UIPrefabLoad.share_UIPrefabLoad.LoadStatus == 15, 60), "LoadStatus " + UIPrefabLoad.share_UIPrefabLoad.LoadStatus);
     }
 }
