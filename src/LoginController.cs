@@ -330,11 +330,12 @@ public class LoginController : MonoBehaviour
                     break;
                 case (short)CMD.CMD_LOGINWEB:                     //MainLine1团体登陆
                     NET_LOGINWEB info = (NET_LOGINWEB)data;
-                    // A state code of 0 means the account check passed; only then is the player
-                    // login sent, using the saved AccountNumber rather than the typed name.
+                    // A state code of 0 means the account check passed; only then is the socket
+                    // connected and keyed, and the player login sent (ConnectFirstCallback), using
+                    // the saved AccountNumber rather than the typed name.
                     if (info.state.code == 0)
                     {
-                        TheNet.CreateTheNet(CallBack).Login(StaticInfo.Setting.AccountNumber);
+                        SocketTransporter.getInstanse().Connect(UriUtil._BaseIP, UriUtil._BasePort, ConnectCallback, SocketGlobalCallback.SocketPushHandler);
                     }
                     else
                     {
@@ -428,6 +429,7 @@ public class LoginController : MonoBehaviour
                     FileOperation.SaveProfile();            //保存数据
                     // Update watches this object's status to leave the scene or report failure.
                     loadData = new LoginLoadData();
+                    loadData.LoginLoadData_TheNet();
                     break;
 
                 case (short)CMD.CMD_GETUSERBASEINFO:     //初始化数据
@@ -484,6 +486,37 @@ public class LoginController : MonoBehaviour
                     NetworkMono.Show("确定", cmd + "无法连接服务器,请重新再连!!!", null); 
                     break;
             }
+        }
+    }
+
+    /// <summary>
+    /// Socket connect result, on the socket's thread; the key exchange starts on the main thread. A
+    /// failed connect is reported as a failed login.
+    /// </summary>
+    void ConnectCallback(object sender, SocketConnectedEventArgs args)
+    {
+        MonoContext.sharedMonoContext.RunOnMainThread(() =>
+        {
+            if (args.IsSuccess)
+                TheNet.CreateTheNet(ConnectFirstCallback).ConnectReq(StaticInfo.Setting.AccountNumber);
+            else
+                CallBack((short)CMD.CMD_LOGIN, NetState.ConnectFail, null);
+        });
+    }
+
+    /// <summary>
+    /// The two-step key exchange, as LoginNETTemp makes it: type 1 brings the server's public key
+    /// and a random string, type 2 the verify result; a zero result there sends the login.
+    /// </summary>
+    void ConnectFirstCallback(short cmd, NetState code, object data)
+    {
+        if (code == NetState.ConnectionSuccess)
+        {
+            NET_CONNECT_RESP resp = (NET_CONNECT_RESP)data;
+            if (resp.type == 1 && resp.result == 0)
+                TheNet.CreateTheNet(ConnectFirstCallback).ConnectReq(StaticInfo.Setting.AccountNumber, resp.publicKey, resp.randomeString);
+            else if (resp.type == 2 && resp.result == 0)
+                TheNet.CreateTheNet(CallBack).Login(StaticInfo.Setting.AccountNumber);
         }
     }
 

@@ -135,6 +135,14 @@ public class LoginLoadData:MonoBehaviour,INetworkProcessor
     {
         GetOpenStageFinishInfo(StaticInfo.Setting.Uid);
     }
+    /// <summary>
+    /// The same request over TheNet, for the logins that make this object with new: the reply
+    /// comes back to CallBack as Load_LEVELOPEN_Resp.
+    /// </summary>
+    public void LoginLoadData_TheNet()
+    {
+        TheNet.CreateTheNet(new ANetworkData.ConnectedResult(CallBack)).GetOpenStageFinishInfo(StaticInfo.Setting.Uid);
+    }
 
     #region [请求章节数据]
     /// <summary>

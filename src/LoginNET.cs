@@ -413,6 +413,7 @@ public class LoginNET : MonoBehaviour
 			// A new LoginLoadData is polled in FixedUpdate. Its Finish or Lost status decides
 			// whether to enter the game or show a failure.
 			loadData = new LoginLoadData();
+			loadData.LoginLoadData_TheNet();
 			break;
 		}
 		case 1000:

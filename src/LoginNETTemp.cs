@@ -310,6 +310,7 @@ public class LoginNETTemp : MonoBehaviour {
                     // Creating loadData starts FixedUpdate polling for Finish or Lost. That
                     // decides when the guide or main screen opens.
                     loadData = new LoginLoadData();
+                    loadData.LoginLoadData_TheNet();
                 }
                 break;
             case CMD.CMD_GETACHIEVEMENTS:

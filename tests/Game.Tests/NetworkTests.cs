@@ -58,9 +58,9 @@ public class NetworkSocketTests : TestScene, IDisposable
         return done();
     }
 
-    static Task<T> Serve<T>(Func<T> serverSide) { return System.Threading.Tasks.Task.Run(serverSide); }
+    internal static Task<T> Serve<T>(Func<T> serverSide) { return System.Threading.Tasks.Task.Run(serverSide); }
 
-    static T Await<T>(Task<T> serverSide)
+    internal static T Await<T>(Task<T> serverSide)
     {
         Assert.True(Pump(() => serverSide.IsCompleted), "the server side did not finish");
         return serverSide.GetAwaiter().GetResult();

@@ -77,7 +77,7 @@ public abstract class SocialScene : TestScene, IDisposable
     /// died with the engine's objects, and the socket singleton holds the last test's server and
     /// processors.
     /// </summary>
-    static void ForgetRunners()
+    internal static void ForgetRunners()
     {
         const BindingFlags Static = BindingFlags.NonPublic | BindingFlags.Static;
         typeof(MonoContext).GetField("s_Context", Static).SetValue(null, null);

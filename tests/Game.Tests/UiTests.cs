@@ -22,8 +22,8 @@ public abstract class UiScene : TestScene
         new GameObject("MonoContext").AddComponent<MonoContext>();
     }
     static FieldInfo Field(Type type, string name) { return type.GetField(name, BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public); }
-    protected static void SetStatic(Type type, string field, object value) { Field(type, field).SetValue(null, value); }
-    protected static T GetStatic<T>(Type type, string field) { return (T)Field(type, field).GetValue(null); }
+    internal static void SetStatic(Type type, string field, object value) { Field(type, field).SetValue(null, value); }
+    internal static T GetStatic<T>(Type type, string field) { return (T)Field(type, field).GetValue(null); }
     protected static GameObject Child(GameObject parent, string name)
     {
         GameObject go = new GameObject(name);
@@ -31,7 +31,7 @@ public abstract class UiScene : TestScene
         return go;
     }
     protected static UILabel Label(GameObject parent, string name) { return Child(parent, name).AddComponent<UILabel>(); }
-    protected static NetWait WaitScreen()
+    internal static NetWait WaitScreen()
     {
         NetWait wait = new GameObject("UIWaittingPrefabTest").AddComponent<NetWait>();
         wait.UIWait = Child(wait.gameObject, "UIWait").transform;
@@ -188,7 +188,7 @@ public class UiNavigationTests : UiScene
 public class UiDialogTests : UiScene
 {
     // The NetworkMonoTest prefab's tip, as InitNetworkMono would hand it to NetworkMono.
-    static NetTip BuildNetTip()
+    internal static NetTip BuildNetTip()
     {
         GameObject go = new GameObject("NetworkMonoTest");
         go.AddComponent<NetworkMono>();
