@@ -137,11 +137,12 @@ public class LoginLoadData:MonoBehaviour,INetworkProcessor
     }
     /// <summary>
     /// The same request over TheNet, for the logins that make this object with new: the reply
-    /// comes back to CallBack as Load_LEVELOPEN_Resp.
+    /// comes back to CallBack as Load_LEVELOPEN_Resp. The uid is the profile's, which each of their
+    /// login answers sets.
     /// </summary>
     public void LoginLoadData_TheNet()
     {
-        TheNet.CreateTheNet(new ANetworkData.ConnectedResult(CallBack)).GetOpenStageFinishInfo(StaticInfo.Setting.Uid);
+        TheNet.CreateTheNet(new ANetworkData.ConnectedResult(CallBack)).GetOpenStageFinishInfo(StaticInfo.Setting.pn.uid);
     }
 
     #region [请求章节数据]

@@ -104,15 +104,16 @@ public class LoginTests : BootServerScene
     public void OlderLoginConnectsAndKeysTheSocketThenLogsInAndHandsOff()
     {
         Serve(target => target.Contains("login!login") ? Text("{\"state\":{\"code\":0}}") : null);
+        NetworkGameServer.Frame login = null;
         var serverSide = NetworkSocketTests.Serve(() =>
         {
             game.Accept();
             game.Handshake();
-            NetworkGameServer.Frame login = game.Read();
+            login = game.Read();
             game.Write(CMD.CMD_LOGIN, login.Seq, "{\"user\":{\"uid\":\"u654\",\"nickName\":\"Ace\",\"gold\":1234,\"sid\":1},\"user_extra\":{}}");
             NetworkGameServer.Frame stages = game.Read();
             game.Write(stages.Cmd, stages.Seq, Stages);
-            return login;
+            return stages;
         });
         try
         {
@@ -123,17 +124,19 @@ public class LoginTests : BootServerScene
             UriUtil._BasePort = game.Port;
             UiScene.SetStatic(typeof(UISkipScript), "lastChangeSceneTime", -1.0);
             UiScene.SetStatic(typeof(UISkipScript), "recentChangeToScene", UISkipScript.Type.INVALID);
-            LoginController login = new GameObject("LoginController").AddComponent<LoginController>();
-            login.textLoginUser = new GameObject("User");
-            login.textLoginUser.AddComponent<UIInput>();
-            login.textLoginPwd = new GameObject("Password");
-            login.textLoginPwd.AddComponent<UIInput>();
+            LoginController controller = new GameObject("LoginController").AddComponent<LoginController>();
+            controller.textLoginUser = new GameObject("User");
+            controller.textLoginUser.AddComponent<UIInput>();
+            controller.textLoginPwd = new GameObject("Password");
+            controller.textLoginPwd.AddComponent<UIInput>();
             FrameLoop.Run(1); // Start fills the fields from the saved profile
-            login.ButtonLogin();
+            controller.ButtonLogin();
 
-            NetworkGameServer.Frame sent = NetworkSocketTests.Await(serverSide);
-            Assert.Equal(CMD.CMD_LOGIN, sent.Cmd);
-            Assert.Equal("654002", (string)sent.Json["account"]);
+            NetworkGameServer.Frame stages = NetworkSocketTests.Await(serverSide);
+            Assert.Equal(CMD.CMD_LOGIN, login.Cmd);
+            Assert.Equal("654002", (string)login.Json["account"]);
+            Assert.Equal(96, stages.Cmd);
+            Assert.Equal("u654", (string)stages.Json["uid"]);
             Assert.True(RunUntilAnswered(() => !wait.UIWait.gameObject.activeSelf), "no hand-off");
             Assert.Equal("Ace", StaticInfo.Setting.pn.nickName);
             Assert.Equal(1234, StaticInfo.Setting.pn.gold);
