@@ -79,7 +79,7 @@ public class ABConfiger
     string ReadFileWithFileStream(string path)
     {
         string result;
-        using (FileStream fs = new FileStream(path, FileMode.Open))
+        using (FileStream fs = new FileStream(path, FileMode.Open, FileAccess.Read))
         {
             StreamReader sr = new StreamReader(fs);
             result = sr.ReadToEnd();
@@ -174,9 +174,8 @@ public class ABConfiger
     {
         string jsonStr = LitJson.JsonMapper.ToJson(assetArr);
         FileStream fs = new FileStream(path, FileMode.Create, FileAccess.Write);
-        // Encoding.Default depends on the platform, so the file may not read back the same way on
-        // another machine.
-        byte[] bts = Encoding.Default.GetBytes(jsonStr);
+        // Written as UTF-8, the same encoding the reader uses.
+        byte[] bts = Encoding.UTF8.GetBytes(jsonStr);
         fs.Write(bts, 0, bts.Length);
         fs.Close();
     }
