@@ -28,8 +28,9 @@ public class ABLoader
     /// Lazy singleton on a persistent GameObject whose MonoBehaviour only runs the coroutines; it
     /// is not thread-safe.
     /// </summary>
-    public static ABLoader instance { get { if (st == null) { GameObject go = new GameObject("ABLoader"); UnityEngine.Object.DontDestroyOnLoad(go); MonoBehaviour b = go.AddComponent<MonoBehaviour>(); st = new ABLoader(b); } return st; } }
+    public static ABLoader instance { get { if (st == null) { GameObject go = new GameObject("ABLoader"); UnityEngine.Object.DontDestroyOnLoad(go); MonoBehaviour b = go.AddComponent<CoroutineRunner>(); st = new ABLoader(b); } return st; } }
     private static ABLoader st = null;
+    private class CoroutineRunner : MonoBehaviour { }
     private MonoBehaviour mono;
     private Dictionary<string, ABUnit> allABs;
     /// <summary>
