@@ -75,8 +75,9 @@ public static class ABResPath
         {
             case RuntimePlatform.WindowsEditor:
             case RuntimePlatform.OSXEditor:
-            case RuntimePlatform.WindowsPlayer:
                 return getReadFilePath(Application.platform) + targetAndroid;
+            case RuntimePlatform.WindowsPlayer:
+                return "file://" + Application.dataPath + targetAndroid;
 
             case RuntimePlatform.Android:
                 return getReadFilePath(Application.platform);
