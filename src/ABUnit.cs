@@ -57,6 +57,11 @@ public class ABUnit
     {
         WWW www = new WWW(path);
         yield return www;
+        if (!string.IsNullOrEmpty(www.error) || www.assetBundle == null)
+        {
+            shouldAbandon = true;
+            yield break;
+        }
         allAssets = www.assetBundle.LoadAll();
         mainAsset = www.assetBundle.mainAsset;
         bundle = www.assetBundle;
@@ -75,6 +80,7 @@ public class ABUnit
     {
         while (true)
         {
+            if (shouldAbandon) { yield break; }
             if (ready && userCount <= 0 && satisfyReleaseTime())
             {
                 releaseWWW();
