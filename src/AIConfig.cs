@@ -20,11 +20,11 @@ public class AIConfig {
         public int probability;
 
         /// <summary>
-        /// Direction 0 means front, but Valid rejects direction 0, so every slot that is kept has
-        /// front false.
+        /// Direction 0 means front, so Valid accepts direction 0 and a slot that is kept may have
+        /// front true.
         /// </summary>
         public bool front { get { return direction == 0; } }
-        public bool Valid { get { return direction != 0 && target != 0 && behaviour != 0 && probability != 0; } }
+        public bool Valid { get { return target != 0 && behaviour != 0 && probability != 0; } }
     }
 
     public string name;
