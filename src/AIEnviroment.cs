@@ -39,6 +39,10 @@ public class AIEnviroment : MonoBehaviour {
 
     public static CarControl Player {
         get {
+            if (st.brain == null) {
+                GameObject brainObject = GameObject.Find("Brain");
+                if (brainObject != null) { st.brain = brainObject.GetComponent<Brain>(); }
+            }
             return st.brain.carContorl;
         }
     }
@@ -218,6 +222,7 @@ public class AIEnviroment : MonoBehaviour {
 
         carAsend = new CarControlZAscending();
         gameObjectAsend = new GameObjectZAscending();
+        started = false;
     }
 
     // Use this for initialization
@@ -238,7 +243,6 @@ public class AIEnviroment : MonoBehaviour {
         }
 
         refreshTimer = 0;
-        started = false;
     }
 
     // Update is called once per frame
