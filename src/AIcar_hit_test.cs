@@ -183,6 +183,7 @@ public class AICAR_hit_test : MonoBehaviour
 			turnon_state=turnon.CD;
 			target_Car=null;
 
+			varOpenAc=false;
 			if(!turn)
 			{
 
@@ -196,6 +197,7 @@ public class AICAR_hit_test : MonoBehaviour
 			{
 				turnon_state=turnon.CD;
 				turn =false;
+				varOpenAc=false;
 			}
 		}
 	
@@ -391,7 +393,7 @@ public class AICAR_hit_test : MonoBehaviour
 				if(go.gameObject.transform.position.z-CarSelf.transform.position.z>=0)
 				{
 				NpcControl n = CarSelf.GetComponent<NpcControl>();
-				if(go.wheelID==n.wheelID)
+				if(go.gameObject!=CarSelf && go.wheelID==n.wheelID)
 				{
 				if(n.wheelID==0)
 					{
