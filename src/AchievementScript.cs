@@ -316,6 +316,10 @@ public class AchievementScript : MonoBehaviour,INetworkProcessor
 		}
 		Vector3 vPos = t.localPosition;
 		GameObject go = CreateAchievementItem(achieventmentID, progress, nFlag);
+		if(go == null){
+			Destroy(t.gameObject);
+			return;
+		}
 		go.transform.localPosition = new Vector3(vPos.x+800f, vPos.y, vPos.z);
 		SpringPosition.Begin(go, vPos, 13f);
 		Destroy(t.gameObject);
@@ -323,7 +327,7 @@ public class AchievementScript : MonoBehaviour,INetworkProcessor
 	/// <summary>
 	/// Builds one row and returns null if the prefab, config entry or reward entry is missing or
 	/// inconsistent. A null return can come after the row is already parented, and
-	/// ReplaceAchievementItem then dereferences it without a check.
+	/// ReplaceAchievementItem then only removes the old row.
 	/// </summary>
 	private GameObject CreateAchievementItem(string achievementID, int progress, int nFlag){
 		if(m_Res == null){
