@@ -8,7 +8,7 @@ public class YPositionComparer : IComparer
     {
     }
 	/// <summary>
-	/// Sorts higher y first. Equal y still returns -1, so ties are never equal and their order is
+	/// Sorts higher y first. Equal y returns 0; the order of ties is
 	/// not stable.
 	/// </summary>
 	public int Compare(object x, object y)
@@ -19,7 +19,7 @@ public class YPositionComparer : IComparer
         if (item1 == null || item2 == null)
             return 0;
 
-        return item1.localPosition.y < item2.localPosition.y ? 1 : -1;
+        return item2.localPosition.y.CompareTo(item1.localPosition.y);
     }
 }
 
