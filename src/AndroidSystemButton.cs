@@ -87,8 +87,8 @@ public class AndroidSystemButton : MonoBehaviour
                         if (StaticInfo.brain != null)
                         {
 
-                            // This return skips resetting isPress, so later back presses are
-                            // ignored from then on.
+                            // While the brain exists, back does nothing in this scene.
+                            isPress = false;
                             return;
                         }
                         skipType = UISkipScript.Type.Cover;
@@ -100,6 +100,7 @@ public class AndroidSystemButton : MonoBehaviour
             {
                 if (StaticInfo.brain != null)
                 {
+                    isPress = false;
                     return;
                 }
                 Debug.Log("不等于空");
