@@ -46,6 +46,7 @@ public class Animation_Windown {
 				this.camera = camera;
 				dws.WindownAnimation_Event += Delegate_performer.windownClose;
 				dws.Windowndelegate(tagName);
+				dws.WindownAnimation_Event -= Delegate_performer.windownClose;//移除代理
 				Windown = StaticInfo.windown;//静态类得到窗口对象
 				Windown_TweenScaleClose();
 		}
