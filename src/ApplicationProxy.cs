@@ -40,13 +40,17 @@ public class ApplicationProxy : MonoProxy
                 }
 
                 Debug.Log(responseString);
+            }
+            else
+            {
+                Debug.LogWarning(exception.Message);
+            }
 
-                IsDone = true;
-                AssetBundleConfigProxy assetQueryDispProxy = (AssetBundleConfigProxy)Facade.RetrieveProxy("AssetBundleConfigProxy");
-                if (assetQueryDispProxy.IsDone)
-                {
-                    SendNotification("APP_INITIALIZED");
-                }
+            IsDone = true;
+            AssetBundleConfigProxy assetQueryDispProxy = (AssetBundleConfigProxy)Facade.RetrieveProxy("AssetBundleConfigProxy");
+            if (assetQueryDispProxy.IsDone)
+            {
+                SendNotification("APP_INITIALIZED");
             }
         });
     }

@@ -176,10 +176,12 @@ public class BootTests : BootServerScene
         ForgetLoader();
     }
 
-    [Fact]
-    public void StartupReadsBundleConfigAndVersionThenRunsAppInit()
+    [Theory]
+    [InlineData("1.0.3")]
+    [InlineData(null)] // the version server does not answer: the start goes on
+    public void StartupReadsBundleConfigAndVersionThenRunsAppInit(string version)
     {
-        Serve(target => target.StartsWith("http://www.version.example") ? Text("1.0.3") : null);
+        Serve(target => target.StartsWith("http://www.version.example") && version != null ? Text(version) : null);
         UseShippedData();
         FreshFacade();
         try
