@@ -383,7 +383,7 @@ public class ArenaPattern : GamePattern, INetworkProcessor
             float num3 = Mathf.Max(0f, Mathf.Min(5f, num2 / 10f));
             winScore += num3;
         }
-        lastScore = score;
+        lastScore = score + winScore;
     }
 
     void ShowScore()
