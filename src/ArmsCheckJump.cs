@@ -8,6 +8,8 @@ using System.Collections.Generic;
 public class ArmsCheckJump : MonoBehaviour
 {
     public CarControl carContorl { get; set; }
+    // Props already handled this frame, waiting for their deferred Destroy.
+    private HashSet<GameObject> handledProps = new HashSet<GameObject>();
     // Use this for initialization
     void Start()
     {
@@ -16,6 +18,7 @@ public class ArmsCheckJump : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
+        handledProps.Clear();
     }
 
     //武器检测，角色接触道具事件
@@ -33,6 +36,10 @@ public class ArmsCheckJump : MonoBehaviour
     // 武器检测，角色接触道具事件
     void OnTriggerStay(Collider other)
     {
+        if (handledProps.Contains(other.gameObject))
+        {
+            return;
+        }
         // Stay runs the same checks as Enter, so a prop that was not handled on entry is still
         // caught on a later physics step.
         GetWeapon(other);
@@ -66,6 +73,7 @@ public class ArmsCheckJump : MonoBehaviour
                 // before the object is destroyed.
                 carContorl.challengeData.AddScore(type, other.gameObject);
             }
+            handledProps.Add(other.gameObject);
             Destroy(other.gameObject);
         }
     }
@@ -94,6 +102,7 @@ public class ArmsCheckJump : MonoBehaviour
             // The prop is taken out of the brain's list before Destroy so the list keeps no
             // reference to a destroyed object.
             carContorl.brain.propLists.Remove(other.gameObject);
+            handledProps.Add(other.gameObject);
             Destroy(other.gameObject);
 
             CareerMission ms = StaticInfo.brain.careerMission;
@@ -145,6 +154,7 @@ public class ArmsCheckJump : MonoBehaviour
             carContorl.carEffect.CreateHpFlicker();
             carContorl.brain.propLists.Remove(other.gameObject);
             carContorl.brain.uiLogic.infoUIEffect.OpenPickupHpEffect();
+            handledProps.Add(other.gameObject);
             Destroy(other.gameObject);
 
             if (cm != null)
@@ -172,6 +182,7 @@ public class ArmsCheckJump : MonoBehaviour
             carContorl.carEffect.CreateHpFlicker();
             carContorl.brain.propLists.Remove(other.gameObject);
             carContorl.brain.uiLogic.infoUIEffect.OpenPickupHpEffect();
+            handledProps.Add(other.gameObject);
             Destroy(other.gameObject);
         }
     }
@@ -220,6 +231,7 @@ public class ArmsCheckJump : MonoBehaviour
             carContorl.brain.curLevelGold += value;
             carContorl.carEffect.CreateCoinFlicker();
             carContorl.brain.propLists.Remove(other.gameObject);
+            handledProps.Add(other.gameObject);
             Destroy(other.gameObject);
 
             if (cm != null)
@@ -247,6 +259,7 @@ public class ArmsCheckJump : MonoBehaviour
             carContorl.brain.curLevelGold += value;
             carContorl.carEffect.CreateCoinFlicker();
             carContorl.brain.propLists.Remove(other.gameObject);
+            handledProps.Add(other.gameObject);
             Destroy(other.gameObject);
 
             CareerMission ms = StaticInfo.brain.careerMission;
@@ -280,6 +293,7 @@ public class ArmsCheckJump : MonoBehaviour
 
             carContorl.carEffect.CreateBoxFlicker();
             carContorl.brain.propLists.Remove(other.gameObject);
+            handledProps.Add(other.gameObject);
             Destroy(other.gameObject);
 
             // The weapon granted depends on curShowType at the moment of pickup; a type not listed
