@@ -204,8 +204,8 @@ namespace AssemblyCSharp
 					else
 					{
 						m_nCameraAnimation = 0;
-						m_oCamera.transform.position = m_VecOriginalPos;
-						m_oCamera.transform.eulerAngles = m_VecOriginalEulerAngle;
+						m_oCamera.transform.localPosition = m_VecOriginalPos;
+						m_oCamera.transform.localEulerAngles = m_VecOriginalEulerAngle;
 						m_oCamera.transform.localScale = m_VecOriginalScale;
 						
 						m_oCamera = null;
