@@ -24,7 +24,7 @@ public class AssetBundleResourceLoader
         , Dictionary<BundleLocation, bool> dictDependence)
     {
         WWW www = new WWW(url);
-        yield return www.assetBundle;
+        yield return www;
         if (null == www.assetBundle)
         {
             Debug.Log("ops www.assetBundle null.");
@@ -109,7 +109,14 @@ public class AssetBundleResourceLoader
         // load main asset bundle
 
         WWW mainWWW = new WWW(location.fullPath);
-        yield return mainWWW.assetBundle;
+        yield return mainWWW;
+        if (null == mainWWW.assetBundle)
+        {
+            Debug.Log(mainWWW.error);
+            Debug.Log(location.fullPath);
+            requestResource.Dispose();
+            yield break;
+        }
 
         requestResource.SetContent(mainWWW.assetBundle.mainAsset, mainWWW.assetBundle.LoadAll());
         newWWWs.Add(mainWWW);
