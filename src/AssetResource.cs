@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Threading;
 using UnityEngine;
 
 /// <summary>
@@ -17,10 +18,13 @@ public class AssetResource : System.IDisposable
 
     private PassAssetResourceDelegate unloadResourceHandler;
 
+    private readonly SynchronizationContext creationContext;
+
     public AssetResource(BundleLocation location, PassAssetResourceDelegate unloadHandler)
     {
         this.location = location;
         this.unloadResourceHandler = unloadHandler;
+        this.creationContext = SynchronizationContext.Current;
         haveContent = false;
     }
 
@@ -34,12 +38,19 @@ public class AssetResource : System.IDisposable
     }
 
     /// <summary>
-    /// The finalizer runs on the GC thread, so the release callback may touch the cache's
-    /// dictionary off the main thread.
+    /// The finalizer runs on the GC thread, so the release callback is posted to the context the
+    /// resource was created on when there is one.
     /// </summary>
     ~AssetResource()
     {
-        Dispose();
+        if (null != creationContext && null != unloadResourceHandler)
+        {
+            creationContext.Post(state => Dispose(), null);
+        }
+        else
+        {
+            Dispose();
+        }
     }
 
     public virtual void AddDependence(AssetResource newDependence)
