@@ -354,8 +354,8 @@ public class BossControl : MonoBehaviour, INetworkProcessor {
     public int speedcollisionHurtLevel { get; set; }
 
     public int speedcollisionAtk1 { get; set; }
-    public int speedcollisionAtk2 { get; set; }
-    public int speedcollisionAtk3 { get; set; }
+    public float speedcollisionAtk2 { get; set; }
+    public float speedcollisionAtk3 { get; set; }
     public int speedcollisionAtk4 { get; set; }
 
     private GameObject speedcollisionQTE;
@@ -721,8 +721,8 @@ public class BossControl : MonoBehaviour, INetworkProcessor {
         firstQTEAtk = (int )boss.AngerStrikeAtk;
         //QTE部分
         speedcollisionAtk1 = (int)boss.SpeedcollisionAtk1;
-        speedcollisionAtk2 = (int)boss.SpeedcollisionAtk2;
-        speedcollisionAtk3 = (int)boss.SpeedcollisionAtk3;
+        speedcollisionAtk2 = boss.SpeedcollisionAtk2;
+        speedcollisionAtk3 = boss.SpeedcollisionAtk3;
         speedcollisionAtk4 = (int)boss.SpeedcollisionAtk4;
         //热线
         bossWeapon.laserCount = boss.LaserCount;
@@ -811,8 +811,8 @@ public class BossControl : MonoBehaviour, INetworkProcessor {
         firstQTEAtk = (int )boss.AngerStrikeAtk;
         //QTE部分
         speedcollisionAtk1 = (int)boss.SpeedcollisionAtk1;
-        speedcollisionAtk2 = (int)boss.SpeedcollisionAtk2;
-        speedcollisionAtk3 = (int)boss.SpeedcollisionAtk3;
+        speedcollisionAtk2 = boss.SpeedcollisionAtk2;
+        speedcollisionAtk3 = boss.SpeedcollisionAtk3;
         speedcollisionAtk4 = (int)boss.SpeedcollisionAtk4;
         QTEAngerCDTime = boss.QTEAngerCDTime;
 
@@ -883,8 +883,8 @@ public class BossControl : MonoBehaviour, INetworkProcessor {
         firstQTEAtk = (int )boss.AngerStrikeAtk;
         //QTE部分
         speedcollisionAtk1 = (int)boss.SpeedcollisionAtk1;
-        speedcollisionAtk2 = (int)boss.SpeedcollisionAtk2;
-        speedcollisionAtk3 = (int)boss.SpeedcollisionAtk3;
+        speedcollisionAtk2 = boss.SpeedcollisionAtk2;
+        speedcollisionAtk3 = boss.SpeedcollisionAtk3;
         speedcollisionAtk4 = (int)boss.SpeedcollisionAtk4;
         QTEAngerCDTime = boss.QTEAngerCDTime;
 
@@ -1013,8 +1013,8 @@ public class BossControl : MonoBehaviour, INetworkProcessor {
         QTEAngerCDTime = b3Data.QTEAngerCDTime;
         //qte部分
         speedcollisionAtk1 = (int)b3Data.SpeedcollisionAtk1;
-        speedcollisionAtk2 = (int)b3Data.SpeedcollisionAtk2;
-        speedcollisionAtk3 = (int)b3Data.SpeedcollisionAtk3;
+        speedcollisionAtk2 = b3Data.SpeedcollisionAtk2;
+        speedcollisionAtk3 = b3Data.SpeedcollisionAtk3;
         speedcollisionAtk4 = (int)b3Data.SpeedcollisionAtk4;
  
         wheelID = 2;
@@ -1068,8 +1068,8 @@ public class BossControl : MonoBehaviour, INetworkProcessor {
         QTEAngerCDTime = b2Data.QTEAngerCDTime;
         //qte部分
         speedcollisionAtk1 = (int)b2Data.SpeedcollisionAtk1;
-        speedcollisionAtk2 = (int)b2Data.SpeedcollisionAtk2;
-        speedcollisionAtk3 = (int)b2Data.SpeedcollisionAtk3;
+        speedcollisionAtk2 = b2Data.SpeedcollisionAtk2;
+        speedcollisionAtk3 = b2Data.SpeedcollisionAtk3;
         speedcollisionAtk4 = (int)b2Data.SpeedcollisionAtk4;
  
         wheelID = 2;
@@ -1110,8 +1110,8 @@ public class BossControl : MonoBehaviour, INetworkProcessor {
         curbossAtkCDTime = bossAtkCDTime;
         //qte部分
         speedcollisionAtk1 = (int)weaponData.SpeedcollisionAtk1;
-        speedcollisionAtk2 = (int)weaponData.SpeedcollisionAtk2;
-        speedcollisionAtk3 = (int)weaponData.SpeedcollisionAtk3;
+        speedcollisionAtk2 = weaponData.SpeedcollisionAtk2;
+        speedcollisionAtk3 = weaponData.SpeedcollisionAtk3;
         speedcollisionAtk4 = (int)weaponData.SpeedcollisionAtk4;
         //热线
         bossWeapon.laserCount = weaponData.LaserCount;
@@ -2933,7 +2933,7 @@ public class BossControl : MonoBehaviour, INetworkProcessor {
     #region-------------提交数据---------------
 
     /// <summary>
-    /// Clears the counter before sending, and the flag lets the server reply clear it again.
+    /// Clears the counter before sending, so hits landing during the send start a new batch.
     /// </summary>
     public void UploadingTotalSubHp() {
         if (totalSubHP > 0) {
@@ -2963,7 +2963,6 @@ public class BossControl : MonoBehaviour, INetworkProcessor {
     /// </summary>
     public void UploadingTotalSubHpCallBack() {
         if (isUploadingTotalSubHp) {
-            totalSubHP = 0;
             isUploadingTotalSubHp = false;
         }
 
