@@ -1212,6 +1212,18 @@ public class BossExecuteManager
 	{
 		// Can be called from any state. It jumps straight to the end logic, so steps still running
 		// get no over callback.
+		if( currentActionState == ActionState.Ing && currentSkillAction != null )
+		{
+			currentSkillAction.SetActionToStartState();
+			ShowOrHideVariantEffect( false );
+			ShowOrHideExecuteEffect( false );
+			ShowOrHideUpEffect( false );
+			ShowOrHideDownAfterEffect( false );
+			ShowOrHideDownBeforeEffectObj( false );
+			ShowOrHideBombEffectObj( false );
+			ShowOrHideBombbombContinueEffectObj( false );
+			ShowOrHideCar( true );
+		}
 		currentActionState = ActionState.Over;
 	}
 	
