@@ -327,6 +327,11 @@ public class BossInfoItem : MonoBehaviour, INetworkProcessor
     /// </summary>
     public void ShowTime()
     {
+        if (BOSS_STATE != 0)
+        {
+            CancelInvoke("ShowTime");
+            return;
+        }
         curHp.text ="[0ef10e]距离开始：" + ComputationTime(CDTime)+"[-]";
         if (CDTime > 0)
         {
@@ -337,6 +342,7 @@ public class BossInfoItem : MonoBehaviour, INetworkProcessor
             CDTime = 0;
             curHp.text = "BOSS血量100%";
             BOSS_STATE=1;
+            CancelInvoke("ShowTime");
         }
     }
 
