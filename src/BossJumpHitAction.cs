@@ -291,7 +291,8 @@ public class BossJumpHitAction : MonoBehaviour
         floatAutoEndDistanceZ = this.transform.position.z - carContorl.transform.position.z;
         // Example: started 20 ahead, ended 12 ahead in Idle, so 12 < 20 and the boss is moved 8
         // further forward.
-        if (curJumpHitState != JumpHitState.Idle || floatAutoEndDistanceZ < flashDistanceZ)
+        if (curJumpHitState != JumpHitState.Variant && curJumpHitState != JumpHitState.Varianting
+            && (curJumpHitState != JumpHitState.Idle || floatAutoEndDistanceZ < flashDistanceZ))
         {
             curHitTime = 0f;
             bossAnim.CloseJumpHitAnimator();
