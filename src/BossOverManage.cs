@@ -230,7 +230,8 @@ public class BossOverManage : MonoBehaviour, INetworkProcessor
     }
     /// <summary>
     /// Runs once a second through InvokeRepeating. When CDTime reaches 0 it sends BeginBOSS on
-    /// every tick until the Race reply or a new info refresh changes CDTime.
+    /// every tick until a successful Race reply stops the countdown or a new info refresh changes
+    /// CDTime.
     /// </summary>
     public void ShowTime()
     {
@@ -254,6 +255,7 @@ public class BossOverManage : MonoBehaviour, INetworkProcessor
         // them, and then revives the car.
         if (bossCoin.result.result == 0)
         {
+            CancelInvoke("ShowTime");
             StaticInfo.commDamage = bossCoin.commDamage;
             StaticInfo.commQTE = bossCoin.commQTE;
             StaticInfo.qte = bossCoin.qte;
