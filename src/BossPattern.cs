@@ -25,6 +25,8 @@ public class BossPattern : GamePattern, INetworkProcessor
 
     private bool isInitRandRoad = true;
 
+    private bool isEndGameStarted = false;
+
     //自动购买道具的var;
     //驱动力车体属性的百分比
     private float prop_1_percentage_=0;
@@ -159,12 +161,13 @@ public class BossPattern : GamePattern, INetworkProcessor
             }
             brain.curGameTime += Time.deltaTime;
             // Once the boss is dead with no callback HP left, the game ends after the player
-            // passes 10 units beyond it. IEndGame can be started again on each frame until its 1.2
-            // s delay sets isGameEnd.
+            // passes 10 units beyond it. IEndGame is started only once, and its 1.2 s delay then
+            // sets isGameEnd.
             if (brain.bossControl.isBossDie && StaticInfo.worldBossCallBackHp <= 0)
             {
-                if (brain.carContorl.transform.position.z > brain.bossControl.transform.position.z + 10)
+                if (brain.carContorl.transform.position.z > brain.bossControl.transform.position.z + 10 && !isEndGameStarted)
                 {
+                    isEndGameStarted = true;
                     brain.StartCoroutine(IEndGame());
                 }
             }
