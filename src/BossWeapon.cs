@@ -384,12 +384,14 @@ public class BossWeapon : MonoBehaviour
 				else
 				{
 					Vector3 carPos = carControl.transform.position;
-					// A fired marker is destroyed but stays in the list until a later pass finds
-					// it null and removes it. The laser is therefore triggered only once.
+					// A fired marker is destroyed and removed from the list at once. The laser is
+					// therefore triggered only once.
 					if((laserTipEffect[i].transform.position.z - carPos.z) < 8f)
 					{
 						ShowLaserGun(laserTipEffect[i]);
 						Destroy(laserTipEffect[i]);
+						laserTipEffect.RemoveAt(i);
+						i--;
 					}
 				}
 			}
@@ -410,6 +412,8 @@ public class BossWeapon : MonoBehaviour
 					{
 						ShowLaserGun(doubleLaserTipEffect[i]);
 						Destroy(doubleLaserTipEffect[i]);
+						doubleLaserTipEffect.RemoveAt(i);
+						i--;
 					}
 				}
 			}
@@ -423,6 +427,14 @@ public class BossWeapon : MonoBehaviour
 			{
 				Destroy(laserTipEffect[0]);
 				laserTipEffect.RemoveAt(0);
+			}
+		}
+		if(doubleLaserTipEffect != null)
+		{
+			while(doubleLaserTipEffect.Count > 0)
+			{
+				Destroy(doubleLaserTipEffect[0]);
+				doubleLaserTipEffect.RemoveAt(0);
 			}
 		}
 	}
@@ -676,7 +688,7 @@ public class BossWeapon : MonoBehaviour
 		// or is cancelled.
 		defaultKeepMaxDistance = bossControl.keepMaxDistance;
 		defaultkeepMinDistance = bossControl.keepMinDistance;
-		AdjustKeepDistance(doMineKeepMinDistance, doMineKeepMaxDistance);
+		AdjustKeepDistance(doMineKeepMaxDistance, doMineKeepMinDistance);
 	}
 	void InitMine(int count)
 	{
