@@ -1029,7 +1029,10 @@ public class Brain : MonoBehaviour
 		this.fireTipEffectLists.Clear();
 		for (int k = 0; k < this.carLists.Count; k++)
 		{
-			UnityEngine.Object.Destroy(this.carLists[k]);
+			if (this.carLists[k] != null)
+			{
+				UnityEngine.Object.Destroy(this.carLists[k].gameObject);
+			}
 			this.carLists[k] = null;
 		}
 		this.carLists.Clear();
@@ -2342,7 +2345,7 @@ public class Brain : MonoBehaviour
 	
 	private void CreateSpecialNpcCallBack(GameObject mianAssets)
 	{
-		GameObject gameObject = UnityEngine.Object.Instantiate(mianAssets) as GameObject;
+		GameObject gameObject = mianAssets;
 		NpcControl npcControl = gameObject.GetComponent<NpcControl>();
 		npcControl.GetCarRelyOnScript();
 		npcControl.carType = CarControl.CarType.Special;
