@@ -79,7 +79,8 @@ public class BootTests : BootServerScene
             Assert.Equal("s3cret", StaticInfo.mosunsecret);
             Assert.False(LoginUnisdk.isvalidation);
             Assert.Equal("racer1@pc.desktop.accounts.example", StaticInfo.Setting.AccountNumber);
-            Assert.True(server.WaitFor(r => r.Target.Contains("serverGroup!serverlist") && r.Target.Contains("userId=racer1@pc")));
+            // the validation answer comes on a worker thread; the server list is asked on the main thread
+            Assert.True(RunUntilAnswered(() => server.Requests.Any(r => r.Target.Contains("serverGroup!serverlist") && r.Target.Contains("userId=racer1@pc"))));
         }
         finally { EndSignIn(); }
     }

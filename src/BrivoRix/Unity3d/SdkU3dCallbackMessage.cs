@@ -155,16 +155,18 @@ namespace BrivoRix.Unity3d {
 					Debug.LogError ("帐号认证-end-");
 					Debug.Log ("bbbbbb6");
 					//记录
-					StartCoroutine ("sendMessageLog");
+					MonoContext.sharedMonoContext.RunOnMainThread (delegate {
+						StartCoroutine ("sendMessageLog");
 
-					NetworkMono.CloseWait ();
-					if (isLoginout) {
-						isLoginout=false;
-                        return;
-					}
+						NetworkMono.CloseWait ();
+						if (isLoginout) {
+							isLoginout=false;
+							return;
+						}
 
-                    ZenvalorMSNet ms = FindObjectOfType (typeof(ZenvalorMSNet)) as ZenvalorMSNet;
-					ms.ServerManage (StaticInfo.Setting.AccountNumber);
+						ZenvalorMSNet ms = FindObjectOfType (typeof(ZenvalorMSNet)) as ZenvalorMSNet;
+						ms.ServerManage (StaticInfo.Setting.AccountNumber);
+					}, 0);
 
 					Debug.Log ("bbbbbb7");
 				} else {
