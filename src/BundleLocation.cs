@@ -49,17 +49,17 @@ public class BundleLocation
 		string searchResultFile = selectExistFilePath (pathUnions);
 	
 
-        // Spaces become %20 in both paths, even in noFormatFullPath which is used without a
-        // protocol.
-        searchResultFile = searchResultFile.Replace(" ", "%20");
-        if (isStringWithProtocol(searchResultFile))
+        // Spaces become %20 in URL paths; noFormatFullPath without a protocol keeps plain
+        // spaces.
+        string encodedResultFile = searchResultFile.Replace(" ", "%20");
+        if (isStringWithProtocol(encodedResultFile))
         {
-            fullPath = searchResultFile;
-            noFormatFullPath = searchResultFile;
+            fullPath = encodedResultFile;
+            noFormatFullPath = encodedResultFile;
         }
         else
         {
-            fullPath = "file://" + searchResultFile;
+            fullPath = "file://" + encodedResultFile;
             noFormatFullPath = searchResultFile;
         }
     }
