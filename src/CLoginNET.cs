@@ -29,6 +29,7 @@ public class CLoginNET : MonoBehaviour,INetworkProcessor
 	/// </summary>
 	int SendNum;
 	public LoginLoadData loadData;
+	bool lostHandled;
 
 	/// <summary>
 	/// Always reports enabled, and the setter ignores its value, so this processor can't be
@@ -85,6 +86,7 @@ public class CLoginNET : MonoBehaviour,INetworkProcessor
 				// StaticInfo.Setting.Uid.
 				StaticInfo.Setting.Uid = login.user.uid;
 
+				SendNum=0;
 				GetUserInfo(StaticInfo.Setting.Uid);
 				
 				loginwindwond.inputUserName_loginwindon.GetComponent<UIInput>().value= StaticInfo.Setting.AccountNumber;
@@ -92,7 +94,7 @@ public class CLoginNET : MonoBehaviour,INetworkProcessor
 				
 				NetworkMono.saveNetMono(NetworkMono.networkMonoObj);
 				
-				if(login.user_extra.userMainTasks!=null){
+				if(login.user_extra.userMainTasks!=null && login.user_extra.userMainTasks.Length>0){
 					// Only the last entry of the array is kept as the current main task.
 					MainLineTaskStatic.userMainTask = login.user_extra.userMainTasks[login.user_extra.userMainTasks.Length-1];
 				}
@@ -274,7 +276,7 @@ public class CLoginNET : MonoBehaviour,INetworkProcessor
 					}
 				}
 				
-				if(login.user_extra.userN2oList!=null)
+				if(login.user_extra.userN2oList!=null && login.user_extra.userN2oList.Length>0)
 				{
 					for(int i=0 ; i< login.user_extra.userN2oList.Length ; i++)
 					{
@@ -434,6 +436,9 @@ public class CLoginNET : MonoBehaviour,INetworkProcessor
 			case (int)CMD.CMD_GETUSERWEAPONLIST:
 			{		
 					WeaponResponse weaponObject = msg.ToObject<WeaponResponse>();		
+					// The system weapon list is requested after every user weapon reply. That
+					// reply is one of the eight counted.
+					GetSystemWeapon(StaticInfo.Setting.pn.uid);
 					if(weaponObject.result.result == 0)
 					{		
 						if(weaponObject.userWeapons==null){
@@ -452,10 +457,6 @@ public class CLoginNET : MonoBehaviour,INetworkProcessor
 								StaticInfo.Setting.pn.userWeaponObj = StaticInfo.InitUserWeaponList[i];   /// 把当前武器信息存储下来
 							}
 						}
-
-						// The system weapon list is requested only after a successful user weapon
-						// reply. That reply is one of the eight counted.
-						GetSystemWeapon(StaticInfo.Setting.pn.uid);
 					}
 					SendNum++;
 					return false;
@@ -704,21 +705,22 @@ public class CLoginNET : MonoBehaviour,INetworkProcessor
 		
 			isStartnow=false;
 			FileOperation.SaveProfile();
+			lostHandled=false;
 			
 			LoginLoadData.LoginLoadData_Net();
 		}
 		
 		// Reacts to the result of LoginLoadData, either showing the failure dialog or leaving the
 		// login screen.
-		if(LoginLoadData.isOnce){
+		if(LoginLoadData.isOnce && !lostHandled){
 			switch(loadData.curStatuc){
 				case LoginLoadData.Statuc.Lost:
 					NetworkMono.CloseWait();
 					NetworkMono.Show("确定","登陆失败, 请重新登陆!!!", null);
 					UICamera uic = UIcamera.GetComponent<UICamera>();
 					uic.eventReceiverMask |= 1;
-					// Dropping loadData ends the Lost handling for this attempt.
-					loadData=null;
+					// Setting lostHandled ends the Lost handling for this attempt.
+					lostHandled=true;
 				break;
 				case LoginLoadData.Statuc.Finish:
 					NetworkMono.CloseWait();

@@ -130,6 +130,18 @@ public class NetworkSocketTests : TestScene, IDisposable
         Assert.Equal("u88", (string)userInfo.Json["uid"]);
         Assert.Equal("acc1", userName.value);
         Assert.Equal("pw1", password.value);
+
+        // a player with no weapons: the system weapon list is asked for all the same, so the
+        // login's count of eight replies can complete
+        Task<NetworkGameServer.Frame> systemWeapons = Serve(() =>
+        {
+            NetworkGameServer.Frame f = server.Read();
+            while (f.Cmd != CMD.CMD_GETUSERWEAPONLIST) f = server.Read();
+            server.Write(CMD.CMD_GETUSERWEAPONLIST, f.Seq, "{\"result\":{\"result\":0}}");
+            do { f = server.Read(); } while (f.Cmd != CMD.CMD_SYSTEMWEAPON);
+            return f;
+        });
+        Assert.Equal("u88", (string)Await(systemWeapons).Json["uid"]);
     }
 
     [Fact]
