@@ -153,7 +153,7 @@ public class CSocket
         CSocketAsyncState asyncState = result.AsyncState as CSocketAsyncState;//回调
         //接收socket
         int received = asyncState.Socket.EndReceive(result);
-        if (received == 0)
+        if (received == 0 && asyncState.Buffer.Length > 0)
         {//异常的关闭,关闭socket
             m_Socket.Shutdown(SocketShutdown.Both);
             m_Socket.Close();
@@ -166,8 +166,12 @@ public class CSocket
         }
         if (m_State == SocketRecvState.eSRS_Head)
         {
-            if (received < 15)
-                throw new Exception("Receive Header Length Too Small");
+            if (asyncState.Index + received < 15)
+            {
+                asyncState.Index += received;
+                asyncState.Socket.BeginReceive(asyncState.Buffer, asyncState.Index, 15 - asyncState.Index, 0, new AsyncCallback(onReceivedCallback), asyncState);
+                return;
+            }
 
             //生成解包对象
             CSocketBuffer buffer = new CSocketBuffer(asyncState.Buffer, false);

@@ -79,7 +79,7 @@ sealed class NetworkGameServer : IDisposable
         return f;
     }
 
-    public void Write(short cmd, int seq, string text)
+    public void Write(short cmd, int seq, string text, int splitAt = 0)
     {
         byte[] body = Encoding.UTF8.GetBytes(text);
         if (cmd != 0 && cmd != -1) body = Rc4(body);
@@ -90,7 +90,13 @@ sealed class NetworkGameServer : IDisposable
         PutBE(frame, 10, 4, (uint)seq);
         body.CopyTo(frame, 15);
         LastWritten = body;
-        stream.Write(frame, 0, frame.Length);
+        if (splitAt > 0)
+        {
+            // the frame in two writes with a pause, so the game gets it in two reads
+            stream.Write(frame, 0, splitAt);
+            Thread.Sleep(100);
+        }
+        stream.Write(frame, splitAt, frame.Length - splitAt);
     }
 
     // plain RC4 keyed with the secret's UTF-8 text, written from the algorithm, not from the game

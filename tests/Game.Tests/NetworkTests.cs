@@ -224,6 +224,7 @@ public class NetworkSocketTests : TestScene, IDisposable
             server.Read(); // the login request, left unanswered
             server.Write(2200, 4242, "{\"content\":\"stray\"}");     // answers nothing the game sent
             server.Write(2200, 0, "{\"content\":\"maintenance\"}"); // a push (seq 0)
+            server.Write(2200, 0, "{\"content\":\"split\"}", 7);    // its header in two reads
             server.Write(0, 0, "PING");
             return server.Read();
         });
@@ -232,7 +233,7 @@ public class NetworkSocketTests : TestScene, IDisposable
 
         Assert.Equal(0, pong.Cmd);
         Assert.Equal("PONG", pong.Text);
-        Assert.Equal(new object[] { "maintenance" }, StaticInfo.systemMessagesList.ToArray());
+        Assert.Equal(new object[] { "maintenance", "split" }, StaticInfo.systemMessagesList.ToArray());
     }
 
     [Fact]
