@@ -94,12 +94,16 @@ public class CSocketBuffer : IDisposable
 
     public void Write(Single value)
     {
-        m_Writer.Write(value);
+        var bytes = BitConverter.GetBytes(value);
+        if (!m_littleEndian) Array.Reverse(bytes);
+        m_Writer.Write(bytes);
     }
 
     public void Write(Double value)
     {
-        m_Writer.Write(value);
+        var bytes = BitConverter.GetBytes(value);
+        if (!m_littleEndian) Array.Reverse(bytes);
+        m_Writer.Write(bytes);
     }
 
     public void Write(SByte value)
@@ -205,12 +209,16 @@ public class CSocketBuffer : IDisposable
 
     public Single ReadSingle()
     {
-        return m_Reader.ReadSingle();
+        var bytes = m_Reader.ReadBytes(4);
+        if (!m_littleEndian) Array.Reverse(bytes);
+        return BitConverter.ToSingle(bytes, 0);
     }
 
     public Double ReadDouble()
     {
-        return m_Reader.ReadDouble();
+        var bytes = m_Reader.ReadBytes(8);
+        if (!m_littleEndian) Array.Reverse(bytes);
+        return BitConverter.ToDouble(bytes, 0);
     }
 
     public SByte ReadSByte()
