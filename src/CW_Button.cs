@@ -64,9 +64,8 @@ public class CW_Button : IInit_UI {
         // The style's Color string is put in front of the label text so the label shows it in that
         // color.
         lbl.text = bs.Color.Trim() + mbt.Text;
-        // Unlike the sprite sizing above, this reads Dimensions unconditionally, so a style
-        // without two dimensions throws here.
-        GetComponent<BoxCollider>().size = new Vector3(bs.Dimensions[0],bs.Dimensions[1], 0);
+        // The collider follows the sprite size set above, whichever branch sized it.
+        GetComponent<BoxCollider>().size = new Vector3(spr.width, spr.height, 0);
         this.onClickCallback = onClickCallback;
         EventDelegate.Add(btn.onClick, BtnOnClick);
     }
@@ -251,9 +250,10 @@ public class CW_Button : IInit_UI {
                 foreach (GuideConditions gc in StaticInfo.PlayerUIOpenConfig.UIOpenConfig[i].GuideConditions) {
                     if (!gc.Check()) {
                         BalloonTip balloonTip = new BalloonTip(StaticInfo.PlayerUIOpenConfig.UIOpenConfig[i].Tips);
-                        // goParent is dereferenced here, so a caller passing null throws whenever
-                        // a condition fails.
-                        balloonTip.Open(goParent, goParent.layer);
+                        // The tip is shown only when a parent is given.
+                        if (goParent != null) {
+                            balloonTip.Open(goParent, goParent.layer);
+                        }
                         return false;
                     }
                 }
