@@ -55,6 +55,8 @@ public class CameraF_Test : MonoBehaviour
 
         rotSpeed = Vector3.Distance(rot, toRot);
         rotSpeed = rotSpeed / modelCameraConfig.RotMoveTime / 33f;
+        posDir = (toPos - pos).normalized;
+        rotDir = (toRot - rot).normalized;
         posTran.position = pos;
         rotTran.position = rot; 
         isFinishPos = false;
@@ -136,12 +138,15 @@ public class CameraF_Test : MonoBehaviour
         // Configs must be loaded before the first InitMoveConfig indexes them.
         InitMoveConfig();
 	}
-	void FixedUpdate()
+	void Update()
 	{
 	    if (Input.GetKeyDown(KeyCode.J))
 	    {
             isOpenMoverCamera = true;
         }
+	}
+	void FixedUpdate()
+	{
 	    MoveConfigCamera();
     }
 }
