@@ -1043,6 +1043,8 @@ public class CameraFollow : MonoBehaviour {
             if (changeVelua == tempBoostChangeVelua && tempBosstX == toX){
             	carControl.curCameraType = CarControl.CameraType.Common;
             	isOpenBoostC = true;
+            	isInitBoost = true;
+            	boostSpeed = 0;
             }
 		}
 	}
@@ -1585,7 +1587,7 @@ public class CameraFollow : MonoBehaviour {
         // Stores this view as offsets from the normal chase position, so CorrectOffsetPos can ease
         // the camera back afterwards.
         SWheelPosX = transform.transform.position.x - followPlayerX;
-        SWheelPosY = transform.transform.position.y - cameraPosY;
+        SWheelPosY = transform.transform.position.y - cameraPosY - playerPos.y;
         SWheelPosZ = transform.transform.position.z - (cameraPosZ + changeVelua) - playerPos.z;
     }
     
