@@ -61,7 +61,7 @@ public class CarAnimator : MonoBehaviour
         if (IsPlayEnd(1, "Drifting Layer", "A_PY_06"))
         {
             animator.SetLayerWeight(1, 0);
-            PlayCarStabilize();
+            PlayCloseDriftingRight();
             animator.SetBool("DriftingLostR", false);
             isDriftingRight = false;
         }
