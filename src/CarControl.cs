@@ -1988,7 +1988,7 @@ public class CarControl : MonoBehaviour
 		public void OnlyTurnRight ()
 		{
 				wheelID += 1; 
-				if (wheelID >= wheelPosX.Length - 1) {
+				if (wheelID > wheelPosX.Length - 1) {
 						wheelID = wheelPosX.Length - 1;
 						return;
 				}
@@ -2001,13 +2001,13 @@ public class CarControl : MonoBehaviour
 		}
 		
 		/// <summary>
-		/// Moves one lane left. Reaching lane 0 clamps the index and returns before the turn flags
+		/// Moves one lane left. Moving past lane 0 clamps the index and returns before the turn flags
 		/// are set.
 		/// </summary>
 		public void OnlyTurnLeft ()
 		{
 				wheelID += -1; 
-				if (wheelID <= 0) {
+				if (wheelID < 0) {
 						wheelID = 0;
 						return;
 				}
@@ -2962,9 +2962,9 @@ public class CarControl : MonoBehaviour
 						
 								if (cc != null) {
 								
-										for (int j = 0; j < airplaneYetFireNpc.Count; j++) {
+										if (tempObj == null) {
 										
-												if (airplaneYetFireNpc [j].Equals (tempObj) || cc.carType == CarType.Player || cc.carStatus.curStatus == 12) {
+												if (airplaneYetFireNpc.Contains (cc.gameObject) || cc.carType == CarType.Player || cc.carStatus.curStatus == 12) {
 														continue;
 												}
 												if (cc.transform.position.z >= this.transform.position.z + 100) {
@@ -4948,7 +4948,7 @@ public class CarControl : MonoBehaviour
 		public void DestroyAllCar ()
 		{
 				for (int i = 0; i < brain.carLists.Count; i ++) {
-						if (StaticInfo.brain.IsNotDamageBetweenTeammater && brain.carLists [i].carTeamType == this.carTeamType) {
+						if (brain.carLists [i] == null || (StaticInfo.brain.IsNotDamageBetweenTeammater && brain.carLists [i].carTeamType == this.carTeamType)) {
 								continue;
 						}
 						bool isKillOveCar = false;
