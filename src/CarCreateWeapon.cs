@@ -161,17 +161,24 @@ public class CarCreateWeapon : MonoBehaviour {
 
 		//机炮
 		if(isDestroyGatlingGun) {
-			// Each gun clears the shared destroy flags as soon as it reaches Finish, so the finish
-			// flag can go true before the other gun has finished.
+			// Each gun is hidden and reset when it reaches Finish; the shared destroy flags clear
+			// only once no gun is still shown.
+			bool allGGFinish = true;
 			for(int i=0; i<GGAnimator.Length; i++) {
 				if(GGAnimator[i].curState == GatlingGunAnimator.State.Finish)
 				{
 					inCarGatlingGunModel[i].SetActive(false);
-					isDestroyGatlingGunFinish = true;
-					isDestroyGatlingGun = false;
 					GGAnimator[i].ResetValue();
 				}
+				else if(inCarGatlingGunModel[i].activeSelf)
+				{
+					allGGFinish = false;
+				}
 			}	
+			if(allGGFinish) {
+				isDestroyGatlingGunFinish = true;
+				isDestroyGatlingGun = false;
+			}
 		}
 		//杀手
 		if(isInjuredKiller){
@@ -200,9 +207,7 @@ public class CarCreateWeapon : MonoBehaviour {
 	/// 直接销毁机炮
 	/// </summary>
 	public void DestroyGatlingGun() {
-		// The finish callbacks run twice: once here before the guns are hidden and again after the
-		// loop.
-		DoFinishWeaponAction();
+		// The finish callbacks run once, after the loop.
 		for(int i=0; i<GGAnimator.Length; i++) {
 			inCarGatlingGunModel[i].SetActive(false);
 			isDestroyGatlingGunFinish = true;
@@ -474,11 +479,10 @@ public class CarCreateWeapon : MonoBehaviour {
 			isLGForward = true;
 
 		if(isLGForward) {
-			// The direction flip uses X=270 rotations, while show uses Y=±90, so the first flip
-			// changes the pitch as well.
-			inCarLaserGunModel.transform.localRotation = Quaternion.Euler(new Vector3(270, 0, 0));
+			// The direction flip uses the same Y=±90 rotations as show.
+			inCarLaserGunModel.transform.localRotation = Quaternion.Euler(new Vector3(0, 90, 0));
 		} else {
-			inCarLaserGunModel.transform.localRotation = Quaternion.Euler(new Vector3(270, 180, 0));
+			inCarLaserGunModel.transform.localRotation = Quaternion.Euler(new Vector3(0, -90, 0));
 		}
 		LGAnimator.isForward = isLGForward;
 	}
