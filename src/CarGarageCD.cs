@@ -36,7 +36,7 @@ public class CarGarageCD : MonoBehaviour {
 		
 		Label_Diamond.text = Cost.ToString ();
 		
-		StartCoroutine(CountDown());
+		StartCoroutine("CountDown");
 	}
 	
 	public void StopAll()
