@@ -994,7 +994,8 @@ public class CarGarageEnhance : MonoBehaviour, INetworkProcessor
         // loop ended, which here is the whole list.
         if (iCurrPcarListIndex == -1)
         {
-            carTShow.SetCurrentSkinId(currentCarMessage.CarSkinID);
+            if (currentCarMessage != null)
+                carTShow.SetCurrentSkinId(currentCarMessage.CarSkinID);
             return;
         }
 
@@ -1118,6 +1119,7 @@ public class CarGarageEnhance : MonoBehaviour, INetworkProcessor
         {
             BalloonTipContainer tips = new BalloonTipContainer(this.gameObject);
             tips.AddBalloon(content);
+            tips.Open();
         }
         StaticInfo.UIMusicSource.PlayEffect(57);
     }
