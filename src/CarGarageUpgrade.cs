@@ -561,9 +561,9 @@ public class CarGarageUpgrade : MonoBehaviour {
 			SetNormalImprove(ItemSpeedAdd);
 			
 		GarageConfiguration config = new GarageConfiguration();
-		// Cost here comes from the catalogue car's accStarLevel, not the owned copy.
-		int pieces = config.GetPieceByCar(uCar.userCarScale, car.accStarLevel);
-		int gold = config.GetGoldByCar(uCar.userCarScale,car.accStarLevel);
+		// Cost here comes from the owned copy's accStarLevel, as in onUpgradeSpeed.
+		int pieces = config.GetPieceByCar(uCar.userCarScale, uCar.accStarLevel);
+		int gold = config.GetGoldByCar(uCar.userCarScale,uCar.accStarLevel);
 		
 		UserPcar uCar2 = GetUserPCarByName(car.FileName);
 		ItemHP.transform.FindChild("Item-Progress").gameObject.SetActive(true);
@@ -617,8 +617,8 @@ public class CarGarageUpgrade : MonoBehaviour {
 			SetNormalImprove(ItemSpeed);
 			
 		GarageConfiguration config = new GarageConfiguration();
-		int pieces = config.GetPieceByCar(uCar.userCarScale, car.accStarLevel);
-		int gold = config.GetGoldByCar(uCar.userCarScale,car.accStarLevel);
+		int pieces = config.GetPieceByCar(uCar.userCarScale, uCar.accStarLevel);
+		int gold = config.GetGoldByCar(uCar.userCarScale,uCar.accStarLevel);
 		
 		UserPcar uCar2 = GetUserPCarByName(car.FileName);
 		ItemHP.transform.FindChild("Item-Progress").gameObject.SetActive(true);
