@@ -8,6 +8,8 @@ public class CarGhost : MonoBehaviour
 {
     private GameObject curGhostEffect = null;
 
+    private bool isGhost = false;
+
     public Material ghostMaterial;
 	
     public bool isModelCar = true; // 是否是模型车
@@ -65,13 +67,19 @@ public class CarGhost : MonoBehaviour
 			curGhostEffect.transform.parent=GetComponent<CarEffect>().P_MiddleM.transform;
 		}
 
+        if (isGhost)
+        {
+            return;
+        }
+        isGhost = true;
+
         // A tow car swaps both the mesh and the skinned groups; otherwise only one family is
         // swapped, chosen by isModelCar. ChangeCommon must take the same branch or the saved
         // arrays will not match.
         if (isTowUse)
         {
-            // Calling ChangeGhost twice without ChangeCommon in between overwrites these saved
-            // arrays with the ghost materials, and the original look is lost.
+            // Calling ChangeGhost twice without ChangeCommon in between keeps these saved
+            // arrays, so the original look can still be restored.
             tempMaterial1 = ChangeMaterialGhost(meshRenderer1);
             tempMaterial2 = ChangeMaterialGhost(meshRenderer2);
             tempMaterial3 = ChangeMaterialGhost(meshRenderer3);
@@ -169,6 +177,7 @@ public class CarGhost : MonoBehaviour
 			// to null, so the next ChangeGhost makes a new effect.
 			Destroy(curGhostEffect);
 		}
+        isGhost = false;
         if (isTowUse)
         {
             ChangeMaterialCommon(meshRenderer1, tempMaterial1);
