@@ -78,12 +78,12 @@ public partial class CarGirlProperty
         string value = null;
         if (girList != null)
         {
-            for (int j = 0; j < girList.Count; j++)
+            for (int j = 0; j < girList.Count && value == null; j++)
             {
                 for (int i = 0; i < StaticInfo.GirlData.Length; i++)
                 {
-                    // The break only leaves the inner loop, so a later equipped co-pilot in the
-                    // list overwrites the type, GID and value set by an earlier one.
+                    // The break leaves the inner loop, and the outer loop stops once a value has
+                    // been set, so the first equipped co-pilot keeps its type, GID and value.
                     if (StaticInfo.GirlData[i].ID == girList[j].ID && girList[j].isEquip)
                     {
                         // Only data IDs 2 to 6 and 10 map to a type here; any other matching ID
