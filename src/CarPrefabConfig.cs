@@ -34,7 +34,8 @@ internal class CarPrefabConfig
 		WWW www=new WWW(path);
 		yield return www;
 		
-		TextAsset textAsset = www.assetBundle.mainAsset as TextAsset;
+		AssetBundle bundle = string.IsNullOrEmpty(www.error) ? www.assetBundle : null;
+		TextAsset textAsset = bundle != null ? bundle.mainAsset as TextAsset : null;
 		if(textAsset!=null)
 		{
 			JsonReader reader=new JsonReader(textAsset.text);
