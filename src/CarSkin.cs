@@ -75,12 +75,12 @@ public class CarSkin : MonoBehaviour
     }
 
     /// <summary>
-    /// Only skinned renderers are used when meshRenderer is null. Otherwise meshRenderer is used,
-    /// and it throws if it is null.
+    /// Only skinned renderers are used when meshRenderer is null or empty. Otherwise meshRenderer
+    /// is used, and it throws if it is null.
     /// </summary>
     void ChangeSkin()
     {
-        if (skinnedMeshRenderer != null && meshRenderer == null)
+        if (skinnedMeshRenderer != null && (meshRenderer == null || meshRenderer.Length == 0))
         {
             //有蒙皮网格动画
             for (int j = 0; j < skinnedMeshRenderer.Length; j++)
