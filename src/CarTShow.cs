@@ -329,7 +329,8 @@ public class CarTShow : MonoBehaviour {
 		Car[] allCar = StaticInfo.CarData;
 		// Car is set to null during loading so that ChangeSkin calls made meanwhile are stored in
 		// m_SkinID and applied in the callback.
-		Car.SetActive(false);
+		if(Car != null)
+			Car.SetActive(false);
 		
 		this.mc = allCar[index];
 		this.Car = null;
