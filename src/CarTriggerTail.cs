@@ -34,6 +34,8 @@ public class CarTriggerTail : MonoBehaviour
             if (!otherBody.name.Equals("PlayerControl"))
             {
                 otherNpcControl = otherBody.GetComponent<NpcControl>();
+                if (otherNpcControl == null)
+                    return;
                 if (SpecialStatus(otherNpcControl))
                 {
                     return;
@@ -102,7 +104,7 @@ public class CarTriggerTail : MonoBehaviour
         {
             if (!carControl.isInQTE)
             {
-                if (ArmouredCollider(otherNpcControl, carControl, other))
+                if (ArmouredCollider(carControl, otherNpcControl, other))
                     ;
                 else
                     Hurt(carControl, otherNpcControl);
