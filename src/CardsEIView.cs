@@ -393,11 +393,12 @@ public class CardsEIView : MonoBehaviour, INetworkProcessor
     public void strengthCard2()
     {
         Card card = cardsManage.findCard(id);
+        int cost = Convert.ToInt32(price.text);
         selfAssignment(card);
 		System.Collections.Generic.List<string> tips = new System.Collections.Generic.List<string>();
 		tips.Add("[00E404]"+depicts.text);
         NetWorkTool.AddCommonTip(cardsManage.tipsFather, tips);
-        RecordUpgradeCount.GoldCallBackGrobal(-Convert.ToInt32((bool)price));
+        RecordUpgradeCount.GoldCallBackGrobal(-cost);
         updataMax();
         recordUpgrade.Upgrade((count) =>
         {
