@@ -1191,6 +1191,11 @@ public class CareerMission
             countDonwCheckPoint = checkPointEveryTime[checkPoinEveryID];
             brain.uiLogic.infoUIManage.timeFlash.Init(brain.uiLogic.infoUIManage.timeLabel, checkPointEveryTime[checkPoinEveryID] / 3, 1);
         }
+
+        if (checkPointEverySpeed != null)
+        {
+            checkPointShowKM = (int)checkPointEverySpeed[checkPoinEveryID];
+        }
     }
 
 	private bool IsCountDonwCheckPoint()
@@ -4400,7 +4405,7 @@ public class CareerMission
 			case (int)MissionType.LimitHp:
 			case (int)MissionType.LiveGame:
                 int curTime = (int)(brain.carContorl.carHp);
-                this.DetectionStarLevelLess(curTime);
+                this.DetectionStarLevelGreater(curTime);
 
                 this.levelPerformance = curTime.ToString();
                 this.levelPerAdd = "hp";
@@ -4449,7 +4454,7 @@ public class CareerMission
 			case (int)MissionType.LiveGame:
                 this.levelEvaluateList[0] = value.ToString();
                 // HP thresholds: 100% then 80% then 40%. For example, 200 gives 200/160/80.
-                // Grading uses the less-or-equal rule.
+                // Grading uses the greater-or-equal rule.
                 this.levelEvaluateList[1] = ((int)(value * 0.8f)).ToString();
                 this.levelEvaluateList[2] = ((int)(value * 0.4f)).ToString();
                 break;
