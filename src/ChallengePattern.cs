@@ -109,6 +109,10 @@ public class ChallengePattern : GamePattern,INetworkProcessor
             // trigger reads ShowEventType[0].
             showEventId++;
             eventTypeId++;
+            if (eventTypeId >= mChallenge.ShowEventType.Length)
+            {
+                eventTypeId = mChallenge.ShowEventType.Length - 1;
+            }
             if (showEventId >= mChallenge.ShowEventOdds.Length)
             {
                 showEventId = mChallenge.ShowEventOdds.Length - 1;
@@ -816,8 +820,9 @@ public class ChallengePattern : GamePattern,INetworkProcessor
                         // uses the same row as the checkpoint score.
                         AddCarHp();
 
-                        this.AddScore(mChallenge.AddCheckPointScore[checkPointOtherID], EndAddType.BaseScore);
-                        brain.uiLogic.OpenChallengeCheckPoint((checkPointCount + 1).ToString(), mChallenge.AddCheckPointScore[checkPointOtherID].ToString());
+                        int scoreId = Mathf.Min(checkPointOtherID, mChallenge.AddCheckPointScore.Length - 1);
+                        this.AddScore(mChallenge.AddCheckPointScore[scoreId], EndAddType.BaseScore);
+                        brain.uiLogic.OpenChallengeCheckPoint((checkPointCount + 1).ToString(), mChallenge.AddCheckPointScore[scoreId].ToString());
                         ///必须在 SetChallengeDis 之后加，否则从SetChallengeDis获得的数据会错一个
                         checkPointOtherID++;
                         checkPointCount++;
@@ -995,7 +1000,7 @@ public class ChallengePattern : GamePattern,INetworkProcessor
     /// </summary>
     private void AddCarHp()
     {
-        brain.carContorl.AddCarHp(mChallenge.AddHpCheckPoint[checkPointOtherID]);
+        brain.carContorl.AddCarHp(mChallenge.AddHpCheckPoint[Mathf.Min(checkPointOtherID, mChallenge.AddHpCheckPoint.Length - 1)]);
     }
     /// <summary>
     /// The starting value of -1 forces the first display, because score starts at 0.
