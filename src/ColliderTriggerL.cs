@@ -52,6 +52,7 @@ public class ColliderTriggerL : ColliderTriggerParent
     {
         if (StaticInfo.IsPauseGame)
             return;
+        otherControl = null;
         if (other.name.Equals("ColliderTriggerR"))
         {
             otherControl = other.gameObject.GetComponent<ColliderTriggerR>().myControl;
