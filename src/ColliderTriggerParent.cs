@@ -243,7 +243,7 @@ public class ColliderTriggerParent : MonoBehaviour
                 //鬼魅射擊
                 return true;
             }
-            else if (otherControl.IsCarSuper || myControl.IsCarRoadKing)
+            else if (otherControl.IsCarSuper || otherControl.IsCarRoadKing)
             {
                 //衝刺射擊 社交獎勵猛爆車
                 return true;
