@@ -48,7 +48,8 @@ public class ColliderTriggerR : ColliderTriggerParent
         }
 
         // Only these collider names set otherControl. Any other name leaves it null, because it is
-        // reset after each handled contact, so nothing happens.
+        // reset before each contact, so nothing happens.
+        otherControl = null;
         if (other.name.Equals("ColliderTriggerL"))
         {
             otherControl = other.gameObject.GetComponent<ColliderTriggerL>().myControl;
