@@ -103,9 +103,8 @@ public class CommonCover
 
     public void Destroy()
     {
-        // This destroys only the component, not its GameObject, so the cover object stays in the
-        // hierarchy.
-        Object.Destroy(_obj);
+        // This destroys the cover's GameObject, so the cover object leaves the hierarchy.
+        Object.Destroy(_obj.gameObject);
     }
 
     public void SetActive(bool isActive)
