@@ -53,6 +53,10 @@ public class CompleteTipHandle {
         string[] name = { "CompleteTip" };
         UIPrefabManager.share.LoadPrefabsAtOnce(name, delegate(object senderx3, System.EventArgs ex3)
         {
+            if (Dic == null)
+            {
+                return;
+            }
             if (Dic.ContainsKey(id))
             {
                 // A destroyed Unity object compares equal to null, so a stale entry is rebuilt
