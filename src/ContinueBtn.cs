@@ -43,7 +43,7 @@ public class ContinueBtn : MonoBehaviour
 );//添加光效
         }
         
-        // SetStartGameBtn hides Eff_UI2_27_1 after 1 s and fails if the effect load has not
+        // SetStartGameBtn hides Eff_UI2_27_1 after 1 s, or once the effect load has
         // finished.
         StartCoroutine(SetStartGameBtn(id));
     }
@@ -78,6 +78,10 @@ public class ContinueBtn : MonoBehaviour
                     StaticInfo.MyChallengeConfig.challengeItem[i].grade.ToString(),
                     StaticInfo.MyChallengeConfig.challengeItem[i].desc);
             }
+        }
+        while (Eff_UI2_27_1 == null)
+        {
+            yield return null;
         }
         Eff_UI2_27_1.SetActive(false);
     }
