@@ -40,7 +40,7 @@ public class CountDown : MonoBehaviour {
  
 	void Start () {
 
-		if(isShowBg)
+		if(!isShowBg && bg != null)
 			bg.gameObject.SetActive(false);
 
 		transform.localPosition = position;
