@@ -394,9 +394,9 @@ public class CreateRoad : MonoBehaviour
         curRoad.transform.position = roadEndPos;
         curRoad.transform.parent = roadParent.transform;
 
-        // The switch is keyed on the layout entry, not on the prefab name. A "-" entry after a
-        // turn therefore takes the default straight branch even if the repeated prefab is a turn.
-        switch (modelCreateMap.MapName[createMapID])
+        // The switch is keyed on the resolved road name, so a "-" entry that repeats a turn
+        // still takes the turn branch.
+        switch (roadName)
         {
             default:
                 // Each road prefab must have a child named "End". Its world position is where the
@@ -453,6 +453,7 @@ public class CreateRoad : MonoBehaviour
 
         turnRightObjs.Add(curRoad);
 
+        createMapID++;
         EditorMethod();
     }
 
@@ -471,6 +472,7 @@ public class CreateRoad : MonoBehaviour
 
         turnLeftObjs.Add(curRoad);
 
+        createMapID++;
         EditorMethod();
     }
 
