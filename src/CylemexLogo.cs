@@ -52,9 +52,10 @@ public class CylemexLogo : LogoMonoBehaviour
         }
         if (m_hotFixUpdate.NeedToBeUpdate == HotfixUpdateBehaviour.UpdateState.eUnknow )
         {
-            // No answer after ShowTime: OnDestroy opens the hotfix update screen. Execution
-            // continues below this frame.
+            // No answer after ShowTime: OnDestroy opens the hotfix update screen. Nothing
+            // more runs this frame.
             Destroy(gameObject);
+            return;
         }
         if (m_hotFixUpdate.NeedToBeUpdate == HotfixUpdateBehaviour.UpdateState.eNeeded || m_hotFixUpdate.NeedToBeUpdate == HotfixUpdateBehaviour.UpdateState.eFull)
         {
