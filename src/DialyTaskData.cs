@@ -128,6 +128,7 @@ public class DialyTaskData
 	
 	private void InitCondition(List<UserCondition> conditions)
 	{
+		_taskData.IsComplete = conditions.Count > 0;
 		for (int i = 0; i < conditions.Count; i++)
 		{
 			_taskData.Condition.Add(conditions[i].cid, new ConditionData());
@@ -144,8 +145,8 @@ public class DialyTaskData
 				_taskData.Condition[conditions.cid].Descr = StaticInfo.DialyTaskConfig.everyDayTaskCondition[i].descr;
 				_taskData.Condition[conditions.cid].MaxCout = StaticInfo.DialyTaskConfig.everyDayTaskCondition[i].value;
 				_taskData.Condition[conditions.cid].CompleteCount = conditions.completeCount;
-				// IsComplete reflects only the last condition processed.
-				_taskData.IsComplete = _taskData.Condition[conditions.cid].CompleteCount >= _taskData.Condition[conditions.cid].MaxCout;
+				// IsComplete holds only while every condition processed is met.
+				_taskData.IsComplete = _taskData.IsComplete && _taskData.Condition[conditions.cid].CompleteCount >= _taskData.Condition[conditions.cid].MaxCout;
 				
 				return;
 			}
