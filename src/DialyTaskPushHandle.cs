@@ -19,8 +19,13 @@ public class DialyTaskPushHandle : IPushHandle
 					{
 						string[] str= send.conditionValue[i].Split('=');
 						DialyTaskData.DefaultCenter().Data[send.taskid].Condition[str[0]].CompleteCount = int.Parse(str[1]);
-						DialyTaskData.DefaultCenter().Data[send.taskid].IsComplete = DialyTaskData.DefaultCenter().Data[send.taskid].Condition[str[0]].CompleteCount >= DialyTaskData.DefaultCenter().Data[send.taskid].Condition[str[0]].MaxCout;
 					}
+					bool allDone = true;
+					foreach (var c in DialyTaskData.DefaultCenter().Data[send.taskid].Condition.Values)
+					{
+						if (c.CompleteCount < c.MaxCout) allDone = false;
+					}
+					DialyTaskData.DefaultCenter().Data[send.taskid].IsComplete = allDone;
 				}
 				break;
 			//新任务
