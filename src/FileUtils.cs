@@ -60,7 +60,10 @@ public static class FileUtils
         {
             yield break;
         }
-        datas = data.bytes;
+        if (datas != null)
+        {
+            Array.Copy(data.bytes, datas, Math.Min(datas.Length, data.bytes.Length));
+        }
     }
 
     public static T ReadJson<T>(string path, EBuffers buffer)
