@@ -129,8 +129,11 @@ public class FullEmailScript : MonoBehaviour
         }
         else
         {
-            // The retry frame calls GetAward, even when the read request was the one that failed.
-            NetworkMonoTip.ShowFrame(code, GetAward);
+            // The retry frame repeats the request that failed.
+            if (cmd == 1007)
+                NetworkMonoTip.ShowFrame(code, OpenEmail);
+            else
+                NetworkMonoTip.ShowFrame(code, GetAward);
         }
     }
     public void CreateTip()
