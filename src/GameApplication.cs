@@ -27,9 +27,9 @@ public static class GameApplication
 #if UNITY_ANDROID
             AndroidJavaClass up = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
             
-            AndroidJavaObject currentActivity = up.CallStatic<AndroidJavaObject>("getContentResolver");
+            AndroidJavaObject currentActivity = up.GetStatic<AndroidJavaObject>("currentActivity").Call<AndroidJavaObject>("getContentResolver");
             
-            AndroidJavaClass secure = new AndroidJavaClass("android.provider.Settings.System");
+            AndroidJavaClass secure = new AndroidJavaClass("android.provider.Settings$Secure");
             string device_id = secure.GetStatic<string>("ANDROID_ID");
     
             return secure.CallStatic<string>("getString", currentActivity, device_id);
@@ -57,7 +57,7 @@ public static class GameApplication
 		get
 		{
 #if UNITY_ANDROID
-			AndroidJavaClass android = new AndroidJavaClass("android.os.Build.VERSION");
+			AndroidJavaClass android = new AndroidJavaClass("android.os.Build$VERSION");
 			return android.GetStatic<string>("RELEASE");
 #else
 			return "Unknown";
