@@ -32,7 +32,7 @@ using UnityEngine;
                 temp++;
             }
         }
-        if (temp >= guideCon.Length - 1)
+        if (temp >= guideCon.Length)
         {
             return true;
         }
