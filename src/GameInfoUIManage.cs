@@ -342,16 +342,13 @@ public class GameInfoUIManage : MonoBehaviour
     }
 
     /// <summary>
-    /// Formats milliseconds as two digits. 5 gives "05", 45 gives "45", 345 gives "34" (the first
-    /// two digits). Values 1 to 9 are left-padded, so they read as a leading "0" rather than as
-    /// hundredths.
+    /// Formats milliseconds as two digits, the hundredths. 5 gives "00", 45 gives "04", 345 gives
+    /// "34" (the first two digits).
     /// </summary>
     string Int1000String(int num)
     {
-        if (num < 10)
-            return "0" + num.ToString();
-        else if (num >= 10 && num < 100)
-            return num.ToString();
+        if (num < 100)
+            return "0" + (num / 10).ToString();
         else
         {
             string str = num.ToString();
@@ -432,6 +429,7 @@ public class GameInfoUIManage : MonoBehaviour
     public void setWinPanelActive(float maxTime)
     {        
         StaticInfo.brain.uiLogic.GamingPanel.SetActive(false);
+        winPanel.SetActive(true);
         StaticInfo.brain.AccountSound(true);
         winPanelMaxTime = maxTime;
     }
