@@ -341,9 +341,9 @@ public class GameMusicSource : AudioBase
 
    public void PlayOneShot(int id)
    {
-       // This check and the others below reject id == Length, so the last modelSound entry can
-       // never play here.
-       if (id > StaticInfo.modelSound.Length-1)
+       // ids are 1-based. This check and the others below allow id == Length, the last
+       // modelSound entry.
+       if (id > StaticInfo.modelSound.Length)
        { return; }
        var model = StaticInfo.modelSound[id - 1];
        string audioName = model.name[0];
@@ -359,7 +359,7 @@ public class GameMusicSource : AudioBase
     /// <param name="id"></param>
     public void PlayEffect(int id, bool isNpcSound = false)      
     {
-        if (id > StaticInfo.modelSound.Length-1)
+        if (id > StaticInfo.modelSound.Length)
         { return; }
 
 		//因為遊戲結束了，所以關閉聲音的播放後發來的聲音指示。
@@ -433,7 +433,7 @@ public class GameMusicSource : AudioBase
 
     public bool IsPlayingEffect(int id)
     {
-        if (id > StaticInfo.modelSound.Length-1)
+        if (id > StaticInfo.modelSound.Length)
         { return false; }
         var model = StaticInfo.modelSound[id - 1];
         string audioName = model.name[0];
@@ -451,7 +451,7 @@ public class GameMusicSource : AudioBase
     }
     public void StopEffect(int id)
     {
-        if (id > StaticInfo.modelSound.Length-1)
+        if (id > StaticInfo.modelSound.Length)
         { return; }
         var model = StaticInfo.modelSound[id - 1];
         string audioName = model.name[0];
@@ -521,7 +521,7 @@ public class GameMusicSource : AudioBase
     public bool IsPlayNameEffect(int id)
     {
 
-        if (id > StaticInfo.modelSound.Length-1)
+        if (id > StaticInfo.modelSound.Length)
         { return false; }
         var model = StaticInfo.modelSound[id - 1];
         if (model == null) { return false; }
@@ -538,10 +538,8 @@ public class GameMusicSource : AudioBase
 
         if (effectDic.ContainsKey(audioName))
         {
-            // Assumes the slot index equals grade plus one, while PlayEffect uses the first free
-            // slot.
-            int i = model.grade + 1;
-            if (i > audioEffectSource.Length - 1) return false;
+            // Checks every slot, since PlayEffect uses the first free slot.
+            for (int i = 0; i < audioEffectSource.Length; i++)
             {
                 if (audioEffectSource[i].clip == effectDic[audioName]) return true;
             }
