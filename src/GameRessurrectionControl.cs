@@ -98,6 +98,10 @@ public class GameReset {
                 _uiCareerReset.SetInit(_info.Cost);
                 _uiCareerReset.SetResetEventHandle(_resetSuccess, _resetFailure);
             }
+            else
+            {
+                DoFailure();
+            }
 
             
             
