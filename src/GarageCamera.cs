@@ -100,7 +100,7 @@ public class GarageCamera : MonoBehaviour {
 			// Only this tween carries adjustEnd, so Update resumes when the position tween ends,
 			// which shares its duration with the focus and lens tweens.
 			HOTween.To( transform, zoomTweenTime, new TweenParms().Prop( "position", moveSpline.GetPoint( t ) ).Ease( EaseType.EaseOutQuad ).OnComplete( adjustEnd ) );
-			HOTween.To( this, zoomTweenTime, new TweenParms().Prop( "focusPos", lookSpline.GetPoint( normalizeT( t + tOffset ) ) ).Ease( EaseType.EaseOutQuad ) );
+			HOTween.To( this, zoomTweenTime, new TweenParms().Prop( "focusPos", tOffset != 0.0f ? lookSpline.GetPoint( normalizeT( t + tOffset ) ) : lookPoint.position ).Ease( EaseType.EaseOutQuad ) );
 			
 			HOTween.To( Camera.main, zoomTweenTime, new TweenParms().Prop( "fieldOfView", 30 ).Ease( EaseType.EaseOutQuad ) );
 			HOTween.To( Camera.main, zoomTweenTime, new TweenParms().Prop( "nearClipPlane", 2.96f ).Ease( EaseType.EaseOutQuad ) );
@@ -137,7 +137,7 @@ public class GarageCamera : MonoBehaviour {
 			adjusting = true;
 
 			HOTween.To( transform, zoomTweenTime, new TweenParms().Prop( "position", moveSpline.GetPoint( t ) ).Ease( EaseType.EaseOutQuad ).OnComplete( adjustEnd ) );
-			HOTween.To( this, zoomTweenTime, new TweenParms().Prop( "focusPos", lookSpline.GetPoint( normalizeT( t + tOffset ) ) + robotLookOffset ).Ease( EaseType.EaseOutQuad ) );
+			HOTween.To( this, zoomTweenTime, new TweenParms().Prop( "focusPos", ( tOffset != 0.0f ? lookSpline.GetPoint( normalizeT( t + tOffset ) ) : lookPoint.position ) + robotLookOffset ).Ease( EaseType.EaseOutQuad ) );
 			
 			HOTween.To( Camera.main, zoomTweenTime, new TweenParms().Prop( "fieldOfView", 30 ).Ease( EaseType.EaseOutQuad ) );
 			HOTween.To( Camera.main, zoomTweenTime, new TweenParms().Prop( "nearClipPlane", 2.96f ).Ease( EaseType.EaseOutQuad ) );
@@ -214,7 +214,7 @@ public class GarageCamera : MonoBehaviour {
 			return;
 		}
 		adjusting 	= true;
-		HOTween.To( this, lookatTweenTime, new TweenParms().Prop( "focusPos", lookSpline.GetPoint( normalizeT( t + 0.25f ) ) )
+		HOTween.To( this, lookatTweenTime, new TweenParms().Prop( "focusPos", lookSpline.GetPoint( normalizeT( t + 0.25f ) ) + ( viewType == VIEWTYPE.ROBOT ? robotLookOffset : Vector3.zero ) )
 			.OnComplete( adjustEnd ) );
 		// The tween target is taken from t now, while Update stays paused; the moving lookAtPos
 		// takes over only once adjustEnd runs.
@@ -227,7 +227,7 @@ public class GarageCamera : MonoBehaviour {
 			return;
 		}
 		adjusting 	= true;
-		HOTween.To( this, lookatTweenTime, new TweenParms().Prop( "focusPos", lookSpline.GetPoint( normalizeT( t - 0.25f ) ) )
+		HOTween.To( this, lookatTweenTime, new TweenParms().Prop( "focusPos", lookSpline.GetPoint( normalizeT( t - 0.25f ) ) + ( viewType == VIEWTYPE.ROBOT ? robotLookOffset : Vector3.zero ) )
 			.OnComplete( adjustEnd ) );
 		tOffset = -0.25f;
 	}
