@@ -121,7 +121,7 @@ public class GatlingGunEffect : MonoBehaviour {
 			Transform pt = other.transform.parent;
 			// The car's CarControl sits on the grandparent of the hit collider.
 			CarControl cc = pt.parent.GetComponent<CarControl>();
-            if (StaticInfo.brain.IsNotDamageBetweenTeammater && cc.carTeamType == useControl.carTeamType) {//PVP战队内没有造成伤害
+            if (StaticInfo.brain.IsNotDamageBetweenTeammater && useControl != null && cc.carTeamType == useControl.carTeamType) {//PVP战队内没有造成伤害
                 return;
             }
 			if (cc == null) {
@@ -154,7 +154,7 @@ public class GatlingGunEffect : MonoBehaviour {
 				}
 				if (cc.tag.Equals("NPC")) {
 					NpcControl bc = (NpcControl)cc;
-					if (useControl.carType == CarControl.CarType.Player) {
+					if (useControl != null && useControl.carType == CarControl.CarType.Player) {
 						StaticInfo.GamingMusicSource.PlayEffect(26, false);
                         if (cc.carType == CarControl.CarType.Special) {
                             bc.npcSpecial.CreateDieEffect();
@@ -173,7 +173,9 @@ public class GatlingGunEffect : MonoBehaviour {
                     }
 					cc.ChangeDieState(CarControl.DieStateDir.Tail);
 				}
-                useControl.KillEmergencyToReturnBlood(cc);
+                if (useControl != null) {
+                    useControl.KillEmergencyToReturnBlood(cc);
+                }
 				StaticInfo.brain.CreateBigBombEffect(cc.transform.position + new Vector3(0, 0, 2.0f), Vector3.one, null);
 			} else {
 				Vector3 CPOB = other.ClosestPointOnBounds(this.transform.position);
