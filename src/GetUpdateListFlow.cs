@@ -38,6 +38,7 @@ public class GetUpdateListFlow : AFlower
 			}catch(System.Exception){
 				Debug.LogWarning("GetUpdateListFlow fail, retry.");
 			}	
+			if(!done) yield return null;
 		}while(!done);
 
 
