@@ -71,7 +71,9 @@ public class GuidedMissile : MonoBehaviour {
 			}
 			if (isFollowUsePlaySpeed) {//与玩家控制车保持速度
 				// Example: moveSpeedS 2 and frameAdjustValue 1 give 2.1 per step.
-				curSpeed = useControl.moveSpeedS + 0.1f * StaticInfo.frameAdjustValue;
+				if (useControl != null) {
+					curSpeed = useControl.moveSpeedS + 0.1f * StaticInfo.frameAdjustValue;
+				}
 			} else {
 				// The increment itself grows by 0.015 each step. From 0.002 the speed rises by
 				// 0.017, 0.032, 0.047 and so on until maxSpeed.
@@ -228,7 +230,7 @@ public class GuidedMissile : MonoBehaviour {
                 }
                 if (cc.tag.Equals("NPC")) {
 					NpcControl bc = (NpcControl)cc;
-					if (useControl.carType == CarControl.CarType.Player) {
+					if (useControl != null && useControl.carType == CarControl.CarType.Player) {
 						StaticInfo.GamingMusicSource.PlayEffect(26, false);
                         if (cc.carType == CarControl.CarType.Special) {
                             bc.npcSpecial.CreateDieEffect();
@@ -238,16 +240,19 @@ public class GuidedMissile : MonoBehaviour {
 				}
                 if (cc.tag.Equals("Player")) {
                     if (cc.brain.IsDieChallengeUseFriend()) {
-                        // Returning here leaves the missile alive and skips the blast and the
-                        // shooter's callback.
+                        // Returning here skips the blast and the shooter's callback.
+                        Destroy(this.gameObject);
                         return;
                     }
                     if (cc.ChallengeFunDieSprint()) {
+                        Destroy(this.gameObject);
                         return;
                     }
                     cc.ChangeDieState(CarControl.DieStateDir.Tail);
                 }
-                useControl.KillEmergencyToReturnBlood(cc);
+                if (useControl != null) {
+                    useControl.KillEmergencyToReturnBlood(cc);
+                }
                 StaticInfo.brain.CreateBigBombEffect(cc.transform.position + new Vector3(0, 0, 2.0f), Vector3.one, null);
             } else {
                 // A car that survives the hit keeps 30% of its speed.
