@@ -197,7 +197,7 @@ public class GuidedMissileFireTarget : MonoBehaviour
                     return;
                 }
                 // The car that fired the missile is never hurt by its own armour hit.
-                if (arm.carControl.Equals(useControl))
+                if (arm.carControl.gameObject.Equals(useControl))
                 {
                     return;
                 }
@@ -282,19 +282,21 @@ public class GuidedMissileFireTarget : MonoBehaviour
                 }
 
                 car.SubCarHp(CarControl.SubCarType.Attack, atk, CarControl.SubCarLogType.Attack, this.carControl);
-                // After a Player car's revive check succeeds, the return skips both the death
-                // effect and the Destroy below, so the missile stays alive.
+                // After a Player car's revive check succeeds, the missile is removed and the death
+                // effect below is skipped.
                 if (car.carHp <= 0)//死了
                 {
                     if (car.carType == CarControl.CarType.Player)
                     {
                         if (car.brain.IsDieChallengeUseFriend()) //复活一次（生存)
                         {
+                            Destroy(this.gameObject);
                             return;
                         }
 
                         if (car.ChallengeFunDieSprint())//欢乐竞速复活
                         {
+                            Destroy(this.gameObject);
                             return;
                         }
 
