@@ -73,8 +73,8 @@ public class HotfixUpdateBehaviour : MonoBehaviour
 			string platform = SdkU3d.getPlatform();
 			string app_channel = SdkU3d.getAppChannel();
 			WWW www = null;
-			// Up to three attempts; after the third failure the coroutine ends and the state stays
-			// eUnknow.
+			// Up to three attempts; after the third failure the state becomes eNewest and the
+			// tables are loaded.
 			int tryTimes = 3;
 			while (tryTimes > 0)
 			{
@@ -91,7 +91,8 @@ public class HotfixUpdateBehaviour : MonoBehaviour
 					if (--tryTimes == 0)
 					{
 						Debug.Log("hotfix error:" + www.error);
-						yield break;
+						m_NeedToBeUpdate = UpdateState.eNewest;
+						goto LoadTables;
 					}
 				}
 			}
@@ -155,6 +156,7 @@ public class HotfixUpdateBehaviour : MonoBehaviour
 			m_NeedToBeUpdate = UpdateState.eNewest;
 		}
 
+		LoadTables:
 		if( m_NeedToBeUpdate == UpdateState.eNewest ){
 			UIPrefabLoad.share_UIPrefabLoad.Mono = this;
             UIPrefabLoad.share_UIPrefabLoad.LoadStatus = 0;
