@@ -142,6 +142,15 @@ public class HttpDownload : IBarValue
 				request.AddRange(downloadedSize, downloadedSize+ResumeDownloadStepSize-1);
 				
 				using(HttpWebResponse response = (HttpWebResponse)request.GetResponse()){
+					if(response.StatusCode!=HttpStatusCode.PartialContent)//range ignored, full body returned
+					{
+						fs.Close();
+						fs = new FileStream(savingPath, FileMode.Create);
+						downloadedSize = 0;
+						readBinaryContent(response.GetResponseStream(), fs);
+						downloadedSize = totalDownloadSize;
+						return true;
+					}
 					// The offset moves by the reported Content-Length, not by the bytes actually
 					// copied.
 					readBytesLength = (int)response.ContentLength;
