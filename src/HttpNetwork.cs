@@ -66,7 +66,27 @@ public class HttpNetwork
     private static void HttpResponseCallback(IAsyncResult result)
     {
         SWebReq state = (SWebReq)result.AsyncState;
-        WebResponse response = state.Req.EndGetResponse(result);
+        WebResponse response;
+        try
+        {
+            response = state.Req.EndGetResponse(result);
+        }
+        catch (WebException ex)
+        {
+            lock(state)
+            {
+                state.IsResponsed = true;
+            }
+            if (state.Callback != null && ex.Status != WebExceptionStatus.RequestCanceled)
+            {
+                state.Callback(state.Req, ex.Response, ex);
+            }
+            if (ex.Response != null)
+            {
+                ex.Response.Close();
+            }
+            return;
+        }
         lock(state)
         {
             state.IsResponsed = true;
