@@ -270,6 +270,11 @@ public class InGameNewTip : MonoBehaviour
     {
         Callback();
     }
+
+    private void OnDestroy()
+    {
+        QTELogic.winCallback -= DriftingCallBack;
+    }
     #endregion
 
     /// <summary>
