@@ -125,7 +125,7 @@ public class LaserGunEffect : MonoBehaviour
                     // A barrier has no hit list, so it loses atk on every Enter or Stay call while
                     // the window is open.
                     barrier.hp -= atk;
-                    if (useControl.carType == CarControl.CarType.Player)
+                    if (useControl != null && useControl.carType == CarControl.CarType.Player)
                     {
                         barrier.isPlayerAtk = true;
                     }
@@ -140,8 +140,8 @@ public class LaserGunEffect : MonoBehaviour
                     CarControl car = bodyTransform.parent.GetComponent<CarControl>();
 
                     // When teammates are set not to hurt each other, a car on the shooter's team
-                    // is skipped; this reads useControl before the null checks below.
-                    if (StaticInfo.brain.IsNotDamageBetweenTeammater && (car.carTeamType == useControl.carTeamType))
+                    // is skipped; a beam with no shooting car skips this team check.
+                    if (StaticInfo.brain.IsNotDamageBetweenTeammater && useControl != null && (car.carTeamType == useControl.carTeamType))
                     {
                         return;
                     }
@@ -246,7 +246,10 @@ public class LaserGunEffect : MonoBehaviour
                         }
                         // The shooter gets its kill reward for every car whose hp is 0 or less,
                         // including a Player car that was just killed.
-                        useControl.KillEmergencyToReturnBlood(car);
+                        if (useControl != null)
+                        {
+                            useControl.KillEmergencyToReturnBlood(car);
+                        }
                         StaticInfo.brain.CreateBigBombEffect(car.transform.position + new Vector3(0, 0, 2), Vector3.one);
                     }
                     injuryTimeObj.Add(car.gameObject);
