@@ -202,9 +202,9 @@ public class LevelDataHandler
                 {
                     Debug.LogError("当前章最后一关");
                     AddDiff();
-                    // Needs chapter CurChapter+1 to exist in ChapterDic, otherwise the indexer
-                    // throws on the final chapter.
-                    if (StaticInfo.Setting.pn.star >= LevelDataHandler.Data.ChapterDic[LevelConfig.CurChapter + 1].Diff)
+                    // On the final chapter there is no next chapter to open.
+                    if (LevelDataHandler.Data.ChapterDic.ContainsKey(LevelConfig.CurChapter + 1)
+                        && StaticInfo.Setting.pn.star >= LevelDataHandler.Data.ChapterDic[LevelConfig.CurChapter + 1].Diff)
                     {
                         Debug.LogError("当前章最后一关并满足开启下一关条件");
                         LevelConfig.CurStage++;
@@ -231,6 +231,7 @@ public class LevelDataHandler
                 // previous chapter's last stage is past difficulty 0, that first stage is still
                 // locked, and there are enough stars.
                 if (LevelDataHandler.Data.StageDic[(LevelConfig.NewChapter + 1) * 8 - 1].Difficulty >= LevelConfig.COST_MORE
+                    && LevelDataHandler.Data.StageDic.ContainsKey((LevelConfig.NewChapter + 1) * 8)
                     && LevelDataHandler.Data.StageDic[(LevelConfig.NewChapter + 1) * 8].Difficulty == -1)
                 {
                     if (StaticInfo.Setting.pn.star >= LevelDataHandler.Data.ChapterDic[LevelConfig.NewChapter + 1].Diff)
