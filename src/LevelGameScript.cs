@@ -347,9 +347,10 @@ public class LevelGameScript : MonoBehaviour {
 				NET_SERVERTIME nsTemp = (NET_SERVERTIME)data;
 				StaticInfo.ServerTime = nsTemp.localTime;
 				GetTimeSpan(StaticInfo.KoConfig.timeconfig);
+				int rankKoId = SendRankingList();
 				InvokeShowTime();
 				NetworkMono.StartWait();
-				TheNet.CreateTheNet(new ANetworkData.ConnectedResult(CallBack)).RaceRank(StaticInfo.Setting.Uid, 0, SendRankingList(), 0, 49);
+				TheNet.CreateTheNet(new ANetworkData.ConnectedResult(CallBack)).RaceRank(StaticInfo.Setting.Uid, 0, rankKoId, 0, 49);
 				// The random-user and KoRace requests are sent only during a stage; otherwise the
 				// rule text falls back to variant 0.
 				if(IsGameStage()) {
@@ -425,6 +426,10 @@ public class LevelGameScript : MonoBehaviour {
 				SetResidueCoutn();
 				break;
 			case 100:
+				StaticInfo.RaceRank = (NET_RACERANK)data;
+				if(StaticInfo.RaceRank != null && StaticInfo.RaceRank.content != null) {
+					MaxCount = CalcPage(StaticInfo.RaceRank.content.Length, pageSize);
+				}
 				RefreshMainTopList();
 				StartCoroutine(CreateTopItem(StaticInfo.RaceRank, pageSize, currentPage));
 				break;
