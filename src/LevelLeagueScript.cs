@@ -293,7 +293,11 @@ public class LevelLeagueScript : MonoBehaviour
 							OrderByRacing[j].text = "虚位以待";
 						}
 					}
-					JoinIn(leagueType);
+					if (leagueType != EnumLevelTypeJinJiType.JoinIn)
+					{
+						Success01();
+					}
+					JoinIn(EnumLevelTypeJinJiType.JoinIn);
 					NetworkMono.CloseWait();
 					break;
 				case CMD.CMD_KOCONFIG://50
@@ -476,7 +480,9 @@ public class LevelLeagueScript : MonoBehaviour
 		if (StaticInfo.RaceTime <= 0)
 		{
 			StaticInfo.RaceTime = 0;
+			CancelInvoke("ShowTime");
 			TheNet.CreateTheNet(CallBack).ServerTime();
+			return;
 		}
 		hour = (int)(StaticInfo.RaceTime / 3600);
 		min = (int)((StaticInfo.RaceTime - hour * 3600) / 60);
