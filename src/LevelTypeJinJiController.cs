@@ -180,8 +180,11 @@ public class LevelTypeJinJiController : MonoBehaviour
 	{
 		if (StaticInfo.RaceTime <= 0)
 		{
+			// The countdown stops here; a server time in range starts it again.
 			StaticInfo.RaceTime = 0;
+			CancelInvoke("ShowTime");
 			TheNet.CreateTheNet(CallBack).ServerTime();
+			return;
 		}
 		hour = (int)(StaticInfo.RaceTime / 3600);
 		min = (int)((StaticInfo.RaceTime - hour * 3600) / 60);
