@@ -51,9 +51,10 @@ public class LoadingController : MonoBehaviour
             {
                 switch (StaticInfo.GameModel)
                 {
-                    // Hurricane mode loads none of these prefabs, so dynamicCount only reaches 2.
-                    // The scene load at 3 then never happens in that mode.
+                    // Hurricane mode loads none of these prefabs, so its step is counted at once.
+                    // The scene load at 3 then still happens in that mode.
                     case StaticInfo.ModelType.Hurricane:
+                        dynamicCount++;
                         break;
                     default:
                         string[] prefabs = new string[] { "LoadingFantasyInGame", "BallonTipContainer", "SpringTip", "CoverCollider", "WarnDialog_New" };
