@@ -98,13 +98,14 @@ public class LoadingPlayerData : MonoBehaviour
     {
 
 			// Init runs once, on the first physics step after the league list exists. The reveal
-			// animation below still runs every step, even before Init.
+			// animation below runs every step once Init has run.
 			if(isInit && StaticInfo.LeaguePlayerList!=null)
 			{
 				Init();
 				isInit = false;
 			}
-		animExcessive();
+		if(!isInit)
+			animExcessive();
 
 
     }
