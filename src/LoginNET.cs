@@ -211,12 +211,11 @@ public class LoginNET : MonoBehaviour
 		}
 		case 10:
 		{
-			// These two requests go out before resp.user.uid is copied into Uid below. On a first
-			// login they carry whatever Uid held before.
-			girlValue();getPowerShopCount();
 			NET_ADDUSER resp = (NET_ADDUSER)data;
 			DebugWrapper.Log("addUserCallBack=="+StaticInfo.Setting.Uid);
 			StaticInfo.Setting.Uid = resp.user.uid;
+			// These two requests go out after resp.user.uid has been copied into Uid.
+			girlValue();getPowerShopCount();
 			TheNet.CreateTheNet(CallBack).GetUserInfo(StaticInfo.Setting.Uid);//获取用户信息
 			loginwindwond.inputUserName_loginwindon.GetComponent<UIInput>().value = StaticInfo.Setting.AccountNumber;
 			loginwindwond.inputPassword_loginwindown.GetComponent<UIInput>().value = StaticInfo.Setting.PasswordNumber;
@@ -392,9 +391,9 @@ public class LoginNET : MonoBehaviour
 				{
 					StaticInfo.Setting.pn.n2List.Add(resp.user_extra.userN2oList[i]);
 				}
-				// Takes the first nitrogen entry as the current one. This assumes a non-null
-				// userN2oList always has at least one item; an empty array throws here.
-				StaticInfo.CurrentCarN2O = StaticInfo.Setting.pn.n2List[0] as UserN2O;
+				// Takes the first nitrogen entry as the current one, when the list has any.
+				if(StaticInfo.Setting.pn.n2List.Count > 0)
+					StaticInfo.CurrentCarN2O = StaticInfo.Setting.pn.n2List[0] as UserN2O;
 			}
 			// The list is replaced here, before GetCDList is sent. The 606 reply adds to it, and
 			// would throw if it came back before this line.
