@@ -43,10 +43,10 @@ public class LoginNormalView : ViewBase
 	}
 	public void SetAccount(string RegisteAccount)
 	{
-		Account.label.text = RegisteAccount;
+		Account.value = RegisteAccount;
 	}
 	public void SetPassword(string RegistePassword)
 	{
-		Password.label.text = RegistePassword;
+		Password.value = RegistePassword;
 	}
 }
