@@ -104,9 +104,9 @@ public class MainLIneNewTask : MainLineTaskBase
     public override void OverScale1()
     {
         StaticInfo.UIMusicSource.PlayEffect((int)MusicEffectType.ButtonPlay);
-        // Closing does nothing further while the current task is flagged, so the guide check and
-        // base close are skipped.
-        if (MainLineTaskStatic.GetCurrenTask != null && Convert.ToBoolean(MainLineTaskStatic.GetCurrenTask.whether))
+        // Closing does nothing further while the current task is flagged and not yet complete, so
+        // the guide check and base close are skipped.
+        if (MainLineTaskStatic.GetCurrenTask != null && Convert.ToBoolean(MainLineTaskStatic.GetCurrenTask.whether) && MainLineTaskStatic.GetProgress() < 1)
             return;
         StaticInfo.playerguideManage.CheckGuide();
         base.OverScale1();
