@@ -103,6 +103,7 @@ public class MessageNewManager : MonoBehaviour, INetworkProcessor
     {
 
         CSocketNetwork.sharedNetwork.UnregisterNetworkProcessor(this);
+        CreateItemCallback -= CreateItem2;
 
     }
 
