@@ -78,8 +78,8 @@ public class MessagePower : MessageItemBase
 
     public void CreateItem(List<Messages> tempList)
     {
-        // Loads newest-last in reverse. The refresh runs on the callback for the last index, which
-        // may not be the last load to finish.
+        // Loads newest-last in reverse. The refresh runs once every load has finished.
+        int remaining = tempList.Count;
         for (int i = tempList.Count - 1; i >= 0; i--)
         {
             NetWorkTool.LoadPrefab<MessageItemChild>("MessageItem", grid.gameObject, delegate(MessageItemChild mic, object[] array)
@@ -88,7 +88,8 @@ public class MessagePower : MessageItemBase
                 mic.name = "power:" + Count;
                 mic.SetPower(tempList[(int)array[0]], this);
 
-                if ((int)array[0] == tempList.Count - 1)
+                remaining--;
+                if (remaining == 0)
                 {
                     grid.Reposition();
                     RefreshNumber();
@@ -99,7 +100,7 @@ public class MessagePower : MessageItemBase
 
     public override void AddPushItem()
     {
-        CreateItem(pushListPower);
+        CreateItem(new List<Messages>(pushListPower));
         pushListPower.Clear();
     }
 
