@@ -202,6 +202,7 @@ public class MessageSystem : MessageItemBase
 
     public void CreateItem(List<SystemMail> tempList)
     {
+        int remaining = tempList.Count;
         for (int i = tempList.Count - 1; i >= 0; i--)
         {
             NetWorkTool.LoadPrefab<MessageItemChild>("MessageItem", grid.gameObject, delegate(MessageItemChild mic, object[] array)
@@ -210,7 +211,8 @@ public class MessageSystem : MessageItemBase
                 mic.name = "system:" + Count;
                 mic.SetEmailInit(tempList[(int)array[0]], this);
                 Count--;
-                if ((int)array[0] == tempList.Count - 1)
+                remaining--;
+                if (remaining == 0)
                 {
                     grid.Reposition();
                     RefreshNumber();
@@ -221,7 +223,7 @@ public class MessageSystem : MessageItemBase
 
     public override void AddPushItem()
     {
-        CreateItem(pushList);
+        CreateItem(new List<SystemMail>(pushList));
 
         pushList.Clear();
     }
