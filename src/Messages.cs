@@ -37,13 +37,13 @@ public class Messages {
 	}
 
     /// <summary>
-    /// created is read as milliseconds but returned as seconds, so a round trip does not give back
+    /// created is read as milliseconds and returned as milliseconds, so a round trip gives back
     /// the same number.
     /// </summary>
     public long created {
 		get{
-			// Example: a localTime 5000 ms after the local epoch reads back as 5.
-			return (long)(localTime-new DateTime(1970,1,1).ToLocalTime()).TotalSeconds;
+			// Example: a localTime 5000 ms after the local epoch reads back as 5000.
+			return (long)(localTime-new DateTime(1970,1,1).ToLocalTime()).TotalMilliseconds;
 		}
 		set{
 			// The epoch is built without a kind and then changed to local time, so the offset
