@@ -82,12 +82,15 @@ public class MonoContext : MonoBehaviour
 
 		lock(m_Actions){
 			DateTime now = DateTime.Now;
-			m_Actions.ForEach((DelayAction a )=>{
+			foreach (DelayAction a in m_Actions.ToArray()) {
 				// Actions run while the lock is held, so an action that calls RunOnMainThread from
 				// another thread would wait for it.
 				if(a._absTime < now)
+				{
+					m_Actions.Remove(a);
 					a._action();
-			});
+				}
+			}
 
 			// Uses the same 'now' as the run pass, so only actions that actually ran are removed.
 			m_Actions.RemoveAll( (DelayAction a) => {
