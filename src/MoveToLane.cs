@@ -21,7 +21,7 @@ public class MoveToLane : Judgement {
     }
 
     protected override void Dos() {
-        if (lane < own.wheelID) {
+        if (lane >= 0 && lane < own.wheelID) {
             own.ControlWheelLeft();
         }
         else if (lane > own.wheelID) {
