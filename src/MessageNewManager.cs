@@ -718,16 +718,15 @@ public class MessageNewManager : MonoBehaviour, INetworkProcessor
     }
 
     /// <summary>
-    /// createTime is milliseconds since the Unix epoch. The epoch is converted to local time first,
-    /// e.g. 86400000 gives local midnight on 1970-01-02 plus the local offset.
+    /// createTime is milliseconds since the Unix epoch, given back as local time, e.g. 86400000
+    /// gives midnight UTC on 1970-01-02 in local time.
     /// </summary>
     public DateTime LongEmailTime(object obj)
     {
         if (obj is SystemMail)
         {
-            DateTime time = new DateTime(1970, 1, 1);
-            time = time.ToLocalTime();
-            time = time.AddMilliseconds(((SystemMail)obj).createTime);
+            DateTime time = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
+            time = time.AddMilliseconds(((SystemMail)obj).createTime).ToLocalTime();
             return time;
         }
         else

@@ -42,15 +42,13 @@ public class Messages {
     /// </summary>
     public long created {
 		get{
-			// Example: a localTime 5000 ms after the local epoch reads back as 5000.
-			return (long)(localTime-new DateTime(1970,1,1).ToLocalTime()).TotalMilliseconds;
+			// Example: a localTime 5000 ms after the Unix epoch reads back as 5000.
+			return (long)(localTime.ToUniversalTime()-new DateTime(1970,1,1,0,0,0,DateTimeKind.Utc)).TotalMilliseconds;
 		}
 		set{
-			// The epoch is built without a kind and then changed to local time, so the offset
-			// depends on the device time zone.
-			localTime = new DateTime(1970,1,1);
-			localTime = localTime.ToLocalTime();
-			localTime = localTime.AddMilliseconds(value);
+			// The epoch is taken as UTC and the result kept as local time, as in NET_GETMSG.
+			localTime = new DateTime(1970,1,1,0,0,0,DateTimeKind.Utc);
+			localTime = localTime.AddMilliseconds(value).ToLocalTime();
 		}
 	}
 

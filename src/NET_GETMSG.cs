@@ -77,23 +77,21 @@ public class NET_GETMSG
 	/// 消息的出生时间
 	/// </summary>
 	public long created{
-		// Returns milliseconds from the Unix epoch to localTime. The epoch is first moved into
-		// local time so that both sides of the subtraction use local clock values.
+		// Returns milliseconds from the Unix epoch to localTime. localTime is first moved into
+		// UTC so that both sides of the subtraction use UTC clock values.
 		get{
-			DateTime date = this.localTime;
-			// Kind is Unspecified here, so ToLocalTime treats this value as UTC.
-			System.DateTime startDate = new System.DateTime(1970, 1, 1);
-			startDate = startDate.ToLocalTime ();
-			// For example, a localTime one day after the local epoch gives 86400000.
+			DateTime date = this.localTime.ToUniversalTime ();
+			// Kind is Utc here, so the epoch is taken as UTC.
+			System.DateTime startDate = new System.DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
+			// For example, a localTime one day after the epoch gives 86400000.
 			return (long)((date - startDate).TotalMilliseconds);
 		}
-		// Inverse of the getter: the stored value is read as milliseconds after the local-time
-		// epoch, and the result is kept in localTime.
+		// Inverse of the getter: the stored value is read as milliseconds after the Unix
+		// epoch, and the result is kept in localTime as local time.
 		set{
-			System.DateTime startDate = new System.DateTime(1970, 1, 1);
-			startDate = startDate.ToLocalTime ();
-			// For example, a value of 3600000 sets localTime one hour after the local epoch.
-			System.DateTime currentTime = startDate.AddMilliseconds(value);
+			System.DateTime startDate = new System.DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
+			// For example, a value of 3600000 sets localTime one hour after the epoch.
+			System.DateTime currentTime = startDate.AddMilliseconds(value).ToLocalTime ();
 			this.localTime = currentTime;
 		}
 	}
