@@ -31,6 +31,10 @@ public class NPC_1_AI : MonoBehaviour
         {
             calculate_CDTime();
         }
+        else if (np1 == NPC1State.change_road)
+        {
+            chamge_Road();
+        }
     }
 
     void calculate_CDTime()
@@ -43,6 +47,7 @@ public class NPC_1_AI : MonoBehaviour
         else
         {
             
+            CDTime = 0f;
             np1 = NPC1State.change_road;
         }
     }
@@ -51,7 +56,7 @@ public class NPC_1_AI : MonoBehaviour
         // temp is 1..99 and a change needs temp above rate. A rate of 99 or more never changes
         // lane; a rate of 0 always does.
         int temp = UnityEngine.Random.Range(1, 100);
-        int temp0 = UnityEngine.Random.Range(1, 2);
+        int temp0 = UnityEngine.Random.Range(1, 3);
         if (temp > rate)
         {
             if (temp0 == 1)
