@@ -81,17 +81,17 @@ public class NPC_2_AI_ImpactCar : MonoBehaviour
             }
         }
         // After Time_Lift_setting seconds the car leaves once, at 1.4 times the player's current
-        // speed. The 300-ahead removal is only checked on that same step.
+        // speed. The 300-ahead removal is checked on every step after that.
         if (Time_Lift >= Time_Lift_setting && !turnmax)
         {
             gameObject.GetComponent<NpcControl>().maxSpeed = StaticInfo.brain.carContorl.speed * speechange;
             gameObject.GetComponent<NpcControl>().speed = gameObject.GetComponent<NpcControl>().maxSpeed;
             np_2 = NPC2state.leving;
             turnmax = true;
-            if (gameObject.GetComponent<NpcControl>().transform.position.z - StaticInfo.brain.carContorl.transform.position.z >= 300)
-            {
-                Destroy(gameObject);
-            }
+        }
+        if (turnmax && gameObject.GetComponent<NpcControl>().transform.position.z - StaticInfo.brain.carContorl.transform.position.z >= 300)
+        {
+            Destroy(gameObject);
         }
         liftTimemath();
     }
@@ -221,8 +221,8 @@ public class NPC_2_AI_ImpactCar : MonoBehaviour
     }
 
     /// <summary>
-    /// A gap over 10 sets a slow (0.6) or fast (1.6) multiple. That multiple clears only when the z
-    /// values become exactly equal. In idle the max speed is nudged by 0.01 to hold the car within
+    /// A gap over 10 sets a slow (0.6) or fast (1.6) multiple. That multiple clears once the z
+    /// values come within 2.5. In idle the max speed is nudged by 0.01 to hold the car within
     /// 2.5 of the player.
     /// </summary>
     public void fellowPlayer()
@@ -249,8 +249,8 @@ public class NPC_2_AI_ImpactCar : MonoBehaviour
         }
         if (spn != speedchangenow.idle)
         {
-            if (gameObject.GetComponent<NpcControl>().transform.position.z ==
-                           StaticInfo.brain.carContorl.transform.position.z)
+            if (Mathf.Abs(gameObject.GetComponent<NpcControl>().transform.position.z -
+                           StaticInfo.brain.carContorl.transform.position.z) <= 2.5f)
             {
                 gameObject.GetComponent<NpcControl>().speed = StaticInfo.brain.carContorl.maxSpeed;
                 spn = speedchangenow.idle;
