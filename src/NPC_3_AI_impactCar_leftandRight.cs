@@ -258,6 +258,10 @@ public class NPC_3_AI_impactCar_leftandRight : MonoBehaviour
 						np_3 = NPC3state.hitcd;
 					}
 				}
+				else
+				{
+					np_3 = NPC3state.hitcd;
+				}
 			}
 			else 
 			{

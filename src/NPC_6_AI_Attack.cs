@@ -167,8 +167,8 @@ public class NPC_6_AI_Attack : MonoBehaviour {
 		} if (sa == state_attack.impactcart) {
 			
 			// A ram is tried only within 2.5 units in front of the player, but the last test
-			// accepts any position ahead. In the same lane no branch runs and the roll repeats
-			// next frame.
+			// accepts any position ahead. In the same lane the car goes back to moving, as after
+			// a missed roll.
 			if(birthpoint == 1){
 				if( gameObject.GetComponent<NpcControl>().transform.position.z == StaticInfo.brain.carContorl.transform.position.z
 					|| gameObject.GetComponent<NpcControl>().transform.position.z - StaticInfo.brain.carContorl.transform.position.z <= 2.5f
@@ -196,7 +196,9 @@ public class NPC_6_AI_Attack : MonoBehaviour {
 						} else {
 							sa = state_attack.moving;
 						}
-					} 
+					} else {
+						sa = state_attack.moving;
+					}
 				} else {
 					sa = state_attack.moving;
 				}
