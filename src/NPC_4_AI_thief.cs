@@ -261,6 +261,10 @@ public class NPC_4_AI_thief : MonoBehaviour
 						np_4 = NPC4state.hitcd;
 					}
 				}
+				else
+				{
+					np_4 = NPC4state.hitcd;
+				}
 			}
 			else 
 			{

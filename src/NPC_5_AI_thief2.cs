@@ -185,8 +185,7 @@ public class NPC_5_AI_thief2 : MonoBehaviour {
 			if(gameObject.GetComponent<NpcControl>().transform.position.z == StaticInfo.brain.carContorl.transform.position.z
 			||gameObject.GetComponent<NpcControl>().transform.position.z - StaticInfo.brain.carContorl.transform.position.z<=2.5f){
 				int vv = Random.Range(0,100);
-				// In the same lane neither branch runs and the state stays impact_LeftandRtightl,
-				// so the roll is taken again on the next frame.
+				// In the same lane the car goes back to cooldown, as after a missed roll.
 				if (gameObject.GetComponent<NpcControl>().wheelID > StaticInfo.brain.carContorl.wheelID) {
 						if(vv >= 100-hitRate){
 							GetComponent<NpcControl>().CollideWheelLeft();
@@ -207,7 +206,9 @@ public class NPC_5_AI_thief2 : MonoBehaviour {
 					} else {
 						np_5 = NPC5state.hitcd;
 					}
-				} 	
+				} else {
+					np_5 = NPC5state.hitcd;
+				}
 			} else {
 				np_5 = NPC5state.hitcd;
 			}
