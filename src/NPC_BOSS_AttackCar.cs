@@ -59,6 +59,7 @@ public class NPC_BOSS_AttackCar : MonoBehaviour
     void Update()
     {
         if (StaticInfo.IsPauseGame) return;
+        liftTimemath();
         // The car does nothing while it is more than 40 units ahead of the player.
         if (this.gameObject.GetComponent<NpcControl>().transform.position.z - StaticInfo.brain.carContorl.transform.position.z > 40) return;
         // Once its lifetime is used up the car stops attacking, drops to birthpoint 0 and slows to
@@ -247,7 +248,7 @@ public class NPC_BOSS_AttackCar : MonoBehaviour
             // Rams only when within 2.5 units of the player in z; otherwise it falls back to
             // moving.
             if (this.gameObject.GetComponent<NpcControl>().transform.position.z == StaticInfo.brain.carContorl.transform.position.z ||
-                this.gameObject.GetComponent<NpcControl>().transform.position.z - StaticInfo.brain.carContorl.transform.position.z <= 2.5f ||
+                this.gameObject.GetComponent<NpcControl>().transform.position.z - StaticInfo.brain.carContorl.transform.position.z <= 2.5f &&
                 StaticInfo.brain.carContorl.transform.position.z - this.gameObject.GetComponent<NpcControl>().transform.position.z <= 2.5f)
             {
                 // Random.Range(0, 100) gives 0 to 99, so the ram happens with about (99 -
