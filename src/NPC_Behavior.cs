@@ -470,7 +470,7 @@ public class NPC_Behavior : MonoBehaviour
 
             return;
         }
-        int i = Random.Range(1, 2);
+        int i = Random.Range(1, 3);
         if (i == 1)
         {
             nl.changeRoad_n = 1;
