@@ -194,9 +194,10 @@ public class NPC_Detector : MonoBehaviour
         }
         else if (this.gameObject.transform.position.z > StaticInfo.brain.carContorl.transform.position.z && Maxspeed_temporary != 0)
         {
-            // Restores the own speed once more than 50 ahead, but keeps the saved value nonzero,
-            // so the slow-down above cannot fire again until the car falls back behind.
-            if (this.gameObject.transform.position.z - StaticInfo.brain.carContorl.transform.position.z > 50)
+            // Restores the own speed of a sped-up car once more than 50 ahead, but keeps the saved
+            // value nonzero, so the slow-down above cannot fire again until the car falls back
+            // behind.
+            if (this.gameObject.transform.position.z - StaticInfo.brain.carContorl.transform.position.z > 50 && this.GetComponent<NpcControl>().maxSpeed > StaticInfo.brain.carContorl.maxSpeed)
             {
                 this.GetComponent<NpcControl>().maxSpeed = Maxspeed_temporary;
             }
@@ -321,11 +322,11 @@ public class NPC_Detector : MonoBehaviour
                         }
                     }
                 }
-                if (car.gameObject.transform.position.z - this.transform.position.z > distance)//后攻击
+                if (this.transform.position.z - car.gameObject.transform.position.z <= distance)//后攻击
                 {
-                    if ((car.gameObject.transform.position.z - this.transform.position.z) <= beeline)
+                    if ((this.transform.position.z - car.gameObject.transform.position.z) >= beeline)
                     {
-                        if ((car.gameObject.transform.position.z - this.transform.position.z) >= 0)
+                        if ((this.transform.position.z - car.gameObject.transform.position.z) >= 0)
                         {
                             if (ssa == stateCar_Attack_s.stopAttack_Buttom || ssa == stateCar_Attack_s.Idle)
                             {
@@ -543,7 +544,7 @@ public class NPC_Detector : MonoBehaviour
             }
             if (car.gameObject.transform.position.z - this.transform.position.z <= distance)
             {
-                if ((car.gameObject.transform.position.z - this.transform.position.z) >= 0)
+                if ((car.gameObject.transform.position.z - this.transform.position.z) >= 0 && car != this.GetComponent<NpcControl>())
                 {
 
                     Cars_100.Add(car.gameObject);
