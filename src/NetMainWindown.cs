@@ -71,6 +71,7 @@ public class NetMainWindown : MonoBehaviour, INetworkProcessor
 
                             // Ticks every second starting now, and ShowTime counts CDTime down by
                             // one per tick.
+                            CancelInvoke("ShowTime");
                             InvokeRepeating("ShowTime", 0, 1);
 
 
