@@ -60,10 +60,10 @@ public class NetModeManage : MonoBehaviour {
     public void num_Net(object data)
     {
         HResult getMsg = (HResult)data;
-        // Only result 0 updates the text, and the label is hidden while the text is set.
+        // Only result 0 updates the text, and the label is shown when the text is set.
         if (getMsg.result == 0)
         {
-            bossNum.gameObject.SetActive(false);
+            bossNum.gameObject.SetActive(true);
             bossNum.text = "参与人数：" + getMsg.text;
         }
     }
