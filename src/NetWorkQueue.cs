@@ -48,12 +48,13 @@ public class NetWorkQueue
     }
 
     /// <summary>
-    /// The item is removed only after it returns, so an item that re-enters the queue sees itself
-    /// still at the front.
+    /// The item is removed before it runs, so an item that re-enters the queue sees the next one
+    /// at the front.
     /// </summary>
     private static void DoQueue()
     {
-        _queue[0]();
+        Action action = _queue[0];
         _queue.RemoveAt(0);
+        action();
     }
 }
