@@ -134,8 +134,7 @@ public class NewSettlementBtn : MonoBehaviour
 
     private void LostAgainGame()
     {
-        // The wait overlay opened here is closed in CallBack on success; the failure branch does
-        // not close it.
+        // The wait overlay opened here is closed in CallBack for every reply.
         NetworkMono.StartWait();
         TheNet.CreateTheNet(CallBack).EnterBefore(StaticInfo.Setting.Uid, StaticInfo.SelectLevelIndex.ToString());
     }
@@ -168,7 +167,14 @@ public class NewSettlementBtn : MonoBehaviour
                             break;
                     }
                     break;
+                default:
+                    NetworkMono.CloseWait();
+                    break;
             }
+        }
+        else
+        {
+            NetworkMono.CloseWait();
         }
     }
 
