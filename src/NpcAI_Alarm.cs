@@ -155,8 +155,10 @@ public class NpcAI_Alarm : MonoBehaviour {
                 }
                 // Doubling the player's limits lets the alarm car pull away during its 3-second
                 // life.
-                npcControl.maxSpeed = playerControl.maxSpeed * 2;
-                npcControl.acceleration = playerControl.acceleration * 2;
+                if (playerControl != null) {
+                    npcControl.maxSpeed = playerControl.maxSpeed * 2;
+                    npcControl.acceleration = playerControl.acceleration * 2;
+                }
 
                 // The NPC spawning coroutine runs on this object, so destroying it after 3 seconds
                 // cuts off spawns: at 0.3 s apart, about 10 cars at most get created.
