@@ -95,6 +95,7 @@ public class NpcAttackGatling : MonoBehaviour {
             sparkEffect.SetActive(false);
         }
         isFire = false;
+        StaticInfo.GamingMusicSource.StopEffect(69);
     }
 
     private void CreateEffect(GameObject mountPoint, Vector3 angle)
