@@ -497,6 +497,9 @@ public class NpcControlAIManage : MonoBehaviour {
 					curRobPropState = RobPropState.Init;
 					isRobPropIng = false;
 				}
+			} else if (robTarget.transform.position.z <= npcControl.transform.position.z) {
+				curRobPropState = RobPropState.Init;
+				isRobPropIng = false;
 			}
 			break;
 		}
