@@ -409,7 +409,7 @@ public class NpcControlNetAIManage : MonoBehaviour
 	/// </summary>
 	private bool inAttackRange(Transform target)
 	{
-		return this.myControl.transform.position.z - target.position.z < 60f || target.position.z - this.myControl.transform.position.z < 150f;
+		return this.myControl.transform.position.z - target.position.z < 60f && target.position.z - this.myControl.transform.position.z < 150f;
 	}
 
 	private bool canUseWeapon()
@@ -444,9 +444,9 @@ public class NpcControlNetAIManage : MonoBehaviour
 		// targetIndex was set by canUseWeapon in the same decision pass, so the index still refers
 		// to the car it found.
 		this.weaponTarget = this.netAITrigger.npcList[this.targetIndex];
-		// Targets at least 150 units ahead count as not in front, which turns the weapon round
-		// before firing.
-		this.isFireFront = (this.weaponTarget.transform.position.z - this.myControl.transform.position.z < 150f);
+		// Targets behind this car or at least 150 units ahead count as not in front, which turns
+		// the weapon round before firing.
+		this.isFireFront = (this.weaponTarget.transform.position.z - this.myControl.transform.position.z >= 0f && this.weaponTarget.transform.position.z - this.myControl.transform.position.z < 150f);
 	}
 
 	private void weaponDos()
@@ -855,7 +855,7 @@ public class NpcControlNetAIManage : MonoBehaviour
 		Vector3 position = obj.transform.position;
 		for (int i = 0; i < this.myWheelPosX.Length; i++)
 		{
-			if (position.x - this.myWheelPosX[i] < 1f && this.myWheelPosX[i] - position.x > -1f)
+			if (position.x - this.myWheelPosX[i] < 1f && position.x - this.myWheelPosX[i] > -1f)
 			{
 				return i;
 			}
