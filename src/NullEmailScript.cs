@@ -60,7 +60,7 @@ public class NullEmailScript : MonoBehaviour
     {
         if (code == NetState.ConnectionSuccess)
         {
-            // The wait indicator is closed only on success.
+            // The wait indicator is closed on every reply.
             NetworkMono.CloseWait();
             switch (cmd)
             {
@@ -82,7 +82,7 @@ public class NullEmailScript : MonoBehaviour
         }
         else
         {
-
+            NetworkMono.CloseWait();
         }
     }
 
