@@ -49,6 +49,7 @@ public class P1LogMessage
                 Stream stream = httpWebRequest.GetRequestStream();
 
                 stream.Write(byteRequest, 0, byteRequest.Length);
+                stream.Close();
 
                 httpWebRequest.BeginGetResponse(new System.AsyncCallback(Compleate), httpWebRequest);
 
@@ -79,7 +80,6 @@ public class P1LogMessage
         HttpWebResponse webRequest = wr.EndGetResponse(asyncResult) as HttpWebResponse;
 
         //关闭对象
-        wr.GetRequestStream().Close();
         webRequest.Close();
     }
 }
