@@ -98,9 +98,9 @@ public class PhotoManager : MonoBehaviour {
         Destroy(gameObject);
     }
     public void Enter() {
-        // Reads currentItem with no null check, so confirming before any avatar was picked throws.
+        // Confirming before any avatar was picked just closes the picker.
         // The callback fires only when the id differs from the current avatar.
-        if (currentItem.photoConfig.id != StaticInfo.Setting.pn.avatar) {
+        if (currentItem != null && currentItem.photoConfig.id != StaticInfo.Setting.pn.avatar) {
             if (callback != null) {
                 callback(currentItem.photoConfig.id);
             } 
