@@ -29,8 +29,8 @@ public class PicNum : MonoBehaviour {
         char[] numArr = ss.ToCharArray();
         for (int i = 0; i < numArr.Length; i++)
         {
-            // Only missing digit slots are loaded; slots that already exist keep their old sprite
-            // names and are not reactivated here.
+            // Only missing digit slots are loaded; slots that already exist are given the new digit
+            // and shown again.
             if (i >= numList.Count)
             {
                 // Loading may finish later, so the digit index goes in as an argument instead of
@@ -46,6 +46,11 @@ public class PicNum : MonoBehaviour {
                     }
                 , i);
                 
+            }
+            else
+            {
+                numList[i].spriteName = picName + Convert.ToString(numArr[i]);
+                numList[i].gameObject.SetActive(true);
             }
         }
         if (numList.Count > numArr.Length)
