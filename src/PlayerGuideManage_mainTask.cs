@@ -158,10 +158,10 @@ public class PlayerGuideManage_mainTask : MonoBehaviour
                 {
                     // A non-zero EnterStep makes sure DefultEnterStep is recorded once. The log is
                     // sent only the first time, and log ID "1" skips the upload. Splitting
-                    // StaticInfo.GuideStep here requires it to be non-null.
+                    // StaticInfo.GuideStep here treats a null list as empty.
                     if (StaticInfo.PlayerGuideConfig.GuideConfig[i].DoWhat.EnterStep != 0)
                     {
-                        string[] Stepmessage = StaticInfo.GuideStep.Split(',');
+                        string[] Stepmessage = (StaticInfo.GuideStep ?? string.Empty).Split(',');
                         Debug.Log("新的新手日志记载" + StaticInfo.GuideStep);
                         bool isAdd = true;
                         string EnterID = StaticInfo.PlayerGuideConfig.GuideConfig[i].DoWhat.DefultEnterStep.ToString();
@@ -290,7 +290,7 @@ public class PlayerGuideManage_mainTask : MonoBehaviour
 
                         // Unlike the branches above, this path always uploads after logging a new
                         // enter step, whatever the log ID.
-                        string[] Stepmessage = StaticInfo.GuideStep.Split(',');
+                        string[] Stepmessage = (StaticInfo.GuideStep ?? string.Empty).Split(',');
                         Debug.Log("新的新手日志记载" + StaticInfo.GuideStep);
                         bool isAdd = true;
                         string EnterID = StaticInfo.PlayerGuideConfig.GuideConfig[i].DoWhat.DefultEnterStep.ToString();
@@ -469,9 +469,8 @@ public class PlayerGuideManage_mainTask : MonoBehaviour
 
                     // Steps targeting "TopOption" only store the step index and raise a flag.
                     // Waitcheck is later expected to build the highlight from waitstep.
-                    // ClickButtonName must be non-null here, because Equals is called before the
-                    // null check below.
-                    if (StaticInfo.PlayerGuideConfig.GuideConfig[i].DoWhat.ClickButtonName.Equals("TopOption"))//UI引导  需保存
+                    // A null ClickButtonName does not match here.
+                    if ("TopOption".Equals(StaticInfo.PlayerGuideConfig.GuideConfig[i].DoWhat.ClickButtonName))//UI引导  需保存
                     {
                         isClickButtonCreate = true;
                         waitstep = i;
@@ -964,9 +963,6 @@ public class PlayerGuideManage_mainTask : MonoBehaviour
         //copy相关信息
         if (Cloneobj.GetComponent<UIEventListener>() != null)
         {
-            // Adding the listener's own delegate to itself makes every handler already on it run
-            // twice per click.
-            Cloneobj.GetComponent<UIEventListener>().onClick += Cloneobj.GetComponent<UIEventListener>().onClick;
             Cloneobj.GetComponent<UIEventListener>().onClick += GameOojectParentReset;
             Cloneobj.GetComponent<UIEventListener>().onClick += ClearPanel;
             Cloneobj.GetComponent<UIEventListener>().onClick += ClearBGPanel;
