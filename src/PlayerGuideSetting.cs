@@ -69,8 +69,9 @@ public class PlayerGuideSetting : MonoBehaviour
         btns[1].SetState = isOpen;
         btns[0].SetState = !isOpen;
 
-        // Assigns only the parameter copy; the currentSex field is unchanged by this method.
+        // Records the active gender button in the currentSex field.
         curObj = isOpen ? btns[1].gameObject : btns[0].gameObject;
+        currentSex = curObj;
     }
     /// <summary>
     /// 修改性别回调方法
