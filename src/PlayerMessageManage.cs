@@ -579,7 +579,11 @@ public class PlayerMessageManage : MonoBehaviour {
 	void OpenWeapon(GameObject btn)
 	{
 		StaticInfo.UIMusicSource.PlayEffect(49);
-		// Assumes a weapon exists; userWeapon is not null-checked here.
+		// Without a weapon there is nothing to show.
+		if(p_Net.userWeapon == null)
+		{
+			return;
+		}
 		p_Attribute.WeapIcon_Window.spriteName = ViewIconName[int.Parse(p_Net.userWeapon.id) - 1];
 		if(int.Parse(p_Net.userWeapon.id) - 1 == 0)
 		{
