@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -5,6 +6,8 @@ using UnityEngine;
 /// </summary>
 public class PlayerUIOpenManage
 {
+    // Click handlers that a locked part had before its tip click was set, kept for when it opens.
+    private static readonly Dictionary<GameObject, UIEventListener.VoidDelegate> lockedClicks = new Dictionary<GameObject, UIEventListener.VoidDelegate>();
     public static void CheckUI()
     {
         for(int i = 0;i < StaticInfo.PlayerUIOpenConfig.UIOpenConfig.Length; i++)
@@ -48,11 +51,35 @@ public class PlayerUIOpenManage
 
             childObj.gameObject.SetActive(isCanOpen);
 
+            if (isCanOpen && lockedClicks.ContainsKey(childObj))
+            {
+                UIEventListener lockedListener = childObj.GetComponent(typeof(UIEventListener)) as UIEventListener;
+                if (lockedListener != null)
+                {
+                    lockedListener.onClick = lockedClicks[childObj];
+                }
+                lockedClicks.Remove(childObj);
+                UIButton lockedButton = childObj.GetComponent(typeof(UIButton)) as UIButton;
+                if (lockedButton != null)
+                {
+                    lockedButton.enabled = true;
+                }
+                Transform tipTransform = childObj.transform.Find("tips-" + i);
+                if (tipTransform != null)
+                {
+                    UnityEngine.Object.Destroy(tipTransform.gameObject);
+                }
+            }
+
             // A locked part that has tips stays visible. Its button behaviour is replaced with a
             // click that shows the tip.
             if (!isCanOpen && !string.IsNullOrEmpty(StaticInfo.PlayerUIOpenConfig.UIOpenConfig[i].Tips))
             {
                 childObj.gameObject.SetActive(true);
+                if (lockedClicks.ContainsKey(childObj))
+                {
+                    continue;
+                }
 
                 // The config index is stored in the child's name so the click lambda can find the
                 // right tip.
@@ -60,21 +87,22 @@ public class PlayerUIOpenManage
                 tempObj.transform.parent = childObj.transform;
 
                 UIEventListener childListener = childObj.GetComponent(typeof(UIEventListener)) as UIEventListener;
+                UIEventListener.VoidDelegate originalClick = null;
                 if (childListener != null)
                 {
-                    // Destroy takes effect at the end of the frame, so the old listener and the
-                    // new one briefly exist together.
-                    UnityEngine.Object.Destroy(childListener);
+                    // The existing listener is kept; its click handler is saved and replaced.
+                    originalClick = childListener.onClick;
                 }
+                lockedClicks[childObj] = originalClick;
 
                 UIButton childButton = childObj.GetComponent(typeof(UIButton)) as UIButton;
                 if (childButton != null)
                 {
-                    UnityEngine.Object.Destroy(childButton);
+                    childButton.enabled = false;
                 }
 
-                UIEventListener obj_Listener = childObj.AddComponent(typeof(UIEventListener)) as UIEventListener;
-                obj_Listener.onClick +=  (GameObject ggoo) =>
+                UIEventListener obj_Listener = childListener != null ? childListener : childObj.AddComponent(typeof(UIEventListener)) as UIEventListener;
+                obj_Listener.onClick =  (GameObject ggoo) =>
                 {
                     int index = -1;
                     for(int ii = 0; ii < ggoo.transform.childCount; ii++)
