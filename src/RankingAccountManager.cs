@@ -39,7 +39,8 @@ public class RankingAccountManager:INetworkProcessor {
     public static bool isAccount = false;
     /// <summary>
     /// Registers for socket replies as soon as it is built, so Process can see the 2902 upload
-    /// reply; it unregisters only once the result panel loads or the player is eliminated.
+    /// reply; it unregisters once the result panel loads, the player is eliminated or it is
+    /// destroyed.
     /// </summary>
     public RankingAccountManager() {
         CSocketNetwork.sharedNetwork.RegisterNetworkProcessor(this);
@@ -156,6 +157,7 @@ public class RankingAccountManager:INetworkProcessor {
             carControlDictionary.Clear();
             carControlDictionary = null;
         }
+        CSocketNetwork.sharedNetwork.UnregisterNetworkProcessor(this);
         carControl = null;
         brain = null;
 
@@ -262,6 +264,8 @@ public class RankingAccountManager:INetworkProcessor {
         //未到终点,玩家到达终点，且未创建结算界面。
         if (carControl.transform.position.z >= brain.endPointPos && hurricaneSettlementManage == null)
         {
+            RankingAccountModel playModel = rankingAccountModelDictionary[carControl];
+            UpdateOneCarState(carControl, false, ref playModel);
             UploadInfo(gameingTime, playerRanking);
         }
        
