@@ -199,6 +199,7 @@ public class SceneManage
         if (create_Callback != null)
         {
             create_Callback();
+            create_Callback = null;
         }
     }
 
@@ -238,8 +239,8 @@ public class SceneManage
     {
         frontScene = SceneManage.currentScene;
         laterScene = SceneManage.laterScene;
-        // Same scene, or an unregistered target, skips all loading and freeing.
-        if (frontScene == laterScene || !dirSceneDetail.ContainsKey(laterScene))
+        // Same scene, or an unregistered target or current scene, skips all loading and freeing.
+        if (frontScene == laterScene || !dirSceneDetail.ContainsKey(laterScene) || !dirSceneDetail.ContainsKey(frontScene))
         {
             LoadOther_callback();
             return;
