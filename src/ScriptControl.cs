@@ -208,6 +208,10 @@ public class ScriptControl : MonoBehaviour {
     {
         surplusTime.text = ComputationTime(CDTime);
         CDTime--;
+        if (CDTime < 0)
+        {
+            CancelInvoke("ShowTime");
+        }
     }
     /// <summary>
     /// Splits seconds into hours, minutes and seconds, e.g. 3725 gives 1时2分05秒. Seconds come from
