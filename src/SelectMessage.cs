@@ -31,11 +31,12 @@ public class SelectMessage : MonoBehaviour ,InterfaceGameState
 	}
 	
 	/// <summary>
-	/// Cancels only an Invoke named "CallBack"; the repeating UpdateTime timer keeps running.
+	/// Cancels an Invoke named "CallBack" and stops the repeating UpdateTime timer.
 	/// </summary>
 	public void CallBack ()
 	{
 		CancelInvoke("CallBack");
+		CancelInvoke("UpdateTime");
 	}
 
 	
