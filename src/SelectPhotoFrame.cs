@@ -60,7 +60,7 @@ public class SelectPhotoFrame : MonoBehaviour {
     {
         // Nothing is sent when the selection is unchanged. Without a SettingManager the
         // enterCallback is used instead.
-        if (currentItem.sprPhoto.spriteName != UITool.GetAvatarString(StaticInfo.Setting.pn.avatar)) 
+        if (currentItem != null && currentItem.sprPhoto.spriteName != UITool.GetAvatarString(StaticInfo.Setting.pn.avatar)) 
         {
 
             if (setting == null && enterCallback != null)
