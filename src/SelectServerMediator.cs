@@ -27,9 +27,12 @@ public class SelectServerMediator : Mediator
 	{
 		base.OnRemove ();
 		ServerListProxy proxy = Facade.RetrieveProxy (ServerListProxy.NAME) as ServerListProxy;
-		for(int i = 0; i < proxy.SourceData.Count; ++ i)
+		if(proxy != null && proxy.SourceData != null)
 		{
-			Facade.RemoveMediator("ServerItemMediator_" + proxy.SourceData[i].SID);
+			for(int i = 0; i < proxy.SourceData.Count; ++ i)
+			{
+				Facade.RemoveMediator("ServerItemMediator_" + proxy.SourceData[i].SID);
+			}
 		}
 		GameObject.Destroy(Component.gameObject);
 	}
