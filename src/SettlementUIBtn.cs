@@ -47,8 +47,7 @@ public class SettlementUIBtn : MonoBehaviour {
         }
     }
     /// <summary>
-    /// A null Setting goes to SkipScene, which reads Setting.GuideOrderID, so that path needs
-    /// Setting set.
+    /// A null Setting goes to SkipScene, which then leaves without the ToFlaunt guide check.
     /// </summary>
     public void goOnBtn()
     {
@@ -82,7 +81,7 @@ public class SettlementUIBtn : MonoBehaviour {
         StaticInfo.ModelType model = StaticInfo.GameModel;
         // During the ToFlaunt guide the first press only consumes the guide flag, so a second
         // press is needed to leave.
-        if (StaticInfo.Setting.GuideOrderID == GuideOrderType.ToFlaunt)
+        if (StaticInfo.Setting != null && StaticInfo.Setting.GuideOrderID == GuideOrderType.ToFlaunt)
         {
             if (isShowGuideFrame)
             {
