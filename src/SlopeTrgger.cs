@@ -44,10 +44,7 @@ public class SlopeTrgger : MonoBehaviour {
 			}
 			Transform bodyTra = other.transform.parent;
 			CarControl carContorl = bodyTra.GetComponent<CarControl>();
-			if (carContorl.transform.position.y <= carContorl.groundHigh)
-			{
-				carContorl.isNotMove = false;
-			}
+			carContorl.isNotMove = false;
 		}  
 	}
 }
