@@ -194,9 +194,12 @@ public class SocketTransporter
                     token.TokenKey = data.TokenKey;
                     sendArgs.UserToken = token;
                     sendArgs.SetBuffer(data.Buffer, 0, data.Buffer.Length);
-                    if (!data.TokenKey.Equals("pong0") && !dictionary.ContainsKey(data.TokenKey))
+                    lock (dictionary)
                     {
-                        dictionary.Add(data.TokenKey, data);
+                        if (!data.TokenKey.Equals("pong0") && !dictionary.ContainsKey(data.TokenKey))
+                        {
+                            dictionary.Add(data.TokenKey, data);
+                        }
                     }
                     DebugWrapper.Log("SendToServer.Socket().Address:::" + ((IPEndPoint)socket.RemoteEndPoint).Address);
                     socket.SendAsync(sendArgs);
@@ -300,16 +303,19 @@ public class SocketTransporter
     {
         if (dictionary != null)
         {
-            List<string> keys = new List<string>(dictionary.Keys);
-            DebugWrapper.Log("socket_create_connect.Count==" + dictionary.Count);
-            for (int i = 0; i < dictionary.Count; i++)
+            lock (dictionary)
             {
-                queue.Enqueue(dictionary[keys[i]]);
+                List<string> keys = new List<string>(dictionary.Keys);
+                DebugWrapper.Log("socket_create_connect.Count==" + dictionary.Count);
+                for (int i = 0; i < dictionary.Count; i++)
+                {
+                    queue.Enqueue(dictionary[keys[i]]);
+                }
+
+                are.Set();
+
+                dictionary.Clear();
             }
-
-            are.Set();
-
-            dictionary.Clear();
         }
     }
 
@@ -674,6 +680,7 @@ public class SocketTransporter
                 return;
             }
             recError = SocketError.Success;
+            DataLength = 0;
             recData = new byte[15];
             socket.BeginReceive(recData, 0, recData.Length, SocketFlags.None, out recError, new AsyncCallback(ReceiceCallback), this);
         }
@@ -718,6 +725,12 @@ public class SocketTransporter
             {
                 if (tempData.State == TempData.ReceiceDataState.Init)
                 {
+                    if (receiveLength + DataLength != recData.Length)
+                    {
+                        DataLength += receiveLength;
+                        socket.BeginReceive(recData, DataLength, recData.Length - DataLength, SocketFlags.None, out recError, new AsyncCallback(ReceiceCallback), this);
+                        return;
+                    }
                     DataLength = 0;
                     using (ByteBuffer buffer = new ByteBuffer(recData))
                     {
@@ -782,7 +795,10 @@ public class SocketTransporter
                     token.seq = tempData.Seq;
 
                     string messageID = tempData.Seq.ToString() + tempData.Cmd;
-                    dictionary.Remove(messageID);
+                    lock (dictionary)
+                    {
+                        dictionary.Remove(messageID);
+                    }
                     if (tempData.Cmd == 10 && tempData.Seq == -1)
                     {//退出指令
                         SocketDispose();
