@@ -3,8 +3,7 @@ using System.Collections;
 
 public class StepPierCollider : MonoBehaviour {
 	/// <summary>
-	/// Only the most recent car is stored, so when two cars hit within 0.2 s, the first car's lock
-	/// is never released.
+	/// Only the most recent car is stored; each reset coroutine keeps its own copy when it starts.
 	/// </summary>
 	private CarControl tempCarControl;
 
@@ -58,9 +57,10 @@ public class StepPierCollider : MonoBehaviour {
 
 	IEnumerator IResetLock()
 	{
+		CarControl lockedCar = tempCarControl;
 		yield return new WaitForSeconds(0.2f); 
-		tempCarControl.isLockBtn = false;
-		tempCarControl.continuousPressWheel = false;
+		lockedCar.isLockBtn = false;
+		lockedCar.continuousPressWheel = false;
 	}
 
 	private void OnTriggerStay(Collider other)
