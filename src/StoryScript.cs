@@ -325,7 +325,7 @@ public class StoryScript : MonoBehaviour
         // levelNo is 1-based: level 1 reads entry 0 of the StartStyle array. A level with no talks
         // closes the box straight away.
         IsNewStory = true;
-        TextAsset config = new TextAsset();
+        TextAsset config = Resources.Load(Path + LEVELDIA) as TextAsset;
         JsonData result = JsonMapper.ToObject(config.text);
         JsonData talk = result[StartStyle][levelNo - 1]["talks"];
         if (talk.Count < 1)
