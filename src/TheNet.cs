@@ -203,7 +203,7 @@ public class TheNet : ANetworkData
               UriUtil.SERVERLIST_URL
              + "/ServerGroup/serverGroup!saveSid"
         + "?gid=" + 2 //每种服务器
-          + "&sid=" +  sid +"&userId ="+account;
+          + "&sid=" +  sid +"&userId="+account;
         
         DebugWrapper.RedLog ("uri:" + url);
         SendByHttp(url, 10008, socketR, 5000);
