@@ -8,11 +8,11 @@ public class TouchInput : MonoBehaviour {
 	private static TouchInput _instance = null;
 	
 	private int _touchCount;
-	private Touch[] _touches;
+	private Touch[] _touches = new Touch[0];
 
 	public static int touchCount{
 		// The first access in a frame creates the component, whose Update has not run yet, so it
-		// returns 0 and a null array.
+		// returns 0 and an empty array.
 		get { return instance._touchCount; }
 	}
 	
