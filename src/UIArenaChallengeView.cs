@@ -241,7 +241,8 @@ public class UIArenaChallengeView : MonoBehaviour
         int index = 20 * _curPage;
         for(int i= 0;i < 20;++i)
         {
-            // Bars hidden on a short last page are not turned back on here.
+            // Bars hidden on a short last page are turned back on here.
+            _worldBars[i].gameObject.SetActive(true);
             _worldBars[i].Init(true,_worldRanks[index + i]);
         }
         ScrollTop();
