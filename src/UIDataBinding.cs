@@ -137,10 +137,16 @@ public class UIDataBinding : MonoBehaviour
 	{
 		if(canUseTrigger)
 		{
-			if(direction == Direction.SourceUpdatesTarget && needTrigger(source))
-				trigger(source, target);
-			else if(direction == Direction.TargetUpdatesSource && needTrigger(target))
-				trigger(target, source);
+			if(direction == Direction.SourceUpdatesTarget)
+			{
+				if(needTrigger(source))
+					trigger(source, target);
+			}
+			else if(direction == Direction.TargetUpdatesSource)
+			{
+				if(needTrigger(target))
+					trigger(target, source);
+			}
 			else if(needTrigger(source))
 				trigger(source, target);
 			else if(needTrigger(target))
