@@ -282,6 +282,11 @@ public class UIEndlessHelp : UIEndlessSwitch
         bool isFind = false;
         for (int i = _curPage*4; i < endIndex; i++)
         {
+            if (j >= _helpBars.Count)
+            {
+                _helpBars.Add(UITool.CreatGameObjectAssetBundle<UIHelpBar>("HelpBar", Grid.gameObject));
+                SetBarInfo(_rankList[i], j);
+            }
             _helpBars[j].SetInfo(_rankList[i]);
             _helpBars[j].gameObject.SetActive(true);
             // The frame is placed at the stored helper position only when the helper's uid is on
@@ -311,6 +316,7 @@ public class UIEndlessHelp : UIEndlessSwitch
             for (int i = 0; i < _helpBars.Count; i++)
             {
                 SetBarNotCallback(ranks[i], i);
+                _helpBars[i].gameObject.SetActive(true);
             }
             for (int i = _helpBars.Count; i < ranks.Count; i++)
             {
