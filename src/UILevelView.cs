@@ -328,6 +328,7 @@ public class UILevelView : MonoBehaviour
         }
         else
         {
+            OpenLineEff.transform.localRotation = Quaternion.identity;
             OpenLineEff.transform.localPosition = new Vector3(-185,63, 0);
         }
     }
