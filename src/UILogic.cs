@@ -234,16 +234,18 @@ public class UILogic : MonoBehaviour, INetworkProcessor
         // Update is called once per frame
         void Update()
         {
-            if (Input.GetKeyDown(KeyCode.I))
+#if UNITY_EDITOR
+            if (brain != null && Input.GetKeyDown(KeyCode.I))
             {
                 brain.isGameEnd = true;
                 CareerPatternEnd(EndPanelType.CertainlyWin, true);
             }
             //test UIBossOver
-            if (Input.GetKeyDown(KeyCode.P))
+            if (brain != null && Input.GetKeyDown(KeyCode.P))
             {
                 this.CreateBossEndUI(false);
             }
+#endif
         }
 
         void OnGUI()
@@ -535,9 +537,13 @@ public class UILogic : MonoBehaviour, INetworkProcessor
 
         private void InEndGame()
         {
-            // The wait indicator stays up until IDelayedShowEndPanel sees the 542 reply.
-            NetworkMono.StartWait();
-            StartCoroutine(IDelayedShowEndPanel());
+            // Outside the guide level, the wait indicator stays up until IDelayedShowEndPanel sees
+            // the 542 reply.
+            if (StaticInfo.SelectLevelIndex != StaticInfo.GuideLevelIndex)
+            {
+                NetworkMono.StartWait();
+                StartCoroutine(IDelayedShowEndPanel());
+            }
           
             StaticInfo.IsPauseGame = false;
         }
