@@ -21,11 +21,11 @@ public class UIMainEffControl : MonoBehaviour
 			RechargeObj.SetActive(StaticInfo.LuckyDraw.value>0);
                         
 		}
-	    // This writes the same object as the LuckyDraw check, so the online-gift state overrides
-	    // it when present.
+	    // This toggles the online gift icon from the online-gift state
+	    // when present.
 	    if (StaticInfo.OnlineGift != null)
 	    {
-	        RechargeObj.SetActive(StaticInfo.OnlineGift.isTrigger);
+	        OnlineGiftObj.SetActive(StaticInfo.OnlineGift.isTrigger);
 	    }
      
 	}
