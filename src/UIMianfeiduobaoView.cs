@@ -20,10 +20,9 @@ public class UIMianfeiduobaoView : UIView {
 		/* 活动时间 */
 		LabTimeTitle.text = ActiveCenterConfig.ACTIVE_TIME_TITLE;
 		LabBtnText.text = ActiveCenterConfig.ACTIVE_MIANFEIDUOBAO_FERR;
-		// Shows the day before the end date, treating the end as exclusive; on the 1st of a month
-		// Day - 1 gives 0, not the previous month's last day.
+		// Shows the day before the end date, treating the end as exclusive.
 		LabTimeValue.text = string.Format(ActiveCenterConfig.ACTIVE_TIME_VALUE, StaticInfo.MyActiveityConfig.feeSnatch.startDate.Month, StaticInfo.MyActiveityConfig.feeSnatch.startDate.Day)
-							+ ActiveCenterConfig.ACTIVE_TIME_AT + string.Format(ActiveCenterConfig.ACTIVE_TIME_VALUE, StaticInfo.MyActiveityConfig.feeSnatch.endDate.Month, StaticInfo.MyActiveityConfig.feeSnatch.endDate.Day - 1);
+							+ ActiveCenterConfig.ACTIVE_TIME_AT + string.Format(ActiveCenterConfig.ACTIVE_TIME_VALUE, StaticInfo.MyActiveityConfig.feeSnatch.endDate.AddDays(-1).Month, StaticInfo.MyActiveityConfig.feeSnatch.endDate.AddDays(-1).Day);
 		
 		LabTip_01.text = string.Format(ActiveCenterConfig.ACTIVE_MIANFEIDUOBAO_TIP_01, StaticInfo.MyActiveityConfig.feeSnatch.feeCount);
 		LabTip_02.text = ActiveCenterConfig.ACTIVE_MIANFEIDUOBAO_TIP_02;
