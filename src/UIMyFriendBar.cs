@@ -53,6 +53,8 @@ public class UIMyFriendBar : MonoBehaviour {
     }
 
     public void Refresh(int index) {
+        // The bar acts on the entry it shows.
+        _index = index;
         // ID is cached so the player-info popup uses the uid shown when the row was last
         // refreshed.
         ID = FriendsDataHandler.DataList[index].Uid;

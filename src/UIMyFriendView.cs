@@ -95,9 +95,9 @@ public class UIMyFriendView : MonoBehaviour {
 
         int begin = 5 * _curPage;
 
-        for (int i = 0; i < 5; i++) {
-            // Every earlier page is full, so all five bars are shown again after a partial last
-            // page hid some.
+        for (int i = 0; i < _friendBars.Count; i++) {
+            // Every earlier page is full, so all remaining bars are shown again after a partial
+            // last page hid some.
             _friendBars[i].gameObject.SetActive(true);
             _friendBars[i].Refresh(begin + i);
         }
@@ -124,7 +124,7 @@ public class UIMyFriendView : MonoBehaviour {
                 _friendBars[i].Refresh(begin + i);
             }
 
-            for (int i = remider; i < 5; i++) {
+            for (int i = remider; i < _friendBars.Count; i++) {
                 _friendBars[i].gameObject.SetActive(false);
             }
 
@@ -133,7 +133,7 @@ public class UIMyFriendView : MonoBehaviour {
             begin = 5 * _curPage;
             _loadMoreBtns[0].SetObjActive(true);
 
-            for (int i = 0; i < 5; i++) {
+            for (int i = 0; i < _friendBars.Count; i++) {
                 _friendBars[i].Refresh(begin + i);
             }
 
@@ -158,13 +158,15 @@ public class UIMyFriendView : MonoBehaviour {
     }
 
     void RemoveBarList(int index) {
-        Destroy(_friendBars[index].gameObject);
-        // Bar, data entry and bar list are removed at the same index, then indices are renumbered
-        // so later bars stay matched to DataList.
+        // index is the data entry the bar shows; the bar sits at its place on this page.
+        int slot = index - 5 * _curPage;
+        Destroy(_friendBars[slot].gameObject);
+        // Bar, data entry and bar list are removed, then indices are renumbered so later bars
+        // stay matched to DataList.
         FriendsDataHandler.DataList.RemoveAt(index);
-        _friendBars.RemoveAt(index);
+        _friendBars.RemoveAt(slot);
         for (int i = 0; i < _friendBars.Count; i++) {
-            _friendBars[i].SetIndex(i);
+            _friendBars[i].SetIndex(5 * _curPage + i);
         }
 
         // Delayed so the destroyed bar has left the grid before it is repositioned.
