@@ -22,8 +22,8 @@ public class UIPlayerIcon : MonoBehaviour {
             if (_sprRankIcon == null)
             {
                 string[] path = { "Ranking" };
-                // The first badge loads its prefab asynchronously and uses Wujin_{rank}1, while
-                // later calls use Wujin_{rank+1}1, so the same rank shows different sprites on the
+                // The first badge loads its prefab asynchronously and uses Wujin_{rank}1, as
+                // later calls do, so the same rank shows the same sprite on the
                 // first and later calls.
                 UIPrefabManager.share.LoadPrefabsAtOnce(path, (senderx3, ex3) =>
                 {
@@ -36,7 +36,7 @@ public class UIPlayerIcon : MonoBehaviour {
             else
             {
                 _sprRankIcon.gameObject.SetActive(true);
-                _sprRankIcon.spriteName = string.Format("Wujin_{0}1", (rank+1).ToString());
+                _sprRankIcon.spriteName = string.Format("Wujin_{0}1", rank.ToString());
                 _sprRankIcon.depth = SprIcon.depth + 1;
             }
 
