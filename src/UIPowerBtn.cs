@@ -126,6 +126,7 @@ public class UIPowerBtn : MonoBehaviour
 		if(_timeHandle.IsOverForTimeFrame())
 		{
 			this.SetBtnState("send", false, true);
+			this.SetClickCallback();
 			return true;
 		}
 		return false;
