@@ -54,7 +54,8 @@ public class UIPrefabManager {
 		}
 
 		public int GetHashCode (string obj) {
-			return obj.GetHashCode ();
+			int i = obj.IndexOf ("Assets/", StringComparison.CurrentCultureIgnoreCase);
+			return StringComparer.CurrentCultureIgnoreCase.GetHashCode (i == -1 ? obj : obj.Substring (i));
 		}
 	}
 	private class Counter{
@@ -178,14 +179,17 @@ public class UIPrefabManager {
 	}
 
 	public void DestoryTexture (string PrefabName, EventHandler callback = null) {
-		// Frees every texture listed for the prefab. Each listed texture is expected to be in the
-		// cache.
+		// Frees every texture listed for the prefab. Textures missing from the cache are
+		// skipped.
 		if (!UIPrefabLoad.share.Prefabs.ContainsKey (PrefabName)) {
 			return;
 		}
 		UIPrefabDependence curDependence = UIPrefabLoad.share.Prefabs [PrefabName];
 		for (int i=0; i<curDependence.Dependence.Count; i++) {
-			m_TextureCaches [curDependence.Dependence [i]].Dispose (); 
+			AssetbundleCacher cacher = null;
+			if (m_TextureCaches.TryGetValue (curDependence.Dependence [i], out cacher) && cacher != null) {
+				cacher.Dispose ();
+			}
 			m_TextureCaches.Remove (curDependence.Dependence [i]);
 		}
 		
@@ -279,10 +283,12 @@ public class UIPrefabManager {
 					++ nAllDone;
 					continue;
 				}
-				// Any failed download ends the coroutine at once. The callback then never fires,
-				// and requests already added to m_CurrentDownloading stay there.
+				// A failed download is removed from m_CurrentDownloading and counted as done.
 				if (!string.IsNullOrEmpty (_www.error)) {
-					yield break;
+					_www.Dispose ();
+					m_CurrentDownloading.Remove (fullPath);
+					++nAllDone;
+					continue;
 				}
 				if (_www.assetBundle == null) {
 					++nAllDone;
@@ -386,7 +392,10 @@ public class UIPrefabManager {
 					continue;
 				}
 				if (!string.IsNullOrEmpty (_www.error)) {
-					yield break;
+					_www.Dispose ();
+					m_CurrentDownloading.Remove (fullPath);
+					++nAllDone;
+					continue;
 				}
 				if (_www.assetBundle == null) {
 					++nAllDone;
@@ -592,7 +601,10 @@ public class UIPrefabManager {
 					continue;
 				}
 				if (!string.IsNullOrEmpty (_www.error)) {
-					yield break;
+					_www.Dispose ();
+					m_CurrentDownloading.Remove (fullPath);
+					++nAllDone;
+					continue;
 				}
 				if (_www.assetBundle == null) {
 					++nAllDone;
@@ -649,23 +661,33 @@ public class UIPrefabManager {
 		}
 		string AssetBundlePath = GetAssetBundleRelativePath ("/Cars/Garage.assetbundle");
 
-		// If a garage load is already running, this caller returns without a callback and is never
+		// If a garage load is already running, this caller waits for it to finish and is then
 		// notified.
 		if (m_CurrentDownloading.ContainsKey (AssetBundlePath)) {
+			while (m_CurrentDownloading.ContainsKey (AssetBundlePath)) {
+				yield return 0;
+			}
+			if( callback != null ) {
+				callback( this, EventArgs.Empty );
+			}
 			yield break;
 		}
 		WWW www = new WWW (AssetBundlePath);
 		m_CurrentDownloading.Add (AssetBundlePath, www);
-		// Waits for the request to finish. The error state is not checked before reading
-		// assetBundle.
+		// Waits for the request to finish. A failed request leaves the garage unloaded.
 		yield return m_CurrentDownloading [AssetBundlePath];
-		m_Garage = new AssetbundleCacher (www.assetBundle);
+		AssetBundle bundle = string.IsNullOrEmpty (www.error) ? www.assetBundle : null;
+		if (bundle != null) {
+			m_Garage = new AssetbundleCacher (bundle);
+		}
 		if( callback != null ) {
 			callback( this, EventArgs.Empty );
 		}
 		// The cacher is built and the callback fires before the raw bundle is unloaded, so the
 		// callback can still reach the bundle's contents.
-		www.assetBundle.Unload (false);
+		if (bundle != null) {
+			bundle.Unload (false);
+		}
 		www.Dispose();
 		m_CurrentDownloading.Remove (AssetBundlePath);
 	}
@@ -849,7 +871,10 @@ public class UIPrefabManager {
 					continue;
 				}
 				if (!string.IsNullOrEmpty (_www.error)) {
-					yield break;
+					_www.Dispose ();
+					m_CurrentDownloading.Remove (fullPath);
+					++nAllDone;
+					continue;
 				}
 				if (_www.assetBundle == null) {
 					++nAllDone;
@@ -959,7 +984,10 @@ public class UIPrefabManager {
 					continue;
 				}
 				if (!string.IsNullOrEmpty (_www.error)) {
-					yield break;
+					_www.Dispose ();
+					m_CurrentDownloading.Remove (fullPath);
+					++nAllDone;
+					continue;
 				}
 				if (_www.assetBundle == null) {
 					++nAllDone;
@@ -1057,7 +1085,10 @@ public class UIPrefabManager {
 					continue;
 				}
 				if (!string.IsNullOrEmpty (_www.error)) {
-					yield break;
+					_www.Dispose ();
+					m_CurrentDownloading.Remove (fullPath);
+					++nAllDone;
+					continue;
 				}
 				if (_www.assetBundle == null) {
 					++nAllDone;
