@@ -35,7 +35,7 @@ internal class UIPrefabsConfig
 		WWW www=new WWW(path);
 		yield return www;
 		
-		TextAsset textAsset = www.assetBundle.mainAsset as TextAsset;
+		TextAsset textAsset = (string.IsNullOrEmpty(www.error) && www.assetBundle != null) ? www.assetBundle.mainAsset as TextAsset : null;
 		if(textAsset!=null)
 		{
 			JsonReader reader=new JsonReader(textAsset.text);
