@@ -87,9 +87,9 @@ public class UIQTEStart : MonoBehaviour
     /// <returns></returns>
     public bool IsCD()
     {
-        // _time is reset to _preTime at the end of every cycle, so with a non-negative cooldown
-        // this stays true outside a running countdown as well.
-        return _time >= 0 ? true : false;
+        // _time is reset to _preTime at the end of every cycle, so the running countdown itself
+        // tells whether the button is in cooldown.
+        return IsInvoking("CDTiming") ? true : false;
     }
 
     /// <summary>

@@ -434,9 +434,9 @@ namespace UnityEngine
             s_Invokes.RemoveAll(i => i.target == (object)target && (method == null || i.method == method));
         }
 
-        internal static bool IsInvoking(MonoBehaviour target)
+        internal static bool IsInvoking(MonoBehaviour target, string method)
         {
-            return s_Invokes.Any(i => i.target == (object)target);
+            return s_Invokes.Any(i => i.target == (object)target && (method == null || i.method == method));
         }
 
         static void RunInvokes()
