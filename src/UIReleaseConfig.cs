@@ -28,7 +28,7 @@ internal class UIReleaseConfig
 		WWW www=new WWW(path);
 		yield return www;
 		
-		TextAsset textAsset =www.assetBundle.mainAsset as TextAsset;
+		TextAsset textAsset = www.assetBundle != null ? www.assetBundle.mainAsset as TextAsset : null;
 		if(textAsset!=null)
 		{
 			// Created only when the bundle holds a TextAsset; otherwise UIRelease stays null when
@@ -99,11 +99,11 @@ internal class UIReleaseConfig
 			return false;
 		}
 		/// <summary>
-		/// Equals ignores case but this hash is case-sensitive. Keys that differ only in case may
-		/// therefore land in different buckets and not be matched.
+		/// Equals ignores case and so does this hash, so keys that differ only in case land in
+		/// the same bucket and are matched.
 		/// </summary>
 		public int GetHashCode(string obj){
-			return obj.GetHashCode();
+			return StringComparer.CurrentCultureIgnoreCase.GetHashCode(obj);
 		}
 	}
 
