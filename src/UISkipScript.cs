@@ -841,6 +841,7 @@ public class UISkipScript : MonoBehaviour
                     {
 
                         uiDic["Weapon"].Display();
+                        curSceneType = t;
                     };
 
                     if (_garageCamera != null)
