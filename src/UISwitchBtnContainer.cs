@@ -98,9 +98,10 @@ public class UISwitchBtnContainer
 		StaticInfo.UIMusicSource.PlayEffect(49);
 		if (_curIndex == tempSwitchBtn.BtnID)
 			return;		
-		// Close assumes a tab is already open. Clicking before any OpenView call indexes with -1
-		// and throws.
-		Close();
+		// Close assumes a tab is already open, so it is skipped when clicking before any OpenView
+		// call.
+		if (_curIndex >= 0)
+			Close();
 		_curIndex = tempSwitchBtn.BtnID;
 		Open();
 	}
