@@ -79,7 +79,8 @@ public class BootTests : BootServerScene
             Assert.Equal("s3cret", StaticInfo.mosunsecret);
             Assert.False(LoginUnisdk.isvalidation);
             Assert.Equal("racer1@pc.desktop.accounts.example", StaticInfo.Setting.AccountNumber);
-            Assert.True(server.WaitFor(r => r.Target.Contains("serverGroup!serverlist") && r.Target.Contains("userId=racer1@pc")));
+            // the validation answer comes on a worker thread; the server list is asked on the main thread
+            Assert.True(RunUntilAnswered(() => server.Requests.Any(r => r.Target.Contains("serverGroup!serverlist") && r.Target.Contains("userId=racer1@pc"))));
         }
         finally { EndSignIn(); }
     }
@@ -176,10 +177,12 @@ public class BootTests : BootServerScene
         ForgetLoader();
     }
 
-    [Fact]
-    public void StartupReadsBundleConfigAndVersionThenRunsAppInit()
+    [Theory]
+    [InlineData("1.0.3")]
+    [InlineData(null)] // the version server does not answer: the start goes on
+    public void StartupReadsBundleConfigAndVersionThenRunsAppInit(string version)
     {
-        Serve(target => target.StartsWith("http://www.version.example") ? Text("1.0.3") : null);
+        Serve(target => target.StartsWith("http://www.version.example") && version != null ? Text(version) : null);
         UseShippedData();
         FreshFacade();
         try

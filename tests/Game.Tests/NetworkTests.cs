@@ -130,6 +130,18 @@ public class NetworkSocketTests : TestScene, IDisposable
         Assert.Equal("u88", (string)userInfo.Json["uid"]);
         Assert.Equal("acc1", userName.value);
         Assert.Equal("pw1", password.value);
+
+        // a player with no weapons: the system weapon list is asked for all the same, so the
+        // login's count of eight replies can complete
+        Task<NetworkGameServer.Frame> systemWeapons = Serve(() =>
+        {
+            NetworkGameServer.Frame f = server.Read();
+            while (f.Cmd != CMD.CMD_GETUSERWEAPONLIST) f = server.Read();
+            server.Write(CMD.CMD_GETUSERWEAPONLIST, f.Seq, "{\"result\":{\"result\":0}}");
+            do { f = server.Read(); } while (f.Cmd != CMD.CMD_SYSTEMWEAPON);
+            return f;
+        });
+        Assert.Equal("u88", (string)Await(systemWeapons).Json["uid"]);
     }
 
     [Fact]
@@ -212,6 +224,7 @@ public class NetworkSocketTests : TestScene, IDisposable
             server.Read(); // the login request, left unanswered
             server.Write(2200, 4242, "{\"content\":\"stray\"}");     // answers nothing the game sent
             server.Write(2200, 0, "{\"content\":\"maintenance\"}"); // a push (seq 0)
+            server.Write(2200, 0, "{\"content\":\"split\"}", 7);    // its header in two reads
             server.Write(0, 0, "PING");
             return server.Read();
         });
@@ -220,7 +233,7 @@ public class NetworkSocketTests : TestScene, IDisposable
 
         Assert.Equal(0, pong.Cmd);
         Assert.Equal("PONG", pong.Text);
-        Assert.Equal(new object[] { "maintenance" }, StaticInfo.systemMessagesList.ToArray());
+        Assert.Equal(new object[] { "maintenance", "split" }, StaticInfo.systemMessagesList.ToArray());
     }
 
     [Fact]
