@@ -91,11 +91,6 @@ public class MonoContext : MonoBehaviour
 					a._action();
 				}
 			}
-
-			// Uses the same 'now' as the run pass, so only actions that actually ran are removed.
-			m_Actions.RemoveAll( (DelayAction a) => {
-				return a._absTime < now;
-			});
 		}
 	}
 
