@@ -2962,17 +2962,14 @@ public class CarControl : MonoBehaviour
 						
 								if (cc != null) {
 								
-										if (tempObj == null) {
-										
-												if (airplaneYetFireNpc.Contains (cc.gameObject) || cc.carType == CarType.Player || cc.carStatus.curStatus == 12) {
-														continue;
-												}
-												if (cc.transform.position.z >= this.transform.position.z + 100) {
-														if (cc.transform.position.z <= this.transform.position.z + 180) {
-																tempObj = cc.gameObject;
-																airplaneYetFireNpc.Add (tempObj);
-																break;
-														}
+										if (airplaneYetFireNpc.Contains (cc.gameObject) || cc.carType == CarType.Player || cc.carStatus.curStatus == 12) {
+												continue;
+										}
+										if (cc.transform.position.z >= this.transform.position.z + 100) {
+												if (cc.transform.position.z <= this.transform.position.z + 180) {
+														tempObj = cc.gameObject;
+														airplaneYetFireNpc.Add (tempObj);
+														break;
 												}
 										}
 								}
