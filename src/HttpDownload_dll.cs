@@ -146,7 +146,6 @@ public class HttpDownload : IBarValue
 					{
 						fs.Close();
 						fs = new FileStream(savingPath, FileMode.Create);
-						downloadedSize = 0;
 						readBinaryContent(response.GetResponseStream(), fs);
 						downloadedSize = totalDownloadSize;
 						return true;
