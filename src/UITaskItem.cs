@@ -134,7 +134,15 @@ public class UITaskItem : MonoBehaviour
 	{
 		_giftHandler = new GiftHandler(bagID);
 		
-		// Rewards are only built once per item, even if Init runs again.
+		// Rewards are rebuilt for the current bag each time Init runs.
+		if(_rewardList != null)
+		{
+			foreach (UITaskReward reward in _rewardList)
+			{
+				Destroy(reward.gameObject);
+			}
+			_rewardList = null;
+		}
 		if(_rewardList == null)
 		{
 			_rewardList = new List<UITaskReward>();
