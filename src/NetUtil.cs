@@ -525,10 +525,10 @@ public class NetUtil
     /// <returns></returns>   
     public static DateTime UtcToDateTime(long utc)
     {
-        DateTime dtStart = new DateTime(1970, 1, 1);
-        dtStart = dtStart.ToLocalTime();
-
+        DateTime dtStart = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
         dtStart = dtStart.AddMilliseconds(utc);
+
+        dtStart = dtStart.ToLocalTime();
         return dtStart;
     }
 

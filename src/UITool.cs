@@ -74,9 +74,9 @@ public sealed class UITool : MonoBehaviour {
 	}
 	//时间转换
 	public static DateTime LongToDataTime(long time){
-        DateTime tempTime = new DateTime(1970, 1, 1);
-        tempTime = tempTime.ToLocalTime();
+        DateTime tempTime = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
         tempTime = tempTime.AddMilliseconds(time);
+        tempTime = tempTime.ToLocalTime();
 		return tempTime;
 	}
 	
