@@ -60,7 +60,7 @@ public class UIXingYouBar : MonoBehaviour
 		{
 			FriendConfig.IsClick = false;
 		
-			// With no claims left, the guard stays false after the error window opens.
+			// With no claims left, the guard is reset after the error window opens.
 			if(FriendsDataHandler.XingYouGetCount > 0)
 			{
 				NetWorkFriend.DefaultCenter().FriendUid = _uid;
@@ -70,6 +70,7 @@ public class UIXingYouBar : MonoBehaviour
 			else
 			{
 				CommonConfirm.ShowWindow(204, GameObject.Find("WindownAnchor"));
+				FriendConfig.IsClick = true;
 			}
 		}
 	}
