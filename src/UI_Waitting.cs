@@ -9,12 +9,16 @@ public class UI_Waitting : MonoBehaviour
     /// </summary>
     private float fixedTime = 0.05f;
     private float scale = 1f;
+    private bool shownBeforeStart = false;
     // Use this for initialization
     void Start()
     {
         this.gameObject.transform.localScale = new Vector3(scale, scale, scale);
-        // Starts hidden; Show must be called to make it visible.
-        Hide();
+        // Starts hidden unless Show was already called; Show must be called to make it visible.
+        if (!shownBeforeStart)
+        {
+            Hide();
+        }
     }
 
     // Update is called once per frame
@@ -35,6 +39,7 @@ public class UI_Waitting : MonoBehaviour
 
     public void Show()
     {
+        shownBeforeStart = true;
         this.gameObject.SetActive(true);
     }
 
