@@ -66,7 +66,7 @@ public class UndergroundConfig : MonoBehaviour, INetworkProcessor
             case 2900:
                 //获取地下世界信息
                 SpeedRespone speedRespone = msg.ToObject<SpeedRespone>();
-                GetUnderGroundCallback(speedRespone);
+                GetUnderGroundCallback((object)speedRespone);
 				StaticInfo.playerguideManage.CheckGuide();
                 return true;
             case 530:

@@ -230,6 +230,32 @@ public class ModeHurricaneTests : ModeScene
         }
     }
 
+    [Fact]
+    public void UndergroundRankingReplyOpensTheWindowWithTheRaceCount()
+    {
+        if (MonoContext.sharedMonoContext == null) new GameObject("MonoContext").AddComponent<MonoContext>();
+        GameObject guide = new GameObject("PlayerGuide");
+        guide.SetActive(false);
+        StaticInfo.playerguideManage = guide.AddComponent<PlayerGuideManage_mainTask>();
+        (StaticInfo.GuideStep, StaticInfo.PlayerGuideConfig) = ("1", new PlayerGuideConfig { GuideConfig = new GuideConfig[0] });
+        UndergroundConfig.undergroundConfig = new UndergroundJson { undergroundSpeedConfig = new UndergroundSpeed { joinCount = 5 } };
+        GameObject window = new GameObject("Underground");
+        window.SetActive(false); // as Start leaves it until the ranking arrives
+        UndergroundConfig ranking = window.AddComponent<UndergroundConfig>();
+        ranking.grid = new GameObject("Grid").AddComponent<UIGrid>();
+        ranking.grid.transform.parent = new GameObject("Clip").AddComponent<UIPanel>().transform;
+        ranking.playUnderGroundItem = new GameObject("Mine").AddComponent<UndergroundItem>();
+        ranking.lblCount = new GameObject("Count").AddComponent<UILabel>();
+        UISkipScript.TopMessage = new GameObject("TopMessage"); // the top bar prefab the UI root loads
+        GameObject script = new GameObject("Script");
+        script.transform.parent = UISkipScript.TopMessage.transform;
+        new GameObject("TopMessageControl").transform.parent = script.transform;
+
+        Assert.True(Reply(ranking, 2900, "{'result':{'result':0},'joinCount':2,'rank':{'number':3},'ranks':[]}"));
+        Assert.True(window.activeSelf);
+        Assert.Equal("参赛次数： 2/5", ranking.lblCount.text);
+    }
+
     static UndergroundMatching Slot()
     {
         UndergroundMatching slot = new GameObject("Slot").AddComponent<UndergroundMatching>();
