@@ -48,6 +48,8 @@ public class VipManage : MonoBehaviour
 
     private double VIPParities;
 
+    private bool isGiftPointSaved;          // giftPointPosition 是否已记录
+
     private double PayRMB;
     public UISprite vipLevel;                     // vip 等级
     public UISprite vipLevel2;                    // vip 等级 十位
@@ -113,7 +115,11 @@ public class VipManage : MonoBehaviour
         getVipBaseInfo();
         // Saved once so the VIP gift point can be re-centred from a fixed base rather than from
         // its already shifted position.
-        giftPointPosition = new Vector3(GiftPoint.transform.localPosition.x, GiftPoint.transform.localPosition.y, 0);
+        if (!isGiftPointSaved)
+        {
+            giftPointPosition = new Vector3(GiftPoint.transform.localPosition.x, GiftPoint.transform.localPosition.y, 0);
+            isGiftPointSaved = true;
+        }
     }
 
     /// <summary>
@@ -207,6 +213,7 @@ public class VipManage : MonoBehaviour
                                     CurrentCostDiamond = gbItem.bagValue;
                                     currentBagID = gbItem.vipBagId;
 
+                                    DestroyRootAllChild(GiftPoint);
                                     GetGiftBagMethod(GiftPoint, StaticInfo.BagData, gbItem.vipBagId, false, true);
                                 }
                                 //显示当前等级的按钮是否可操作
