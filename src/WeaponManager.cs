@@ -59,8 +59,7 @@ public class WeaponManager : MonoBehaviour
         WaitCollider.SetActive(false);
         net = GameObject.Find("NetScript").GetComponent<WeaponNet>();
         net.WeaponMessage();
-        // Both handlers are removed again in BackEvent; leaving the screen another way keeps them
-        // attached.
+        // Both handlers are removed again in BackEvent and in UserEquipWeapon.
         MainLineTaskStatic.skipFrontCallback += UpdateWeaponWeapper;
         CallBackGrobal.onUserPropertyChanged += _UserPropertyChangedCallback;
         // The effect is created only when loading finishes. Until then EffectBuy stays unset, and
@@ -331,7 +330,8 @@ public class WeaponManager : MonoBehaviour
     }
     private void UpdateWeaponWeapper()
     {
-        UpdateWeapon();
+        if (net.UserWeaponList != null)
+            UpdateWeapon();
     }
     //保存装备武器的设置
     private bool UpdateWeapon()
@@ -345,7 +345,7 @@ public class WeaponManager : MonoBehaviour
                 net.EquipUserWeapon(net.UserWeaponList[i].weapondId);
                 break;
             }
-            else
+            else if (i == net.UserWeaponList.Count - 1)
             {
                 FromMission = false;
                 net.EquipUserWeapon(net.UserWeaponList[net.UserWeaponList.Count - 1].weapondId);
@@ -906,6 +906,8 @@ public class WeaponManager : MonoBehaviour
     public void UserEquipWeapon(UserWeapon userWeapon)
     {
         Debug.Log("12312313131212123123231231");
+        MainLineTaskStatic.skipFrontCallback -= UpdateWeaponWeapper;
+        CallBackGrobal.onUserPropertyChanged -= _UserPropertyChangedCallback;
         UIPrefabManager.share.DestoryPrefab(BUYSUCCESSEEFFECT, null);
         UIPrefabManager.share.DestoryPrefab(UPGRADEEFFECT, null);
         UnityEngine.Object.Destroy(GarageScene_3D);
