@@ -171,6 +171,10 @@ public class WeaponNet : MonoBehaviour, INetworkProcessor
                 {
                     // Codes 1 to 4 are the shared failures for every weapon command. Any other
                     // non-zero code gets no prompt and leaves the wait showing.
+                    if (weaponManager == null)
+                    {
+                        weaponManager = GameObject.Find("ControlScript").GetComponent<WeaponManager>();
+                    }
                     if (message.result.result == 1)
                     {
                         weaponManager.WaitCollider.SetActive(false);
@@ -592,6 +596,10 @@ public class WeaponNet : MonoBehaviour, INetworkProcessor
                 }
                 else
                 {
+                    if (weaponManager == null)
+                    {
+                        weaponManager = GameObject.Find("ControlScript").GetComponent<WeaponManager>();
+                    }
                     if (message6.result.result == 1)
                     {
                         weaponManager.WaitCollider.SetActive(false);
@@ -780,6 +788,10 @@ public class WeaponNet : MonoBehaviour, INetworkProcessor
                 }
                 else
                 {
+                    if (weaponManager == null)
+                    {
+                        weaponManager = GameObject.Find("ControlScript").GetComponent<WeaponManager>();
+                    }
                     if (message.result.result == 1)
                     {
                         weaponManager.WaitCollider.SetActive(false);
@@ -874,6 +886,10 @@ public class WeaponNet : MonoBehaviour, INetworkProcessor
                 }
                 else
                 {
+                    if (weaponManager == null)
+                    {
+                        weaponManager = GameObject.Find("ControlScript").GetComponent<WeaponManager>();
+                    }
                     if (message6.result.result == 1)
                     {
                         weaponManager.WaitCollider.SetActive(false);
@@ -1207,8 +1223,8 @@ public class WeaponNet : MonoBehaviour, INetworkProcessor
     void InintWindow()
     {
         // AllInit runs before weaponManager is assigned, so the cached reference is set only after
-        // the first screen build. Error branches before that point dereference weaponManager while
-        // it may still be unassigned.
+        // the first screen build. Error branches for 661 and 666 before that point look the
+        // manager up themselves.
         GameObject.Find("ControlScript").GetComponent<WeaponManager>().AllInit();
         weaponManager = GameObject.Find("ControlScript").GetComponent<WeaponManager>();
     }

@@ -313,6 +313,13 @@ public class GarageTests : TestScene
         // a player without weapons: the reply only asks the catalogue and keeps the list
         Assert.False(net.Process(Msg(661, new WeaponResponse { result = Ok })));
         Assert.Equal(2, net.UserWeaponList.Count);
+
+        // an error answer before the shop window is built: the wait closes and the error is told
+        NetTip tip = UiDialogTests.BuildNetTip();
+        Ui<WeaponManager>("ControlScript").WaitCollider = Go("WaitingCollider");
+        Assert.True(net.Process(Msg(661, new WeaponResponse { result = new HResult { result = 3 } })));
+        Assert.False(Waiting);
+        Assert.Equal("系统内部错误", tip.TipText.GetComponent<UILabel>().text);
     }
 
     [Fact]
