@@ -286,9 +286,9 @@ public class LoginNETTemp : MonoBehaviour {
                             StaticInfo.Setting.pn.n2List.Add(user.user_extra.userN2oList[i]);
 
                         }
-                        // Only the first N2O entry becomes the current car's N2O; an empty array
-                        // would throw here because there is no length check before the index.
-                        StaticInfo.CurrentCarN2O = StaticInfo.Setting.pn.n2List[0] as UserN2O;
+                        // Only the first N2O entry, if there is one, becomes the current car's N2O.
+                        if (StaticInfo.Setting.pn.n2List.Count > 0)
+                            StaticInfo.CurrentCarN2O = StaticInfo.Setting.pn.n2List[0] as UserN2O;
                     }
 
                     // The list is created fresh before the CD request goes out, because the

@@ -52,6 +52,7 @@ public class ZenvalorMSNet : UnityEngine.MonoBehaviour, INetworkProcessor {
 			}
 			// This is set before any follow-up request is sent, so that every counted reply
 			// handler sees it and increments SendNum.
+			SendNum = 0;
 			isaddUser = true;
 			StaticInfo.Setting.Uid = login.user.uid;
 			NetworkMono.saveNetMono(NetworkMono.networkMonoObj);
@@ -223,9 +224,10 @@ public class ZenvalorMSNet : UnityEngine.MonoBehaviour, INetworkProcessor {
 				for (int i = 0; i < login.user_extra.userN2oList.Length; i++) {
 					StaticInfo.Setting.pn.n2List.Add(login.user_extra.userN2oList[i]);
 				}
-				// The first nitrogen entry becomes the current one, so this relies on userN2oList
-				// holding at least one element.
-				StaticInfo.CurrentCarN2O = StaticInfo.Setting.pn.n2List[0] as UserN2O;
+				// The first nitrogen entry, if there is one, becomes the current one.
+				if (StaticInfo.Setting.pn.n2List.Count > 0) {
+					StaticInfo.CurrentCarN2O = StaticInfo.Setting.pn.n2List[0] as UserN2O;
+				}
 			}
 			//初始化冷却时间
 			StaticInfo.Setting.pn.enhanceCDList = new System.Collections.ArrayList();
@@ -328,10 +330,12 @@ public class ZenvalorMSNet : UnityEngine.MonoBehaviour, INetworkProcessor {
 		}
 		case (short)CMD.CMD_GETUSERWEAPONLIST: {
 			WeaponResponse userWeaponList = msg.ToObject <WeaponResponse>();
+			// The config weapon list is requested after every user list reply. Both replies
+			// count separately toward the total.
+			GetSystemWeapon(StaticInfo.Setting.pn.uid);
 			if (userWeaponList.result.result == 0) {
 				if (userWeaponList.userWeapons == null) {
-					// A null weapon list clears the cached list and counts once. In this case the
-					// config weapon list is never requested.
+					// A null weapon list clears the cached list and counts once.
 					StaticInfo.InitUserWeaponList = null;
 					if(isaddUser)
 					{
@@ -348,9 +352,6 @@ public class ZenvalorMSNet : UnityEngine.MonoBehaviour, INetworkProcessor {
 						UnityEngine.Debug.Log(StaticInfo.Setting.pn.userWeaponObj);
 					}
 				}
-				// The config weapon list is requested only after the user list succeeds. Both
-				// replies count separately toward the total.
-				GetSystemWeapon(StaticInfo.Setting.pn.uid);
 			}
 			if(isaddUser)
 			{

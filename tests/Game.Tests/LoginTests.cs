@@ -146,16 +146,19 @@ public class LoginTests : BootServerScene
         finally { EndLogin(); }
     }
 
-    [Fact]
-    public void EnteringTheGameOverTheSocketLoadsTheShippedTablesThenAsksForDailyTasks()
+    [Theory]
+    [InlineData("{}", ",\"userWeapons\":[]")]
+    [InlineData("{\"userN2oList\":[]}", ",\"userWeapons\":[]")] // no nitrogen
+    [InlineData("{}", "")] // no weapons: the weapon catalogue is still asked and counted
+    public void EnteringTheGameOverTheSocketLoadsTheShippedTablesThenAsksForDailyTasks(string userExtra, string userWeapons)
     {
         Dictionary<short, string> answers = new Dictionary<short, string>
         {
-            { CMD.CMD_ADDUSER, "{\"status\":0,\"result\":{\"result\":0},\"user\":{\"uid\":\"u654\",\"sid\":1},\"user_extra\":{}}" },
+            { CMD.CMD_ADDUSER, "{\"status\":0,\"result\":{\"result\":0},\"user\":{\"uid\":\"u654\",\"sid\":1},\"user_extra\":" + userExtra + "}" },
             { CMD.CMD_GETUSERINFO, "{}" }, { CMD.CMD_GETNEWHANDGUIDE, "{}" }, { CMD.CMD_GETUSERMAIL, "{}" },
             { CMD.CMD_SHOPINFOSTRENGTH, "{}" }, { CMD.CMD_GET_CD_LIST, "{\"result\":{\"result\":0}}" },
             { CMD.CMD_GETACHIEVEMENTS, "{\"result\":{\"result\":0}}" }, { CMD.CMD_SYSTEMWEAPON, "{\"result\":{\"result\":0}}" },
-            { CMD.CMD_GETUSERWEAPONLIST, "{\"result\":{\"result\":0},\"userWeapons\":[]}" }, { 96, Stages },
+            { CMD.CMD_GETUSERWEAPONLIST, "{\"result\":{\"result\":0}" + userWeapons + "}" }, { 96, Stages },
         };
         List<short> answered = new List<short>();
         var serverSide = NetworkSocketTests.Serve(() =>
