@@ -90,6 +90,7 @@ public class challengeSettlementManage : MonoBehaviour {
         // Convert.ToInt32 throws on non-numeric text; a null string gives 0, which matches no
         // branch below, so the number keeps its previous position.
         int num = System.Convert.ToInt32(str);
+        curScoreMaxNum = num;
         
         // Each extra digit shifts the picture number left by roughly 30 units so it stays centred;
         // e.g. 5 sits at x=83, 12345 at x=-40.2.
@@ -229,7 +230,7 @@ public class challengeSettlementManage : MonoBehaviour {
     void ConnectedSuccess(short cmd, object data)
     {
         // Only reply 80 (the end-game upload) is handled; other replies, including the rank
-        // request, do nothing here.
+        // request, just close the wait overlay.
         if (cmd == 80)
         {
             NET_ENDGAME endGame = (NET_ENDGAME)data;
@@ -244,6 +245,10 @@ public class challengeSettlementManage : MonoBehaviour {
                 ConnectedFailure(cmd, NetState.ConnectFail);
                 NetworkMono.CloseWait();
             }
+        }
+        else
+        {
+            NetworkMono.CloseWait();
         }
     }
 
