@@ -155,8 +155,8 @@ public class cs_cover_btnbegin : MonoBehaviour {
     }
 
     /// <summary>
-    /// On any failure the chain restarts from index 0, so configs already stored are fetched again
-    /// and the retry repeats with no limit.
+    /// On any failure the chain is reset to index 0 and the wait overlay closes, so the player can
+    /// press the button again.
     /// </summary>
     private void CallBack(short cmd, NetState code, object data) {
         if (code == NetState.ConnectionSuccess) {
@@ -164,7 +164,7 @@ public class cs_cover_btnbegin : MonoBehaviour {
         }
         else {
             networkingIndex = 0;
-            TheNet.CreateTheNet(CallBack).RaceConfig(networkingIndex);
+            NetworkMono.CloseWait();
         }
     }
 
@@ -187,10 +187,15 @@ public class cs_cover_btnbegin : MonoBehaviour {
             else if (networkingIndex == 3) {
                 StaticInfo.BossConfig = (NET_RACECONFIG_2)data;
             }
-            // Requests the next index until all four are stored; after index 3 the chain stops,
-            // and nothing here switches the scene.
+            // Requests the next index until all four are stored; after index 3 the chain stops
+            // and the scene is switched.
             if (++networkingIndex < 4) {
                 TheNet.CreateTheNet(CallBack).RaceConfig(networkingIndex);
+            }
+            else {
+                networkingIndex = 0;
+                ChangeScene(skipType);
+                NetworkMono.CloseWait();
             }
             break;
         }

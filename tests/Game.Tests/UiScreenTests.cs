@@ -213,6 +213,66 @@ public class UiMainWindowTests : UiScene
     }
 
     [Fact]
+    public void CoverNetworkingButtonFetchesTheFourRaceConfigsThenEnters()
+    {
+        StaticInfo.Setting = new GameSetting { GuideOrderID = 7 };
+        StaticInfo.KoConfig = StaticInfo.HonorConfig = null;
+        (StaticInfo.UnionConfig, StaticInfo.BossConfig) = (null, null);
+        NetWait wait = WaitScreen();
+        NetTip tip = UiDialogTests.BuildNetTip();
+        SetStatic(typeof(NetworkMono), "NetDel", null); // answers queued by earlier tests' requests
+        tip.GetComponent<NetworkMono>().StartCoroutine("disposeEvent");
+        WriteScreens(); // the screens UISkipScript holds, as in UiNavigationTests
+        StaticInfo.IsInitUI = false;
+        SetStatic(typeof(UISkipScript), "currentUI", null);
+        SetStatic(typeof(UISkipScript), "lastChangeSceneTime", -1.0);
+        SetStatic(typeof(UISkipScript), "recentChangeToScene", UISkipScript.Type.INVALID);
+        new GameObject("UIRoot").AddComponent<UISkipScript>();
+        FrameLoop.Run(15);
+        new GameObject("FingerFeedback").AddComponent<CoverFingerFeedback>();
+        cs_cover_btnbegin cover = new GameObject("Cover").AddComponent<cs_cover_btnbegin>();
+        Child(cover.gameObject, "Camera");
+        FrameLoop.Run(1); // Update finds the finger feedback and the buttons
+
+        // offline: the first request fails, and the wait closes so the button can be pressed again
+        NetworkReachability reach = Application.internetReachability;
+        Application.internetReachability = NetworkReachability.NotReachable;
+        cover.NetworkingBtn();
+        FrameLoop.Run(3);
+        Application.internetReachability = reach;
+        Assert.False(wait.UIWait.gameObject.activeSelf);
+
+        using (NetworkGameServer server = new NetworkGameServer { Secret = DiffieHellmanUtil.getInstanse().secret ?? "12345" })
+        {
+            DiffieHellmanUtil.getInstanse().secret = server.Secret;
+            SocketTransporter transporter = SocketTransporter.getInstanse();
+            transporter.Connect("127.0.0.1", server.Port, (sender, args) => { });
+            server.Accept();
+            Func<object>[] stored = { () => StaticInfo.KoConfig, () => StaticInfo.HonorConfig, () => StaticInfo.UnionConfig, () => StaticInfo.BossConfig };
+            try
+            {
+                cover.NetworkingBtn();
+                for (int i = 0; i < 4; i++)
+                {
+                    NetworkGameServer.Frame ask;
+                    while ((ask = server.Read()).Cmd != 69) { } // requests earlier tests left queued go first
+                    Assert.Equal(UriUtil.RACE_TYPE[i], (string)ask.Json["racetype"]);
+                    server.Write(69, ask.Seq, "{\"racetype\":\"" + UriUtil.RACE_TYPE[i] + "\"}");
+                    Assert.True(SocialScene.Until(() => stored[i]() != null));
+                }
+            }
+            finally
+            {
+                transporter.SocketDispose();
+                transporter.CancelEventHandle();
+            }
+        }
+        Assert.False(wait.UIWait.gameObject.activeSelf);
+        FrameLoop.Run(2);
+        Assert.Equal(UISkipScript.Type.Networking, UISkipScript.curSceneType);
+    }
+
+    [Fact]
     public void RankingTabsSwitchOnceEach()
     {
         NetWait wait = WaitScreen();
