@@ -3,7 +3,8 @@ using UnityEngine;
 
 /// <summary>
 /// Mail reward popup: builds one icon per attachment entry, keeps a "name*count" line per entry,
-/// and either claims through the callback or just closes depending on the button text.
+/// and hands the button to the callback, which reads a mail without attachments or claims one
+/// with them.
 /// </summary>
 public class cw_GetAward : MonoBehaviour
 {  //自己构建奖励信息
@@ -22,9 +23,9 @@ public class cw_GetAward : MonoBehaviour
     public void Close(GameObject go=null)
     {
         StaticInfo.UIMusicSource.PlayEffect(50);
-        // The button text doubles as state: Init sets it from isAttachmentNull, so this label
-        // means the claim path runs instead of closing.
-        if (lblText.text == "关闭")
+        // The button text doubles as state: Init sets it from isAttachmentNull, and with either
+        // text the callback runs: it reads the mail ("关闭") or claims its attachments ("领取").
+        if (lblText.text == "关闭" || lblText.text == "领取")
         {
             // Claiming does not hide the window here; GetResult hides and destroys it once the
             // claim result comes back.

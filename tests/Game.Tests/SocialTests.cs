@@ -108,6 +108,38 @@ public class SocialMailTests : SocialScene
         Assert.Equal(new[] { "m3", "g1", "m1", "m2" }, MessageNewManager.Email.ConvertAll(Mid));
     }
 
+    [Fact]
+    public void MailButtonClaimsAttachmentsOrReadsAMailWithout()
+    {
+        StaticInfo.ModelPropType = new Dictionary<string, ModelPropType> { { "p1", new ModelPropType { BigType = 2, PropName = "Gem" } } };
+        GameObject window = new GameObject("EmailPanel");
+        window.SetActive(false);
+        MessageNewManager mailbox = window.AddComponent<MessageNewManager>();
+        // the mail popup the GetAward prefab holds
+        cw_GetAward popup = new GameObject("GetAward").AddComponent<cw_GetAward>();
+        popup.grid = new GameObject("Grid").AddComponent<UIGrid>();
+        popup.lblName = new GameObject("Name").AddComponent<UILabel>();
+        popup.lblContext = new GameObject("Context").AddComponent<UILabel>();
+        popup.lblText = new GameObject("Text").AddComponent<UILabel>();
+        foreach (string button in new[] { "Hide", "Close" }) new GameObject(button).transform.parent = popup.transform;
+        MessageNewManager.getAward = popup;
+        MessageNewItem row = new GameObject("Row").AddComponent<MessageNewItem>();
+
+        row.mail = new SystemMail { mid = "m1", attached = new Attachment { attachid = "a1", list = new List<SimpleAwardItem> { new SimpleAwardItem { OtherID = "p1", userValue = 2 } } } };
+        mailbox.Open(row);
+        Assert.Equal("领取", popup.lblText.text);
+        popup.Close();
+        Assert.True(Until(() => Server.Received(CMD.CMD_MAILAWARD) != null), "no claim");
+        Assert.Contains("\"sysmailid\":\"m1\",\"attachid\":\"a1\"", Server.Received(CMD.CMD_MAILAWARD).Json);
+
+        row.mail = new SystemMail { mid = "m2" };
+        mailbox.Open(row);
+        Assert.Equal("关闭", popup.lblText.text);
+        popup.Close();
+        Assert.True(Until(() => Server.Received(CMD.CMD_READMAILOFMY) != null), "not read");
+        Assert.Contains("\"mid\":\"m2\"", Server.Received(CMD.CMD_READMAILOFMY).Json);
+    }
+
     static string Mid(object o) { return o is SystemMail ? ((SystemMail)o).mid : ((Messages)o).mid; }
 }
 
