@@ -59,8 +59,8 @@ public class cw_TipManage : MonoBehaviour
     }
     public void CallBack()
     {
-        // The list is cleared right after the last tip is created, so a tip ending before that point
-        // does not trigger overCallBack.
+        // The list is cleared right after the last tip is created, so a tip ending before that
+        // point does not trigger overCallBack.
         if (arrayTip.Count <= 0 && overCallBack != null)
         {
             overCallBack();
@@ -71,12 +71,10 @@ public class cw_TipManage : MonoBehaviour
         for (int i = 0; i < arrayTip.Count; i++)
         {
             CreateTip(arrayTip[i]);
-            if (i == arrayTip.Count - 1)
+            if (i < arrayTip.Count - 1)
             {
-                arrayTip.Clear();
-                break;
+                yield return new WaitForSeconds(intervalTime);
             }
-            yield return new WaitForSeconds(intervalTime);
         }
         // Clears the caller's list too, since Init stores the reference and does not copy it.
         arrayTip.Clear();
