@@ -27,14 +27,14 @@ public class ArmsWeaponGun : MonoBehaviour {
 	}
 
     void OnTriggerEnter(Collider other) {
-        XXX(other);
+        HandleTrigger(other);
     }
 
     void OnTriggerStay(Collider other) {
-        XXX(other);
+        HandleTrigger(other);
     }
 
-    private void XXX(Collider other){
+    private void HandleTrigger(Collider other){
         // Armour and InjureCollider hits are matched but deliberately do nothing.
         if (other.name.Equals("ArmouredCollider")) {
 		} else if (other.name.Equals("InjureCollider")) {

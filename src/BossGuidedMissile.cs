@@ -79,14 +79,14 @@ public class BossGuidedMissile : MonoBehaviour {
 	}
 
     void OnTriggerEnter(Collider other) {
-        XXX(other);
+        HandleTrigger(other);
     }
 
     void OnTriggerStay(Collider other) {
-        XXX(other);
+        HandleTrigger(other);
     }
 
-    private void XXX(Collider other) {
+    private void HandleTrigger(Collider other) {
         if (other.name.Equals("RoadCollider")) {
 			Vector3 CPOB = other.ClosestPointOnBounds (transform.position);
             StaticInfo.brain.CreateBigBombEffect(CPOB, Vector3.one, null);

@@ -53,14 +53,14 @@ public class BossLaserGunEffect : MonoBehaviour {
 	}
 
     void OnTriggerEnter(Collider other) {
-        XXX(other);
+        HandleTrigger(other);
     }
 
     void OnTriggerStay(Collider other) {
-        XXX(other);
+        HandleTrigger(other);
     }
 
-    private void XXX(Collider other) {
+    private void HandleTrigger(Collider other) {
         // Outside the window every contact, entry or stay, is ignored.
         if (isTrigger) {
             if (other.name.Equals("ArmouredCollider")) {

@@ -36,14 +36,14 @@ public class BossPlaneGatlingGun : MonoBehaviour {
 	}
 
     void OnTriggerEnter(Collider other) {
-        XXX(other);
+        HandleTrigger(other);
     }
 
     void OnTriggerStay(Collider other) {
-        XXX(other);
+        HandleTrigger(other);
     }
 
-    private void XXX(Collider other) {
+    private void HandleTrigger(Collider other) {
         // Hits the boss through its InjureCollider and leaves an injury effect attached to the
         // boss.
         if (other.name.Equals("InjureCollider")) {

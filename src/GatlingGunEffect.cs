@@ -55,18 +55,18 @@ public class GatlingGunEffect : MonoBehaviour {
 	}
 
 	void OnTriggerEnter(Collider other) {
-		XXX(other);
+		HandleTrigger(other);
 	}
 	
 	void OnTriggerStay(Collider other) {
-		XXX(other);
+		HandleTrigger(other);
 	}
 
 	/// <summary>
 	/// Runs on both trigger enter and stay, so a round that keeps overlapping a collider is handled
 	/// on later steps too. The collider's name selects the kind of target.
 	/// </summary>
-	void XXX(Collider other) {
+	void HandleTrigger(Collider other) {
 		if (other.name.Equals("ArmouredCollider")) {
 			Armoured ar = other.transform.parent.GetComponent<Armoured>();
             // Ghost, super and road-king cars, and the shooter's own armour, let the round pass

@@ -147,14 +147,14 @@ public class GuidedMissile : MonoBehaviour {
 	}
 
 	void OnTriggerEnter(Collider other) {
-		XXX(other);
+		HandleTrigger(other);
 	}
 	
 	void OnTriggerStay(Collider other) {
-		XXX(other);
+		HandleTrigger(other);
 	}
 
-	void XXX(Collider other) {
+	void HandleTrigger(Collider other) {
 		if (other.name.Equals("ArmouredCollider")) {
 			Armoured ar = other.transform.parent.GetComponent<Armoured>();
             if (ar.carControl.IsCarGhost || ar.carControl.IsCarSuper || ar.carControl.IsCarRoadKing) {

@@ -156,7 +156,7 @@ public class GuidedMissileFireTarget : MonoBehaviour
 
     void OnTriggerEnter(Collider other)
     {
-        XXX(other);
+        HandleTrigger(other);
     }
 
 
@@ -166,14 +166,14 @@ public class GuidedMissileFireTarget : MonoBehaviour
     /// </summary>
     void OnTriggerStay(Collider other)
     {
-        XXX(other);
+        HandleTrigger(other);
     }
 
     /// <summary>
     /// Every hit branch that applies damage ends with Destroy, so one missile hurts only once; each
     /// early return leaves the missile flying.
     /// </summary>
-    private void XXX(Collider other)
+    private void HandleTrigger(Collider other)
     {
         Vector3 hitPoint = Vector3.zero;
         // Without a brain, no hit is handled and the missile passes through everything.

@@ -55,16 +55,16 @@ public class LaserGunEffect : MonoBehaviour
     //进入 碰撞检测
     void OnTriggerEnter(Collider other)
     {
-        XXX(other);
+        HandleTrigger(other);
     }
 
 
     void OnTriggerStay(Collider other)
     {
-        XXX(other);
+        HandleTrigger(other);
     }
 
-    private void XXX(Collider other)
+    private void HandleTrigger(Collider other)
     {
         // Contacts outside the damage window are ignored, even though both Enter and Stay call
         // this.

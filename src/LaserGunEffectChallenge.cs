@@ -36,16 +36,16 @@ public class LaserGunEffectChallenge : MonoBehaviour {
 
     void OnTriggerEnter(Collider other)
     {
-        XXX(other);
+        HandleTrigger(other);
     }
 
 
     void OnTriggerStay(Collider other)
     {
-        XXX(other);
+        HandleTrigger(other);
     }
 
-    private void XXX(Collider other)
+    private void HandleTrigger(Collider other)
     {
         if (isTrigger)
         {

@@ -64,11 +64,11 @@ public class MineAnimator : MonoBehaviour
 
     void OnTriggerEnter(Collider other)
     {
-        XXX(other);
+        HandleTrigger(other);
     }
 
 
-    private void XXX(Collider other)
+    private void HandleTrigger(Collider other)
     {
         if(other.name.Equals("ArmouredCollider"))
         {

@@ -32,14 +32,14 @@ public class MineEffect : MonoBehaviour
 
     void OnTriggerEnter(Collider other)
     {
-        XXX(other);
+        HandleTrigger(other);
     }
 
     /// <summary>
     /// 地雷判断方法
     /// </summary>
     /// <param name="other"></param>
-    private void XXX(Collider other)
+    private void HandleTrigger(Collider other)
     {
 
         if (other.name.Equals("BodyCollider"))

@@ -58,13 +58,13 @@ public class RoadKingTrigger : MonoBehaviour {
 
 	private void OnTriggerEnter(Collider other)
 	{
-		XXX(other);
+		HandleTrigger(other);
 	}
 
 	private void OnTriggerStay(Collider other) {
 	}
 	
-	private void XXX(Collider other)
+	private void HandleTrigger(Collider other)
 	{
 		if (other.name.Equals("ByLaserGunAtkPos"))
 		{
