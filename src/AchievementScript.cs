@@ -37,7 +37,7 @@ public class AchievementScript : MonoBehaviour,INetworkProcessor
 	{
 		switch(msg.Header.Cmd)
 		{
-			case (short)CMD.CMD_GETACHIEVEMENTSAWARD:
+			case CMD.CMD_GETACHIEVEMENTSAWARD:
 				AchievementResult ar = msg.ToObject<AchievementResult>();
 				// A nonzero result leaves the list and counters untouched, but SetCanClick still
 				// runs below so the click lock is always released.
@@ -183,7 +183,7 @@ public class AchievementScript : MonoBehaviour,INetworkProcessor
 		{
 			switch (cmd)
 			{ 
-				case (short)CMD.CMD_GETACHIEVEMENTSAWARD:
+				case CMD.CMD_GETACHIEVEMENTSAWARD:
 		         AchievementResult ar = (AchievementResult)data;
 		         if(ar.result.result == 0){
 					StaticInfo.UIMusicSource.PlayEffect(49);
@@ -506,7 +506,7 @@ public class AchievementScript : MonoBehaviour,INetworkProcessor
 		AchievementRequest ar = new AchievementRequest();
 		ar.uid = uid;
 		ar.achievementId = achievementId;
-		CSocketNetwork.sharedNetwork.Send((short)CMD.CMD_GETACHIEVEMENTSAWARD, ar);
+		CSocketNetwork.sharedNetwork.Send(CMD.CMD_GETACHIEVEMENTSAWARD, ar);
 		return true;
 	}
 	#endregion 网络请求

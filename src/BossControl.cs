@@ -500,7 +500,7 @@ public class BossControl : MonoBehaviour, INetworkProcessor {
         request.uid = uid;
         request.attackType = attackType;
         request.count = atkCount;
-        CSocketNetwork.sharedNetwork.Send((int)CMD.CMD_HITBOSS, request);
+        CSocketNetwork.sharedNetwork.Send(CMD.CMD_HITBOSS, request);
         return true;
     }
 
@@ -514,7 +514,7 @@ public class BossControl : MonoBehaviour, INetworkProcessor {
         request.uid = uid;
         request.bossPlay = play;
         request.racetype = UriUtil.RACE_TYPE[3];
-        CSocketNetwork.sharedNetwork.Send((int)CMD.CMD_ENDBOSS, request);
+        CSocketNetwork.sharedNetwork.Send(CMD.CMD_ENDBOSS, request);
         return true;
     }
 
@@ -523,7 +523,7 @@ public class BossControl : MonoBehaviour, INetworkProcessor {
         UnityEngine.Debug.LogError("@@@@@@@@@@@@@CopyDead");
         NET_RACEREQ request = new NET_RACEREQ();
         request.uid = uid;
-        CSocketNetwork.sharedNetwork.Send((int)CMD.CMD_COPYDEAD, request);
+        CSocketNetwork.sharedNetwork.Send(CMD.CMD_COPYDEAD, request);
         return true;
     }
 
@@ -2505,7 +2505,7 @@ public class BossControl : MonoBehaviour, INetworkProcessor {
         
         clickQTETime += Time.deltaTime;
         if (clickQTETime >= 0.3f) {
-            float subHp = (float)speedcollisionAtk1;
+            float subHp = speedcollisionAtk1;
             int num = UnityEngine.Random.Range(0, 100);
             if (num < QTECriticalStrikeOdds) {
                 subHp = subHp * speedcollisionAtk3;

@@ -49,14 +49,14 @@ public class BossMatchManage : MonoBehaviour,INetworkProcessor
         // to return false.
         switch (msg.Header.Cmd)
         {
-            case (short)CMD.CMD_GETGOTOBOSSINFO:
+            case CMD.CMD_GETGOTOBOSSINFO:
                  {
                     GotoBossInfoRequest getMsg = msg.ToObject<GotoBossInfoRequest>();  
                     getBossInfo_Net(getMsg);//收到消息
                     StaticInfo.playerguideManage.CheckGuide();
                  }
                 break;
-                case (short)CMD.CMD_SERVERTIME:
+                case CMD.CMD_SERVERTIME:
                      {
                          NET_SERVERTIME getMsg = msg.ToObject<NET_SERVERTIME>();
                          StaticInfo.ServerTime = getMsg.localTime;
@@ -221,7 +221,7 @@ public class BossMatchManage : MonoBehaviour,INetworkProcessor
     {
         GotoBossInfoRequest info = new GotoBossInfoRequest();
         info.uid = uid;
-        CSocketNetwork.sharedNetwork.Send((short)CMD.CMD_GETGOTOBOSSINFO, info);
+        CSocketNetwork.sharedNetwork.Send(CMD.CMD_GETGOTOBOSSINFO, info);
         return true;
     }
 
@@ -229,7 +229,7 @@ public class BossMatchManage : MonoBehaviour,INetworkProcessor
     public bool ServerTime()
     {
         NET_SERVERTIME tc = new NET_SERVERTIME();
-        CSocketNetwork.sharedNetwork.Send((short)CMD.CMD_SERVERTIME, tc);
+        CSocketNetwork.sharedNetwork.Send(CMD.CMD_SERVERTIME, tc);
         return true;
     }
 }

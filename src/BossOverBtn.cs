@@ -30,19 +30,19 @@ public class BossOverBtn : MonoBehaviour, INetworkProcessor
         // reply can refresh the same panel twice.
         switch (msg.Header.Cmd)
         {
-            case (short)CMD.CMD_ENDBOSS:
+            case CMD.CMD_ENDBOSS:
                 NET_ENDBOSS endBoss = msg.ToObject<NET_ENDBOSS>();
                 backOK(endBoss);
                 return true;
-            case (short)CMD.CMD_CLEANCOPYCD:
+            case CMD.CMD_CLEANCOPYCD:
                 HResult fixRes = msg.ToObject<HResult>();
                 fixOver_Net(fixRes);
                 return true;
-            case (short)CMD.CMD_SERVERTIME:
+            case CMD.CMD_SERVERTIME:
                 NET_SERVERTIME netServerTime = msg.ToObject<NET_SERVERTIME>();
                 bom.updataServerTime(netServerTime);
                 return true;
-            case (short)CMD.CMD_COPYCDINFO:
+            case CMD.CMD_COPYCDINFO:
                 NET_COPYCDINFO copCDInfo = msg.ToObject<NET_COPYCDINFO>();
                 bom.getBossOverInfo_Net(copCDInfo);
                 return true;
@@ -259,7 +259,7 @@ public class BossOverBtn : MonoBehaviour, INetworkProcessor
         // Index 3 of RACE_TYPE is the race type used for boss requests, and BeginBOSS sends the
         // same one.
         msg.racetype = UriUtil.RACE_TYPE[3];
-        CSocketNetwork.sharedNetwork.Send((short)CMD.CMD_ENDBOSS, msg);
+        CSocketNetwork.sharedNetwork.Send(CMD.CMD_ENDBOSS, msg);
 
         return true;
     }
@@ -269,7 +269,7 @@ public class BossOverBtn : MonoBehaviour, INetworkProcessor
     {
         NET_RACEREQ msg = new NET_RACEREQ();
         msg.uid = uid;
-        CSocketNetwork.sharedNetwork.Send((short)CMD.CMD_CLEANCOPYCD, msg);
+        CSocketNetwork.sharedNetwork.Send(CMD.CMD_CLEANCOPYCD, msg);
 
         return true;
     }
@@ -293,7 +293,7 @@ public class BossOverBtn : MonoBehaviour, INetworkProcessor
     {
         NET_RACEREQ msg = new NET_RACEREQ();
         msg.uid = uid;
-        CSocketNetwork.sharedNetwork.Send((short)CMD.CMD_COPYCDINFO, msg);
+        CSocketNetwork.sharedNetwork.Send(CMD.CMD_COPYCDINFO, msg);
         return true;
     }
     /// <summary>
@@ -303,7 +303,7 @@ public class BossOverBtn : MonoBehaviour, INetworkProcessor
     public bool ServerTime()
     {
         NET_SERVERTIME msg = new NET_SERVERTIME();
-        CSocketNetwork.sharedNetwork.Send((short)CMD.CMD_SERVERTIME, msg);
+        CSocketNetwork.sharedNetwork.Send(CMD.CMD_SERVERTIME, msg);
         return true;
     }
 }

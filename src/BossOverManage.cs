@@ -52,16 +52,16 @@ public class BossOverManage : MonoBehaviour, INetworkProcessor
 
         switch (msg.Header.Cmd)
         {
-            case (short)CMD.CMD_SERVERTIME:
+            case CMD.CMD_SERVERTIME:
                 NET_SERVERTIME netServerTime = msg.ToObject<NET_SERVERTIME>();
                 updataServerTime(netServerTime);
                 return true;
-            case (short)CMD.CMD_COPYCDINFO:
+            case CMD.CMD_COPYCDINFO:
                 NET_COPYCDINFO copCDInfo = msg.ToObject<NET_COPYCDINFO>();
                 getBossOverInfo_Net(copCDInfo);
                 return true;
             //开始游戏    
-            case (short)CMD.CMD_BEGINBOSS:
+            case CMD.CMD_BEGINBOSS:
                 BossRespone bossCoin = msg.ToObject<BossRespone>();
                 beginBoss_Net(bossCoin);
                 return true;
@@ -110,7 +110,7 @@ public class BossOverManage : MonoBehaviour, INetworkProcessor
         NET_COPYCDINFO bossOverInfo = (NET_COPYCDINFO)data;
         // Expects items to hold at least two entries, index 0 for the gold button and index 1 for
         // the diamond button. Fewer entries throw here.
-        setbossOverInfo((float)bossOverInfo.currentHP, (float)bossOverInfo.limitHP,
+        setbossOverInfo(bossOverInfo.currentHP, bossOverInfo.limitHP,
             bossOverInfo.userHurt, bossOverInfo.hurt, bossOverInfo.allProperty);
         //1概率
         gailvbt1.text = "[FFFB86]" + bossOverInfo.items[0].probability*100+"%概率";
@@ -294,7 +294,7 @@ public class BossOverManage : MonoBehaviour, INetworkProcessor
     public bool ServerTime()
     {
         NET_SERVERTIME msg = new NET_SERVERTIME();
-        CSocketNetwork.sharedNetwork.Send((short)CMD.CMD_SERVERTIME, msg);
+        CSocketNetwork.sharedNetwork.Send(CMD.CMD_SERVERTIME, msg);
         return true;
     }
     //发送查询boss结算协议
@@ -302,7 +302,7 @@ public class BossOverManage : MonoBehaviour, INetworkProcessor
     {
         NET_RACEREQ msg = new NET_RACEREQ();
         msg.uid = uid;
-        CSocketNetwork.sharedNetwork.Send((short)CMD.CMD_COPYCDINFO, msg);
+        CSocketNetwork.sharedNetwork.Send(CMD.CMD_COPYCDINFO, msg);
         return true;
     }
     //发送开始游戏协议
@@ -311,7 +311,7 @@ public class BossOverManage : MonoBehaviour, INetworkProcessor
         BossRespone msg = new BossRespone();
         msg.uid = uid;
         msg.racetype = UriUtil.RACE_TYPE[3];
-        CSocketNetwork.sharedNetwork.Send((short)CMD.CMD_BEGINBOSS, msg);
+        CSocketNetwork.sharedNetwork.Send(CMD.CMD_BEGINBOSS, msg);
         return true;
     }
 }

@@ -2278,11 +2278,11 @@ public class Brain : MonoBehaviour
 		};
 		npcControl.groundHigh = 0f;
 		npcControl.wheelID = wheelID;
-		npcControl.def = (float)UnityEngine.Random.Range(60, 100);
+		npcControl.def = UnityEngine.Random.Range(60, 100);
 		npcControl.acceleration = UnityEngine.Random.Range(27f, 30f);
 		npcControl.maxSpeed = UnityEngine.Random.Range(130f, 150f);
 		npcControl.carMaxHp = 250f;
-		npcControl.wheelSpeed = (float)UnityEngine.Random.Range(25, 30) / 50f;
+		npcControl.wheelSpeed = UnityEngine.Random.Range(25, 30) / 50f;
 		npcControl.myDestoryPosZ = -50f;
 		int num = UnityEngine.Random.Range(1, 3);
 		if (num == 1)
@@ -2857,7 +2857,7 @@ public class Brain : MonoBehaviour
 		component.atk = atk;
 		// The two missiles sit 1 unit left and right of the mount point: i of 0 gives -1 and i of
 		// 1 gives +1.
-		Vector3 vector = npcC.npcWeaponMountPoint.transform.position + new Vector3((float)(-1 + i * 2), 0f, 0f);
+		Vector3 vector = npcC.npcWeaponMountPoint.transform.position + new Vector3(-1 + i * 2, 0f, 0f);
 		component.pos = vector;
 		int index = UnityEngine.Random.Range(0, this.fireGMPosList.Count);
 		component.firePosX = npcC.wheelPosX[this.fireGMPosList[index]];
@@ -2902,7 +2902,7 @@ public class Brain : MonoBehaviour
 		{
 			int index = UnityEngine.Random.Range(0, this.byColNpcIndex.Count);
 			string fileName = GamePrefabsLoad.npcName[UnityEngine.Random.Range(0, GamePrefabsLoad.npcName.Length)];
-			this.CreateByColliderNpc(fileName, this.byColNpcIndex[index], this.carContorl.transform.position.z + (float)UnityEngine.Random.Range(10, 20));
+			this.CreateByColliderNpc(fileName, this.byColNpcIndex[index], this.carContorl.transform.position.z + UnityEngine.Random.Range(10, 20));
 			this.byColNpcIndex.RemoveAt(index);
 		}
 		this.ResetColNpcIndex();
@@ -2910,7 +2910,7 @@ public class Brain : MonoBehaviour
 		{
 			int index2 = UnityEngine.Random.Range(0, this.byColNpcIndex.Count);
 			string fileName2 = GamePrefabsLoad.npcName[UnityEngine.Random.Range(0, GamePrefabsLoad.npcName.Length)];
-			this.CreateByColliderNpc(fileName2, this.byColNpcIndex[index2], this.carContorl.transform.position.z + (float)UnityEngine.Random.Range(15, 20));
+			this.CreateByColliderNpc(fileName2, this.byColNpcIndex[index2], this.carContorl.transform.position.z + UnityEngine.Random.Range(15, 20));
 			this.byColNpcIndex.RemoveAt(index2);
 		}
 		this.ResetColNpcIndex();
@@ -2918,7 +2918,7 @@ public class Brain : MonoBehaviour
 		{
 			int index3 = UnityEngine.Random.Range(0, this.byColNpcIndex.Count);
 			string fileName3 = GamePrefabsLoad.npcName[UnityEngine.Random.Range(0, GamePrefabsLoad.npcName.Length)];
-			this.CreateByColliderNpc(fileName3, this.byColNpcIndex[index3], this.carContorl.transform.position.z + (float)UnityEngine.Random.Range(20, 30));
+			this.CreateByColliderNpc(fileName3, this.byColNpcIndex[index3], this.carContorl.transform.position.z + UnityEngine.Random.Range(20, 30));
 			this.byColNpcIndex.RemoveAt(index3);
 		}
 	}
@@ -3004,13 +3004,13 @@ public class Brain : MonoBehaviour
 		{
 			// Flying objects spawn every 25 to 29 seconds, as the int bounds exclude 30. The type
 			// drawn is 1 or 2: 1 picks the airship and 2 the balloon.
-			this.createFlotageMaxTime = (float)UnityEngine.Random.Range(25, 30);
+			this.createFlotageMaxTime = UnityEngine.Random.Range(25, 30);
 			this.initFlotage = false;
 		}
 		this.createFlotageCDTime += Time.deltaTime;
 		if (this.createFlotageCDTime >= this.createFlotageMaxTime)
 		{
-			this.createFlotageMaxTime = (float)UnityEngine.Random.Range(25, 30);
+			this.createFlotageMaxTime = UnityEngine.Random.Range(25, 30);
 			this.createFlotageCDTime = 0f;
 			int num = UnityEngine.Random.Range(1, 3);
 			GameObject gameObject = null;

@@ -152,7 +152,7 @@ public class BuyCardsUIManage : MonoBehaviour {
         }
 
         // The star sprite is filled in fifths; 3 stars gives 0.6.
-        btnEvent.Stars.GetComponent<UISprite>().fillAmount = (float)card.StarNum / 5f;
+        btnEvent.Stars.GetComponent<UISprite>().fillAmount = card.StarNum / 5f;
         btnEvent.starNum = card.StarNum;
         btnEvent.card = card;
 

@@ -48,7 +48,7 @@ public class CLoginNET : MonoBehaviour,INetworkProcessor
 	{
 		switch (msg.Header.Cmd)
 		{
-			case (int)CMD.CMD_ADDUSER:
+			case CMD.CMD_ADDUSER:
 			{
 				NET_ADDUSER login = msg.ToObject<NET_ADDUSER>();
 
@@ -312,7 +312,7 @@ public class CLoginNET : MonoBehaviour,INetworkProcessor
 				isStartnow=true;
 				return false;
 			}
-			case (int)CMD.CMD_GETACHIEVEMENTS:
+			case CMD.CMD_GETACHIEVEMENTS:
 			{
 				
 				AchievementInfo achievementInfo = msg.ToObject<AchievementInfo>();
@@ -329,7 +329,7 @@ public class CLoginNET : MonoBehaviour,INetworkProcessor
 			}
 			
 
-			case (int)CMD.CMD_GET_CD_LIST:
+			case CMD.CMD_GET_CD_LIST:
 				{
 					
 					StrengthCDTimeList ListcdTime = msg.ToObject<StrengthCDTimeList>();
@@ -355,7 +355,7 @@ public class CLoginNET : MonoBehaviour,INetworkProcessor
 					return false;
 
 				}
-			case (int)CMD.CMD_GETUSERMAIL:
+			case CMD.CMD_GETUSERMAIL:
 			{
 				
 				UserSystemMailInfo mList = msg.ToObject<UserSystemMailInfo>();
@@ -364,7 +364,7 @@ public class CLoginNET : MonoBehaviour,INetworkProcessor
 				SendNum++;
 				return false;
 			}
-			case (int)CMD.CMD_SERVERLIST:
+			case CMD.CMD_SERVERLIST:
 			{
 				NET_SERVERLIST SLmsg = msg.ToObject<NET_SERVERLIST>();
 				// Builds one ServerItem per server. ServerID is 1-based, so the third server gets
@@ -405,7 +405,7 @@ public class CLoginNET : MonoBehaviour,INetworkProcessor
 				}	
 				return false;
 			}
-			case (int)CMD.CMD_SAVESID:
+			case CMD.CMD_SAVESID:
 			{
 				NET_SAVESID SidMsg = msg.ToObject<NET_SAVESID>();
 				if(SidMsg.state.code == 0)		
@@ -433,7 +433,7 @@ public class CLoginNET : MonoBehaviour,INetworkProcessor
 					}
 					return false;
 				}
-			case (int)CMD.CMD_GETUSERWEAPONLIST:
+			case CMD.CMD_GETUSERWEAPONLIST:
 			{		
 					WeaponResponse weaponObject = msg.ToObject<WeaponResponse>();		
 					// The system weapon list is requested after every user weapon reply. That
@@ -461,7 +461,7 @@ public class CLoginNET : MonoBehaviour,INetworkProcessor
 					SendNum++;
 					return false;
 			}
-			case (int)CMD.CMD_SYSTEMWEAPON:
+			case CMD.CMD_SYSTEMWEAPON:
 			{
 					WeaponResponse weaponObject = msg.ToObject<WeaponResponse>();		
 					if(weaponObject.result.result == 0)
@@ -492,7 +492,7 @@ public class CLoginNET : MonoBehaviour,INetworkProcessor
 					return false;
 			}
 			// Not counted in SendNum, so login doesn't wait for this reply.
-			case (int)CMD.CMD_GETWEAPONINFO:
+			case CMD.CMD_GETWEAPONINFO:
 			{
 				WeaponUpgradeInfo weaponObject = msg.ToObject<WeaponUpgradeInfo>();	
 				
@@ -501,7 +501,7 @@ public class CLoginNET : MonoBehaviour,INetworkProcessor
 				return false;
 			}
 			//新手引导阶段
-			case (int)CMD.CMD_GETNEWHANDGUIDE:
+			case CMD.CMD_GETNEWHANDGUIDE:
 			{ 
 				NET_NEWHANDREQ wm=msg.ToObject<NET_NEWHANDREQ>();
 				
@@ -568,7 +568,7 @@ public class CLoginNET : MonoBehaviour,INetworkProcessor
 				return false;
 				
 			}
-			case (int)CMD.CMD_GETUSERINFO:
+			case CMD.CMD_GETUSERINFO:
 			{
 				NET_GETUSERINFO message = msg.ToObject<NET_GETUSERINFO>();
 				
@@ -647,7 +647,7 @@ public class CLoginNET : MonoBehaviour,INetworkProcessor
 				SendNum++;
 				return false;
 			}
-			case (int)CMD.CMD_NOTICE:
+			case CMD.CMD_NOTICE:
 			{
 				
 				List<Announcement> sml = msg.ToObject<List<Announcement>>();
@@ -832,7 +832,7 @@ public class CLoginNET : MonoBehaviour,INetworkProcessor
 		req.account = account;
 		req.sid = int.Parse( StaticInfo.Setting.pn.serverSID);
 		req.deviceLog=DeviceLog.CreateFactory();
-		CSocketNetwork.sharedNetwork.Send((int)CMD.CMD_ADDUSER, req);
+		CSocketNetwork.sharedNetwork.Send(CMD.CMD_ADDUSER, req);
 		return true;
 	}
 
@@ -840,7 +840,7 @@ public class CLoginNET : MonoBehaviour,INetworkProcessor
 	{
 		NET_GETUSERINFO req = new NET_GETUSERINFO();
 		req.uid = uid;
-		CSocketNetwork.sharedNetwork.Send((int)CMD.CMD_GETUSERINFO, req);
+		CSocketNetwork.sharedNetwork.Send(CMD.CMD_GETUSERINFO, req);
 		return true;
 	}
 
@@ -848,14 +848,14 @@ public class CLoginNET : MonoBehaviour,INetworkProcessor
 	public bool GetNewHandGuide(string uid){
 		NET_NEWHANDREQ req = new NET_NEWHANDREQ();
 		req.uid = uid;
-		CSocketNetwork.sharedNetwork.Send((int)CMD.CMD_GETNEWHANDGUIDE, req);
+		CSocketNetwork.sharedNetwork.Send(CMD.CMD_GETNEWHANDGUIDE, req);
 		return true;
 	}
 	
 	public bool GetCDList(string uid){
 		NET_GET_CD req = new NET_GET_CD();
 		req.uid = uid;
-		CSocketNetwork.sharedNetwork.Send((int)CMD.CMD_GET_CD_LIST, req);
+		CSocketNetwork.sharedNetwork.Send(CMD.CMD_GET_CD_LIST, req);
 		return true;
 	}
 	
@@ -864,7 +864,7 @@ public class CLoginNET : MonoBehaviour,INetworkProcessor
 	{
 		NET_GETMAIL msg = new NET_GETMAIL();
 		msg.uid = uid;
-		CSocketNetwork.sharedNetwork.Send((int)CMD.CMD_GETUSERMAIL, msg);
+		CSocketNetwork.sharedNetwork.Send(CMD.CMD_GETUSERMAIL, msg);
 		return true;
 	}
 	
@@ -873,7 +873,7 @@ public class CLoginNET : MonoBehaviour,INetworkProcessor
 	{
 		NET_GETMSG req = new NET_GETMSG();
 		req.uid = uid;
-		CSocketNetwork.sharedNetwork.Send((int)CMD.CMD_GETMSG, req);
+		CSocketNetwork.sharedNetwork.Send(CMD.CMD_GETMSG, req);
 		return true;
 	}
 	
@@ -882,7 +882,7 @@ public class CLoginNET : MonoBehaviour,INetworkProcessor
 	{
 		UserWeaponRequest req = new UserWeaponRequest();
 		req.uid = uid;
-		CSocketNetwork.sharedNetwork.Send((int)CMD.CMD_GETUSERWEAPONLIST, req);
+		CSocketNetwork.sharedNetwork.Send(CMD.CMD_GETUSERWEAPONLIST, req);
 		return true;
 	}
 	
@@ -891,7 +891,7 @@ public class CLoginNET : MonoBehaviour,INetworkProcessor
 	{
 		AchievementRequest req = new AchievementRequest();
 		req.uid = uid;
-		CSocketNetwork.sharedNetwork.Send((int)CMD.CMD_GETACHIEVEMENTS, req);
+		CSocketNetwork.sharedNetwork.Send(CMD.CMD_GETACHIEVEMENTS, req);
 		return true;
 	}
 	
@@ -900,7 +900,7 @@ public class CLoginNET : MonoBehaviour,INetworkProcessor
 	{
 		UserWeaponRequest req = new UserWeaponRequest();
 		req.uid = uid;
-		CSocketNetwork.sharedNetwork.Send((int)CMD.CMD_SYSTEMWEAPON, req);
+		CSocketNetwork.sharedNetwork.Send(CMD.CMD_SYSTEMWEAPON, req);
 		return true;
 	}
 	
@@ -911,7 +911,7 @@ public class CLoginNET : MonoBehaviour,INetworkProcessor
 		req.uid = uid;
 		req.weaponid = weaponId;
 		req.type = type;
-		CSocketNetwork.sharedNetwork.Send((int)CMD.CMD_GETWEAPONINFO, req);
+		CSocketNetwork.sharedNetwork.Send(CMD.CMD_GETWEAPONINFO, req);
 		return true;
 	}
 	
@@ -921,8 +921,8 @@ public class CLoginNET : MonoBehaviour,INetworkProcessor
 		// The shop query code goes both in the request field and as the command id.
 		NET_BUYREQUEST req = new NET_BUYREQUEST();
 		req.uid = StaticInfo.Setting.Uid;
-		req.n = (int)CMD.CMD_SHOPINFOSTRENGTH;
-		CSocketNetwork.sharedNetwork.Send((int)CMD.CMD_SHOPINFOSTRENGTH, req);
+		req.n = CMD.CMD_SHOPINFOSTRENGTH;
+		CSocketNetwork.sharedNetwork.Send(CMD.CMD_SHOPINFOSTRENGTH, req);
 		return true;
 	}
 

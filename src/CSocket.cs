@@ -191,7 +191,7 @@ public class CSocket
             m_Header = new CMsgHeader();
             m_Header.Length = (int)length;
             m_Header.Cmd = (short)buffer.ReadUInt16();
-            m_Header.Seq = (int)buffer.ReadInt32();
+            m_Header.Seq = buffer.ReadInt32();
             m_Header.CompressFlag = buffer.ReadByte();
 
             m_State = SocketRecvState.eSRS_Body;

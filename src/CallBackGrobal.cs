@@ -303,7 +303,7 @@ public class CallBackGrobal {
                         // The crit handler is optional. With no subscriber, the value is dropped.
                         if (DoBossQTECrit != null)
                         {
-                            DoBossQTECrit((float)msg7.qteCrit);
+                            DoBossQTECrit(msg7.qteCrit);
                         }
                         break;
                     default:
@@ -839,7 +839,7 @@ public class CallBackGrobal {
                         case 8:
                             if (DoBossQTECrit != null)
                             {
-                                DoBossQTECrit((float)msg7.qteCrit);
+                                DoBossQTECrit(msg7.qteCrit);
                             }
                             break;
                     }

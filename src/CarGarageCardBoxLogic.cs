@@ -29,7 +29,7 @@ public class CarGarageCardBoxLogic : MonoBehaviour, INetworkProcessor {
 	public bool Process (CSocketMsg msg){
 		HResult qireply;
 		switch (msg.Header.Cmd) { 
-		case (short)CMD.CMD_ADDCARD:
+		case CMD.CMD_ADDCARD:
 			qireply = msg.ToObject<HResult> ();
 			buyBoxResult(qireply);
 			return true;

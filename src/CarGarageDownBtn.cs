@@ -39,7 +39,7 @@ public class CarGarageDownBtn : MonoBehaviour {
 
             switch (cmd)
             {
-                case (short)CMD.CMD_BEGINBOSS:
+                case CMD.CMD_BEGINBOSS:
                     if (StaticInfo.bossHitMessage != null)
                     {
                         StaticInfo.bossHitMessage.Clear();

@@ -517,7 +517,7 @@ public class CarGarageUpgrade : MonoBehaviour {
 		ItemHP.transform.FindChild("Item-ProgressPreview").gameObject.SetActive(true);
 		UISprite sp = ItemHP.transform.FindChild("Item-ProgressPreview/FG").gameObject.GetComponent<UISprite>();
 		// Preview fill is star level over 10, e.g. 4 stars give 0.4.
-		sp.fillAmount = (float)(uCar2.lifeStarLevel) / 10.0f;
+		sp.fillAmount = uCar2.lifeStarLevel / 10.0f;
 		ItemHP.transform.FindChild("Upgrade").gameObject.SetActive(true);
 		
 		ItemHP.transform.FindChild("Upgrade/Label").gameObject.GetComponent<UILabel>().text = ((uCar2.HP_Upgrade*(uCar2.lifeStarLevel+1)+uCar2.HP)*1.0f).ToString("0.");
@@ -574,7 +574,7 @@ public class CarGarageUpgrade : MonoBehaviour {
 		ItemSpeed.transform.FindChild("Item-Progress").gameObject.SetActive(false);
 		ItemSpeed.transform.FindChild("Item-ProgressPreview").gameObject.SetActive(true);		
 		sp = ItemSpeed.transform.FindChild("Item-ProgressPreview/FG").gameObject.GetComponent<UISprite>();
-		sp.fillAmount = (float)(uCar2.speedStarLevel) / 10.0f;
+		sp.fillAmount = uCar2.speedStarLevel / 10.0f;
 		ItemSpeed.transform.FindChild("Upgrade").gameObject.SetActive(true);
 		ItemSpeed.transform.FindChild("Upgrade/Label").gameObject.GetComponent<UILabel>().text = ((uCar2.Speed_Upgrade*(uCar2.speedStarLevel+1)+uCar2.Speed)*3.0f).ToString("0.");
 		
@@ -629,7 +629,7 @@ public class CarGarageUpgrade : MonoBehaviour {
 		ItemSpeedAdd.transform.FindChild("Item-Progress").gameObject.SetActive(false);
 		ItemSpeedAdd.transform.FindChild("Item-ProgressPreview").gameObject.SetActive(true);
 		sp = ItemSpeedAdd.transform.FindChild("Item-ProgressPreview/FG").gameObject.GetComponent<UISprite>();
-		sp.fillAmount = (float)(uCar2.accStarLevel) / 10.0f;
+		sp.fillAmount = uCar2.accStarLevel / 10.0f;
 		ItemSpeedAdd.transform.FindChild("Upgrade").gameObject.SetActive(true);
 		ItemSpeedAdd.transform.FindChild("Upgrade/Label").gameObject.GetComponent<UILabel>().text = ((uCar2.AcceleratedTime_Upgrade*(uCar2.accStarLevel+1)+uCar2.Accelerated)*3.0f).ToString("0.0");
 		ShowItemMaterial(ItemSpeedAdd, gold, StaticInfo.Setting.pn.accPieces, pieces,(int)(car.Accelerated + car.accStarLevel*car.AcceleratedTime_Upgrade), (int)(car.Accelerated + (car.accStarLevel+1)*car.AcceleratedTime_Upgrade));
@@ -1088,7 +1088,7 @@ public class CarGarageUpgrade : MonoBehaviour {
 						// Uses the static uCar, the owned car last shown by changeCar, not a car
 						// named in the reply.
 						if (string.Compare(_p.pcardId, uCar.CARID) == 0) {
-							if (((int)c_proper == 0) && (fnishCD.text.ToLower().IndexOf("life") > -1)
+							if ((c_proper == 0) && (fnishCD.text.ToLower().IndexOf("life") > -1)
 							|| ((c_proper == CarStrengthenableProperty.SPEED) && (fnishCD.text.ToLower().IndexOf("speed") > -1))
 							|| ((c_proper == CarStrengthenableProperty.ACC) && (fnishCD.text.ToLower().IndexOf("acc") > -1))) {	
 								UnityEngine.Debug.Log(string.Format("REMOVE PCARCDTIME {0} {1} {2}", _p.pcardId, _p.cdTime, _p.type_int));
@@ -1140,7 +1140,7 @@ public class CarGarageUpgrade : MonoBehaviour {
 							ItemHP.transform.FindChild("Item-Progress").gameObject.SetActive(false);
 							ItemHP.transform.FindChild("Item-ProgressPreview").gameObject.SetActive(true);
 							UISprite sp = ItemHP.transform.FindChild("Item-ProgressPreview/FG").gameObject.GetComponent<UISprite>();
-							sp.fillAmount = (float)(uCar.lifeStarLevel) / 10.0f;		
+							sp.fillAmount = uCar.lifeStarLevel / 10.0f;		
 							ItemHP.transform.FindChild("Upgrade").gameObject.SetActive(true);	
 							ItemHP.transform.FindChild("Upgrade/Label").gameObject.GetComponent<UILabel>().text = ((uCar.HP_Upgrade*(uCar.lifeStarLevel+1)+uCar.HP)*1.0f).ToString("0.");
 						} else if (fnishCD.text.ToLower().IndexOf("speed") > -1) {
@@ -1152,7 +1152,7 @@ public class CarGarageUpgrade : MonoBehaviour {
 							ItemSpeed.transform.FindChild("Item-Progress").gameObject.SetActive(false);
 							ItemSpeed.transform.FindChild("Item-ProgressPreview").gameObject.SetActive(true);
 							UISprite sp = ItemSpeed.transform.FindChild("Item-ProgressPreview/FG").gameObject.GetComponent<UISprite>();
-							sp.fillAmount = (float)(uCar.speedStarLevel) / 10.0f;
+							sp.fillAmount = uCar.speedStarLevel / 10.0f;
 							ItemSpeed.transform.FindChild("Upgrade").gameObject.SetActive(true);
 							ItemSpeed.transform.FindChild("Upgrade/Label").gameObject.GetComponent<UILabel>().text = ((uCar.Speed_Upgrade*(uCar.speedStarLevel+1)+uCar.Speed)*3.0f).ToString("0.");
 						} else if (fnishCD.text.ToLower().IndexOf("acc") > -1) {
@@ -1164,7 +1164,7 @@ public class CarGarageUpgrade : MonoBehaviour {
 							ItemSpeedAdd.transform.FindChild("Item-Progress").gameObject.SetActive(false);
 							ItemSpeedAdd.transform.FindChild("Item-ProgressPreview").gameObject.SetActive(true);
 							UISprite sp = ItemSpeedAdd.transform.FindChild("Item-ProgressPreview/FG").gameObject.GetComponent<UISprite>();
-							sp.fillAmount = (float)(uCar.accStarLevel) / 10.0f;
+							sp.fillAmount = uCar.accStarLevel / 10.0f;
 							ItemSpeedAdd.transform.FindChild("Upgrade").gameObject.SetActive(true);
 							ItemSpeedAdd.transform.FindChild("Upgrade/Label").gameObject.GetComponent<UILabel>().text = ((uCar.AcceleratedTime_Upgrade*(uCar.accStarLevel+1)+uCar.Accelerated)*3.0f).ToString("0.0");
 						}

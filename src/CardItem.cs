@@ -39,7 +39,7 @@ public class CardItem : MonoBehaviour
             case NetState.ConnectionSuccess:
                 switch (cmd)
                 {
-                    case (short)CMD.CMD_USECARD:
+                    case CMD.CMD_USECARD:
                         NET_USE_CARD data = (NET_USE_CARD)obj;
                         Debug.Log("使用了卡牌编号为"+data.uid);
                             break;
@@ -95,7 +95,7 @@ public class CardItem : MonoBehaviour
                 UISprite component3 = CardsEquipUIManage.Instance.cardKuangArray[i].GetComponent<CardKuang>().cardStarLevel;
                 // The star bar fills in fifths, so 3 stars gives 0.6; this expects starNum to be 0
                 // to 5.
-                component3.GetComponent<UISprite>().fillAmount = (float)starNum / 5f;
+                component3.GetComponent<UISprite>().fillAmount = starNum / 5f;
                 CardsEquipUIManage.Instance.cardKuangArray[i].GetComponent<CardKuang>().starNum = starNum;
                 CardsEquipUIManage.Instance.cardKuangArray[i].GetComponent<CardKuang>().id = id;
                 CardsEquipUIManage.Instance.cardKuangArray[i].GetComponent<CardKuang>().type = type;

@@ -113,8 +113,8 @@ public class CardsEIBox : MonoBehaviour , INetworkProcessor
 		sellPanel.SetActive(false);
 		// Both checks read the states at call time and no 611 reply is handled in between, so one
 		// call matches at most one branch.
-		if((int)cardsManage.boxList[1].GetComponent<CardsEIBox>().state == 0
-		&& (int)cardsManage.boxList[2].GetComponent<CardsEIBox>().state == 0)
+		if(cardsManage.boxList[1].GetComponent<CardsEIBox>().state == 0
+		&& cardsManage.boxList[2].GetComponent<CardsEIBox>().state == 0)
 		{
 			if (StaticInfo.Setting.pn.diamond >= 50)
 			{
@@ -137,8 +137,8 @@ public class CardsEIBox : MonoBehaviour , INetworkProcessor
 			}
 		}
 
-		if((int)cardsManage.boxList[1].GetComponent<CardsEIBox>().state != 0
-		&& (int)cardsManage.boxList[2].GetComponent<CardsEIBox>().state == 0)
+		if(cardsManage.boxList[1].GetComponent<CardsEIBox>().state != 0
+		&& cardsManage.boxList[2].GetComponent<CardsEIBox>().state == 0)
 		{
 			if (StaticInfo.Setting.pn.diamond >= 100)
 			{
@@ -173,10 +173,10 @@ public class CardsEIBox : MonoBehaviour , INetworkProcessor
 	public void cilckBox()
 	{
 		// State 0 is _lock, the first enum value.
-		if((int)state == 0)
+		if(state == 0)
 		{
-			if((int)cardsManage.boxList[1].GetComponent<CardsEIBox>().state == 0
-				&& (int)cardsManage.boxList[2].GetComponent<CardsEIBox>().state == 0)
+			if(cardsManage.boxList[1].GetComponent<CardsEIBox>().state == 0
+				&& cardsManage.boxList[2].GetComponent<CardsEIBox>().state == 0)
 			{
 				StaticInfo.UIMusicSource.PlayEffect(49);
 				sellPanel.SetActive(true);
@@ -186,8 +186,8 @@ public class CardsEIBox : MonoBehaviour , INetworkProcessor
 				btnSellText.text = "50";
 			}
 			
-			if((int)cardsManage.boxList[1].GetComponent<CardsEIBox>().state != 0
-				&& (int)cardsManage.boxList[2].GetComponent<CardsEIBox>().state == 0)
+			if(cardsManage.boxList[1].GetComponent<CardsEIBox>().state != 0
+				&& cardsManage.boxList[2].GetComponent<CardsEIBox>().state == 0)
 			{
 				StaticInfo.UIMusicSource.PlayEffect(49);
 				sellPanel.SetActive(true);

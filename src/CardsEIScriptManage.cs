@@ -66,7 +66,7 @@ public class CardsEIScriptManage : MonoBehaviour, INetworkProcessor
 	{
 		switch (msg.Header.Cmd)
 		{
-			case (short)CMD.CMD_CARDSTOREINFO:
+			case CMD.CMD_CARDSTOREINFO:
 				Enabled = false;
 				CardHouseInfo cardHouseInfoRes = msg.ToObject<CardHouseInfo>();
 				if (cardHouseInfoRes.result.result == 0)
@@ -78,7 +78,7 @@ public class CardsEIScriptManage : MonoBehaviour, INetworkProcessor
 				GetCardSlotInfo_Net();
 				return true;
 
-			case (short)CMD.CMD_GETCARDSLOTINFO:
+			case CMD.CMD_GETCARDSLOTINFO:
 				Enabled = false;
 				CardSlotInfo cardSlotInfoRes = msg.ToObject<CardSlotInfo>();
 				if (cardSlotInfoRes.result.result == 0)
@@ -102,7 +102,7 @@ public class CardsEIScriptManage : MonoBehaviour, INetworkProcessor
 
 				return true;
 
-			case (short)CMD.CMD_GETUSECARDLIST:
+			case CMD.CMD_GETUSECARDLIST:
 				Enabled = false;
 				UserCardResponse res1 = msg.ToObject<UserCardResponse>();
 				// The box panel is shown on the first equipped-card response, even one that
@@ -466,7 +466,7 @@ public class CardsEIScriptManage : MonoBehaviour, INetworkProcessor
 		UserCardRequest sendData = new UserCardRequest();
 		sendData.uid = uid;
 		sendData.pcardId = pcardId;
-		CSocketNetwork.sharedNetwork.Send((int)CMD.CMD_GETUSECARDLIST, sendData);
+		CSocketNetwork.sharedNetwork.Send(CMD.CMD_GETUSECARDLIST, sendData);
 		return true;
 	}
 
@@ -479,7 +479,7 @@ public class CardsEIScriptManage : MonoBehaviour, INetworkProcessor
 		UserCardRequest sendData = new UserCardRequest();
 		sendData.uid = uid;
 		sendData.pcardId = pcardId;
-		CSocketNetwork.sharedNetwork.Send((int)CMD.CMD_GETCARDSLOTINFO, sendData);
+		CSocketNetwork.sharedNetwork.Send(CMD.CMD_GETCARDSLOTINFO, sendData);
 		return true;
 	}
 
@@ -491,7 +491,7 @@ public class CardsEIScriptManage : MonoBehaviour, INetworkProcessor
 		Enabled = true; //防止发重复包
 		UserCardRequest sendData = new UserCardRequest();
 		sendData.uid = uid;
-		CSocketNetwork.sharedNetwork.Send((int)CMD.CMD_CARDSTOREINFO, sendData);
+		CSocketNetwork.sharedNetwork.Send(CMD.CMD_CARDSTOREINFO, sendData);
 		return true;
 	}
 

@@ -27,7 +27,7 @@ public class CardsEIStorage : MonoBehaviour, INetworkProcessor
 		switch (msg.Header.Cmd)
 		{
 			//收到拓展仓库响应
-			case (short)CMD.CMD_INCREASECARDCAPACITY:
+			case CMD.CMD_INCREASECARDCAPACITY:
 				HResult res = msg.ToObject<HResult>();
 				cardManage.enlargeStorage(res);
 				return true;
@@ -133,7 +133,7 @@ public class CardsEIStorage : MonoBehaviour, INetworkProcessor
 	{
 		UserCardRequest sendData = new UserCardRequest();
 		sendData.uid = uid;
-		CSocketNetwork.sharedNetwork.Send((int)CMD.CMD_INCREASECARDCAPACITY, sendData);
+		CSocketNetwork.sharedNetwork.Send(CMD.CMD_INCREASECARDCAPACITY, sendData);
 		return true;
 	}
 	#endregion

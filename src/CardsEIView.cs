@@ -48,7 +48,7 @@ public class CardsEIView : MonoBehaviour, INetworkProcessor
     private RecordUpgradeCount recordUpgrade;
     void Start()
     {
-        CSocketNetwork.sharedNetwork.RegisterNetworkProcessor((INetworkProcessor)this);
+        CSocketNetwork.sharedNetwork.RegisterNetworkProcessor(this);
         recordUpgrade = gameObject.AddComponent<RecordUpgradeCount>();
 		CallBackGrobal.onUserPropertyChanged += _UserPropertyChangedCallback;
     }
@@ -74,7 +74,7 @@ public class CardsEIView : MonoBehaviour, INetworkProcessor
 	
     void OnDestroy()
     {
-        CSocketNetwork.sharedNetwork.UnregisterNetworkProcessor((INetworkProcessor)this);
+        CSocketNetwork.sharedNetwork.UnregisterNetworkProcessor(this);
 		CallBackGrobal.onUserPropertyChanged -= _UserPropertyChangedCallback;
     }
 
@@ -520,24 +520,24 @@ public class CardsEIView : MonoBehaviour, INetworkProcessor
     {
         switch (msg.Header.Cmd)
         {
-            case (int)CMD.CMD_DELETECARD:
+            case CMD.CMD_DELETECARD:
                 Enabled = false;
                 UserCardResponse da = msg.ToObject<UserCardResponse>();
                 cardsManage.unloadCard_Net(da);
                 return true;
-            case (int)CMD.CMD_STRENGTHEN_CARD:
+            case CMD.CMD_STRENGTHEN_CARD:
                 Enabled = false;
                 HResult data = msg.ToObject<HResult>();
                 strengthCard(data);
                 // Closes the wait that StrengThenCard opened with StartWait.
                 NetworkMono.CloseWait();
                 return false;
-            case (int)CMD.CMD_GETCARDENHANCEINFO:
+            case CMD.CMD_GETCARDENHANCEINFO:
                 Enabled = false;
                 StrengthCardInfo info = msg.ToObject<StrengthCardInfo>();
                 strengthCardInfo(info);
                 return false;
-            case (int)CMD.CMD_USECARD:
+            case CMD.CMD_USECARD:
                 Enabled = false;
                 UserCardResponse card = msg.ToObject<UserCardResponse>();
                 cardsManage.equipCard_Net(card);
@@ -556,7 +556,7 @@ public class CardsEIView : MonoBehaviour, INetworkProcessor
         data.uid = uid;
         data.cardId = cardId;
         data.pcardId = pcardId;
-        CSocketNetwork.sharedNetwork.Send((int)CMD.CMD_DELETECARD, data);
+        CSocketNetwork.sharedNetwork.Send(CMD.CMD_DELETECARD, data);
         return true;
     }
 
@@ -568,7 +568,7 @@ public class CardsEIView : MonoBehaviour, INetworkProcessor
         data.uid = uid;
         data.cardId = cardId;
         data.strengthCount = count;
-        CSocketNetwork.sharedNetwork.Send((int)CMD.CMD_STRENGTHEN_CARD, data);
+        CSocketNetwork.sharedNetwork.Send(CMD.CMD_STRENGTHEN_CARD, data);
         return true;
     }
 
@@ -578,7 +578,7 @@ public class CardsEIView : MonoBehaviour, INetworkProcessor
         UserCardRequest data = new UserCardRequest();
         data.uid = uid;
         data.cardId = cardId;
-        CSocketNetwork.sharedNetwork.Send((int)CMD.CMD_GETCARDENHANCEINFO, data);
+        CSocketNetwork.sharedNetwork.Send(CMD.CMD_GETCARDENHANCEINFO, data);
         return true;
     }
 }

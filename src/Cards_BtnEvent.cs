@@ -68,7 +68,7 @@ public class Cards_BtnEvent : MonoBehaviour {
         if (net == NetState.ConnectionSuccess)
         {
             NetworkMono.CloseWait();//关闭等待界面
-            if (cmd == (int)CMD.CMD_GAIN_CARD)//协议号
+            if (cmd == CMD.CMD_GAIN_CARD)//协议号
             {
                 BuyCardResult mNet_Gain_Card = (BuyCardResult)data;
                 if (mNet_Gain_Card.result.result == 0)

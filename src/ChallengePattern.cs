@@ -628,7 +628,7 @@ public class ChallengePattern : GamePattern,INetworkProcessor
     {
         switch (msg.Header.Cmd)
         {
-            case (short)CMD.CMD_UPDATECHALLENGEDATA:
+            case CMD.CMD_UPDATECHALLENGEDATA:
                 {
                     challengeBalanceInfo = msg.ToObject<ChallengeBalanceInfo>();
 
@@ -643,11 +643,11 @@ public class ChallengePattern : GamePattern,INetworkProcessor
                     }
                     return true;
                 }
-            case (short)CMD.CMD_UPLOADDAILYTASKDATA:
+            case CMD.CMD_UPLOADDAILYTASKDATA:
                 // This reuses the balance info stored from the submit reply.
                 CreateChallengeEnd(challengeBalanceInfo);
                 return true;
-            case (short)CMD.CMD_CHALLENGEPASSCHECKPOINT:
+            case CMD.CMD_CHALLENGEPASSCHECKPOINT:
                 DoPassCheckPointRespon(msg);
                 return true;
             default:
@@ -1166,7 +1166,7 @@ public class ChallengePattern : GamePattern,INetworkProcessor
         {
             switch (cmd)
             {
-                case (short)CMD.CMD_UPDATECHALLENGEDATA:
+                case CMD.CMD_UPDATECHALLENGEDATA:
                     {
                         challengeBalanceInfo = (ChallengeBalanceInfo)data;
                         if (challengeBalanceInfo.result.result == 0)
@@ -1179,7 +1179,7 @@ public class ChallengePattern : GamePattern,INetworkProcessor
                         }
                         break;
                     }
-                case (short)CMD.CMD_UPLOADDAILYTASKDATA:
+                case CMD.CMD_UPLOADDAILYTASKDATA:
                     NetworkMono.CloseWait();
                     CreateChallengeEnd(challengeBalanceInfo);
                     break;
@@ -1251,7 +1251,7 @@ public class ChallengePattern : GamePattern,INetworkProcessor
         dReq.CareerPlay = play;
         dReq.gameModel = StaticInfo.GameModel.ToString();
 
-        CSocketNetwork.sharedNetwork.Send((short)CMD.CMD_UPLOADDAILYTASKDATA, dReq);
+        CSocketNetwork.sharedNetwork.Send(CMD.CMD_UPLOADDAILYTASKDATA, dReq);
         return true;
     }
 
@@ -1444,7 +1444,7 @@ public class ChallengePattern : GamePattern,INetworkProcessor
         req.gold = brain.curLevelGold;
         req.endlessPlay = player;
 
-        CSocketNetwork.sharedNetwork.Send((short)CMD.CMD_UPDATECHALLENGEDATA, req);
+        CSocketNetwork.sharedNetwork.Send(CMD.CMD_UPDATECHALLENGEDATA, req);
         return true;
     }
 
@@ -1486,7 +1486,7 @@ public class ChallengePattern : GamePattern,INetworkProcessor
         req.secret = verify;
         req.stage = iStage;
         req.gold = brain.curLevelGold;
-        CSocketNetwork.sharedNetwork.Send((short)CMD.CMD_CHALLENGEPASSCHECKPOINT, req);
+        CSocketNetwork.sharedNetwork.Send(CMD.CMD_CHALLENGEPASSCHECKPOINT, req);
     }
     /// <summary>
     /// 通关检查点上传数据返回处理

@@ -93,7 +93,7 @@ public class CreatCardItem : MonoBehaviour
         {
             // The star fill is StarNum / 5. For example, 4 stars gives 0.8.
             createCardItem(cardNum.card.CARDID, cardNum.card.FileName, cardNum.card.PrefabName,
-                  cardNum.num.ToString(), cardNum.card.Describe, (float)cardNum.card.StarNum / 5f, cardNum.card.CardType, cardNum.card.OneValue, cardNum.card.TwoValue, cardNum.card.StarNum, 0, cardNum.card.CheckCardType);
+                  cardNum.num.ToString(), cardNum.card.Describe, cardNum.card.StarNum / 5f, cardNum.card.CardType, cardNum.card.OneValue, cardNum.card.TwoValue, cardNum.card.StarNum, 0, cardNum.card.CheckCardType);
 
 
          
@@ -153,7 +153,7 @@ public class CreatCardItem : MonoBehaviour
         foreach (CardNum cardNum in CardsEquipUIManage.Instance.rightCardList.Values)
         {
             createCardItem(cardNum.card.CARDID, cardNum.card.FileName, cardNum.card.PrefabName,
-                 cardNum.num.ToString(), cardNum.card.Describe, (float)cardNum.card.StarNum / 5f, cardNum.card.CardType, cardNum.card.OneValue, cardNum.card.TwoValue, cardNum.card.StarNum, 0, cardNum.card.CheckCardType);
+                 cardNum.num.ToString(), cardNum.card.Describe, cardNum.card.StarNum / 5f, cardNum.card.CardType, cardNum.card.OneValue, cardNum.card.TwoValue, cardNum.card.StarNum, 0, cardNum.card.CheckCardType);
 
 
         }

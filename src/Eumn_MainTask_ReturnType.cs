@@ -4,6 +4,6 @@
 /// </summary>
 public enum Eumn_MainTask_ReturnType
 {
-    Level = (int)UISkipScript.Type.Level,
+    Level = UISkipScript.Type.Level,
     CommonBuyGoldMenu = 100,
 }

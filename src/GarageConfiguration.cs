@@ -20,7 +20,7 @@ public class GarageConfiguration
     /// <returns>
     public int GetPieceByCar(string CarScale, int Level)
     {       
-        JsonData Strengthen = (JsonData)m_StrengthCostData["strengthCarEntitie"];
+        JsonData Strengthen = m_StrengthCostData["strengthCarEntitie"];
         for (int i = 0; i < Strengthen.Count; i++)
         {
              if (string.Compare(Strengthen[i]["userCarScale"].ToString(), CarScale, true) == 0)
@@ -51,7 +51,7 @@ public class GarageConfiguration
     /// </summary>
     public int GetGoldByCar(string CarScale, int Level)
     {      
-        JsonData Strengthen = (JsonData)m_StrengthCostData["strengthCarEntitie"];
+        JsonData Strengthen = m_StrengthCostData["strengthCarEntitie"];
         
         for (int i = 0; i < Strengthen.Count; i++)
         {

@@ -320,7 +320,7 @@ public class GoldItemScript : MonoBehaviour, INetworkProcessor
         s.deviceid = device_id;
         s.app_channel = SdkU3d.getAppChannel();
 
-        CSocketNetwork.sharedNetwork.Send((short)CMD.CMD_BUYDIAMOND, s);
+        CSocketNetwork.sharedNetwork.Send(CMD.CMD_BUYDIAMOND, s);
         return true;
     }
 
@@ -329,7 +329,7 @@ public class GoldItemScript : MonoBehaviour, INetworkProcessor
         NET_BUYREQUEST s = new NET_BUYREQUEST();
         s.uid = uid;
         s.n = n;
-        CSocketNetwork.sharedNetwork.Send((short)CMD.CMD_BUYGOLD, s);
+        CSocketNetwork.sharedNetwork.Send(CMD.CMD_BUYGOLD, s);
         return true;
     }
     #endregion

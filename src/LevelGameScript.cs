@@ -169,7 +169,7 @@ public class LevelGameScript : MonoBehaviour {
 			// and shows rank 11.
 			for (int i=(index-1)*pageCount; i<RaceRank.content.Length; i++)
 			{
-				GameObject obj = (GameObject)UITool.CreatGameObject("UI/OnlineLeague/TopItem", TopListPoint);
+				GameObject obj = UITool.CreatGameObject("UI/OnlineLeague/TopItem", TopListPoint);
 				ProTopItemScript script = obj.GetComponent<ProTopItemScript>();
 				script.SetTopMessage((i+1).ToString(), RaceRank.content[i].name, RaceRank.content[i].score.Split ('.')[0]+"分");
 				if (++tempI>=pageSize)
@@ -527,7 +527,7 @@ public class LevelGameScript : MonoBehaviour {
 				Bag.BagItem[] temp = StaticInfo.BagData[i].BagItems;		
 				for (int j=0; j<temp.Length; j++)
 				{				
-					GameObject obj = (GameObject)UITool.CreatGameObject("UI/GiftBag/GiftBag", AwardPoint);
+					GameObject obj = UITool.CreatGameObject("UI/GiftBag/GiftBag", AwardPoint);
 					obj.GetComponent<GiftBagItem>().icon.spriteName = temp[j].GiftPrefabName;
 				}
 				AwardPoint.GetComponent<UIGrid>().Reposition();

@@ -311,7 +311,7 @@ public class LoginController : MonoBehaviour
             {
                 // Stores and saves the generated account before asking the server to add the user,
                 // so the profile keeps the account even if add fails.
-                case (short)CMD.CMD_REGISTID:                          //MainLine1主机注册
+                case CMD.CMD_REGISTID:                          //MainLine1主机注册
                     NET_REGISTID regist = (NET_REGISTID)data;
                     StaticInfo.Setting.AccountNumber = regist.data.userId.ToString();       //保存团体用户名
                     StaticInfo.Setting.PasswordNumber = regist.data.pwd;      //保存团体密码
@@ -320,7 +320,7 @@ public class LoginController : MonoBehaviour
                     FileOperation.SaveProfile();           //保存数据
                     TheNet.CreateTheNet(CallBack).AddUser(StaticInfo.Setting.AccountNumber);
                     break;
-                case (short)CMD.CMD_ADDUSER:
+                case CMD.CMD_ADDUSER:
 
                     NET_ADDUSER add = (NET_ADDUSER)data;
                     StaticInfo.Setting.Uid = add.user.uid;
@@ -328,7 +328,7 @@ public class LoginController : MonoBehaviour
                     SmoothMove(Login, Register);
 					NetworkMono.CloseWait();
                     break;
-                case (short)CMD.CMD_LOGINWEB:                     //MainLine1团体登陆
+                case CMD.CMD_LOGINWEB:                     //MainLine1团体登陆
                     NET_LOGINWEB info = (NET_LOGINWEB)data;
                     // A state code of 0 means the account check passed; only then is the socket
                     // connected and keyed, and the player login sent (ConnectFirstCallback), using
@@ -343,7 +343,7 @@ public class LoginController : MonoBehaviour
                         NetworkMono.Show("确定", "用户名或密码错误", null);
                     }
                     break;
-                case (short)CMD.CMD_LOGIN:     //个人信息登录
+                case CMD.CMD_LOGIN:     //个人信息登录
                     NET_LOGIN log = (NET_LOGIN)data;
 
                     #region 清空玩家数据
@@ -432,17 +432,17 @@ public class LoginController : MonoBehaviour
                     loadData.LoginLoadData_TheNet();
                     break;
 
-                case (short)CMD.CMD_GETUSERBASEINFO:     //初始化数据
+                case CMD.CMD_GETUSERBASEINFO:     //初始化数据
                     break;
 
-                case (short)CMD.CMD_EDITPWD:     //MainLine1修改团体密码
+                case CMD.CMD_EDITPWD:     //MainLine1修改团体密码
                     NetworkMono.CloseWait();
                     StaticInfo.Setting.PasswordNumber = textRegisterPwd.GetComponent<UIInput>().value;
                     FileOperation.SaveProfile();
                     SmoothMove(Register, Login);
                     break;
 
-                case (short)CMD.CMD_FINDPWDBYMAIL_UID:    //MainLine1密码找回（邮箱）
+                case CMD.CMD_FINDPWDBYMAIL_UID:    //MainLine1密码找回（邮箱）
                     NetworkMono.CloseWait();
                     NET_FINDPWDBYMAIL_UID email = (NET_FINDPWDBYMAIL_UID)data;
                     if (email.state.code == 0)
@@ -464,22 +464,22 @@ public class LoginController : MonoBehaviour
             NetworkMono.CloseWait();
             switch (cmd)
             {
-                case (short)CMD.CMD_REGISTID:
+                case CMD.CMD_REGISTID:
                     NetException(code, "注册"); 
                     break;
-                case (short)CMD.CMD_ADDUSER:
+                case CMD.CMD_ADDUSER:
                     NetException(code, "向服务器添加用户"); 
                     break;
-                case (short)CMD.CMD_LOGIN:
+                case CMD.CMD_LOGIN:
                     NetException(code, "登陆"); 
                     break;
-                case (short)CMD.CMD_EDITPWD:
+                case CMD.CMD_EDITPWD:
                     NetException(code, "修改密码"); 
                     break;
-                case (short)CMD.CMD_FINDPWDBYMAIL_UID:
+                case CMD.CMD_FINDPWDBYMAIL_UID:
                     NetException(code, "找回密码"); 
                     break;
-                case (short)CMD.CMD_LOGINWEB:
+                case CMD.CMD_LOGINWEB:
                     NetworkMono.Show("确定", "无法连接服务器,请重新再连!!!", null); 
                     break;
                 default:
@@ -500,7 +500,7 @@ public class LoginController : MonoBehaviour
             if (args.IsSuccess)
                 TheNet.CreateTheNet(ConnectFirstCallback).ConnectReq(StaticInfo.Setting.AccountNumber);
             else
-                CallBack((short)CMD.CMD_LOGIN, NetState.ConnectFail, null);
+                CallBack(CMD.CMD_LOGIN, NetState.ConnectFail, null);
         });
     }
 

@@ -329,7 +329,7 @@ public class LoginLoadData:MonoBehaviour,INetworkProcessor
                         loadAllJsonCallback += delegate()
                         {
                             //向网络请求每日任务
-                            NetWorkDailyTask.DefaultCenter().NetWorking((short)531, NetWorkDailyTaskInfo);
+                            NetWorkDailyTask.DefaultCenter().NetWorking(531, NetWorkDailyTaskInfo);
                         };
                         break;
                 }

@@ -175,7 +175,7 @@ public class LotteryItemScript : MonoBehaviour, INetworkProcessor
         NET_BUYREQUEST s = new NET_BUYREQUEST();
         s.uid = uid;
         s.n = n;
-        CSocketNetwork.sharedNetwork.Send((short)CMD.CMD_LOTTERY, s);
+        CSocketNetwork.sharedNetwork.Send(CMD.CMD_LOTTERY, s);
         return true;
     }
 
@@ -184,7 +184,7 @@ public class LotteryItemScript : MonoBehaviour, INetworkProcessor
         NET_BUYREQUEST s = new NET_BUYREQUEST();
         s.uid = uid;
         s.n = n;
-        CSocketNetwork.sharedNetwork.Send((short)CMD.CMD_BUYGOLD, s);
+        CSocketNetwork.sharedNetwork.Send(CMD.CMD_BUYGOLD, s);
         return true;
     }
     #endregion

@@ -29,7 +29,7 @@ public class MainLineNet : MonoBehaviour, INetworkProcessor
         short cmd = msg.Header.Cmd;
         switch (cmd)
         {
-            case (short)CMD.CMD_GETMAINLINEAWARD:
+            case CMD.CMD_GETMAINLINEAWARD:
                 {
                     return true;
                 }
@@ -59,7 +59,7 @@ public class MainLineNet : MonoBehaviour, INetworkProcessor
         // The request reuses NET_BOSSPLAYERNUM as the container for the uid.
         NET_BOSSPLAYERNUM get = new NET_BOSSPLAYERNUM();
         get.uid = uid;
-        CSocketNetwork.sharedNetwork.Send((short)CMD.CMD_GETMAINLINEAWARD, get);
+        CSocketNetwork.sharedNetwork.Send(CMD.CMD_GETMAINLINEAWARD, get);
         return true;
     }
 }

@@ -84,7 +84,7 @@ public class MainLineTaskBase : MonoBehaviour, INetworkProcessor
     public void StartScale()
     {
         transform.localScale = MainLineTaskStatic.START_SCALE;
-        HOTween.To(transform, MainLineTaskStatic.DURATION_TIME, new TweenParms().Prop("localScale", (Vector3)MainLineTaskStatic.CENTRE_SCALE)
+        HOTween.To(transform, MainLineTaskStatic.DURATION_TIME, new TweenParms().Prop("localScale", MainLineTaskStatic.CENTRE_SCALE)
                                                                                             .OnComplete(CentreScale));
         gameObject.SetActive(true);
         // The popup's parent takes the layer of the grandparent so the NGUI camera draws it.
@@ -114,7 +114,7 @@ public class MainLineTaskBase : MonoBehaviour, INetworkProcessor
     public void OverScale2()
     {
         isShow = false;
-        HOTween.To(transform, MainLineTaskStatic.DURATION_TIME, new TweenParms().Prop("localScale", (Vector3)MainLineTaskStatic.START_SCALE)
+        HOTween.To(transform, MainLineTaskStatic.DURATION_TIME, new TweenParms().Prop("localScale", MainLineTaskStatic.START_SCALE)
                                                                                                 .OnComplete(DestroyPrefabs));
 
     }
@@ -151,7 +151,7 @@ public class MainLineTaskBase : MonoBehaviour, INetworkProcessor
     {
         switch (msg.Header.Cmd)
         {
-            case (Int16)(CMD.CMD_GETMAINLINEAWARD):
+            case CMD.CMD_GETMAINLINEAWARD:
                 StaticInfo.UIMusicSource.PlayEffect((int)Eumn_Music.Btn_GetCardAward);
                 MainTaskRespone data = msg.ToObject<MainTaskRespone>();
                 MainLineTaskStatic.GetAwardCallback(this, data);
@@ -176,7 +176,7 @@ public class MainLineTaskBase : MonoBehaviour, INetworkProcessor
         {
             NET_BOSSPLAYERNUM num = new NET_BOSSPLAYERNUM();
             num.uid = StaticInfo.Setting.pn.uid;
-            CSocketNetwork.sharedNetwork.Send((Int16)(CMD.CMD_GETMAINLINEAWARD), num);
+            CSocketNetwork.sharedNetwork.Send(CMD.CMD_GETMAINLINEAWARD, num);
             return true;
         }
         return false;

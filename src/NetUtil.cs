@@ -455,7 +455,7 @@ public class NetUtil
     /// <returns></returns>
     public static Int32 byteToInt(byte source)
     {
-        return (int)source;
+        return source;
     }
 
 

@@ -12,8 +12,8 @@ public class NetWorkDailyTask : NetWorkView, INetworkProcessor
 	
 	public NetWorkDailyTask()
 	{
-		_dic.Add((short)CMD.CMD_GETDAILYTASKINFO, GetDailyTaskInfo);
-		_dic.Add((short)CMD.CMD_GETDAILYTASKAWARD, GetDailyTaskAward);
+		_dic.Add(CMD.CMD_GETDAILYTASKINFO, GetDailyTaskInfo);
+		_dic.Add(CMD.CMD_GETDAILYTASKAWARD, GetDailyTaskAward);
 	}
 	
 	public static NetWorkDailyTask DefaultCenter()
@@ -42,7 +42,7 @@ public class NetWorkDailyTask : NetWorkView, INetworkProcessor
 	{
 		DailyTaskReq req = new DailyTaskReq();
 		req.uid = StaticInfo.Setting.pn.uid; 
-		CSocketNetwork.sharedNetwork.Send((short)CMD.CMD_GETDAILYTASKINFO, req);
+		CSocketNetwork.sharedNetwork.Send(CMD.CMD_GETDAILYTASKINFO, req);
 	}
 	
 	public void GetDailyTaskAward()
@@ -51,7 +51,7 @@ public class NetWorkDailyTask : NetWorkView, INetworkProcessor
 		req.uid = StaticInfo.Setting.pn.uid; 
 		// TaskID must be set before this call; UITaskItem sets it just before sending.
 		req.taskid = TaskID;
-		CSocketNetwork.sharedNetwork.Send((short)CMD.CMD_GETDAILYTASKAWARD, req);
+		CSocketNetwork.sharedNetwork.Send(CMD.CMD_GETDAILYTASKAWARD, req);
 	}
 	
 	public bool Enabled
@@ -64,11 +64,11 @@ public class NetWorkDailyTask : NetWorkView, INetworkProcessor
 	{
 		switch(msg.Header.Cmd)
 		{
-			case (short)CMD.CMD_GETDAILYTASKINFO:
+			case CMD.CMD_GETDAILYTASKINFO:
 				_event(msg.ToObject<EveryDayTaskInfo>());
 				NetworkMono.CloseWait();
 				return true;
-			case (short)CMD.CMD_GETDAILYTASKAWARD:
+			case CMD.CMD_GETDAILYTASKAWARD:
 				_event(msg.ToObject<HResult>());
 				NetworkMono.CloseWait();
 				return true;

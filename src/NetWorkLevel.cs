@@ -10,11 +10,11 @@ public class NetWorkLevel : NetWorkView, INetworkProcessor
     /// </summary>
     public NetWorkLevel()
     {
-        _dic.Add((short)CMD.CMD_GETOPENCHAPTERFINISH, GetOpenStageFinishInfo);
-        _dic.Add((short)CMD.CMD_ENTERBEFORE, EnterBefore);
-        _dic.Add((short)CMD.CMD_GETLEVELITEMINFO, GetLevelItemInfo);
-        _dic.Add((short)CMD.CMD_OPENEDCHAPTERLEVEL, GetFriendOpenedChapterStageLevel);
-        _dic.Add((short)CMD.CMD_UNLOCKCHAPTER, UnLockNewChapter);
+        _dic.Add(CMD.CMD_GETOPENCHAPTERFINISH, GetOpenStageFinishInfo);
+        _dic.Add(CMD.CMD_ENTERBEFORE, EnterBefore);
+        _dic.Add(CMD.CMD_GETLEVELITEMINFO, GetLevelItemInfo);
+        _dic.Add(CMD.CMD_OPENEDCHAPTERLEVEL, GetFriendOpenedChapterStageLevel);
+        _dic.Add(CMD.CMD_UNLOCKCHAPTER, UnLockNewChapter);
     }
 
     public static NetWorkLevel DefaultCenter()
@@ -53,7 +53,7 @@ public class NetWorkLevel : NetWorkView, INetworkProcessor
         public void GetFriendOpenedChapterStageLevel()
         {
             NET_FIND_FRIEND data = new NET_FIND_FRIEND { uid = StaticInfo.Setting.pn.uid };
-            CSocketNetwork.sharedNetwork.Send((short)CMD.CMD_OPENEDCHAPTERLEVEL, data);
+            CSocketNetwork.sharedNetwork.Send(CMD.CMD_OPENEDCHAPTERLEVEL, data);
         }        
     /// <summary>
     /// 复苏 96
@@ -61,7 +61,7 @@ public class NetWorkLevel : NetWorkView, INetworkProcessor
         public void GetOpenStageFinishInfo()
         {
             NET_RACEREQ data_racereq = new NET_RACEREQ { uid = StaticInfo.Setting.pn.uid };
-            CSocketNetwork.sharedNetwork.Send((short)CMD.CMD_GETOPENCHAPTERFINISH, data_racereq);
+            CSocketNetwork.sharedNetwork.Send(CMD.CMD_GETOPENCHAPTERFINISH, data_racereq);
         }
     /// <summary>
     /// 获取关卡item的的状体 97
@@ -69,7 +69,7 @@ public class NetWorkLevel : NetWorkView, INetworkProcessor
         public void GetLevelItemInfo()
         {
             NET_LELEVELS_OPEN data_openeLevel = new NET_LELEVELS_OPEN { uid = StaticInfo.Setting.pn.uid, stageid = LevelID };
-            CSocketNetwork.sharedNetwork.Send((short)CMD.CMD_GETLEVELITEMINFO, data_openeLevel);
+            CSocketNetwork.sharedNetwork.Send(CMD.CMD_GETLEVELITEMINFO, data_openeLevel);
         }
     /// <summary>
     /// 进入关卡前的请求 56
@@ -77,7 +77,7 @@ public class NetWorkLevel : NetWorkView, INetworkProcessor
         public void EnterBefore()
         {
             NET_SINGLE_LEVEL data_require_level = new NET_SINGLE_LEVEL { uid = StaticInfo.Setting.pn.uid, levelid = LevelID };
-            CSocketNetwork.sharedNetwork.Send((short)CMD.CMD_ENTERBEFORE, data_require_level);
+            CSocketNetwork.sharedNetwork.Send(CMD.CMD_ENTERBEFORE, data_require_level);
         }
     /// <summary>
     /// 解锁新章节 50
@@ -85,7 +85,7 @@ public class NetWorkLevel : NetWorkView, INetworkProcessor
         public void UnLockNewChapter()
         {
             SingleLevelOpen data = new SingleLevelOpen { uid = StaticInfo.Setting.pn.uid, chapterId = LevelID };
-            CSocketNetwork.sharedNetwork.Send((short)CMD.CMD_UNLOCKCHAPTER, data);
+            CSocketNetwork.sharedNetwork.Send(CMD.CMD_UNLOCKCHAPTER, data);
         }
     #endregion
 
@@ -105,22 +105,22 @@ public class NetWorkLevel : NetWorkView, INetworkProcessor
     {
         switch (msg.Header.Cmd)
         {
-            case (short)CMD.CMD_UNLOCKCHAPTER:
+            case CMD.CMD_UNLOCKCHAPTER:
                 _event(msg.ToObject<HResult>());
                 NetworkMono.CloseWait();
                 return true;
 
-            case (short)CMD.CMD_ENTERBEFORE:        //进入关卡前的请求
+            case CMD.CMD_ENTERBEFORE:        //进入关卡前的请求
                 _event(msg.ToObject<NET_SINGLE_LEVEL>());
                 NetworkMono.CloseWait();
                 return true;
 
-            case (short)CMD.CMD_GETLEVELITEMINFO:	    //获取关卡item的的状体
+            case CMD.CMD_GETLEVELITEMINFO:	    //获取关卡item的的状体
                 _event(msg.ToObject<LevelItemStatus>());
                 NetworkMono.CloseWait();
                 return true;
 
-            case (short)CMD.CMD_GETOPENCHAPTERFINISH: //获取关卡复苏信息
+            case CMD.CMD_GETOPENCHAPTERFINISH: //获取关卡复苏信息
                 // Progress replies with no listener are consumed without closing the wait
                 // indicator.
                 if(_event == null)
@@ -129,7 +129,7 @@ public class NetWorkLevel : NetWorkView, INetworkProcessor
                 NetworkMono.CloseWait();
                 return true;
 
-            case (short)CMD.CMD_OPENEDCHAPTERLEVEL: //好友章节明细
+            case CMD.CMD_OPENEDCHAPTERLEVEL: //好友章节明细
                 _event(msg.ToObject<OpenedChapterStageLevel>());
                 NetworkMono.CloseWait();
                 return true;

@@ -26,9 +26,9 @@ public class NetWorkTreasure : NetWorkView, INetworkProcessor
     public NetWorkTreasure()
     {
 		// Maps command IDs to request senders.
-		_dic.Add((short)CMD.CMD_PICKCARINFO, PickCarInfo);
-		_dic.Add((short)CMD.CMD_PICKCAR, PickCar);
-		_dic.Add((short)CMD.CMD_SERVERTIME, GetServerTime);
+		_dic.Add(CMD.CMD_PICKCARINFO, PickCarInfo);
+		_dic.Add(CMD.CMD_PICKCAR, PickCar);
+		_dic.Add(CMD.CMD_SERVERTIME, GetServerTime);
 		
 		SetDic();
     }

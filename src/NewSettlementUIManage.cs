@@ -329,7 +329,7 @@ public class NewSettlementUIManage : MonoBehaviour
     {
         switch (cmd)
         {
-            case (short)CMD.CMD_ENDGAME:
+            case CMD.CMD_ENDGAME:
                 {
                     NET_ENDGAME endGame = (NET_ENDGAME)data;
 

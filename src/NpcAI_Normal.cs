@@ -16,7 +16,7 @@ public class NpcAI_Normal : MonoBehaviour {
 
     public bool InitNpcAI(CarControl car_ctrler, NpcControl npc_ctrler)
     {
-        if (null == (UnityEngine.Object)npc_ctrler || null == (UnityEngine.Object)car_ctrler)
+        if (null == npc_ctrler || null == car_ctrler)
             return false;
         car_ctrler_ = car_ctrler;
         npc_ctrler_ = npc_ctrler;

@@ -53,7 +53,7 @@ public class NpcAI_WeaponAtk : MonoBehaviour {
     public bool InitNpcAI(CarControl car_ctrler, NpcControl npc_ctrler, Brain brain, ModelNpcData model_npc_data, bool front_npc)
     {
         // Returns false without changes on any missing input; Start still needs these fields set.
-        if ((UnityEngine.Object)null == car_ctrler || (UnityEngine.Object)null == npc_ctrler || (UnityEngine.Object)null == brain || model_npc_data == null)          //判断是否有空值
+        if (null == car_ctrler || null == npc_ctrler || null == brain || model_npc_data == null)          //判断是否有空值
             return false;
 
         brain_              = brain;
@@ -97,7 +97,7 @@ public class NpcAI_WeaponAtk : MonoBehaviour {
         npc_attck_gatling.atk = model_npc_data_.NpcWeaponAtk;
 
         npc_attack.npcAttackGatling = npc_attck_gatling;
-        if ((UnityEngine.Object)npc_ctrler_.npcWeaponMountPoint != (UnityEngine.Object)null)
+        if (npc_ctrler_.npcWeaponMountPoint != null)
         {
             weapon_obj.transform.parent = npc_ctrler_.npcWeaponMountPoint.transform;
             weapon_obj.transform.position = npc_ctrler_.npcWeaponMountPoint.transform.position;
@@ -130,7 +130,7 @@ public class NpcAI_WeaponAtk : MonoBehaviour {
         npc_attck_laser.useControl = npc_ctrler_;
         npc_attck_laser.atk = model_npc_data_.NpcWeaponAtk;        
         npc_attack.npcAttackLaser = npc_attck_laser;
-        if ((UnityEngine.Object)npc_ctrler_.npcWeaponMountPoint != (UnityEngine.Object)null)
+        if (npc_ctrler_.npcWeaponMountPoint != null)
         {
             weapon_obj.transform.parent = npc_ctrler_.npcWeaponMountPoint.transform;
             weapon_obj.transform.position = npc_ctrler_.npcWeaponMountPoint.transform.position;
@@ -173,7 +173,7 @@ public class NpcAI_WeaponAtk : MonoBehaviour {
             npc_atk_gml.firePosX = npc_ctrler_.wheelPosX[brain_.fireGMPosList[rand_index]];
             brain_.fireGMPosList.RemoveAt(rand_index);
             npc_attack.npcAttackGM = npc_atk_gml;
-            if ((UnityEngine.Object)npc_ctrler_.npcWeaponMountPoint != (UnityEngine.Object)null)
+            if (npc_ctrler_.npcWeaponMountPoint != null)
             {
                 // The two launchers sit 1 unit left and right of the mount, at x -1 and +1.
                 Vector3 pos = npc_ctrler_.npcWeaponMountPoint.transform.position + new Vector3(-1 + i*2, 0, 0);
@@ -193,7 +193,7 @@ public class NpcAI_WeaponAtk : MonoBehaviour {
     public bool TakeWeapon(CarWeapon.WeaponTyep weapon_type, bool shoot_foward)
     {
         // With no NPC controller it reports success without mounting anything.
-        if ((UnityEngine.Object)npc_ctrler_ == (UnityEngine.Object)null)
+        if (npc_ctrler_ == null)
             return true;
 
         // Stored so CreateAtkTipEffect knows whether to show the laser warning.
@@ -336,19 +336,19 @@ public class NpcAI_WeaponAtk : MonoBehaviour {
     public IEnumerator InitFireWeapon(int wheel) {
         int i = 0;
         while (i < atk_count_) {
-            if((UnityEngine.Object)npc_ctrler_ == (UnityEngine.Object)null || (UnityEngine.Object)car_ctrler_ == (UnityEngine.Object)null)
+            if(npc_ctrler_ == null || car_ctrler_ == null)
             {
                 yield break;
             }
 
             yield return StartCoroutine(npc_ctrler_ext_.WheelToRoad(wheel));
-            if ((UnityEngine.Object)npc_ctrler_ == (UnityEngine.Object)null || (UnityEngine.Object)car_ctrler_ == (UnityEngine.Object)null)
+            if (npc_ctrler_ == null || car_ctrler_ == null)
             {
                 yield break;
             }
 
             yield return new WaitForSeconds(0.5f);
-            if ((UnityEngine.Object)npc_ctrler_ == (UnityEngine.Object)null || (UnityEngine.Object)car_ctrler_ == (UnityEngine.Object)null)
+            if (npc_ctrler_ == null || car_ctrler_ == null)
             {
                 yield break;
             }

@@ -803,7 +803,7 @@ public class NpcCheckJump : CarCheckJump
             box.isKinematic = false;
 
             //开始模拟物理碰撞将障碍物撞飞
-            float right1 = (float) UnityEngine.Random.Range(-1000, 1000);
+            float right1 = UnityEngine.Random.Range(-1000, 1000);
             // The forward push scales with speed. For example, speed 0.5 gives 2000. The sideways
             // force comes from the integer Range overload, so it is a whole number from -1000 to
             // 999.
@@ -842,7 +842,7 @@ public class NpcCheckJump : CarCheckJump
             box.isKinematic = false;
 
             //开始模拟物理碰撞将障碍物撞飞
-            float right1 = (float) UnityEngine.Random.Range(-1000, 1000);
+            float right1 = UnityEngine.Random.Range(-1000, 1000);
             // The forward push scales with speed. For example, speed 0.5 gives 2000. The sideways
             // force comes from the integer Range overload, so it is a whole number from -1000 to
             // 999.

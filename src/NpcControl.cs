@@ -840,7 +840,7 @@ public class NpcControl : CarControl
 			else
 			{
                 // Removed from the list before Destroy so the list never holds a destroyed car.
-                brain.carLists.Remove((CarControl)this);
+                brain.carLists.Remove(this);
 				Destroy(gameObject);
 			}
 		}

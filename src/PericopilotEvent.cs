@@ -576,7 +576,7 @@ public class PericopilotEvent : MonoBehaviour,INetworkProcessor
                     StaticInfo.newGirlData[i].level++;
                     // The row is read after the increment, so it holds the new level's stats and
                     // the cost of its next upgrade.
-                    GirlStrenghtInfo curGirlInfo = (GirlStrenghtInfo)StaticInfo.GirlStrengthData[StaticInfo.newGirlData[i].level - 1];
+                    GirlStrenghtInfo curGirlInfo = StaticInfo.GirlStrengthData[StaticInfo.newGirlData[i].level - 1];
                     if (StaticInfo.newGirlData[i].level >= ScriptControl.Instance.ble.highLevel)
                     {
                         recordUpgrade.ComeCallback();

@@ -39,12 +39,12 @@ public class PromotedLevel : MonoBehaviour {
             NetworkMono.CloseWait();
             switch (cmd)
             {
-                case (short)CMD.CMD_RACECONFIG:
+                case CMD.CMD_RACECONFIG:
                     NetworkMono.StartWait();
                     StaticInfo.KoConfig = (NET_RACECONFIG_0)data;
                     TheNet.CreateTheNet(CallBack).KoConfig(StaticInfo.Setting.Uid, 0);
                     break;
-                case (short)CMD.CMD_KOCONFIG: NET_KOCONFIG netConfig = (NET_KOCONFIG)data;
+                case CMD.CMD_KOCONFIG: NET_KOCONFIG netConfig = (NET_KOCONFIG)data;
                     StaticInfo.RaceOpen = netConfig.opened == 1;
                     if (StaticInfo.RaceOpen)
                     {
@@ -54,7 +54,7 @@ public class PromotedLevel : MonoBehaviour {
                     }
                     isKconfig = true;
                     break;
-                case (short)CMD.CMD_SERVERTIME:
+                case CMD.CMD_SERVERTIME:
                     StaticInfo.ServerTime = ((NET_SERVERTIME)data).localTime;
                     // This relies on KoConfig already holding the race config, which either Start
                     // or the RACECONFIG branch guarantees.

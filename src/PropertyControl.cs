@@ -37,7 +37,7 @@ public class PropertyControl : MonoBehaviour
 		{
 			switch(cmd)
 			{
-				case (short)0x5C:
+				case 0x5C:
 				{
 					NET_CARLEADER rank = (NET_CARLEADER)data;
 					// A null list leaves the page empty and skips updating the player's own score

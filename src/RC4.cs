@@ -61,7 +61,7 @@ public class RC4 {
 			mbox[j] = mbox[i];
 			mbox[i] = a;
 			t = mbox[(mbox[i] + mbox[j]) % 256];
-			cipher[w] = (byte)((int)data[w] ^ t);
+			cipher[w] = (byte)(data[w] ^ t);
 		}
 		return cipher;
 	}

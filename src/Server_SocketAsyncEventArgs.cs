@@ -119,7 +119,7 @@ public class SocketGlobalCallback
 		SocketGlobalCallback socketCallback = new SocketGlobalCallback();
 		socketCallback.Cmd = 20002;
 		socketCallback.Data = result;
-		NetworkMono.AddNetDelegate((NetworkMono.NetworkDelegate)socketCallback.clientCallBack);
+		NetworkMono.AddNetDelegate(socketCallback.clientCallBack);
 	}
 
 	public static void SocketPushHandler(SocketSendCompletedEventArgs token)
@@ -137,7 +137,7 @@ public class SocketGlobalCallback
 			socketCallback.Cmd = token.Cmd;
 			socketCallback.socketError = token.Error;
 			socketCallback.source = token.Data;
-			NetworkMono.AddNetDelegate((NetworkMono.NetworkDelegate)socketCallback.clientCallBack);
+			NetworkMono.AddNetDelegate(socketCallback.clientCallBack);
 			
 		} catch(Exception e) {
 			DebugWrapper.Log ("cmd=" + token.Cmd + ",DataNotValid ... " + Encoding.UTF8.GetString(token.Result));

@@ -284,7 +284,7 @@ public class SettlementNetPlayer : MonoBehaviour {
             {
                 case 80:
                     NET_ENDGAME ne = (NET_ENDGAME)data;
-                    if ((int)ne.result == 0)
+                    if (ne.result == 0)
                     {
                         TheNet.CreateTheNet(new ANetworkData.ConnectedResult(CallBack)).RaceRank(StaticInfo.Setting.Uid, 0, StaticInfo.KoRaceLevel, 0, 6);
                     }

@@ -88,7 +88,7 @@ public class SettlementUIManage : MonoBehaviour
         {
             case 80:
                 NET_ENDGAME endGame = (NET_ENDGAME)data;
-                if ((int)endGame.result == 0)
+                if (endGame.result == 0)
                 {
                     // On success, requests ranks 0 to 6 for the current race level, which command
                     // 100 then handles.

@@ -29,7 +29,7 @@ public class ShopPower : MonoBehaviour, INetworkProcessor
     {
         switch (msg.Header.Cmd)
         {
-            case (short)CMD.CMD_BUYPOWER:
+            case CMD.CMD_BUYPOWER:
                 {
                     NET_BUYRESPONSE s = msg.ToObject<NET_BUYRESPONSE>();
                     ShopPowerCallback(s);
@@ -150,7 +150,7 @@ public class ShopPower : MonoBehaviour, INetworkProcessor
         s.uid = uid;
         s.n = n;
 
-        CSocketNetwork.sharedNetwork.Send((short)CMD.CMD_BUYPOWER, s);
+        CSocketNetwork.sharedNetwork.Send(CMD.CMD_BUYPOWER, s);
         return true;
     }
 

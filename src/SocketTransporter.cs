@@ -250,7 +250,7 @@ public class SocketTransporter
             stream.Write(reqByte, 0, reqByte.Length);
 
             //压缩标记，1字节
-            stream.WriteByte((byte)0);
+            stream.WriteByte(0);
 
             //数据包
             stream.Write((Encoding.UTF8.GetBytes(pong)), 0, Encoding.UTF8.GetBytes(pong).Length);
@@ -474,7 +474,7 @@ public class SocketTransporter
             stream.Write(dataLength, 0, dataLength.Length);
             stream.Write(cmd, 0, cmd.Length);
             stream.Write(reqByte, 0, reqByte.Length);
-            stream.WriteByte((byte)0);
+            stream.WriteByte(0);
             stream.Write(data, 0, data.Length);
 
             byte[] result = stream.ToArray();

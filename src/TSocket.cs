@@ -79,7 +79,7 @@ public class TSocket
         {
             try
             {
-                byte[] data = e.Result as byte[];
+                byte[] data = e.Result;
                 string returnStr = System.Text.Encoding.UTF8.GetString(data).Trim();
             
                 if (e.Flag == 1)
@@ -146,7 +146,7 @@ public class TSocket
             ms.Write(length, 0, length.Length);
             ms.Write(cmdByte, 0, cmdByte.Length);
             ms.Write(seq, 0, seq.Length);
-            ms.WriteByte((byte)0);      //压缩
+            ms.WriteByte(0);      //压缩
             ms.Write(enData, 0, enData.Length);
 
             byte[] sendData = ms.ToArray();
@@ -185,7 +185,7 @@ public class TSocket
             ms.Write(length, 0, length.Length);
             ms.Write(cmdByte, 0, cmdByte.Length);
             ms.Write(seqByte, 0, seqByte.Length);
-            ms.WriteByte((byte)0);      //压缩
+            ms.WriteByte(0);      //压缩
             ms.Write(enData, 0, enData.Length);
             byte[] sendData = ms.ToArray();
             SocketTransporter.getInstanse().SendRequest(this, cmd, seq + string.Empty, sendData, TCallBack);

@@ -35,8 +35,8 @@ public class UIArenaLogBar : MonoBehaviour
         {
             LabName.text = string.Format("[u][ffd200]{0}[/u]",log.challengedName);
             // The collider is centred on half the label width so it covers the whole name.
-            BtnCollider.center = new Vector3((float)(LabName.width >> 1),0f);
-            BtnCollider.size   = new Vector3((float)LabName.width,(float)LabName.height);
+            BtnCollider.center = new Vector3(LabName.width >> 1,0f);
+            BtnCollider.size   = new Vector3(LabName.width,LabName.height);
             LabDescribe_01.text = ArenaConfig.ARENA_DAYS[day] + "你挑战了";
             LabDescribe_02.text = string.Format(",你{0}[-]了",log.success ? "[67ff01]胜利" : "[fe3803]失败");
 
@@ -46,8 +46,8 @@ public class UIArenaLogBar : MonoBehaviour
         else
         {
             LabName.text = string.Format("[u]{0}[/u]",log.challengeName);
-            BtnCollider.center = new Vector3((float)(LabName.width >> 1),0f);
-            BtnCollider.size   = new Vector3((float)LabName.width,(float)LabName.height);
+            BtnCollider.center = new Vector3(LabName.width >> 1,0f);
+            BtnCollider.size   = new Vector3(LabName.width,LabName.height);
             LabDescribe_01.text = ArenaConfig.ARENA_DAYS[day] + "挑战了你";
             LabDescribe_02.text = string.Format(",你{0}[-]了",log.success ? "[67ff01]胜利" : "[fe3803]失败");
 

@@ -28,7 +28,7 @@ public class UIShowSpecialView : MonoBehaviour
 	}
 
     void Start() {
-        Renderers = (ParticleSystemRenderer[])EffObj.GetComponentsInChildren<ParticleSystemRenderer>();
+        Renderers = EffObj.GetComponentsInChildren<ParticleSystemRenderer>();
        
     }
 	

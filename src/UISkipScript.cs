@@ -553,7 +553,7 @@ public class UISkipScript : MonoBehaviour
         UIRelationship.Clear();
         foreach (AUIHandler aUI in uiDic.Values)
         {
-            UIRelationship.AddUIHandler(aUI as UIHandler);
+            UIRelationship.AddUIHandler(aUI);
         }
 
         cachedUIs = new List<UIHandler>();

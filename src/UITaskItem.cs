@@ -73,7 +73,7 @@ public class UITaskItem : MonoBehaviour
 		    PlayerInfoConfig.IsClickGetReward = false;
 			NetWorkDailyTask.DefaultCenter().TaskID = _taskID;
 			NetWorkDailyTask.DefaultCenter().NetWorkingNew(
-				(short)CMD.CMD_GETDAILYTASKAWARD, 
+				CMD.CMD_GETDAILYTASKAWARD, 
 				NetWorkSuccessDoing);
 		}
 	}

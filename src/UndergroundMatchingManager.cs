@@ -68,12 +68,12 @@ public class UndergroundMatchingManager : MonoBehaviour,INetworkProcessor {
         Debug.LogError("服务器返回" + msg.Header.Cmd);
         switch (msg.Header.Cmd)
         {
-            case (short)CMD.CMD_ENTERUNDERGROUND:
+            case CMD.CMD_ENTERUNDERGROUND:
               Debug.LogError("返回");
               SpeedRespone response =  msg.ToObject<SpeedRespone>();
               EnterCallBack(response);
               return true;
-            case (short)CMD.CMD_MATCHINGPLAYER:
+            case CMD.CMD_MATCHINGPLAYER:
               Debug.LogError("返回");
               SpeedRespone respone =  msg.ToObject<SpeedRespone>();
               GetUnderGroundCallback(respone);
@@ -101,7 +101,7 @@ public class UndergroundMatchingManager : MonoBehaviour,INetworkProcessor {
     public Rank CrteatePlayerRank() {
         Rank rank = new Rank();
         rank.name = StaticInfo.Setting.pn.nickName;
-        rank.avatar = (int)StaticInfo.Setting.pn.avatar;
+        rank.avatar = StaticInfo.Setting.pn.avatar;
         rank.uid = StaticInfo.Setting.Uid;
         return rank;
     }
@@ -365,7 +365,7 @@ public class UndergroundMatchingManager : MonoBehaviour,INetworkProcessor {
     {
         SpeddRequest req = new SpeddRequest();
         req.uid = uid;
-        CSocketNetwork.sharedNetwork.Send((short)CMD.CMD_ENTERUNDERGROUND, req);
+        CSocketNetwork.sharedNetwork.Send(CMD.CMD_ENTERUNDERGROUND, req);
         return true;
     }
 
@@ -374,7 +374,7 @@ public class UndergroundMatchingManager : MonoBehaviour,INetworkProcessor {
         Debug.LogError("发送网络协议");
         SpeddRequest req = new SpeddRequest();
         req.uid = uid;
-        CSocketNetwork.sharedNetwork.Send((short)CMD.CMD_MATCHINGPLAYER, req);
+        CSocketNetwork.sharedNetwork.Send(CMD.CMD_MATCHINGPLAYER, req);
         return true;
     }
 }

@@ -186,7 +186,7 @@ public class VipBtn : MonoBehaviour {
                 switch (cmd)
                 {
                     // A claimed daily reward disables the claim button and lists the bag contents.
-                    case (int)CMD.CMD_CLIAMWELFWARREQUEST:
+                    case CMD.CMD_CLIAMWELFWARREQUEST:
                        NET_CLIAMWELFWARREQUEST response
                            = (NET_CLIAMWELFWARREQUEST)data;
                         if (response.result == 0)
@@ -195,7 +195,7 @@ public class VipBtn : MonoBehaviour {
                             BuySucceedShowTips(vm.CurrentEveryBagId);
                         }
                         break;
-                    case (int)CMD.CMD_BUYVIPBAGREQUEST:
+                    case CMD.CMD_BUYVIPBAGREQUEST:
                         NET_BUYVIPBAGREQUEST BuyVipBagResponse = (NET_BUYVIPBAGREQUEST)data;
                         if (BuyVipBagResponse.result == 0)
                         {

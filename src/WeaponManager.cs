@@ -573,7 +573,7 @@ public class WeaponManager : MonoBehaviour
             Debug.Log("123lllppp");
             Debug.LogError("开始发送:" + Time.time+"   强化的次数:"+count);
 			net.EnhanceUserWeapon(currenWeapon.weapondId ,count);
-        }, UpgradeType.Weapon, new int[2] { (int)temp_w.strengthLevel, int.Parse(temp_w.id) - 1 });
+        }, UpgradeType.Weapon, new int[2] { temp_w.strengthLevel, int.Parse(temp_w.id) - 1 });
         // After reaching 10 no later table row is read, so the batch is flushed and the method
         // returns.
         if (temp_w.strengthLevel >= 10)

@@ -28,7 +28,7 @@ public class ZenvalorMSNet : UnityEngine.MonoBehaviour, INetworkProcessor {
 	public bool Process(CSocketMsg msg)
 	{
 		switch (msg.Header.Cmd) {
-		case (short)CMD.CMD_ADDUSER: {
+		case CMD.CMD_ADDUSER: {
 			NET_ADDUSER login = msg.ToObject <NET_ADDUSER>();
 			
 			// A status of -1 means the account no longer exists on the server. The player is told
@@ -251,7 +251,7 @@ public class ZenvalorMSNet : UnityEngine.MonoBehaviour, INetworkProcessor {
 			return false;
 			
 		}
-		case (short)CMD.CMD_GETACHIEVEMENTS:
+		case CMD.CMD_GETACHIEVEMENTS:
 		{
 			// A failed result leaves the previous achievement data untouched, but the reply still
 			// counts toward the login total.
@@ -267,7 +267,7 @@ public class ZenvalorMSNet : UnityEngine.MonoBehaviour, INetworkProcessor {
 			}
 			return false;
 		}
-		case (short)CMD.CMD_GET_CD_LIST: {
+		case CMD.CMD_GET_CD_LIST: {
 			StrengthCDTimeList list = msg.ToObject <StrengthCDTimeList>();
 			if (list.result.result == 0) {
 				// A successful reply with no CD entries still counts once. The break skips the
@@ -293,7 +293,7 @@ public class ZenvalorMSNet : UnityEngine.MonoBehaviour, INetworkProcessor {
 			}
 			return false;
 		}
-		case (short)CMD.CMD_GETUSERMAIL: {
+		case CMD.CMD_GETUSERMAIL: {
 			UserSystemMailInfo usefulMail = msg.ToObject <UserSystemMailInfo>();
 			// Mail is handed on without checking its result, and the reply counts toward the total
 			// either way.
@@ -306,14 +306,14 @@ public class ZenvalorMSNet : UnityEngine.MonoBehaviour, INetworkProcessor {
 			return false;
 		}
 			//Save SID-----------------------------------
-		case (short)CMD.CMD_SAVESID: {
+		case CMD.CMD_SAVESID: {
 			NET_SAVESID ackSaveSID = msg.ToObject <NET_SAVESID>();
 			if (ackSaveSID.state.code == 0) {
 				UnityEngine.Debug.Log(ackSaveSID.state.msg);
 			}
 			return false;
 		}
-		case (short)CMD.CMD_GETGIRLS: {
+		case CMD.CMD_GETGIRLS: {
 			UserGirlResponse gInfo = msg.ToObject <UserGirlResponse>();
 			if (gInfo.girList != null) {
 				for (int i = 0; i < gInfo.girList.Count; i++) {
@@ -328,7 +328,7 @@ public class ZenvalorMSNet : UnityEngine.MonoBehaviour, INetworkProcessor {
 			}
 			return false;
 		}
-		case (short)CMD.CMD_GETUSERWEAPONLIST: {
+		case CMD.CMD_GETUSERWEAPONLIST: {
 			WeaponResponse userWeaponList = msg.ToObject <WeaponResponse>();
 			// The config weapon list is requested after every user list reply. Both replies
 			// count separately toward the total.
@@ -359,7 +359,7 @@ public class ZenvalorMSNet : UnityEngine.MonoBehaviour, INetworkProcessor {
 			}
 			return false;
 		}
-		case (short)CMD.CMD_SYSTEMWEAPON: {
+		case CMD.CMD_SYSTEMWEAPON: {
 			WeaponResponse configWeaponList = msg.ToObject <WeaponResponse>();
 			if (configWeaponList.result.result == 0) {
 				StaticInfo.InitConfigurationWeaponList = configWeaponList.weapons;
@@ -392,14 +392,14 @@ public class ZenvalorMSNet : UnityEngine.MonoBehaviour, INetworkProcessor {
 			}
 			return false;
 		}
-		case (short)CMD.CMD_GETWEAPONINFO: {
+		case CMD.CMD_GETWEAPONINFO: {
 			WeaponUpgradeInfo configWeaponList = msg.ToObject <WeaponUpgradeInfo>();
 			
 			StaticInfo.InitWeaponUpgradeInfo = configWeaponList;
 			
 			return false;
 		}
-		case (short)CMD.CMD_GETNEWHANDGUIDE: {
+		case CMD.CMD_GETNEWHANDGUIDE: {
 			NET_NEWHANDREQ newhandGuide = msg.ToObject <NET_NEWHANDREQ>();
 			UnityEngine.Debug.Log("接收到新手回调");
 			if (newhandGuide.info != null) {
@@ -457,7 +457,7 @@ public class ZenvalorMSNet : UnityEngine.MonoBehaviour, INetworkProcessor {
 			UnityEngine.Debug.Log(" StaticInfo.GuideStep" + StaticInfo.GuideStep);
 			return false;
 		}
-		case (short)CMD.CMD_GETUSERINFO: {
+		case CMD.CMD_GETUSERINFO: {
 			NET_GETUSERINFO userInfo = msg.ToObject <NET_GETUSERINFO>();
 			//清除缓存
 			StaticInfo.newGirlData = new System.Collections.Generic.List <UserGirl>();
@@ -515,7 +515,7 @@ public class ZenvalorMSNet : UnityEngine.MonoBehaviour, INetworkProcessor {
 			return false;
 		}
 		//-------------------公告
-		case (short)CMD.CMD_NOTICE: {
+		case CMD.CMD_NOTICE: {
 			System.Collections.Generic.List <Announcement> ackNetDataAnnots = msg.ToObject <System.Collections.Generic.List <Announcement>>();
 			// The notice manager is built only once per run. Any leftover clone is destroyed
 			// first, so that only one copy exists.
@@ -543,7 +543,7 @@ public class ZenvalorMSNet : UnityEngine.MonoBehaviour, INetworkProcessor {
 			} //公告管理器;
 			return false;
 		}
-		case (short)CMD.CMD_SHOPINFOSTRENGTH:
+		case CMD.CMD_SHOPINFOSTRENGTH:
 			NET_SHOPINFOSTRENGTH info = msg.ToObject <NET_SHOPINFOSTRENGTH>();
 			// The reply gives how many strength purchases have been made so far, and it counts
 			// toward the login total.
@@ -583,7 +583,7 @@ public class ZenvalorMSNet : UnityEngine.MonoBehaviour, INetworkProcessor {
 	
 	private void ConnectedSuccess(short cmd, System.Object data) {
 		switch (cmd) {
-		case (short)CMD.CMD_SERVERLIST:
+		case CMD.CMD_SERVERLIST:
 			NET_SERVERLIST ackNetData = (NET_SERVERLIST)data;
 			UnityEngine.Debug.Log("进入获取服务器列表--ZenvalorMSNet");
 			if (ackNetData.state.code == 0) {
@@ -631,7 +631,7 @@ public class ZenvalorMSNet : UnityEngine.MonoBehaviour, INetworkProcessor {
 
 			break;
 		//-------------------公告
-		case (short)CMD.CMD_ANNOUNCEMENT:
+		case CMD.CMD_ANNOUNCEMENT:
 			System.Collections.Generic.List <Announcement> ackNetDataAnnot = (System.Collections.Generic.List <Announcement>)data;
 			if (StaticInfo.noticeManage == null) {
 				if (UnityEngine.GameObject.Find("NoticePrefabs(Clone)") != null) {
@@ -655,7 +655,7 @@ public class ZenvalorMSNet : UnityEngine.MonoBehaviour, INetworkProcessor {
 			} //公告管理器;
 			break;
 				
-		case (short)CMD.CMD_SAVESID:
+		case CMD.CMD_SAVESID:
 			NET_SAVESID ackSaveSID = (NET_SAVESID)data;
 			if (ackSaveSID.state.code == 0) {
 				UnityEngine.Debug.Log(ackSaveSID.state.msg);
@@ -890,7 +890,7 @@ public class ZenvalorMSNet : UnityEngine.MonoBehaviour, INetworkProcessor {
 		data.deviceLog = DeviceLog.CreateFactory();
 		// The reply is handled in Process under CMD_ADDUSER. That reply triggers all of the
 		// follow-up requests.
-		CSocketNetwork.sharedNetwork.Send((short)CMD.CMD_ADDUSER, data);
+		CSocketNetwork.sharedNetwork.Send(CMD.CMD_ADDUSER, data);
 		UnityEngine.Debug.Log("发送adduser");
 		return true;
 	}
@@ -900,42 +900,42 @@ public class ZenvalorMSNet : UnityEngine.MonoBehaviour, INetworkProcessor {
 		NET_GETUSERINFO data = new NET_GETUSERINFO();
 		data.uid = uid;
 		
-		CSocketNetwork.sharedNetwork.Send((short)CMD.CMD_GETUSERINFO, data);
+		CSocketNetwork.sharedNetwork.Send(CMD.CMD_GETUSERINFO, data);
 		return true;
 	}
 	
 	public bool GetNewHandGuide(string uid) {
 		NET_NEWHANDREQ data = new NET_NEWHANDREQ();
 		data.uid = uid;
-		CSocketNetwork.sharedNetwork.Send((short)CMD.CMD_GETNEWHANDGUIDE, data);
+		CSocketNetwork.sharedNetwork.Send(CMD.CMD_GETNEWHANDGUIDE, data);
 		return true;
 	}
 	
 	public bool GetCDList(string uid) {
 		NET_GET_CD data = new NET_GET_CD();
 		data.uid = uid;
-		CSocketNetwork.sharedNetwork.Send((short)CMD.CMD_GET_CD_LIST, data);
+		CSocketNetwork.sharedNetwork.Send(CMD.CMD_GET_CD_LIST, data);
 		return true;
 	}
 	
 	public bool GetUserMail(string uid) {
 		NET_GETMAIL data = new NET_GETMAIL();
 		data.uid = uid;
-		CSocketNetwork.sharedNetwork.Send((short)CMD.CMD_GETUSERMAIL, data);
+		CSocketNetwork.sharedNetwork.Send(CMD.CMD_GETUSERMAIL, data);
 		return true;
 	}
 	
 	public bool GetMsg(string uid) {
 		NET_GETMSG data = new NET_GETMSG();
 		data.uid = uid;
-		CSocketNetwork.sharedNetwork.Send((short)CMD.CMD_GETMSG, data);
+		CSocketNetwork.sharedNetwork.Send(CMD.CMD_GETMSG, data);
 		return true;
 	}
 	
 	public bool GetUserWeaponList(string uid) {
 		UserWeaponRequest data = new UserWeaponRequest();
 		data.uid = uid;
-		CSocketNetwork.sharedNetwork.Send((short)CMD.CMD_GETUSERWEAPONLIST, data);
+		CSocketNetwork.sharedNetwork.Send(CMD.CMD_GETUSERWEAPONLIST, data);
 		return true;
 	}
 	
@@ -943,14 +943,14 @@ public class ZenvalorMSNet : UnityEngine.MonoBehaviour, INetworkProcessor {
 	{
 		AchievementRequest data = new AchievementRequest();
 		data.uid = uid;
-		CSocketNetwork.sharedNetwork.Send((short)CMD.CMD_GETACHIEVEMENTS, data);
+		CSocketNetwork.sharedNetwork.Send(CMD.CMD_GETACHIEVEMENTS, data);
 		return true;
 	}
 	
 	public bool GetSystemWeapon(string uid) {
 		UserWeaponRequest data = new UserWeaponRequest();
 		data.uid = uid;
-		CSocketNetwork.sharedNetwork.Send((short)CMD.CMD_SYSTEMWEAPON, data);
+		CSocketNetwork.sharedNetwork.Send(CMD.CMD_SYSTEMWEAPON, data);
 		return true;
 	}
 	
@@ -959,7 +959,7 @@ public class ZenvalorMSNet : UnityEngine.MonoBehaviour, INetworkProcessor {
 		data.uid = uid;
 		data.weaponid = weaponId;
 		data.type = type;
-		CSocketNetwork.sharedNetwork.Send((short)CMD.CMD_GETWEAPONINFO, data);
+		CSocketNetwork.sharedNetwork.Send(CMD.CMD_GETWEAPONINFO, data);
 		return true;
 	}
 	
@@ -990,7 +990,7 @@ public class ZenvalorMSNet : UnityEngine.MonoBehaviour, INetworkProcessor {
 		data.secret = secret;
 		data.deviceLog = DeviceLog.CreateFactory();
         UnityEngine.Debug.Log("发送AddUser_unisdk1");
-		CSocketNetwork.sharedNetwork.Send((short)CMD.CMD_ADDUSER, data);
+		CSocketNetwork.sharedNetwork.Send(CMD.CMD_ADDUSER, data);
         UnityEngine.Debug.Log("发送AddUser_unisdk2");
 		return true;
 	}
@@ -999,9 +999,9 @@ public class ZenvalorMSNet : UnityEngine.MonoBehaviour, INetworkProcessor {
 		NET_BUYREQUEST paySet = new NET_BUYREQUEST();
 		paySet.uid = StaticInfo.Setting.Uid;
 		// The command number is also sent inside the body, in field n, as well as in the header.
-		paySet.n = (short)CMD.CMD_SHOPINFOSTRENGTH;
+		paySet.n = CMD.CMD_SHOPINFOSTRENGTH;
 		
-		CSocketNetwork.sharedNetwork.Send((short)CMD.CMD_SHOPINFOSTRENGTH, paySet);
+		CSocketNetwork.sharedNetwork.Send(CMD.CMD_SHOPINFOSTRENGTH, paySet);
 		return true;
 	}
 

@@ -155,7 +155,7 @@ public class challengeSettlementBtn : MonoBehaviour, INetworkProcessor
 
         result.uid = uid;
         result.nickname = nickname;
-        CSocketNetwork.sharedNetwork.Send((short)CMD.CMD_FIND_FRIEND, result);
+        CSocketNetwork.sharedNetwork.Send(CMD.CMD_FIND_FRIEND, result);
         return true;
     }
     /// <summary>
@@ -169,7 +169,7 @@ public class challengeSettlementBtn : MonoBehaviour, INetworkProcessor
         NET_FRIENDREQUEST result = new NET_FRIENDREQUEST();
         result.uid = uid;
         result.friend_id = friend_id;
-        CSocketNetwork.sharedNetwork.Send((short)CMD.CMD_FRIENDREQUEST, result);
+        CSocketNetwork.sharedNetwork.Send(CMD.CMD_FRIENDREQUEST, result);
         return true;
     }
 }

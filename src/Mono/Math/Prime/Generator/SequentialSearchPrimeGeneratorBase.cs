@@ -26,7 +26,7 @@ namespace Mono.Math.Prime.Generator {
 
 			// 1) Second calculate a smaller base for our BigInteger
 			//    This will significantly speed up the sequental search loop
-			uint smallBase = (uint)(bi % (3*5*7*11*13*17*19*23*29u));
+			uint smallBase = bi % (3*5*7*11*13*17*19*23*29u);
 
 			int triDivBounds = this.TrialDivisionBounds;
 			uint [] primes = BigInteger.smallPrimes;
