@@ -60,7 +60,7 @@ public class ArenaPattern : GamePattern, INetworkProcessor
     {
         switch (msg.Header.Cmd)
         {
-            case 2923:
+            case CMD.CMD_UPLOADINGARENA:
                 {
                     ArenaRespone arenaRespone = msg.ToObject<ArenaRespone>();
                     // Any non-zero result code is passed to the shared error handler, and no end
@@ -413,7 +413,7 @@ public class ArenaPattern : GamePattern, INetworkProcessor
         {
             switch (cmd)
             {
-                case 2923:
+                case CMD.CMD_UPLOADINGARENA:
                     {
                         ArenaRespone arenaRespone = (ArenaRespone)data;
                         ArenaAccountModel accountModel = null;
@@ -489,7 +489,7 @@ public class ArenaPattern : GamePattern, INetworkProcessor
             secret = StaticInfo.ArenaVerify;
         }
         req.secret = secret;
-        CSocketNetwork.sharedNetwork.Send(2923, req);
+        CSocketNetwork.sharedNetwork.Send(CMD.CMD_UPLOADINGARENA, req);
         return true;
     }
 }

@@ -45,13 +45,13 @@ public class BossInfoItem : MonoBehaviour, INetworkProcessor
     {
         switch (msg.Header.Cmd)
         {
-            case 2000:
+            case CMD.CMD_BEGINBOSS:
                 {
                     BossRespone boss = msg.ToObject<BossRespone>();
                     gotoBossGame(boss);
                     return true;
                 }
-            case 2007:
+            case CMD.CMD_GETGOTOBOSSINFO:
                 {
                     GotoBossInfoRequest boss = msg.ToObject<GotoBossInfoRequest>();
                     hurtTop(boss);
@@ -407,7 +407,7 @@ public class BossInfoItem : MonoBehaviour, INetworkProcessor
         BossRespone brp = new BossRespone();
         brp.uid = uid;
         brp.racetype = UriUtil.RACE_TYPE[3];
-        CSocketNetwork.sharedNetwork.Send(2000, brp);
+        CSocketNetwork.sharedNetwork.Send(CMD.CMD_BEGINBOSS, brp);
         return true;
     }
 
@@ -415,7 +415,7 @@ public class BossInfoItem : MonoBehaviour, INetworkProcessor
     {
         GotoBossInfoRequest gbir = new GotoBossInfoRequest();
         gbir.uid = uid;
-        CSocketNetwork.sharedNetwork.Send(2007,gbir);
+        CSocketNetwork.sharedNetwork.Send(CMD.CMD_GETGOTOBOSSINFO,gbir);
         return true;
     }
     #endregion

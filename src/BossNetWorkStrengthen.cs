@@ -26,7 +26,7 @@ public class BossNetWorkStrengthen : MonoBehaviour, INetworkProcessor
         BossRequest requestData = new BossRequest();
         requestData.uid = StaticInfo.Setting.pn.uid;
         requestData.itemid = strengthenItemID;
-        CSocketNetwork.sharedNetwork.Send(2006, requestData);
+        CSocketNetwork.sharedNetwork.Send(CMD.CMD_BOSSSTRENGTHEN, requestData);
     }
 
     public bool Enabled
@@ -45,7 +45,7 @@ public class BossNetWorkStrengthen : MonoBehaviour, INetworkProcessor
     {
         switch (msg.Header.Cmd)
         {
-            case 2006:
+            case CMD.CMD_BOSSSTRENGTHEN:
                 // A 2006 reply with no pending request calls a null callback and throws.
                 strengthenCallBack(msg.ToObject<HResult>());
                 strengthenCallBack = null;

@@ -74,7 +74,7 @@ public class BossPattern : GamePattern, INetworkProcessor
         short cmd = msg.Header.Cmd;
         switch (cmd)
         {
-            case 2001:
+            case CMD.CMD_COPYDEAD:
                 {
                     brain.uiLogic.CreateBossResurgenceUI();
                     NetworkMono.CloseWait();
@@ -207,7 +207,7 @@ public class BossPattern : GamePattern, INetworkProcessor
     {
         NET_RACEREQ copyDeadReq = new NET_RACEREQ();
         copyDeadReq.uid = uid;
-        CSocketNetwork.sharedNetwork.Send(2001, copyDeadReq);
+        CSocketNetwork.sharedNetwork.Send(CMD.CMD_COPYDEAD, copyDeadReq);
         return true;
     }
 
@@ -245,7 +245,7 @@ public class BossPattern : GamePattern, INetworkProcessor
         {
             switch (cmd)
             {
-                case 2001:
+                case CMD.CMD_COPYDEAD:
                     brain.uiLogic.CreateBossResurgenceUI();
                     break;
             }

@@ -417,7 +417,7 @@ public class CLoginNET : MonoBehaviour,INetworkProcessor
 			}
 			// Keeps the bonuses of the equipped entry. If more than one is equipped, the last one
 			// wins.
-			case 635:
+			case CMD.CMD_GETGIRLS:
 				{
 					//当前女郎
 				UserGirlResponse ugr=msg.ToObject<UserGirlResponse>();	
@@ -678,7 +678,7 @@ public class CLoginNET : MonoBehaviour,INetworkProcessor
 				return false;
 			}
 			//死夜体力
-			case 2403:
+			case CMD.CMD_SHOPINFOSTRENGTH:
 			{
 				// Stores how many strength purchases have been made so far. This reply counts
 				// toward the eight.

@@ -31,7 +31,7 @@ public class CallBackGrobal {
     {
         switch (msg.Header.Cmd)
         {
-            case 20002:
+            case CMD.CMD_CONNECTED:
                 bool value = msg.ToObject<bool>();
                 if (value == false)
                 {
@@ -44,11 +44,11 @@ public class CallBackGrobal {
             case 10:
                 DebugWrapper.RedLog("-------------disConnect by Server--------------------");
                 break;
-            case 1000:
+            case CMD.CMD_GETMSG:
                 NET_GETMSG mesg0 = msg.ToObject<NET_GETMSG>();
                 MessageNewManager.AddEmail(mesg0, true);
                 break;
-            case 9999:
+            case CMD.CMD_BOSSNOTICE:
                 NET_BOSSNOTICE notice = msg.ToObject<NET_BOSSNOTICE>();
                 // The list is created lazily because it may still be null when the first boss
                 // notice arrives. Notices are appended and never trimmed here.
@@ -58,22 +58,22 @@ public class CallBackGrobal {
                 }
                 StaticInfo.bossHitMessage.Add(notice.messageBody);
                 break;
-            case 1003:
+            case CMD.CMD_GETCHENGHAO:
                 break;
-            case 1005:
+            case CMD.CMD_GETMAIL:
                 NET_GETMAIL mailMesg = msg.ToObject<NET_GETMAIL>();
                 MessageNewManager.AddEmail(mailMesg, true);
                 break;
-            case 2200:
+            case CMD.CMD_NOTICE:
                 NET_NOTICE possStateMsg = msg.ToObject<NET_NOTICE>();
                 StaticInfo.systemMessagesList.Add(possStateMsg.content);
                 DebugWrapper.Log("notice::::" + possStateMsg.content);
                 break;
-            case 1002:
+            case CMD.CMD_FRIEND_RESPONSE:
                 NET_GETMSG msg1 = msg.ToObject<NET_GETMSG>();
                 MessageFriend.AddRequestFriend(msg1, true);
                 break;
-            case 1001:
+            case CMD.CMD_FRIEND_REQUEST:
                 NET_GETMSG msg2 = msg.ToObject<NET_GETMSG>();
                 MessageFriend.AddRequestFriend(msg2, true);
                 break;
@@ -81,7 +81,7 @@ public class CallBackGrobal {
                 NET_CONNECT_REQ connect = new NET_CONNECT_REQ();
                 DebugWrapper.Log("reconnect fail!!!");
                 break;
-            case 1004:
+            case CMD.CMD_USERPROPERTYPUSH:
                 UserPropertyPushMessage user = msg.ToObject<UserPropertyPushMessage>();
                 DebugWrapper.RedLog("user.uid=" + user.uid + "|user.field=" + user.field + "|user.value=" + user.value);
                 // Each push carries one field name and one value. Names that are not listed fall
@@ -260,7 +260,7 @@ public class CallBackGrobal {
                 // including pushes for unknown fields.
                 FileOperation.SaveProfile();
                 break;
-            case 3200:
+            case CMD.CMD_DIALYTASKPUSH:
                 // The three lists must stay aligned: DataList and PushKeyList get one entry each
                 // per push, in the same order, and the handler is registered under the same
                 // command. WakeUp is called only on the cover or lottery screen, so on any other
@@ -276,7 +276,7 @@ public class CallBackGrobal {
                     PushListen.WakeUp();
                 }
                 break;
-            case 3100:
+            case CMD.CMD_MULTICASTMESSAGE:
                 NET_MULTICASTMESSAGE msg7 = msg.ToObject<NET_MULTICASTMESSAGE>();
                 // Only type 3 (boss HP), type 4 (killer name), type 7 (end flag) and type 8 (QTE
                 // crit) change state. The other types are received and ignored.
@@ -310,7 +310,7 @@ public class CallBackGrobal {
                         break;
                 }
                 break;
-            case 2202:
+            case CMD.CMD_ACHIEVEMENT_PUSH:
                 PushListen.DataList.Add(msg.ToObject<AchieveMementItem>());
                 PushListen.PushKeyList.Add(msg.Header.Cmd);
                 PushListen.Add(msg.Header.Cmd, new AchievementPushHandle());
@@ -319,7 +319,7 @@ public class CallBackGrobal {
                     PushListen.WakeUp();
                 }
                 break;
-            case 3202:
+            case CMD.CMD_GETSTORECARD:
                 Card card = msg.ToObject<Card>();
                 // The card is added to both the new-card list and the owned-card list, and each
                 // list is created if it is null. Cards are not checked for duplicates, so the same
@@ -335,7 +335,7 @@ public class CallBackGrobal {
                 }
                 StaticInfo.userCardData.Add(card);
                 return true;
-            case 3203:
+            case CMD.CMD_CAR_INFO:
                 UserPcar carLastLevel = msg.ToObject<UserPcar>();
                 bool isHave = false;
                 // The car is matched by FileName, not by CARID, and the comparison ignores case. A
@@ -355,7 +355,7 @@ public class CallBackGrobal {
                     StaticInfo.Setting.pn.pcarList.Add(carLastLevel);
                 }
                 break;
-            case 3300:
+            case CMD.CMD_PUSHDIAMOND:
                 //充值成功
                 Debug.Log("========CMD_PUSHDIAMOND=======");
                 NET_BUYRESPONSE resonse = msg.ToObject<NET_BUYRESPONSE>();
@@ -375,7 +375,7 @@ public class CallBackGrobal {
                     Debug.Log("pushdiamond is fail");
                 }
                 break;
-            case 3211:
+            case CMD.CMD_DELETE_CAR:
                 string carid = msg.ToObject<string>();
                 // Nothing is removed while the player has only one car, because the Count > 1
                 // condition stops the loop before it starts.
@@ -410,9 +410,9 @@ public class CallBackGrobal {
                     }
                 }
                 break;
-            case 3204:
+            case CMD.CMD_FRIEND_INFO:
                 break;
-            case 3205:
+            case CMD.CMD_GIRL_INFO:
                 UserGirl girl = msg.ToObject<UserGirl>();
                 bool isHaveGirl = false;
                 // Companions are matched by GIRLID, ignoring case. A match is replaced, otherwise
@@ -432,7 +432,7 @@ public class CallBackGrobal {
                     StaticInfo.newGirlData.Add(girl);
                 }
                 return true;
-            case 3212:
+            case CMD.CMD_DELETE_GIRL:
                 string girlStrUserId = msg.ToObject<string>();
                 // This follows the same rules as car removal. The last companion is never removed,
                 // and if the removed companion is equipped, the last other companion in the list
@@ -462,7 +462,7 @@ public class CallBackGrobal {
                     }
                 }
                 break;
-            case 3206:
+            case CMD.CMD_WEAPON_INFO:
                 UserWeapon weapon = msg.ToObject<UserWeapon>();
                 bool isHaveWeapon = false;
 
@@ -482,7 +482,7 @@ public class CallBackGrobal {
                     StaticInfo.InitUserWeaponList.Add(weapon);
                 }
                 break;
-            case 3213:
+            case CMD.CMD_DELETE_WEAPON:
                 string WeaponStrUserId = msg.ToObject<string>();
                 for (int i = 0; i < StaticInfo.InitUserWeaponList.Count && StaticInfo.InitUserWeaponList.Count > 1; i++)
                 {
@@ -513,7 +513,7 @@ public class CallBackGrobal {
                     }
                 }
                 break;
-            case 3207:
+            case CMD.CMD_CARD_SLOT_INFO:
                 string upgrate = msg.ToObject<string>();
                 // The payload format is "carId#slotCount". A payload without '#' returns before
                 // Split, so index 1 always exists. A slot count that cannot be parsed becomes 0.
@@ -543,7 +543,7 @@ public class CallBackGrobal {
                 }
 
                 break;
-            case 3214:
+            case CMD.CMD_DELETE_CARD_SLOT:
                 string updownGrade = msg.ToObject<string>();
                 if (updownGrade.IndexOf('#') == -1)
                 {
@@ -571,7 +571,7 @@ public class CallBackGrobal {
                     }
                 }
                 break;
-            case 3400:
+            case CMD.CMD_PUSHMAINTASK:
                 UserMainTask mainTask = msg.ToObject<UserMainTask>();
                 MainLineTaskStatic.AddProgress(mainTask);
                 break;
@@ -597,7 +597,7 @@ public class CallBackGrobal {
             }
             switch (cmd)
             {
-                case 20002:
+                case CMD.CMD_CONNECTED:
                     bool value = (bool)data;
                     if (value == false)
                     {
@@ -608,11 +608,11 @@ public class CallBackGrobal {
                 case 10:
                     DebugWrapper.RedLog("-------------disConnect by Server--------------------");
                     break;
-                case 1000:
+                case CMD.CMD_GETMSG:
                     NET_GETMSG mesg0 = (NET_GETMSG)data;
                     MessageNewManager.AddEmail(mesg0, true);
                     break;
-                case 9999:
+                case CMD.CMD_BOSSNOTICE:
                     NET_BOSSNOTICE notice = (NET_BOSSNOTICE)data;
                     if (StaticInfo.bossHitMessage == null)
                     {
@@ -620,22 +620,22 @@ public class CallBackGrobal {
                     }
                     StaticInfo.bossHitMessage.Add(notice.messageBody);
                     break;
-                case 1003:
+                case CMD.CMD_GETCHENGHAO:
                     break;
-                case 1005:
+                case CMD.CMD_GETMAIL:
                     NET_GETMAIL mailMesg = (NET_GETMAIL)data;
                     MessageNewManager.AddEmail(mailMesg, true);
                     break;
-                case 2200:
+                case CMD.CMD_NOTICE:
                     NET_NOTICE possStateMsg = (NET_NOTICE)data;
                     StaticInfo.systemMessagesList.Add(possStateMsg.content);
                     DebugWrapper.Log("notice::::" + possStateMsg.content);
                     break;
-                case 1002:
+                case CMD.CMD_FRIEND_RESPONSE:
                     NET_GETMSG msg1 = (NET_GETMSG)data;
                     MessageFriend.AddRequestFriend(msg1, true);
                     break;
-                case 1001:
+                case CMD.CMD_FRIEND_REQUEST:
                     NET_GETMSG msg2 = (NET_GETMSG)data;
                     MessageFriend.AddRequestFriend(msg2, true);
                     break;
@@ -643,7 +643,7 @@ public class CallBackGrobal {
                     NET_CONNECT_REQ connect = new NET_CONNECT_REQ();
                     DebugWrapper.Log("reconnect fail!!!");
                     break;
-                case 1004:
+                case CMD.CMD_USERPROPERTYPUSH:
                     UserPropertyPushMessage user = (UserPropertyPushMessage)data;
 
                     DebugWrapper.RedLog("user.uid=" + user.uid + "|user.field=" + user.field + "|user.value=" + user.value);
@@ -804,7 +804,7 @@ public class CallBackGrobal {
                     }
                     FileOperation.SaveProfile();
                     break;
-                case 3200:
+                case CMD.CMD_DIALYTASKPUSH:
                     PushListen.DataList.Add(data);
                     PushListen.PushKeyList.Add(cmd);
                     PushListen.Add(cmd, new DialyTaskPushHandle());
@@ -814,7 +814,7 @@ public class CallBackGrobal {
                         PushListen.WakeUp();
                     }
                     break;
-                case 3100:
+                case CMD.CMD_MULTICASTMESSAGE:
                     NET_MULTICASTMESSAGE msg7 = (NET_MULTICASTMESSAGE)data;
 
                     switch (msg7.type)
@@ -844,7 +844,7 @@ public class CallBackGrobal {
                             break;
                     }
                     break;
-                case 2202:
+                case CMD.CMD_ACHIEVEMENT_PUSH:
                     PushListen.DataList.Add(data);
                     PushListen.PushKeyList.Add(cmd);
                     PushListen.Add(cmd, new AchievementPushHandle());
@@ -855,7 +855,7 @@ public class CallBackGrobal {
                     }
 
                     break;
-                case 3202:
+                case CMD.CMD_GETSTORECARD:
                     Card card = (Card)data;
                     if (StaticInfo.newCardData == null)
                     {
@@ -869,7 +869,7 @@ public class CallBackGrobal {
                     StaticInfo.userCardData.Add(card);
                     UnityEngine.Debug.LogError(card.name);
                     break;
-                case 3203:
+                case CMD.CMD_CAR_INFO:
                     UserPcar carLastLevel = (UserPcar)data;
                     bool isHave = false;
                     for (int i = 0; i < StaticInfo.Setting.pn.pcarList.Count; i++)
@@ -886,7 +886,7 @@ public class CallBackGrobal {
                         StaticInfo.Setting.pn.pcarList.Add(carLastLevel);
                     }
                     break;
-                case 3300:
+                case CMD.CMD_PUSHDIAMOND:
                     //充值成功
                     Debug.Log("========CMD_PUSHDIAMOND=======");
                     NET_BUYRESPONSE resonse = (NET_BUYRESPONSE)data;
@@ -906,7 +906,7 @@ public class CallBackGrobal {
                         Debug.Log("pushdiamond is fail");
                     }
                     break;
-                case 3211:
+                case CMD.CMD_DELETE_CAR:
                     string carid = (string)data;
                     for(int i = 0; i < StaticInfo.Setting.pn.pcarList.Count && StaticInfo.Setting.pn.pcarList.Count > 1; i ++)
                     {
@@ -935,9 +935,9 @@ public class CallBackGrobal {
                         }
                     }
                     break;
-                case 3204:
+                case CMD.CMD_FRIEND_INFO:
                     break;
-                case 3205:
+                case CMD.CMD_GIRL_INFO:
                     UserGirl girl = (UserGirl)data;
                     bool isHaveGirl = false;
                     for (int i = 0; i < StaticInfo.newGirlData.Count; i ++)
@@ -954,7 +954,7 @@ public class CallBackGrobal {
                         StaticInfo.newGirlData.Add(girl);
                     }
                     return;
-                case 3212:
+                case CMD.CMD_DELETE_GIRL:
                     string girlStrUserId = (string)data;
                     for (int i = 0; i < StaticInfo.newGirlData.Count && StaticInfo.newGirlData.Count > 1; i++)
                     {
@@ -981,7 +981,7 @@ public class CallBackGrobal {
                         }
                     }
                     break;
-                case 3206:
+                case CMD.CMD_WEAPON_INFO:
                     UserWeapon weapon = (UserWeapon)data;
                     bool isHaveWeapon = false;
                      
@@ -999,7 +999,7 @@ public class CallBackGrobal {
                         StaticInfo.InitUserWeaponList.Add(weapon);
                     }
                     break;
-                case 3213:
+                case CMD.CMD_DELETE_WEAPON:
                     string WeaponStrUserId = (string)data;
                     for (int i = 0; i < StaticInfo.InitUserWeaponList.Count && StaticInfo.InitUserWeaponList.Count > 1; i++)
                     {
@@ -1029,7 +1029,7 @@ public class CallBackGrobal {
                         }
                     }
                     break;
-                case 3207:
+                case CMD.CMD_CARD_SLOT_INFO:
                     string upgrate = (string)data;
                     if (upgrate.IndexOf('#') == -1)
                     {
@@ -1055,7 +1055,7 @@ public class CallBackGrobal {
                     }
 
                     break;
-                case 3214:
+                case CMD.CMD_DELETE_CARD_SLOT:
                     string updownGrade = (string)data;
                     if (updownGrade.IndexOf('#') == -1)
                     {
@@ -1080,7 +1080,7 @@ public class CallBackGrobal {
                         }
                     }
                     break;
-                case 3400:
+                case CMD.CMD_PUSHMAINTASK:
                     UserMainTask mainTask = (UserMainTask)data;
                     Debug.LogError("推送当前进度：" + mainTask.current);
                     MainLineTaskStatic.AddProgress(mainTask);

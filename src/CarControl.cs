@@ -5496,9 +5496,9 @@ public class CarControl : MonoBehaviour
 		{
 				if (code == NetState.ConnectionSuccess) {
 						switch (cmd) {
-						case 633:
+						case CMD.CMD_RECORDREVIVE:
 								break;
-						case 636:
+						case CMD.CMD_UPLOADGIRLMSG:
 								break;	
 						}
 				}

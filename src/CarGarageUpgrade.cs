@@ -965,7 +965,7 @@ public class CarGarageUpgrade : MonoBehaviour {
 	private void onNetworkCallback(short cmd, NetState state, object obj){
         if (state == NetState.ConnectionSuccess) {
             switch (cmd) {
- 			case 602:			
+ 			case CMD.CMD_STRENGTHEN_CAR:			
                 NET_STRENGTHEN_CAR strengThenCar = (NET_STRENGTHEN_CAR)obj;
                 if (strengThenCar.result.result == 0) {
                 	if (StaticInfo.Setting.pn.enhanceCDList == null) {
@@ -1079,7 +1079,7 @@ public class CarGarageUpgrade : MonoBehaviour {
 					Debug.Log("strengThenCar.result.result" + strengThenCar.result.text);	                	
                 }
                 break;
-			case 603:
+			case CMD.CMD_FNISH_CD:
                 NET_FNISH_CD fnishCD = (NET_FNISH_CD)obj;
                 if (fnishCD.result == 0) {
 					for (int e = 0; e < StaticInfo.Setting.pn.enhanceCDList.Count; e++) {
@@ -1175,7 +1175,7 @@ public class CarGarageUpgrade : MonoBehaviour {
                 	NetworkMono.Show("确定", "强化不成功！",null);
                 }
                 break;
-             case 604:
+             case CMD.CMD_UPGRADE_CAR:
                 NET_UPGRADE_CAR upgradeCar = (NET_UPGRADE_CAR)obj;
                 if (upgradeCar.result.result == 0) {
                     for (int i = 0; i < StaticInfo.Setting.pn.pcarList.Count; i++) {
@@ -1191,7 +1191,7 @@ public class CarGarageUpgrade : MonoBehaviour {
                 	NetworkMono.Show("确定", "金币不足！", null);
                 }
                 break;
-			case 600:
+			case CMD.CMD_BUY_CAR:
                 NET_BUY_CAR buyCar = (NET_BUY_CAR)obj;
                 if (buyCar.result.result == 0) {
                 	StaticInfo.Setting.pn.pcarList.Add(buyCar.mycar);

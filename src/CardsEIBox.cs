@@ -69,12 +69,12 @@ public class CardsEIBox : MonoBehaviour , INetworkProcessor
 		{
 		// Returns true so 611 is marked handled; 618 returns false, so other registered processors
 		// such as CardsEIItem also get it.
-		case 611:
+		case CMD.CMD_ADDCARD:
 			Enabled = false;
 			data = msg.ToObject<HResult>();
 			buyBoxResult(data);
 			return true;
-		case 618:
+		case CMD.CMD_GETCARDENHANCEINFO:
 			Enabled = false;
 			cardsInfo = msg.ToObject<StrengthCardInfo>();
 			strengthCardInfo(cardsInfo);
@@ -414,7 +414,7 @@ public class CardsEIBox : MonoBehaviour , INetworkProcessor
 		UserCardRequest userCard = new UserCardRequest();
 		userCard.uid = uid;
 		userCard.pcardId = pcardId;
-		CSocketNetwork.sharedNetwork.Send(611, userCard);
+		CSocketNetwork.sharedNetwork.Send(CMD.CMD_ADDCARD, userCard);
 		return true;
 	}
 	
@@ -425,7 +425,7 @@ public class CardsEIBox : MonoBehaviour , INetworkProcessor
 		UserCardRequest userCard = new UserCardRequest();
 		userCard.uid = uid;
 		userCard.cardId = cardId;
-		CSocketNetwork.sharedNetwork.Send(618, userCard);
+		CSocketNetwork.sharedNetwork.Send(CMD.CMD_GETCARDENHANCEINFO, userCard);
 		return true;
 	}
 	#endregion

@@ -45,7 +45,7 @@ public class CardsEIItem : MonoBehaviour,INetworkProcessor{
 		StrengthCardInfo cardsInfo;
 		switch(msg.Header.Cmd)
 		{
-		case 618:
+		case CMD.CMD_GETCARDENHANCEINFO:
 			Enabled = false;
 			cardsInfo = msg.ToObject<StrengthCardInfo>();
 			strengthCardInfo(cardsInfo);
@@ -153,7 +153,7 @@ public class CardsEIItem : MonoBehaviour,INetworkProcessor{
 		UserCardRequest userCard = new UserCardRequest();
 		userCard.uid = uid;
 		userCard.cardId = cardId;
-		CSocketNetwork.sharedNetwork.Send(618, userCard);
+		CSocketNetwork.sharedNetwork.Send(CMD.CMD_GETCARDENHANCEINFO, userCard);
 		return true;
 	}
 	#endregion

@@ -102,7 +102,7 @@ public class CardsEquipUIManage : MonoBehaviour
         if (net == NetState.ConnectionSuccess)
         { 
             // 获得玩家新手卡
-            if (cmd == 610)
+            if (cmd == CMD.CMD_GAIN_CARD)
             {
                 NET_GAIN_CARD ngc = (NET_GAIN_CARD)data;
                 if (ngc.result.result == 0)
@@ -123,7 +123,7 @@ public class CardsEquipUIManage : MonoBehaviour
                 }
             }
 
-            if (cmd == 43)
+            if (cmd == CMD.CMD_PASS_LEVEL)
             {
                 NET_PASS_LEVEL passLevel = (NET_PASS_LEVEL)data;
                 if (passLevel.list != null)
@@ -131,7 +131,7 @@ public class CardsEquipUIManage : MonoBehaviour
                 }
             }
 
-            if (cmd == 613)
+            if (cmd == CMD.CMD_GETCARDLIST)
             {
                 List<Card> list = (List<Card>)data;
                 // The server list fully replaces the local owned cards. Nothing is saved to disk
@@ -144,7 +144,7 @@ public class CardsEquipUIManage : MonoBehaviour
             }
 
             // 获得玩家已/未装备的卡状态
-            if (cmd == 616) 
+            if (cmd == CMD.CMD_GETUSECARDLIST) 
             {
                 // The slot list is rebuilt from the server reply. Slots missing from the reply
                 // keep whatever their widgets already show.

@@ -30,7 +30,7 @@ public class DiamondControl : MonoBehaviour
         DebugWrapper.Log("> DiamondControl,diamondCallBack < -- > start <");
         if (code == NetState.ConnectionSuccess)
         {
-            if (cmd == 91)
+            if (cmd == CMD.CMD_USERRANK)
             {
                 NET_USERRANK rank = (NET_USERRANK)data;
                 if (rank.list == null)

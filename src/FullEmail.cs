@@ -34,7 +34,7 @@ public class FullEmail : EmailBaseScript
             switch (cmd) {
                 // 1007 is the read reply; once the read succeeds the attachment claim is sent
                 // right away.
-                case 1007: { //阅读邮件
+                case CMD.CMD_READMAILOFMY: { //阅读邮件
                         HResult mailResult = (HResult)data;
                         if (mailResult.result == 0) {
                             newPoint.SetActive(false);
@@ -43,7 +43,7 @@ public class FullEmail : EmailBaseScript
                         }
                     } break;
                 // 1020 is the claim reply; a result of 0 means the claim was accepted.
-                case 1020: { //领取附件
+                case CMD.CMD_MAILAWARD: { //领取附件
                         NET_MAILAWARD mailAward = (NET_MAILAWARD)data;
                         if (mailAward.result == 0) {
                             btnOpen.gameObject.SetActive(false);

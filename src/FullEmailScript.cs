@@ -80,7 +80,7 @@ public class FullEmailScript : MonoBehaviour
             NetworkMono.CloseWait();
             switch (cmd)
             {
-                case 1007:
+                case CMD.CMD_READMAILOFMY:
                     {
                         HResult mailResult = (HResult)data;
                         if (mailResult.result == 0)
@@ -92,7 +92,7 @@ public class FullEmailScript : MonoBehaviour
 
                     }
                     break;
-                case 1020:
+                case CMD.CMD_MAILAWARD:
                     NET_MAILAWARD mailAward = (NET_MAILAWARD)data;
                     if (mailAward.result == 0)
                     {
@@ -130,7 +130,7 @@ public class FullEmailScript : MonoBehaviour
         else
         {
             // The retry frame repeats the request that failed.
-            if (cmd == 1007)
+            if (cmd == CMD.CMD_READMAILOFMY)
                 NetworkMonoTip.ShowFrame(code, OpenEmail);
             else
                 NetworkMonoTip.ShowFrame(code, GetAward);

@@ -28,7 +28,7 @@ public class GoldControl : MonoBehaviour {
         NetworkMono.CloseWait();
         if (code == NetState.ConnectionSuccess)
         {
-            if (cmd == 91)
+            if (cmd == CMD.CMD_USERRANK)
             {
                 NET_USERRANK rank = (NET_USERRANK)data;
                 if (rank.list == null)

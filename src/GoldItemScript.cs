@@ -33,19 +33,19 @@ public class GoldItemScript : MonoBehaviour, INetworkProcessor
     {
         switch (msg.Header.Cmd)
         {
-            case 2401:
+            case CMD.CMD_BUYDIAMOND:
                 {
                     NET_BUYRESPONSE s = msg.ToObject<NET_BUYRESPONSE>();
                     BuyDiamondCallback(s);
                     break;
                 }
-            case 2402:
+            case CMD.CMD_BUYGOLD:
                 {
                     NET_BUYRESPONSE s = msg.ToObject<NET_BUYRESPONSE>();
                     BuyGoldCallBack(s);
                     break;
                 }
-            case 2090:
+            case CMD.CMD_VIPINFO:
                 NET_VIPINFO s1 = msg.ToObject<NET_VIPINFO>();
                 VipInfoCallback(s1);
                 break;
@@ -238,7 +238,7 @@ public class GoldItemScript : MonoBehaviour, INetworkProcessor
         NET_VIPINFO s = new NET_VIPINFO();
         s.uid = StaticInfo.Setting.Uid;
 
-        CSocketNetwork.sharedNetwork.Send(664, s);
+        CSocketNetwork.sharedNetwork.Send(CMD.CMD_GETWEAPONINFO, s);
         return true;
     }
  

@@ -298,7 +298,7 @@ public class HurricanePattern : GamePattern, INetworkProcessor
 
 	public bool UpLoadingArena(string uid, double score, string taid, bool success, string playLog = null)
 	{
-		CSocketNetwork.sharedNetwork.Send(2923, new ArenaRequest
+		CSocketNetwork.sharedNetwork.Send(CMD.CMD_UPLOADINGARENA, new ArenaRequest
 		{
 			uid = uid,
 			score = score,
@@ -311,7 +311,7 @@ public class HurricanePattern : GamePattern, INetworkProcessor
 
 	public bool UpLoadingHurricane(string uid, double score, int num, string underPlay = null)
 	{
-		CSocketNetwork.sharedNetwork.Send(2902, new SpeddRequest
+		CSocketNetwork.sharedNetwork.Send(CMD.CMD_UPLOADINGHURRICANE, new SpeddRequest
 		{
 			uid = uid,
 			score = score,

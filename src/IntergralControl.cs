@@ -26,7 +26,7 @@ public class IntergralControl : MonoBehaviour
         DebugWrapper.Log("> IntergralControl,intergralCallBack < -- > start <");
         if (code == NetState.ConnectionSuccess)
         {
-            if (cmd == 91)
+            if (cmd == CMD.CMD_USERRANK)
             {
                 NET_USERRANK rank = (NET_USERRANK)data;
                 if (rank.list == null)

@@ -343,7 +343,7 @@ public class LevelGameScript : MonoBehaviour {
 		if(code == NetState.ConnectionSuccess) {
 			NetworkMono.CloseWait();
 			switch(cmd) {
-			case 530:
+			case CMD.CMD_SERVERTIME:
 				NET_SERVERTIME nsTemp = (NET_SERVERTIME)data;
 				StaticInfo.ServerTime = nsTemp.localTime;
 				GetTimeSpan(StaticInfo.KoConfig.timeconfig);
@@ -360,17 +360,17 @@ public class LevelGameScript : MonoBehaviour {
 					levelIntegration.SetMainUI(0);
 				}
 				break;
-			case 90:
+			case CMD.CMD_RANDOMUSER:
 				StaticInfo.KoConfig.random = (NET_RANDOMUSER)data;
 				// The server's random value selects the title, rules and scoring variant, so it
 				// must be 0 to 2.
 				levelIntegration.SetMainUI(StaticInfo.KoConfig.random.random);
 				break;
-			case 100:
+			case CMD.CMD_RACERANK:
 				StaticInfo.RaceRank = (NET_RACERANK)data;
 				RefreshMainTopList();
 				break;
-			case 81:
+			case CMD.CMD_BUYCOUNTBYDIAMOND:
 				HResult hr = (HResult)data;
 				if(hr.result == 0) {
 					CurrentBuyPro++;
@@ -387,7 +387,7 @@ public class LevelGameScript : MonoBehaviour {
 					LevelIntegration.GameQualification(hr.result);
 				}
 				break;
-			case 60:
+			case CMD.CMD_KORACE:
 				NET_KORACE nkTemp1 = (NET_KORACE)data;
 				StartGameCallBack(nkTemp1.result);
 				break;
@@ -410,7 +410,7 @@ public class LevelGameScript : MonoBehaviour {
 		if(code == NetState.ConnectionSuccess) {
 			NetworkMono.CloseWait();
 			switch(cmd) {
-			case 60:
+			case CMD.CMD_KORACE:
 				NET_KORACE nkTemp = (NET_KORACE)data;
 				// An empty secret leaves isGame and the purchase counters unchanged.
 				if(string.IsNullOrEmpty(nkTemp.secret)) {
@@ -425,7 +425,7 @@ public class LevelGameScript : MonoBehaviour {
 				intCurrent = 5 + CurrentBuyPro - int.Parse(strTemp[0]);
 				SetResidueCoutn();
 				break;
-			case 100:
+			case CMD.CMD_RACERANK:
 				StaticInfo.RaceRank = (NET_RACERANK)data;
 				if(StaticInfo.RaceRank != null && StaticInfo.RaceRank.content != null) {
 					MaxCount = CalcPage(StaticInfo.RaceRank.content.Length, pageSize);

@@ -222,7 +222,7 @@ public class LevelLeagueScript : MonoBehaviour
 						NetworkMono.Show("确定", "晋级赛尚未开启!", null);
 					}
 					break;
-				case 81:
+				case CMD.CMD_BUYCOUNTBYDIAMOND:
 					NetworkMono.CloseWait();
 					HResult a = (HResult)data;
 					if (a.result == 0)

@@ -110,13 +110,13 @@ public class LoginLoadData:MonoBehaviour,INetworkProcessor
         {
             // Reply to the stage-progress request sent by GetOpenStageFinishInfo with the same
             // command 96.
-            case 96:
+            case CMD.CMD_GETOPENCHAPTERFINISH:
                 // Subscribed before LoadLevelModelData starts the loads. If the loads complete
                 // before this line runs, the daily-task request is never made, so keep this order.
                 loadAllJsonCallback += delegate()
                 {
                     //向网络请求每日任务
-                    NetWorkDailyTask.DefaultCenter().NetWorkingNew(531, NetWorkDailyTaskInfo);
+                    NetWorkDailyTask.DefaultCenter().NetWorkingNew(CMD.CMD_GETDAILYTASKINFO, NetWorkDailyTaskInfo);
                 };
                 // Table loading starts before the stage data is parsed. If the stage payload fails
                 // to convert, the loads are already running.
@@ -155,7 +155,7 @@ public class LoginLoadData:MonoBehaviour,INetworkProcessor
 
         NET_RACEREQ race = new NET_RACEREQ();
         race.uid = uid;
-        CSocketNetwork.sharedNetwork.Send(96, race);
+        CSocketNetwork.sharedNetwork.Send(CMD.CMD_GETOPENCHAPTERFINISH, race);
         isOnce = true;
         return true;
     }
@@ -329,7 +329,7 @@ public class LoginLoadData:MonoBehaviour,INetworkProcessor
                         loadAllJsonCallback += delegate()
                         {
                             //向网络请求每日任务
-                            NetWorkDailyTask.DefaultCenter().NetWorking(531, NetWorkDailyTaskInfo);
+                            NetWorkDailyTask.DefaultCenter().NetWorking(CMD.CMD_GETDAILYTASKINFO, NetWorkDailyTaskInfo);
                         };
                         break;
                 }

@@ -154,7 +154,7 @@ public class LoginNET : MonoBehaviour
 	{
 		switch(cmd)
 		{
-		case 10001:
+		case CMD.CMD_LOGINWEB:
 		{
 			NET_LOGINWEB resp = (NET_LOGINWEB)data;
 			if(resp.state.code == 0)
@@ -198,7 +198,7 @@ public class LoginNET : MonoBehaviour
 			}
 			break;
 		}
-		case 10000:
+		case CMD.CMD_REGISTID:
 		{
 			NET_REGISTID resp = (NET_REGISTID)data;
 			loginwindwond.registerUserName.GetComponent<UILabel>().text = resp.data.userId.ToString();
@@ -415,14 +415,14 @@ public class LoginNET : MonoBehaviour
 			loadData.LoginLoadData_TheNet();
 			break;
 		}
-		case 1000:
+		case CMD.CMD_GETMSG:
 		{
 			NET_GETMSG resp = (NET_GETMSG)data;
 			MessageNewManager.AddMessage(resp);
 			StaticInfo.Setting.IsPuchEmail = true;
 			break;
 		}
-		case 10003:
+		case CMD.CMD_EDITPWD:
 		{
 			NET_EDITPWD resp = (NET_EDITPWD)data;
 			if(resp.state.code == 0)
@@ -443,7 +443,7 @@ public class LoginNET : MonoBehaviour
 			}
 			break;
 		}
-		case 2801://成就完成消息;
+		case CMD.CMD_GETACHIEVEMENTS://成就完成消息;
 		{
 			AchievementInfo resp = (AchievementInfo)data;
 			if(resp.result.result == 0)
@@ -452,7 +452,7 @@ public class LoginNET : MonoBehaviour
 			}
 			break;
 		}
-		case 606:
+		case CMD.CMD_GET_CD_LIST:
 		{
 			StrengthCDTimeList resp = (StrengthCDTimeList)data;
 			if(resp.result.result == 0)
@@ -469,14 +469,14 @@ public class LoginNET : MonoBehaviour
 			}
 			break;
 		}
-		case 1006:
+		case CMD.CMD_GETUSERMAIL:
 		{
 			UserSystemMailInfo resp = (UserSystemMailInfo)data;
 			MessageNewManager.AddEmail(resp);
 			StaticInfo.Setting.IsPuchEmail = true;
 			break;
 		}
-		case 10007:
+		case CMD.CMD_SERVERLIST:
 		{
 			NET_SERVERLIST resp = (NET_SERVERLIST)data;
 			if(resp.state.code == 0)
@@ -509,7 +509,7 @@ public class LoginNET : MonoBehaviour
 			}
 			break;
 		}
-		case 10008:
+		case CMD.CMD_SAVESID:
 		{
 			NET_SAVESID resp = (NET_SAVESID)data;
 			if(resp.state.code == 0)
@@ -518,7 +518,7 @@ public class LoginNET : MonoBehaviour
 			}
 			break;
 		}
-		case 635:
+		case CMD.CMD_GETGIRLS:
 		{
 			UserGirlResponse resp = (UserGirlResponse)data;
 			if(resp.girList != null)
@@ -533,7 +533,7 @@ public class LoginNET : MonoBehaviour
 	        }
 			break;
 		}
-		case 661:
+		case CMD.CMD_GETUSERWEAPONLIST:
 		{
 			WeaponResponse resp = (WeaponResponse)data;
 			if(resp.result.result == 0)
@@ -561,7 +561,7 @@ public class LoginNET : MonoBehaviour
 			}
 			break;
 		}
-		case 666:
+		case CMD.CMD_SYSTEMWEAPON:
 		{
 			WeaponResponse resp = (WeaponResponse)data;
 			if(resp.result.result == 0)
@@ -592,13 +592,13 @@ public class LoginNET : MonoBehaviour
 			break;
 		}
 
-		case 664://获取武器信息
+		case CMD.CMD_GETWEAPONINFO://获取武器信息
 		{
 			WeaponUpgradeInfo resp = (WeaponUpgradeInfo)data;
 			StaticInfo.InitWeaponUpgradeInfo = resp;
 			break;
 		}
-		case 57:
+		case CMD.CMD_GETNEWHANDGUIDE:
 		{
 			NET_NEWHANDREQ resp = (NET_NEWHANDREQ)data;
 			if (resp.info!=null)
@@ -636,7 +636,7 @@ public class LoginNET : MonoBehaviour
 			Debug.Log( " StaticInfo.GuideStep"+StaticInfo.GuideStep);
 			break;
 		}
-		case 20:
+		case CMD.CMD_GETUSERINFO:
 		{
 			NET_GETUSERINFO resp=(NET_GETUSERINFO)data;
 			StaticInfo.GirlData = NetWorkTool.JsonToObject<GirlConfig>("jsonData/Girl").Girl;
@@ -708,7 +708,7 @@ public class LoginNET : MonoBehaviour
 			}
 			break;
 		} 
-		case 10009:
+		case CMD.CMD_ANNOUNCEMENT:
             {     		
 				List<Announcement> list=(List<Announcement>)data;			
 				// The notice prefab is built only once per session and kept across scenes. It is
@@ -731,7 +731,7 @@ public class LoginNET : MonoBehaviour
 				}
                 break;         
             }
-		case 2403:
+		case CMD.CMD_SHOPINFOSTRENGTH:
 			{
 				ShopPower.currentCount =((NET_SHOPINFOSTRENGTH)data).currBuyCount;
 				break;
@@ -755,7 +755,7 @@ public class LoginNET : MonoBehaviour
 		NetworkMono.CloseWait();
 		switch(cmd)
 		{
-		case 10001:
+		case CMD.CMD_LOGINWEB:
 		{
 			if(code == NetState.ConnectFail)
 			{
@@ -778,7 +778,7 @@ public class LoginNET : MonoBehaviour
 			}
 			break;
 		}
-		case 10000:
+		case CMD.CMD_REGISTID:
 		{
 			if(code == NetState.ConnectFail)
 			{

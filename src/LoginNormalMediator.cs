@@ -79,7 +79,7 @@ public class LoginNormalMediator : Mediator
 		short cmd = _msg.Header.Cmd;
 		switch(cmd)
 		{
-			case 1:
+			case CMD.CMD_LOGIN:
 			{
 				onNetwork_CMD_LOGIN(_msg.ToObject<NET_LOGIN>());
 				break;

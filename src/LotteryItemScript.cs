@@ -24,13 +24,13 @@ public class LotteryItemScript : MonoBehaviour, INetworkProcessor
     {
         switch (msg.Header.Cmd)
         {
-            case 2408:
+            case CMD.CMD_LOTTERY:
                 {
                     NET_BUYRESPONSE s = msg.ToObject<NET_BUYRESPONSE>();
                     BuyDiamondCallback(s);
                     break;
                 }
-            case 2402:
+            case CMD.CMD_BUYGOLD:
                 {
                     NET_BUYRESPONSE s = msg.ToObject<NET_BUYRESPONSE>();
                     BuyGoldCallBack(s);

@@ -45,28 +45,28 @@ public class NetWorkArena : NetWorkView, INetworkProcessor {
 		temp.uid			= StaticInfo.Setting.Uid;
 		temp.start			= Start;
 		temp.end			= End;
-		CSocketNetwork.sharedNetwork.Send(2920, temp);
+		CSocketNetwork.sharedNetwork.Send(CMD.CMD_GETARENAINFO, temp);
 	}
 	
 	/* 进入竞技场 */
 	public void EnterArena() {
 		ArenaRequest temp	= new ArenaRequest();
 		temp.uid			= StaticInfo.Setting.Uid;
-		CSocketNetwork.sharedNetwork.Send(2921, temp);
+		CSocketNetwork.sharedNetwork.Send(CMD.CMD_ENTERARENA, temp);
 	}
 	
 	/* 得到玩家信息 */
 	public void GetArenaPlayer() {
 		ArenaRequest temp	= new ArenaRequest();
 		temp.uid			= StaticInfo.Setting.Uid;
-		CSocketNetwork.sharedNetwork.Send(2922, temp);
+		CSocketNetwork.sharedNetwork.Send(CMD.CMD_GETARENAPLAYER, temp);
 	}
 	
 	/* 购买参赛次数 */
 	public void BuyArenaCount() {
 		ArenaRequest temp	= new ArenaRequest();
 		temp.uid			= StaticInfo.Setting.Uid;
-		CSocketNetwork.sharedNetwork.Send(2924, temp);
+		CSocketNetwork.sharedNetwork.Send(CMD.CMD_BUYARENACOUNT, temp);
 	}
 	
 	/* 网络监听注册 */
@@ -85,16 +85,16 @@ public class NetWorkArena : NetWorkView, INetworkProcessor {
 	/// </summary>
 	public bool Process (CSocketMsg msg) {
 		switch(msg.Header.Cmd) {
-		case 2920:
-		case 2922:
-		case 2924:
+		case CMD.CMD_GETARENAINFO:
+		case CMD.CMD_GETARENAPLAYER:
+		case CMD.CMD_BUYARENACOUNT:
 			// Info, player and buy replies share one response type; the enter reply 2921 is an
 			// HResult.
 			_event.Invoke(msg.ToObject<ArenaRespone>());
 			// Closes the waiting indicator once the reply has been delivered.
 			NetworkMono.CloseWait();
 			return true;
-		case 2921:
+		case CMD.CMD_ENTERARENA:
 			_event.Invoke(msg.ToObject<HResult>());
 			NetworkMono.CloseWait();
 			return true;

@@ -48,7 +48,7 @@ public class NetWorkEndless : NetWorkView, INetworkProcessor
     {
         NET_RACEREQ req = new NET_RACEREQ();
         req.uid = StaticInfo.Setting.pn.uid;
-        CSocketNetwork.sharedNetwork.Send(2501, req);
+        CSocketNetwork.sharedNetwork.Send(CMD.CMD_ENTERCHALLENGE, req);
     }
 
     // 排行榜
@@ -59,7 +59,7 @@ public class NetWorkEndless : NetWorkView, INetworkProcessor
         // Asks for the first 30 leaderboard entries, counting from 1.
         req.start = 1;
         req.end = 30;
-        CSocketNetwork.sharedNetwork.Send(2502, req);
+        CSocketNetwork.sharedNetwork.Send(CMD.CMD_GETRANK, req);
     }
 
     // 获取好友列表
@@ -67,7 +67,7 @@ public class NetWorkEndless : NetWorkView, INetworkProcessor
     {
         NET_RACEREQ req = new NET_RACEREQ();
         req.uid = StaticInfo.Setting.pn.uid;
-        CSocketNetwork.sharedNetwork.Send(2507, req);
+        CSocketNetwork.sharedNetwork.Send(CMD.CMD_CHALLENGEFRIENDS, req);
     }
 
     //系统推荐
@@ -75,7 +75,7 @@ public class NetWorkEndless : NetWorkView, INetworkProcessor
     {
         NET_RACEREQ req = new NET_RACEREQ();
         req.uid = StaticInfo.Setting.pn.uid;
-        CSocketNetwork.sharedNetwork.Send(2508, req);
+        CSocketNetwork.sharedNetwork.Send(CMD.CMD_CHALLENGESYSRECOMMEND, req);
     }
     
     //选择助战好友
@@ -87,14 +87,14 @@ public class NetWorkEndless : NetWorkView, INetworkProcessor
         // helper rather than choose it.
         req.taid = HelpID;
         req.choose = isHelp;
-        CSocketNetwork.sharedNetwork.Send(2510, req);
+        CSocketNetwork.sharedNetwork.Send(CMD.CMD_SELETECHALLENGEFRIEND, req);
     }
 
     public void GetChallengeUserProps()
     {
         NET_RACEREQ req = new NET_RACEREQ();
         req.uid = StaticInfo.Setting.pn.uid;
-        CSocketNetwork.sharedNetwork.Send(2503, req);
+        CSocketNetwork.sharedNetwork.Send(CMD.CMD_GETCHALLENGEUSERPROPS, req);
     }
 
     public void BuyChallengeProps()
@@ -104,14 +104,14 @@ public class NetWorkEndless : NetWorkView, INetworkProcessor
         req.itemid = ToolID;
         // Buys one unit of the item named by ToolID, which must be set first.
         req.itemValue = 1;
-        CSocketNetwork.sharedNetwork.Send(2504, req);
+        CSocketNetwork.sharedNetwork.Send(CMD.CMD_BUYCHALLENGEPROPS, req);
     }
 
     public void ExtractionChallengeProps()
     {
         NET_RACEREQ req = new NET_RACEREQ();
         req.uid = StaticInfo.Setting.pn.uid;
-        CSocketNetwork.sharedNetwork.Send(2505, req);
+        CSocketNetwork.sharedNetwork.Send(CMD.CMD_EXTRACTIONCHALLENGEPROPS, req);
     }
 
     /// <summary>
@@ -137,19 +137,19 @@ public class NetWorkEndless : NetWorkView, INetworkProcessor
     {
         switch (msg.Header.Cmd)
         {
-            case 2501:
-            case 2502:
-            case 2507:
-            case 2508:
-            case 2510:
+            case CMD.CMD_ENTERCHALLENGE:
+            case CMD.CMD_GETRANK:
+            case CMD.CMD_CHALLENGEFRIENDS:
+            case CMD.CMD_CHALLENGESYSRECOMMEND:
+            case CMD.CMD_SELETECHALLENGEFRIEND:
                 // Rank, friend, recommend, select and enter replies share the ChallengeRespone
                 // shape; each handled reply also closes the waiting indicator.
                 _event(msg.ToObject<ChallengeRespone>());
                 NetworkMono.CloseWait();
                 return true;
-            case 2503:
-            case 2504:
-            case 2505:
+            case CMD.CMD_GETCHALLENGEUSERPROPS:
+            case CMD.CMD_BUYCHALLENGEPROPS:
+            case CMD.CMD_EXTRACTIONCHALLENGEPROPS:
                 // Item list, buy and extract replies decode as ChallengeItemInfo instead.
                 _event(msg.ToObject<ChallengeItemInfo>());
                 NetworkMono.CloseWait();

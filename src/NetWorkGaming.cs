@@ -111,7 +111,7 @@ public class NetWorkGaming : NetWorkView, INetworkProcessor
         // ResetState and LevelID must be set before the call, because both are sent as they stand.
         rr.type = ResetState;
         rr.levelid = LevelID;
-        CSocketNetwork.sharedNetwork.Send(2701, rr);
+        CSocketNetwork.sharedNetwork.Send(CMD.CMD_REVIVEBYTYPE, rr);
     }
 
     /// <summary>
@@ -121,7 +121,7 @@ public class NetWorkGaming : NetWorkView, INetworkProcessor
     {
         SpeddRequest sr = new SpeddRequest();
         sr.uid = StaticInfo.Setting.Uid;
-        CSocketNetwork.sharedNetwork.Send(2904, sr);
+        CSocketNetwork.sharedNetwork.Send(CMD.CMD_REQUESTREVIVE, sr);
     }
 
     /// <summary>
@@ -133,7 +133,7 @@ public class NetWorkGaming : NetWorkView, INetworkProcessor
         rr.uid = StaticInfo.Setting.Uid;
         rr.type = ResetState;
         rr.levelid = LevelID;
-        CSocketNetwork.sharedNetwork.Send(2700, rr);
+        CSocketNetwork.sharedNetwork.Send(CMD.CMD_REVIVEINFOBYTYPE, rr);
     }
 
     /// <summary>
@@ -143,7 +143,7 @@ public class NetWorkGaming : NetWorkView, INetworkProcessor
     {
         SpeddRequest sr = new SpeddRequest();
         sr.uid = StaticInfo.Setting.Uid;
-        CSocketNetwork.sharedNetwork.Send(2906, sr);
+        CSocketNetwork.sharedNetwork.Send(CMD.CMD_REQUESTREVIVEINFO, sr);
     }
     #endregion //NetWorkCall
 
@@ -161,20 +161,20 @@ public class NetWorkGaming : NetWorkView, INetworkProcessor
         // handle them.
         switch (msg.Header.Cmd)
         {
-            case 2701:
+            case CMD.CMD_REVIVEBYTYPE:
                 // Each reply closes the waiting overlay that the caller opened for the request.
                 _event(msg.ToObject<HResult>());
                 NetworkMono.CloseWait();
                 return true;
 
-            case 2904:
+            case CMD.CMD_REQUESTREVIVE:
             // Both speed-up requests share a reply type, so one handler serves both commands.
-            case 2906:
+            case CMD.CMD_REQUESTREVIVEINFO:
                 _event(msg.ToObject<SpeedRespone>());
                 NetworkMono.CloseWait();
                 return true;
 
-            case 2700:
+            case CMD.CMD_REVIVEINFOBYTYPE:
                 _event(msg.ToObject<ReviveInfo>());
                 NetworkMono.CloseWait();
                 return true;

@@ -145,7 +145,7 @@ public class NewSettlementBtn : MonoBehaviour
         {
             switch (cmd)
             {
-                case 56:
+                case CMD.CMD_ENTERBEFORE:
                     NET_SINGLE_LEVEL result1 = (NET_SINGLE_LEVEL)data;
                     StaticInfo.Secret = result1.text;
                     NetworkMono.CloseWait();

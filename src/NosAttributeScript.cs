@@ -272,7 +272,7 @@ public class NosAttributeScript : MonoBehaviour {
 		if(net == NetState.ConnectionSuccess)
         {
 			// 642 answers StrengThenN2O, 643 UpN2O, 532 N2Oinit and 533 N2OSpeedValue.
-			if(cmd == 642)	
+			if(cmd == CMD.CMD_STRENGTHEN_N2O)	
 			{
 				//强化氮气加速值返回
 				NET_STRENGTHEN_N2O NetData = (NET_STRENGTHEN_N2O)data;
@@ -321,7 +321,7 @@ public class NosAttributeScript : MonoBehaviour {
 					//恢复数据
 					IntensifySyncData();
 				}
-			}else if(cmd == 643)
+			}else if(cmd == CMD.CMD_UP_N2O)
 			{
 				NET_UP_N2O NetData = (NET_UP_N2O)data;
 				if(NetData.result.result == 0)
@@ -368,12 +368,12 @@ public class NosAttributeScript : MonoBehaviour {
 					//恢复数据
 					IntensifySyncData();
 				}
-			}else if(cmd == 532)
+			}else if(cmd == CMD.CMD_N2OINIT)
 			{
 				// Only stored here; the cost and step previews read it later, so they need this
 				// reply first.
 				initN2OData = (NET_N2OINIT)data;
-			}else if(cmd == 533)
+			}else if(cmd == CMD.CMD_N2OSPEEDVALUE)
 			{
 				//强化氮气加速初始值
 				n2oSpeed = (NET_N2OSPEEDVALUE)data;
@@ -381,16 +381,16 @@ public class NosAttributeScript : MonoBehaviour {
 				CheckNosLevel();
 			}
         }else{
-			if(cmd == 642)	
+			if(cmd == CMD.CMD_STRENGTHEN_N2O)	
 			{
 				// On network failure the frame offers to retry the same request.
 				NetworkMonoTip.ShowFrame(net,StrengThenN2O);
-			}else if(cmd == 643)
+			}else if(cmd == CMD.CMD_UP_N2O)
 			{
 				NetworkMonoTip.ShowFrame(net,UpNosLevel);
-			}else if(cmd == 532){
+			}else if(cmd == CMD.CMD_N2OINIT){
 				NetworkMonoTip.ShowFrame(net,GetNosValue);
-			}else if(cmd == 533){
+			}else if(cmd == CMD.CMD_N2OSPEEDVALUE){
 				NetworkMonoTip.ShowFrame(net,GetNosValue);
 			}
         }

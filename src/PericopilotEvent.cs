@@ -50,7 +50,7 @@ public class PericopilotEvent : MonoBehaviour,INetworkProcessor
         switch (msg.Header.Cmd)
         {
             //购买
-            case 630:
+            case CMD.CMD_BUY_GIRL:
                 UserGirlResponse userGirlResponse = (msg).ToObject<UserGirlResponse>();
                 // 0 is success and 2 is not enough currency. Any other result code changes nothing
                 // on screen.
@@ -115,14 +115,14 @@ public class PericopilotEvent : MonoBehaviour,INetworkProcessor
                 }
                 break;
             //装备
-            case 631:
+            case CMD.CMD_USE_GIRL:
                 ScriptControl.Instance.equipBtn.gameObject.SetActive(false);
                 List<string> texts = new List<string>();
                 texts.Add("已装备[FFFB86]"+ScriptControl.Instance.ble.name.text);
                 NetWorkTool.AddCommonTip(ScriptControl.Instance.tipsFather, texts);
                 return true;
             //升级
-            case 638:
+            case CMD.CMD_GETGIRLENHANCEINFO:
                 StrengthGirlInfo strengthGirlInfo = (msg).ToObject<StrengthGirlInfo>();
                 // Stores the next-level values that showText later subtracts from the current
                 // ones. setIncrement then shows the difference.
@@ -134,7 +134,7 @@ public class PericopilotEvent : MonoBehaviour,INetworkProcessor
                 ScriptControl.Instance.setIncrement();
                 return true;
             //升级
-            case 632:
+            case CMD.CMD_STRENGTHEN_GIRL:
                 {
                     Debug.LogError ("@@@@@@@@@@@");
                     HResult userGridResponse = (msg).ToObject<HResult>();
@@ -282,7 +282,7 @@ public class PericopilotEvent : MonoBehaviour,INetworkProcessor
             switch (cmd)
             {
                 //购买
-                case 630:
+                case CMD.CMD_BUY_GIRL:
                     {
 						UserGirlResponse userGirlResponse = (UserGirlResponse)obj;
                         if (userGirlResponse.result.result == 0)
@@ -332,7 +332,7 @@ public class PericopilotEvent : MonoBehaviour,INetworkProcessor
                          break;
                     }
                 //装备
-                case 631:
+                case CMD.CMD_USE_GIRL:
                     {
                         ScriptControl.Instance.equipBtn.gameObject.SetActive(false);
                         List<string> texts = new List<string>();
@@ -341,7 +341,7 @@ public class PericopilotEvent : MonoBehaviour,INetworkProcessor
                         break;
                     }
                 //升级
-                case 638:
+                case CMD.CMD_GETGIRLENHANCEINFO:
                     {
                         StrengthGirlInfo strengthGirlInfo = (StrengthGirlInfo)obj;	              
 							ScriptControl.Instance.ble.nextbloodAdd=strengthGirlInfo.bloodAdd;
@@ -353,7 +353,7 @@ public class PericopilotEvent : MonoBehaviour,INetworkProcessor
                         break;
                     }
                 //车手升级
-                case 632:
+                case CMD.CMD_STRENGTHEN_GIRL:
                     {
                         HResult userGridResponse = (HResult)obj;
                         if (userGridResponse.result == 0)
@@ -803,7 +803,7 @@ public class PericopilotEvent : MonoBehaviour,INetworkProcessor
 		buyItem.type = UriUtil.ITEM_TYPE[4];
 		buyItem.informationids = id;
 		buyItem.count = count;
-		CSocketNetwork.sharedNetwork.Send(630, buyItem);			
+		CSocketNetwork.sharedNetwork.Send(CMD.CMD_BUY_GIRL, buyItem);			
         return true;
     }
 
@@ -821,7 +821,7 @@ public class PericopilotEvent : MonoBehaviour,INetworkProcessor
 		useGirl.type = UriUtil.ITEM_TYPE[4];
 		useGirl.informationids = id;
 		useGirl.count = count;
-		CSocketNetwork.sharedNetwork.Send(631, useGirl);
+		CSocketNetwork.sharedNetwork.Send(CMD.CMD_USE_GIRL, useGirl);
 		return true;  
     }
 
@@ -843,7 +843,7 @@ public class PericopilotEvent : MonoBehaviour,INetworkProcessor
 		// strengthCount is the number of batched upgrades this one request applies. It defaults to
 		// 1.
 		useGirl.strengthCount = strengthCount;
-		CSocketNetwork.sharedNetwork.Send(632,useGirl);
+		CSocketNetwork.sharedNetwork.Send(CMD.CMD_STRENGTHEN_GIRL,useGirl);
 		return true;   
     }
 }

@@ -41,7 +41,7 @@ public class PlayerInfoSet
 	static void NetWorkSetNameCallBack(short cmd,object data)
 	{
 		// Replies for other commands are ignored, so this only reacts to the set-name command.
-		if(cmd==23)
+		if(cmd==CMD.CMD_SETNAME)
 		{
 			NET_SETNAME s=(NET_SETNAME)data;
 			if(s.result==0)
@@ -95,7 +95,7 @@ public class PlayerInfoSet
 
 	static void NetWorkSetGenderCallBack(short cmd, object data)
 	{
-		if(cmd == 28)
+		if(cmd == CMD.CMD_CHANGE_GENDER)
 		{
 			NET_CHANGE_GENDER info = (NET_CHANGE_GENDER)data;
 			if(info.result == 0)
@@ -137,7 +137,7 @@ public class PlayerInfoSet
 	
 	static void NetWorkSetIconCallBack(short cmd, object data)
 	{
-		if(cmd == 29)
+		if(cmd == CMD.CMD_CHANGE_AVATAR)
 		{
 			NET_CHANGE_AVATAR info = (NET_CHANGE_AVATAR)data;
 			if(info.result == 0)
@@ -180,7 +180,7 @@ public class PlayerInfoSet
 	
 	static void NetWorkLogoutCallBack(short cmd, object data)
 	{
-		if(cmd == 2)
+		if(cmd == CMD.CMD_EXIT)
 		{
 			NET_EXIT info = (NET_EXIT)data;
 			if(info.result == 0)

@@ -38,7 +38,7 @@ public class PlayerMessageNET : MonoBehaviour, INetworkProcessor {
 		{
 			
 			#region 三个基础信息
-		    case 32:
+		    case CMD.CMD_GETUSERBASEINFO:
 			{
 				UserBaseInfo Baseinfo = msg.ToObject<UserBaseInfo>();
 					
@@ -89,7 +89,7 @@ public class PlayerMessageNET : MonoBehaviour, INetworkProcessor {
 	{
 		switch (cmd)
 		{			
-		    case 32:
+		    case CMD.CMD_GETUSERBASEINFO:
 			{				
 				UserBaseInfo Baseinfo = (UserBaseInfo)data;
 					
@@ -112,7 +112,7 @@ public class PlayerMessageNET : MonoBehaviour, INetworkProcessor {
 	{
 		switch (cmd)
 		{
-			case 32:
+			case CMD.CMD_GETUSERBASEINFO:
 			default:
 			{
 				break;
@@ -147,7 +147,7 @@ public class PlayerMessageNET : MonoBehaviour, INetworkProcessor {
             UserInfoRequest req = new UserInfoRequest();
 			req.uid			= uid;
 			req.queryUid	= queryUid;
-            CSocketNetwork.sharedNetwork.Send(32, req);
+            CSocketNetwork.sharedNetwork.Send(CMD.CMD_GETUSERBASEINFO, req);
             return true;
 			
         }

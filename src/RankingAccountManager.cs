@@ -56,7 +56,7 @@ public class RankingAccountManager:INetworkProcessor {
     {
         Debug.LogError("服务器返回"+msg.Header.Cmd);
         switch(msg.Header.Cmd){
-            case 2902:
+            case CMD.CMD_UPLOADINGHURRICANE:
                 string tStr = msg.JsonText + " " + msg.Header.Cmd + " " + msg.Header.Seq + " " + msg.Header.Length;
 
                 HResult fg = null;
@@ -382,12 +382,12 @@ public class RankingAccountManager:INetworkProcessor {
             NetworkMono.CloseWait();
             switch (cmd)
             {
-                case 2902:
+                case CMD.CMD_UPLOADINGHURRICANE:
                     CreateHurricaneEnd();
                     break;
-                case 2923:
+                case CMD.CMD_UPLOADINGARENA:
                     break;
-                case 2906:
+                case CMD.CMD_REQUESTREVIVEINFO:
                     brain.uiLogic.infoUIManage.CreateResurgence(4, (1) + (string.Empty), true, new System.Action(ReviveSuccess), new System.Action(ReviveFail));
                     break;
             }
@@ -716,7 +716,7 @@ public class RankingAccountManager:INetworkProcessor {
             secret = StaticInfo.HurricaneVerify;
         }
         paramsSending.secret = secret;
-        CSocketNetwork.sharedNetwork.Send(2902, paramsSending);
+        CSocketNetwork.sharedNetwork.Send(CMD.CMD_UPLOADINGHURRICANE, paramsSending);
 
         return true;
     }
@@ -730,7 +730,7 @@ public class RankingAccountManager:INetworkProcessor {
         SpeddRequest paramsSending = new SpeddRequest();
         paramsSending.uid = uid;
         Debug.Log("RequestReviveInfo " + paramsSending.uid);
-        CSocketNetwork.sharedNetwork.Send(2906, paramsSending);
+        CSocketNetwork.sharedNetwork.Send(CMD.CMD_REQUESTREVIVEINFO, paramsSending);
 
         return true;
     }

@@ -126,7 +126,7 @@ public class RecordUpgradeCount : MonoBehaviour
 		uum.randid=MainLineTaskStatic.SetUserMainTask.randid;
         CSocketMsg msg = new CSocketMsg();
         msg.Header = new CMsgHeader();
-        msg.Header.Cmd = 3400;
+        msg.Header.Cmd = CMD.CMD_PUSHMAINTASK;
         msg.JsonText = JsonMapper.ToJson(uum);
 		return msg;
 		

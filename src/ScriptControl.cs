@@ -255,11 +255,11 @@ public class ScriptControl : MonoBehaviour {
         {
             switch (cmd)
             {
-                case 530:
+                case CMD.CMD_SERVERTIME:
                     NET_SERVERTIME servertime = (NET_SERVERTIME)obj;
                     StaticInfo.ServerTime = servertime.localTime;
                     break;
-                case 635:
+                case CMD.CMD_GETGIRLS:
                     UserGirlResponse girlInfo = (UserGirlResponse)obj;
                     // A null list takes the default path and selects index 0; a non-zero result
                     // code shows an error window instead.
@@ -324,7 +324,7 @@ public class ScriptControl : MonoBehaviour {
                     }
                     setDepictsLabel(0);
                     break;
-                case 638:
+                case CMD.CMD_GETGIRLENHANCEINFO:
                     // The cast on the next line throws on a wrong type, so the "as" result is
                     // never null-checked.
                     StrengthGirlInfo strengthGirl = obj as StrengthGirlInfo;
@@ -343,7 +343,7 @@ public class ScriptControl : MonoBehaviour {
                         CommonConfirm.ShowWindow(strengthGirl.result.result, tipsFather);
                     }
                     break;
-                case 634:
+                case CMD.CMD_GETGIRLREVIVETIME:
                     HResult resCDT = (HResult)obj;
                     if (resCDT.result == 0)
                     {
@@ -382,7 +382,7 @@ public class ScriptControl : MonoBehaviour {
                             break;
                     }
                     break;
-                case 637:
+                case CMD.CMD_GETGIRLMSG:
                     GirlResponse value = (GirlResponse)obj;
                     setDepictsLabel(value.value);
                     break;

@@ -67,15 +67,15 @@ public class SettingManager : MonoBehaviour,INetworkProcessor
 		short cmd = msg.Header.Cmd;
 		switch(cmd) 
 		{ 
-		case 33: 
+		case CMD.CMD_CHANGE_SEXAVATAR: 
 			HResult re1 = msg.ToObject<HResult>();
 			EditSexCallback(re1);
 			return true;
-		case 23: 
+		case CMD.CMD_SETNAME: 
 			NET_SETNAME re2 = msg.ToObject<NET_SETNAME>();
 			SaveNameCallback(re2);
 			return true;
-		case 29: 
+		case CMD.CMD_CHANGE_AVATAR: 
 			NET_CHANGE_AVATAR re3 = msg.ToObject<NET_CHANGE_AVATAR>();
 			EditPhotoCallBack(re3);
 			return true;

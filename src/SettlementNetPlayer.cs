@@ -282,7 +282,7 @@ public class SettlementNetPlayer : MonoBehaviour {
         {
             switch (cmd)
             {
-                case 80:
+                case CMD.CMD_ENDGAME:
                     NET_ENDGAME ne = (NET_ENDGAME)data;
                     if (ne.result == 0)
                     {

@@ -110,7 +110,7 @@ public class SettlementUIBtn : MonoBehaviour {
             switch (cmd)
             {
 
-                case 2005:
+                case CMD.CMD_ENDBOSS:
                     NetworkMono.CloseWait();
                     UISkipScript.SkipSceneChange(UISkipScript.Type.Cover, UISkipScript.SkipSceneType.GoOnGame);
                     break;

@@ -86,7 +86,7 @@ public class SettlementUIManage : MonoBehaviour
     {
         switch (cmd)
         {
-            case 80:
+            case CMD.CMD_ENDGAME:
                 NET_ENDGAME endGame = (NET_ENDGAME)data;
                 if (endGame.result == 0)
                 {
@@ -101,7 +101,7 @@ public class SettlementUIManage : MonoBehaviour
                     NetworkMono.CloseWait();
                 }
                 break;
-            case 100:
+            case CMD.CMD_RACERANK:
 
                 // Stored globally so other screens can read the same leaderboard.
                 StaticInfo.RaceRank = (NET_RACERANK)data;

@@ -80,7 +80,7 @@ public class UIEndlessUseTool : UIEndlessBase
     {
         NET_RACEREQ q = new NET_RACEREQ();
         q.uid = uid;
-        CSocketNetwork.sharedNetwork.Send(2503, q);
+        CSocketNetwork.sharedNetwork.Send(CMD.CMD_GETCHALLENGEUSERPROPS, q);
         return true;
     }
 }

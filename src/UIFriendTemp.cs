@@ -402,7 +402,7 @@ public class NetWorkFriend:NetWorkView,INetworkProcessor
     {		
         NET_RACEREQ p = new NET_RACEREQ();
         p.uid = StaticInfo.Setting.Uid;
-        CSocketNetwork.sharedNetwork.Send(2511, p);		
+        CSocketNetwork.sharedNetwork.Send(CMD.CMD_CHALLENGEFRIENDLIST, p);		
     }
 
 	public void AcceptPower()//向好友收取体力开关
@@ -411,7 +411,7 @@ public class NetWorkFriend:NetWorkView,INetworkProcessor
 		p.uid = StaticInfo.Setting.Uid;
 		p.status = PowerFlag;
 		p.method = "SET";
-		CSocketNetwork.sharedNetwork.Send(1015, p);	
+		CSocketNetwork.sharedNetwork.Send(CMD.CMD_ACCEPTPOWER, p);	
 	}
 
 
@@ -421,7 +421,7 @@ public class NetWorkFriend:NetWorkView,INetworkProcessor
 		NET_FRIENDREQUEST p = new NET_FRIENDREQUEST();
 		p.uid = StaticInfo.Setting.Uid;
 		p.friend_id = new string[] {FriendUid};
-		CSocketNetwork.sharedNetwork.Send(1016, p);
+		CSocketNetwork.sharedNetwork.Send(CMD.CMD_HANDSELPOWER, p);
 	}
 
 	public void FindFriend()//搜寻朋友
@@ -430,7 +430,7 @@ public class NetWorkFriend:NetWorkView,INetworkProcessor
 		p.uid = StaticInfo.Setting.Uid;
 		// The search field carries either a nickname or an ID typed by the user.
 		p.nickname = FriendUid;
-		CSocketNetwork.sharedNetwork.Send(163, p);
+		CSocketNetwork.sharedNetwork.Send(CMD.CMD_FIND_FRIEND, p);
 	}
 
 	public void FriendRequest()//邀请朋友
@@ -438,14 +438,14 @@ public class NetWorkFriend:NetWorkView,INetworkProcessor
 		NET_FRIENDREQUEST p = new NET_FRIENDREQUEST();
 		p.uid = StaticInfo.Setting.Uid;
 		p.friend_id = new string[] {FriendUid};
-		CSocketNetwork.sharedNetwork.Send(161, p);
+		CSocketNetwork.sharedNetwork.Send(CMD.CMD_FRIENDREQUEST, p);
 	}
 
 	public void GetMsg()
 	{
 		NET_GETMSG p = new NET_GETMSG();
 		p.uid = StaticInfo.Setting.Uid;
-		CSocketNetwork.sharedNetwork.Send(1000, p);
+		CSocketNetwork.sharedNetwork.Send(CMD.CMD_GETMSG, p);
 	}
 
 	public void FriendRespond()
@@ -457,14 +457,14 @@ public class NetWorkFriend:NetWorkView,INetworkProcessor
 		// The message ID from the request message is sent as secret so the server can match the
 		// reply to that request.
 		p.secret = MessageID;
-		CSocketNetwork.sharedNetwork.Send(162, p);
+		CSocketNetwork.sharedNetwork.Send(CMD.CMD_FRIENDRESPOND, p);
 	}
 
 	public void GetJuYouInfo()//获取聚友信息
 	{
 		FriendRequest p = new FriendRequest();
 		p.uid = StaticInfo.Setting.Uid;
-		CSocketNetwork.sharedNetwork.Send(2930, p);
+		CSocketNetwork.sharedNetwork.Send(CMD.CMD_FRIENDJUYOUINFO, p);
 	}
 
 	public void GetJuYouReward()//领取聚友奖励
@@ -472,13 +472,13 @@ public class NetWorkFriend:NetWorkView,INetworkProcessor
 		FriendRequest p = new FriendRequest();
 		p.uid = StaticInfo.Setting.Uid;
 		p.count = Index;
-		CSocketNetwork.sharedNetwork.Send(2931, p);
+		CSocketNetwork.sharedNetwork.Send(CMD.CMD_FRIENDJUYOUGET, p);
 	}
 	public void GetXingYouInfo()//获取星友信息
 	{
 		FriendRequest p = new FriendRequest();
 		p.uid = StaticInfo.Setting.Uid;
-		CSocketNetwork.sharedNetwork.Send(2935, p);
+		CSocketNetwork.sharedNetwork.Send(CMD.CMD_FRIENDXINGYOUINFO, p);
 	}
 
 	public void GetXingYouReward()//领取星友奖励
@@ -487,20 +487,20 @@ public class NetWorkFriend:NetWorkView,INetworkProcessor
 		p.uid = StaticInfo.Setting.Uid;
 		p.taid = FriendUid;
 		p.type = Index;
-		CSocketNetwork.sharedNetwork.Send(2936, p);
+		CSocketNetwork.sharedNetwork.Send(CMD.CMD_FRIENDXINGYOUGET, p);
 	}
 	public void GetZhiYouInfo()
 	{
 		FriendRequest p = new FriendRequest();
 		p.uid = StaticInfo.Setting.Uid;
-		CSocketNetwork.sharedNetwork.Send(2932, p);
+		CSocketNetwork.sharedNetwork.Send(CMD.CMD_FRIENDZHIYOUINFO, p);
 	}
 	public void AddZhiYou()
 	{
 		FriendRequest p = new FriendRequest();
 		p.uid = StaticInfo.Setting.Uid;
 		p.taid = FriendUid;
-		CSocketNetwork.sharedNetwork.Send(2933, p);
+		CSocketNetwork.sharedNetwork.Send(CMD.CMD_FRIENDZHIYOUADD, p);
 	}
 	public void GetZhiYouReward()
 	{
@@ -508,13 +508,13 @@ public class NetWorkFriend:NetWorkView,INetworkProcessor
 		p.uid = StaticInfo.Setting.Uid;
 		p.taid = FriendUid;
 		p.count = Index;
-		CSocketNetwork.sharedNetwork.Send(2934, p);
+		CSocketNetwork.sharedNetwork.Send(CMD.CMD_FRIENDZHIYOUGET, p);
 	}
 	public void GetRecommend()
 	{
 		AddFriendRequest p = new AddFriendRequest();
 		p.uid = StaticInfo.Setting.Uid;
-		CSocketNetwork.sharedNetwork.Send(131, p);
+		CSocketNetwork.sharedNetwork.Send(CMD.CMD_RANDOM_FRIEND, p);
 	}
 
 	public bool Enabled 
@@ -534,44 +534,44 @@ public class NetWorkFriend:NetWorkView,INetworkProcessor
     {
         switch (msg.Header.Cmd)
         {
-		case 2511:
+		case CMD.CMD_CHALLENGEFRIENDLIST:
 			_event(msg.ToObject<ChallengeFriendInfo>());
 			NetworkMono.CloseWait();
 			return true;
-		case 1015:
+		case CMD.CMD_ACCEPTPOWER:
 			_event(msg.ToObject<AcceptStrengthInfo>());
 			NetworkMono.CloseWait();
 			return true;
-		case 1016:
+		case CMD.CMD_HANDSELPOWER:
 			_event(msg.ToObject<HResult>());
 			NetworkMono.CloseWait();
 			return true;
-		case 163:
+		case CMD.CMD_FIND_FRIEND:
 			_event(msg.ToObject<NET_FIND_FRIEND>());
 			NetworkMono.CloseWait();
 			return true;
-		case 161:
+		case CMD.CMD_FRIENDREQUEST:
 			_event(msg.ToObject<NET_FRIENDREQUEST>());
 			NetworkMono.CloseWait();
 			return true;
-		case 1000:
+		case CMD.CMD_GETMSG:
 			_event(msg.ToObject<NET_GETMSG>());
 			NetworkMono.CloseWait();
 			return true;
-		case 162:
+		case CMD.CMD_FRIENDRESPOND:
 			_event(msg.ToObject<NET_FRIENDRESPOND>());
 			NetworkMono.CloseWait();
 			return true;
-		case 2930:
-		case 2931:
-		case 2932:
-		case 2934:
-		case 2935:
-		case 2936:
+		case CMD.CMD_FRIENDJUYOUINFO:
+		case CMD.CMD_FRIENDJUYOUGET:
+		case CMD.CMD_FRIENDZHIYOUINFO:
+		case CMD.CMD_FRIENDZHIYOUGET:
+		case CMD.CMD_FRIENDXINGYOUINFO:
+		case CMD.CMD_FRIENDXINGYOUGET:
 			_event(msg.ToObject<FriendRespone>());
 			NetworkMono.CloseWait();
 			return true;
-		case 131:
+		case CMD.CMD_RANDOM_FRIEND:
 			_event(msg.ToObject<FriendRespone>());
 			NetworkMono.CloseWait();
 			return true;

@@ -308,7 +308,7 @@ public class UIGamingBtnManage : MonoBehaviour
 
     private void CallBack(short cmd, object obj)
     {
-        if (cmd == 2006)
+        if (cmd == CMD.CMD_BOSSSTRENGTHEN)
         {
             Debug.LogError("boss强化回来!");
             HResult hResult = obj as HResult;

@@ -24,7 +24,7 @@ public class UIGuideNetwork
         {
             switch (cmd)
             {
-                case 58:
+                case CMD.CMD_UPLOADNEWHAND:
                     {
                         // The callback is not cleared after it runs, so a second matching reply
                         // invokes it again.

@@ -121,7 +121,7 @@ public class UILogic : MonoBehaviour, INetworkProcessor
         {
             switch(msg.Header.Cmd)
             {  
-                case 45: //主线胜利                      
+                case CMD.CMD_LEVELBONUS_REQUEST: //主线胜利                      
                     {
                         NET_LEVELBONUS_REQUEST response = msg.ToObject<NET_LEVELBONUS_REQUEST>();
                         // A result of 0 is success. Any other result sends the pass request again
@@ -142,7 +142,7 @@ public class UILogic : MonoBehaviour, INetworkProcessor
                         }
                         return true;
                     }
-                case 41: //主线失败                      
+                case CMD.CMD_LOST_LEVEL: //主线失败                      
                     {
                         NET_LOST_LEVEL response = msg.ToObject<NET_LOST_LEVEL>();
                         // isLost is set on both branches. ShowNewEndPanel uses it to schedule the
@@ -164,7 +164,7 @@ public class UILogic : MonoBehaviour, INetworkProcessor
                         }
                         return true;
                     }
-                case 542:
+                case CMD.CMD_UPLOADDAILYTASKDATA:
                     {
 
                         // Only Career and AloneBoss react to this reply. Setting
@@ -181,7 +181,7 @@ public class UILogic : MonoBehaviour, INetworkProcessor
                         // for 542.
                         break;
                     }
-                case 2004:
+                case CMD.CMD_BOSSHURTRANK:
                     {                        
                         LeaderBordFreeCity bossRank = msg.ToObject<LeaderBordFreeCity>();                  
                         // isBossEndGame was stored by CreateBossEndUI before the rank request was
@@ -1592,7 +1592,7 @@ public class UILogic : MonoBehaviour, INetworkProcessor
             request.secret = secret;
 
             // Command 45. The reply is handled in Process.
-            CSocketNetwork.sharedNetwork.Send(45, request);
+            CSocketNetwork.sharedNetwork.Send(CMD.CMD_LEVELBONUS_REQUEST, request);
             return true;
         }
 
@@ -1612,7 +1612,7 @@ public class UILogic : MonoBehaviour, INetworkProcessor
             request.taskIds = taskIds;
             request.secret = secret;
             // Command 41. The reply is handled in Process.
-            CSocketNetwork.sharedNetwork.Send(41, request);
+            CSocketNetwork.sharedNetwork.Send(CMD.CMD_LOST_LEVEL, request);
             return true;
         }
 
@@ -1626,7 +1626,7 @@ public class UILogic : MonoBehaviour, INetworkProcessor
             request.CareerPlay = play;
             // The current game mode is sent as its enum name.
             request.gameModel = StaticInfo.GameModel.ToString();
-            CSocketNetwork.sharedNetwork.Send(542, request);
+            CSocketNetwork.sharedNetwork.Send(CMD.CMD_UPLOADDAILYTASKDATA, request);
             return true;
         }
 
@@ -1645,7 +1645,7 @@ public class UILogic : MonoBehaviour, INetworkProcessor
             request.end = end;
             request.bossPlay = play;
             // Command 2004. Process turns the reply into the boss end panel.
-            CSocketNetwork.sharedNetwork.Send(2004, request);
+            CSocketNetwork.sharedNetwork.Send(CMD.CMD_BOSSHURTRANK, request);
             return true;
         }
 

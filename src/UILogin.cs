@@ -81,7 +81,7 @@ public class LoginToRegdit : MonoBehaviour
             {
                 // Registration reply: the new account and password are stored and shown, then
                 // AddUser is sent; the wait indicator stays up until that reply arrives.
-                case 10000:
+                case CMD.CMD_REGISTID:
                     {
                         NET_REGISTID res = (NET_REGISTID)data;
                         Debug.Log(res.data.userId);

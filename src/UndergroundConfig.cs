@@ -63,18 +63,18 @@ public class UndergroundConfig : MonoBehaviour, INetworkProcessor
         // Returning true claims the message; any other command is left for other processors.
         switch (msg.Header.Cmd)
         {
-            case 2900:
+            case CMD.CMD_GETUNDERGROUNDCONFIG:
                 //获取地下世界信息
                 SpeedRespone speedRespone = msg.ToObject<SpeedRespone>();
                 GetUnderGroundCallback((object)speedRespone);
 				StaticInfo.playerguideManage.CheckGuide();
                 return true;
-            case 530:
+            case CMD.CMD_SERVERTIME:
                 //获取服务器的时间
 				NET_SERVERTIME net_SERVERTIME = msg.ToObject<NET_SERVERTIME>();
 				GetTimeCallback(net_SERVERTIME);
                 return true;
-            case 2903:
+            case CMD.CMD_BUYBANKCOUNT:
                 //购买参赛次数总数
 				SpeedRespone sps = msg.ToObject<SpeedRespone>();
 				BuyNumberCallback(sps);
@@ -416,7 +416,7 @@ public class UndergroundConfig : MonoBehaviour, INetworkProcessor
         sped.uid = uid;
         sped.start = start;
         sped.end = end;
-        CSocketNetwork.sharedNetwork.Send(2900, sped);
+        CSocketNetwork.sharedNetwork.Send(CMD.CMD_GETUNDERGROUNDCONFIG, sped);
         return true;
     }
     /// <summary>
@@ -425,7 +425,7 @@ public class UndergroundConfig : MonoBehaviour, INetworkProcessor
     public bool ServerTime()
     {
         NET_SERVERTIME ns = new NET_SERVERTIME();
-        CSocketNetwork.sharedNetwork.Send(530, ns);
+        CSocketNetwork.sharedNetwork.Send(CMD.CMD_SERVERTIME, ns);
         return true;
     }
     /// <summary>
@@ -436,7 +436,7 @@ public class UndergroundConfig : MonoBehaviour, INetworkProcessor
     {
         SpeddRequest sped = new SpeddRequest();
         sped.uid = uid;
-        CSocketNetwork.sharedNetwork.Send(2903, sped);
+        CSocketNetwork.sharedNetwork.Send(CMD.CMD_BUYBANKCOUNT, sped);
         return true;
     }
 }

@@ -157,7 +157,7 @@ public class VipManage : MonoBehaviour
             switch (cmd)
             {
                 // Only this command is handled; other commands are ignored.
-                case 2090:
+                case CMD.CMD_VIPINFO:
                     {
                         NET_VIPINFO vip = (NET_VIPINFO)data;
                         if (vip.hResult.result == 0)

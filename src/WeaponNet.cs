@@ -123,7 +123,7 @@ public class WeaponNet : MonoBehaviour, INetworkProcessor
 
         switch (msg.Header.Cmd)
         {
-            case 661: //武器信息
+            case CMD.CMD_GETUSERWEAPONLIST: //武器信息
                 WeaponResponse message = msg.ToObject<WeaponResponse>();
                 if (message.result.result == 0)
                 {
@@ -208,7 +208,7 @@ public class WeaponNet : MonoBehaviour, INetworkProcessor
                 }
 
                 return true;
-            case 662: //强化
+            case CMD.CMD_ENHANCEWEAPON: //强化
                 Debug.LogError("强化回调强化回调强化回调强化回调强化回调强化回调强化回调强化回调强化回调");
                 WeaponResponse message1 = msg.ToObject<WeaponResponse>();
                 if (message1.result.result == 0)
@@ -298,7 +298,7 @@ public class WeaponNet : MonoBehaviour, INetworkProcessor
                 // branches already close it once for the codes they recognise.
                 NetworkMono.CloseWait();
                 return true;
-            case 663://升级
+            case CMD.CMD_UPGRADEWEAPON://升级
                 WeaponResponse message2 = msg.ToObject<WeaponResponse>();
                 if (message2.result.result == 0)
                 {
@@ -391,7 +391,7 @@ public class WeaponNet : MonoBehaviour, INetworkProcessor
                 }
                 NetworkMono.CloseWait();
                 return true;
-            case 664://武器信息
+            case CMD.CMD_GETWEAPONINFO://武器信息
                 WeaponUpgradeInfo message3 = msg.ToObject<WeaponUpgradeInfo>();
                 // The reply is kept even when it reports an error. The equip case later copies it
                 // into StaticInfo.InitWeaponUpgradeInfo.
@@ -443,7 +443,7 @@ public class WeaponNet : MonoBehaviour, INetworkProcessor
 
                 }
                 return true;
-            case 665://装备
+            case CMD.CMD_USEWEAPON://装备
                 WeaponResponse message4 = msg.ToObject<WeaponResponse>();
                 Debug.Log("装备");
                 if (message4.result.result == 0)
@@ -515,7 +515,7 @@ public class WeaponNet : MonoBehaviour, INetworkProcessor
                 }
 
                 return true;//装备
-            case 660://购买武器
+            case CMD.CMD_ADDWEAPON://购买武器
                 WeaponResponse message5 = msg.ToObject<WeaponResponse>();
                 Debug.Log("购买");
                 if (message5.result.result == 0)
@@ -583,7 +583,7 @@ public class WeaponNet : MonoBehaviour, INetworkProcessor
                 }
                 return true;
 
-            case 666://基本信息
+            case CMD.CMD_SYSTEMWEAPON://基本信息
                 WeaponResponse message6 = msg.ToObject<WeaponResponse>();
                 if (message6.result.result == 0)
                 {
@@ -754,7 +754,7 @@ public class WeaponNet : MonoBehaviour, INetworkProcessor
     {
         switch (cmd)
         {
-            case 661: //武器信息
+            case CMD.CMD_GETUSERWEAPONLIST: //武器信息
                 WeaponResponse message = (WeaponResponse)data;
                 if (message.result.result == 0)
                 {
@@ -827,7 +827,7 @@ public class WeaponNet : MonoBehaviour, INetworkProcessor
 
 
 
-            case 664://武器信息
+            case CMD.CMD_GETWEAPONINFO://武器信息
                 WeaponUpgradeInfo message3 = (WeaponUpgradeInfo)data;
                 weaponUpgradeInfoMessage = message3;
                 if (message3.result.result == 0)
@@ -875,7 +875,7 @@ public class WeaponNet : MonoBehaviour, INetworkProcessor
 
 
 
-            case 666://基本信息
+            case CMD.CMD_SYSTEMWEAPON://基本信息
                 WeaponResponse message6 = (WeaponResponse)data;
                 if (message6.result.result == 0)
                 {
@@ -922,7 +922,7 @@ public class WeaponNet : MonoBehaviour, INetworkProcessor
                 }
 
                 break;
-            case 660://购买武器
+            case CMD.CMD_ADDWEAPON://购买武器
                 WeaponResponse message5 = (WeaponResponse)data;
                 Debug.Log("购买");
                 if (message5.result.result == 0)
@@ -983,7 +983,7 @@ public class WeaponNet : MonoBehaviour, INetworkProcessor
 
 
                 break;
-            case 662: //强化
+            case CMD.CMD_ENHANCEWEAPON: //强化
                 WeaponResponse message1 = (WeaponResponse)data;
                 if (message1.result.result == 0)
                 {
@@ -1062,7 +1062,7 @@ public class WeaponNet : MonoBehaviour, INetworkProcessor
                 }
 
                 break;
-            case 663://升级
+            case CMD.CMD_UPGRADEWEAPON://升级
                 WeaponResponse message2 = (WeaponResponse)data;
                 if (message2.result.result == 0)
                 {
@@ -1137,7 +1137,7 @@ public class WeaponNet : MonoBehaviour, INetworkProcessor
 
 
                 break;
-            case 665://装备
+            case CMD.CMD_USEWEAPON://装备
                 WeaponResponse message4 = (WeaponResponse)data;
                 Debug.Log("装备");
                 if (message4.result.result == 0)
@@ -1212,7 +1212,7 @@ public class WeaponNet : MonoBehaviour, INetworkProcessor
     {
         switch (cmd)
         {
-            case 661:
+            case CMD.CMD_GETUSERWEAPONLIST:
                 Debug.LogError("cmd661(武器信息)");
 
                 break;

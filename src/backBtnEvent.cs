@@ -25,7 +25,7 @@ public class backBtnEvent : MonoBehaviour {
 			{
 			// Reply to one queued slot request; each reply copies the next slot into
 			// LoadingAloneData, so replies are assumed to arrive in list order.
-			case 614:
+			case CMD.CMD_USECARD:
 					if(LoadingAloneData.cardKuangList == null)LoadingAloneData.cardKuangList = new System.Collections.ArrayList();
 					LoadingAloneData.cardKuangList.Add(StaticInfo.Setting.cardKuangList[callBackCount]);
 					callBackCount++;
@@ -52,7 +52,7 @@ public class backBtnEvent : MonoBehaviour {
 						}
 					}
 					break;
-			case 2501:
+			case CMD.CMD_ENTERCHALLENGE:
 					HResult result01 = (HResult)obj;
 					if (result01.result == 0)
 					{
@@ -134,7 +134,7 @@ public class backBtnEvent : MonoBehaviour {
 	/// Only a reply of 56 with result 0 leaves for loading; any other outcome stays on this screen.
 	/// </summary>
 	void CheckCallBack(short cmd,object data){
-		if(cmd == 56){
+		if(cmd == CMD.CMD_ENTERBEFORE){
 			NET_SINGLE_LEVEL result = ((NET_SINGLE_LEVEL)data);
 			if(result.result == 0){
 				UISkipScript.ChangeScene(UISkipScript.Type.Loading);

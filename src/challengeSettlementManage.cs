@@ -231,7 +231,7 @@ public class challengeSettlementManage : MonoBehaviour {
     {
         // Only reply 80 (the end-game upload) is handled; other replies, including the rank
         // request, just close the wait overlay.
-        if (cmd == 80)
+        if (cmd == CMD.CMD_ENDGAME)
         {
             NET_ENDGAME endGame = (NET_ENDGAME)data;
             if (endGame.result == 0)

@@ -174,7 +174,7 @@ public class cs_cover_btnbegin : MonoBehaviour {
     /// </summary>
     private void ConnectedSuccess(short cmd, object data) {
         switch (cmd) {
-        case 69:
+        case CMD.CMD_RACECONFIG:
             if (networkingIndex == 0) {
                 StaticInfo.KoConfig = (NET_RACECONFIG_0)data;
             }

@@ -64,7 +64,7 @@ public class GuardlibertyCityBtnEvent : MonoBehaviour
 		{
 			switch (cmd)
 			{
-				case 2000:
+				case CMD.CMD_BEGINBOSS:
 					NetworkMono.CloseWait();
 					BossRespone response52 = (BossRespone) obj;
 					if (response52.result.result == 0)
@@ -94,7 +94,7 @@ public class GuardlibertyCityBtnEvent : MonoBehaviour
 						glcum = (GuardLibertyCityUIManage) GameObject.FindObjectOfType(typeof(GuardLibertyCityUIManage));
 					}
 					break;
-				case 2003:
+				case CMD.CMD_CLEANCOPYCD:
 					if (glcum == null)
 					{
 						glcum = (GuardLibertyCityUIManage) GameObject.FindObjectOfType(typeof(GuardLibertyCityUIManage));
