@@ -48,7 +48,7 @@ public class BaseActionLogic : MonoBehaviour  {
             return true;
         }
 
-        if (carControl.carStatus.curStatus == 12)
+        if (carControl.carStatus.curStatus == (int)CarStatus.status.Die)
         {
             return true;
         }

@@ -1007,7 +1007,7 @@ public class Brain : MonoBehaviour
 	
 	public void SmallMapLogic()
 	{
-		if (this.map != null && this.carLitterMapSpeed[0].carStatus.curStatus != 12)
+		if (this.map != null && this.carLitterMapSpeed[0].carStatus.curStatus != (int)CarStatus.status.Die)
 		{
 			this.map.MapMarkUpdate(this.carLitterMapSpeed[0]);
 		}
@@ -3357,7 +3357,7 @@ public class Brain : MonoBehaviour
 		{
 			return true;
 		}
-		if (this.carContorl != null && this.carContorl.carStatus.curStatus == 12)
+		if (this.carContorl != null && this.carContorl.carStatus.curStatus == (int)CarStatus.status.Die)
 		{
 			return true;
 		}

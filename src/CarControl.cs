@@ -1172,7 +1172,7 @@ public class CarControl : MonoBehaviour
 						return;
 				if (isInQTE)
 						return;
-				if (carStatus.curStatus == 12)
+				if (carStatus.curStatus == (int)CarStatus.status.Die)
 						return;
 				if (!StaticInfo.IsBeginOperationStatus)
 						return;
@@ -1516,7 +1516,7 @@ public class CarControl : MonoBehaviour
 				// Status 12 is the state in which the revive flow runs. HP and speed are forced to
 				// 0 every step, and the death z is captured only on the first step so the revive
 				// position stays fixed.
-				if (carStatus.curStatus == 12) {
+				if (carStatus.curStatus == (int)CarStatus.status.Die) {
 						carHp = 0f;
 						speed = 0f;
 						moveSpeedS = 0f;
@@ -1687,7 +1687,7 @@ public class CarControl : MonoBehaviour
 								// In status 3 lane movement is always processed. In other states a
 								// sideways hit skips exactly one step of movement, because the
 								// flag is cleared right after.
-								if (carStatus.curStatus == 3) {
+								if (carStatus.curStatus == (int)CarStatus.status.Rebound) {
 										DisposeWheel ();
 								} else {
 										isOnlyOneCol = true;
@@ -2412,7 +2412,7 @@ public class CarControl : MonoBehaviour
 								carModel.transform.localEulerAngles = new Vector3 (tempModelAngle.x, 0, 0);
 								isReplyR = false;
 						}
-						if (carStatus.curStatus == 0) {
+						if (carStatus.curStatus == (int)CarStatus.status.Run) {
 								carAnimator.PlayRightTurnClose();
 						}
 				} 
@@ -2426,7 +2426,7 @@ public class CarControl : MonoBehaviour
 								carModel.transform.localEulerAngles = new Vector3 (tempModelAngle.x, 0, 0);
 								isReplyL = false;
 						}
-						if (carStatus.curStatus == 0) {
+						if (carStatus.curStatus == (int)CarStatus.status.Run) {
 								carAnimator.PlayLeftTurnClose();
 						}
 				}
@@ -2916,7 +2916,7 @@ public class CarControl : MonoBehaviour
 										if (brain.carLists [i] != null && brain.carLists [i].carType != CarType.Player) {
 												if (brain.carLists [i].transform.position.z >= this.transform.position.z + 60) {
 														if (brain.carLists [i].transform.position.z <= this.transform.position.z + 65) {
-																if (brain.carLists [i].carStatus.curStatus != 12) {
+																if (brain.carLists [i].carStatus.curStatus != (int)CarStatus.status.Die) {
 																		brain.carLists [i].ChangeDieState (this, DieStateDir.Front, AccountType.Weapon);
 																}
 														}
@@ -2962,7 +2962,7 @@ public class CarControl : MonoBehaviour
 						
 								if (cc != null) {
 								
-										if (airplaneYetFireNpc.Contains (cc.gameObject) || cc.carType == CarType.Player || cc.carStatus.curStatus == 12) {
+										if (airplaneYetFireNpc.Contains (cc.gameObject) || cc.carType == CarType.Player || cc.carStatus.curStatus == (int)CarStatus.status.Die) {
 												continue;
 										}
 										if (cc.transform.position.z >= this.transform.position.z + 100) {
@@ -3253,7 +3253,7 @@ public class CarControl : MonoBehaviour
 		
 				if (brain.isGameEnd)
 						return;
-				if (carStatus.curStatus == 12) {
+				if (carStatus.curStatus == (int)CarStatus.status.Die) {
 						return;
 				}
 				
@@ -3400,7 +3400,7 @@ public class CarControl : MonoBehaviour
 		#region	影子跟随
 		public void RunVibrate ()
 		{
-				if (carStatus.curStatus != 0) {
+				if (carStatus.curStatus != (int)CarStatus.status.Run) {
 						return;
 				}
 		
@@ -4596,7 +4596,7 @@ public class CarControl : MonoBehaviour
 								}
 				
 								// Losing the vehicle ends the transform at once.
-								if (armsControl.carStatus.curStatus == 12) {
+								if (armsControl.carStatus.curStatus == (int)CarStatus.status.Die) {
 										armsTimeCount = 0;
 								}
 				

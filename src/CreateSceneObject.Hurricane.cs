@@ -17,7 +17,7 @@ public partial class CreateSceneObject : MonoBehaviour
         {
             return;
         }
-        if ((byte)carControl.carStatus.curStatus == 12) { return; }
+        if (carControl.carStatus.curStatus == (int)CarStatus.status.Die) { return; }
         //设置模式
         if (isCreateSceneObj && !CheckSpecialRoad())
         {

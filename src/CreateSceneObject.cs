@@ -410,7 +410,7 @@ public partial class CreateSceneObject : MonoBehaviour
         if (carControl == null) { return; }
         // Status 12 on the player car stops all spawning for this mode; the same check appears in
         // every mode entry point.
-        if ((byte)carControl.carStatus.curStatus == 12) { return; }
+        if (carControl.carStatus.curStatus == (int)CarStatus.status.Die) { return; }
         // Picked up from brain again in case the player car was replaced.
         carControl = brain.carContorl;
         //地图内容创建
@@ -468,7 +468,7 @@ public partial class CreateSceneObject : MonoBehaviour
     public void CareerPatternCreateObj(bool isSignificanceObj = true)
     {
         if (carControl == null) { return; }
-        if ((byte)carControl.carStatus.curStatus == 12) { return; }
+        if (carControl.carStatus.curStatus == (int)CarStatus.status.Die) { return; }
         //地图内容创建
         ChangeFixation();
         CreateStepObjLogic();
@@ -552,7 +552,7 @@ public partial class CreateSceneObject : MonoBehaviour
     public void TeamPatternCreateObj()
     {
         if (carControl == null) { return; }
-        if ((byte)carControl.carStatus.curStatus == 12) { return; }
+        if (carControl.carStatus.curStatus == (int)CarStatus.status.Die) { return; }
         //设置模式
         if (isCreateSceneObj && !CheckSpecialRoad())
         {

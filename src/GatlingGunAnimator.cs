@@ -53,7 +53,7 @@ public class GatlingGunAnimator : MonoBehaviour
         if (useControl != null)
         {
             // Car status 12 stops a burst that is already firing.
-            if (useControl.carStatus.curStatus == 12)
+            if (useControl.carStatus.curStatus == (int)CarStatus.status.Die)
             {
                 if (curState == State.CanFire && isFire)
                 {

@@ -405,7 +405,7 @@ public class NewBiePattern : GamePattern
 	{
 		this.carContorl = this.brain.carContorl;
 		// Props spawn every frame except while the player car is in status 12.
-		if (this.carContorl.carStatus.curStatus != 12)
+		if (this.carContorl.carStatus.curStatus != (int)CarStatus.status.Die)
 		{
 			this.brain.createObj.BossPatternCreateObj();
 		}

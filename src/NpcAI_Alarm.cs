@@ -91,7 +91,7 @@ public class NpcAI_Alarm : MonoBehaviour {
             return;
 
         // Status 12 stops the alarm sound and freezes the countdown, so no call goes out.
-        if (npcControl.carStatus.curStatus == 12)
+        if (npcControl.carStatus.curStatus == (int)CarStatus.status.Die)
         {
             StaticInfo.GamingMusicSource.StopEffect(41);
             return;

@@ -22,7 +22,7 @@ public class NpcAI_Cure : MonoBehaviour
     void FixedUpdate()
     {
         // The flag makes sure only one rune is dropped, even though status 12 stays set.
-        if (isCreateRecoverRune && npcControl.carStatus.curStatus == 12) {
+        if (isCreateRecoverRune && npcControl.carStatus.curStatus == (int)CarStatus.status.Die) {
             // Placed 1 unit ahead of the car.
             brain.CreateGoods("RecoverRuneProp", npcControl.wheelID, npcControl.transform.position.z + 1f, 0f, null);
             isCreateRecoverRune = false;

@@ -306,7 +306,7 @@ public class NpcAI_WeaponAtk : MonoBehaviour {
     {
         if(laserFireTipEffectObj != null)
         {
-            if(npc_ctrler_.carStatus.curStatus == 12)//死了
+            if(npc_ctrler_.carStatus.curStatus == (int)CarStatus.status.Die)//死了
             {
                 Destroy(laserFireTipEffectObj);
                 laserFireTipEffectObj = null;

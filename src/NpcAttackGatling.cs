@@ -39,7 +39,7 @@ public class NpcAttackGatling : MonoBehaviour {
 
         if (useControl == null) return;
         // Status 12 cuts the sound and stops firing, but the animator and spark effect stay on.
-        if (useControl.carStatus.curStatus == 12)
+        if (useControl.carStatus.curStatus == (int)CarStatus.status.Die)
         {
             StaticInfo.GamingMusicSource.StopEffect(69);
             isFire = false;

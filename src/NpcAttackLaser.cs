@@ -23,7 +23,7 @@ public class NpcAttackLaser : MonoBehaviour {
 
         // Status 12 stops the sound and removes the beam. curFireEffect is not nulled here, but
         // Unity's null check treats the destroyed object as null.
-        if (useControl.carStatus.curStatus == 12)
+        if (useControl.carStatus.curStatus == (int)CarStatus.status.Die)
         {
             StaticInfo.GamingMusicSource.StopEffect(24);
             if (curFireEffect != null)

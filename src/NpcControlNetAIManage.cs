@@ -107,7 +107,7 @@ public class NpcControlNetAIManage : MonoBehaviour
 	{
 		get
 		{
-			return this.myControl.carStatus.curStatus != 12 && this.myControl.carType != CarControl.CarType.Player;
+			return this.myControl.carStatus.curStatus != (int)CarStatus.status.Die && this.myControl.carType != CarControl.CarType.Player;
 		}
 	}
 
@@ -423,7 +423,7 @@ public class NpcControlNetAIManage : MonoBehaviour
 			if (!(this.netAITrigger.npcList[i] == null))
 			{
 				CarControl component = this.netAITrigger.npcList[i].GetComponent<CarControl>();
-				if (component.carStatus.curStatus != 12)
+				if (component.carStatus.curStatus != (int)CarStatus.status.Die)
 				{
 					if (this.myControl.wheelID == this.checkObjPos(component.gameObject))
 					{

@@ -460,7 +460,7 @@ public class UILogic : MonoBehaviour, INetworkProcessor
             }
             if (carControl != null)
             {
-                if (carControl.isInQTE || carControl.isWheelL || carControl.isWheelR || carControl.carStatus.curStatus == 12)
+                if (carControl.isInQTE || carControl.isWheelL || carControl.isWheelR || carControl.carStatus.curStatus == (int)CarStatus.status.Die)
                 {
                     return;
                 }

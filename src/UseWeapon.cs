@@ -13,7 +13,7 @@ public class UseWeapon : Judgement {
     protected override void Dos() {
         // Finishes when the weapon is gone, the target is gone, or the target's status is 12.
         if(!IsDone) {
-            if (own.commonWeapon == null || target == null || target.carStatus.curStatus == 12) {
+            if (own.commonWeapon == null || target == null || target.carStatus.curStatus == (int)CarStatus.status.Die) {
                 own.continuousPressWheel = false;
                 IsDone = true;
                 return;
