@@ -498,10 +498,10 @@ public class Brain : MonoBehaviour
 			if (StaticInfo.ChallengeHelpInfo != null)
 			{
 				this.uiLogic.infoUIManage.fireBtn2Parent.SetActive(true);
-				UISprite component = this.uiLogic.infoUIManage.fireBtn2.GetComponentsInChildren<UISprite>()[1];
-				component.spriteName = UITool.GetAvatarString(StaticInfo.ChallengeHelpInfo.user.avatar);
-				GameObject gameObject = UnityEngine.Object.Instantiate(Resources.Load("Game/ChangeCarFunction")) as GameObject;
-				this.changeCarFuntion = gameObject.GetComponent<ChangeCarFunction>();
+				UISprite helperAvatar = this.uiLogic.infoUIManage.fireBtn2.GetComponentsInChildren<UISprite>()[1];
+				helperAvatar.spriteName = UITool.GetAvatarString(StaticInfo.ChallengeHelpInfo.user.avatar);
+				GameObject changeCarObject = UnityEngine.Object.Instantiate(Resources.Load("Game/ChangeCarFunction")) as GameObject;
+				this.changeCarFuntion = changeCarObject.GetComponent<ChangeCarFunction>();
 				this.changeCarFuntion.brian = this;
 				this.changeCarFuntion.cFollow = this.cameraFollow;
 				this.changeCarFuntion.carControl = this.carContorl;
@@ -636,10 +636,10 @@ public class Brain : MonoBehaviour
 	/// </summary>
 	public void CreatePlayer(int wheelID, float posZ = 0)
 	{
-		GameObject gameObject = null;
+		GameObject playerCar = null;
 		string nickName = StaticInfo.Setting.pn.nickName;
-		gameObject = UIPrefabManager.share.Create(this.initPlayerCarName);
-		this.carContorl = gameObject.GetComponent<CarControl>();
+		playerCar = UIPrefabManager.share.Create(this.initPlayerCarName);
+		this.carContorl = playerCar.GetComponent<CarControl>();
 		this.carContorl.carType = CarControl.CarType.Player;
 		this.carContorl.GetCarRelyOnScript();
 		if (this.currentCarMessage == null)
@@ -663,14 +663,14 @@ public class Brain : MonoBehaviour
 		// Controllability is scaled down by 50, the same scale the NPC builders use, so 22 becomes
 		// 0.44.
 		this.carContorl.wheelSpeed /= 50f;
-		gameObject.name = "PlayerControl";
+		playerCar.name = "PlayerControl";
 		this.carContorl.cFollow = this.cameraFollow;
 		this.carContorl.groundHigh = 0f;
 		this.carContorl.brain = this;
 		this.carContorl.isSurnResurgence = true;
 		this.carContorl.carEffect.SpeedLines = this.cameraFollow.SpeedLines;
 		this.cameraFollow.carControl = this.carContorl;
-		this.cameraFollow.playerContorl = gameObject;
+		this.cameraFollow.playerContorl = playerCar;
 		this.carContorl.wheelID = wheelID;
 		this.carContorl.wheelPosX = new float[]
 		{
@@ -680,7 +680,7 @@ public class Brain : MonoBehaviour
 			3.7f,
 			7.4f
 		};
-		gameObject.transform.position = new Vector3(this.carContorl.wheelPosX[this.carContorl.wheelID], this.carContorl.groundHigh, posZ);
+		playerCar.transform.position = new Vector3(this.carContorl.wheelPosX[this.carContorl.wheelID], this.carContorl.groundHigh, posZ);
 		this.carContorl.cFollow.ChangeCameraAngle();
 		this.uiLogic.infoUIManage.BtnManage.SetCameraBtnLab();
 		// The player joins the ranking list and the car list before Init runs, so systems reading
@@ -726,8 +726,8 @@ public class Brain : MonoBehaviour
 	{
 		if (Input.GetKeyDown(KeyCode.V))
 		{
-			GameObject gameObject = UnityEngine.Object.Instantiate(GamePrefabsLoad.effectList["E_PZ_Bomb2"]) as GameObject;
-			gameObject.transform.position = new Vector3(0f, 0f, this.carContorl.transform.position.z + 120f);
+			GameObject bombEffect = UnityEngine.Object.Instantiate(GamePrefabsLoad.effectList["E_PZ_Bomb2"]) as GameObject;
+			bombEffect.transform.position = new Vector3(0f, 0f, this.carContorl.transform.position.z + 120f);
 		}
 		if (Input.GetKeyDown(KeyCode.N))
 		{
@@ -774,26 +774,26 @@ public class Brain : MonoBehaviour
 		StaticInfo.GameTime += Time.deltaTime;
 		if (!StaticInfo.IsBeginOperationStatus)
 		{
-			float num = 0f;
+			float startDelay = 0f;
 			switch (StaticInfo.GameModel)
 			{
 			case StaticInfo.ModelType.Hurricane:
 			case StaticInfo.ModelType.Arena:
-				num = 5f;
+				startDelay = 5f;
 				break;
 			case StaticInfo.ModelType.Common:
 			{
 				ModelLevelData modelLevelData = StaticInfo.ModelLevelData[StaticInfo.SelectLevelIndex];
-				int num2 = modelLevelData.MissionType[0];
-				switch (num2)
+				int missionType = modelLevelData.MissionType[0];
+				switch (missionType)
 				{
 				case 2:
 				case 24:
 				case 25:
-					num = 5f;
+					startDelay = 5f;
 					break;
 				default:
-					num = 0f;
+					startDelay = 0f;
 					break;
 				}
 				break;
@@ -802,7 +802,7 @@ public class Brain : MonoBehaviour
 			// Control starts 3.2 seconds into the run, plus 5 seconds in the Hurricane and Arena
 			// modes and in career levels whose first mission type is 2, 24 or 25. For those it
 			// starts once GameTime passes 8.2.
-			if (StaticInfo.GameTime > 3.2f + num)
+			if (StaticInfo.GameTime > 3.2f + startDelay)
 			{
 				StaticInfo.IsBeginOperationStatus = true;
 				AIEnviroment.RaceStarted();
@@ -902,8 +902,8 @@ public class Brain : MonoBehaviour
 				{
 					// Pickups more than 50 units behind the player car along z are destroyed and
 					// dropped from the list.
-					float num3 = this.propLists[j].transform.position.z - this.carContorl.transform.position.z;
-					if (num3 < -50f)
+					float offsetZ = this.propLists[j].transform.position.z - this.carContorl.transform.position.z;
+					if (offsetZ < -50f)
 					{
 						UnityEngine.Object.Destroy(this.propLists[j]);
 						this.propLists.RemoveAt(j);
@@ -932,8 +932,8 @@ public class Brain : MonoBehaviour
 				}
 				else
 				{
-					float num4 = this.barrierLists[m].transform.position.z - this.carContorl.transform.position.z;
-					if (num4 < -50f)
+					float offsetZ = this.barrierLists[m].transform.position.z - this.carContorl.transform.position.z;
+					if (offsetZ < -50f)
 					{
 						UnityEngine.Object.Destroy(this.barrierLists[m]);
 						this.barrierLists.RemoveAt(m);
@@ -952,53 +952,53 @@ public class Brain : MonoBehaviour
 			}
 			else
 			{
-				for (int num5 = 0; num5 < this.seaFireList.Count; num5++)
+				for (int i = 0; i < this.seaFireList.Count; i++)
 				{
-					if (this.seaFireList[num5] == null)
+					if (this.seaFireList[i] == null)
 					{
-						this.seaFireList.RemoveAt(num5);
+						this.seaFireList.RemoveAt(i);
 					}
 					else
 					{
 						// Sea fire is kept for 400 units behind the player: 300 is subtracted
 						// first and the result must exceed 100. A fire at z 1000 goes once the
 						// player passes z 1400.
-						float num6 = this.carContorl.transform.position.z - this.seaFireList[num5].transform.position.z - 300f;
-						if (num6 > 100f)
+						float distanceBehind = this.carContorl.transform.position.z - this.seaFireList[i].transform.position.z - 300f;
+						if (distanceBehind > 100f)
 						{
-							UnityEngine.Object.Destroy(this.seaFireList[num5]);
-							this.seaFireList.RemoveAt(num5);
+							UnityEngine.Object.Destroy(this.seaFireList[i]);
+							this.seaFireList.RemoveAt(i);
 						}
 					}
 				}
 			}
 			if (this.planeLists != null)
 			{
-				for (int num7 = 0; num7 < this.planeLists.Count; num7++)
+				for (int i = 0; i < this.planeLists.Count; i++)
 				{
-					if (this.planeLists[num7] == null)
+					if (this.planeLists[i] == null)
 					{
-						this.planeLists.RemoveAt(num7);
+						this.planeLists.RemoveAt(i);
 					}
 				}
 			}
 			if (this.runeObjList != null)
 			{
-				for (int num8 = 0; num8 < this.runeObjList.Count; num8++)
+				for (int i = 0; i < this.runeObjList.Count; i++)
 				{
-					if (this.runeObjList[num8] == null)
+					if (this.runeObjList[i] == null)
 					{
-						this.runeObjList.RemoveAt(num8);
+						this.runeObjList.RemoveAt(i);
 					}
 				}
 			}
 			if (this.fireTipEffectLists != null)
 			{
-				for (int num9 = 0; num9 < this.fireTipEffectLists.Count; num9++)
+				for (int i = 0; i < this.fireTipEffectLists.Count; i++)
 				{
-					if (this.fireTipEffectLists[num9] == null)
+					if (this.fireTipEffectLists[i] == null)
 					{
-						this.fireTipEffectLists.RemoveAt(num9);
+						this.fireTipEffectLists.RemoveAt(i);
 					}
 				}
 			}
@@ -1063,24 +1063,24 @@ public class Brain : MonoBehaviour
 			"PropWeapon"
 		}, GamePrefabsLoad.LoadPrefabsType.Prop,  delegate
 		{
-			GameObject gameObject = UnityEngine.Object.Instantiate(GamePrefabsLoad.propList["PropWeapon"]) as GameObject;
-			gameObject.name = "PropWeapon";
-			float num = this.CreatePos(randId);
-			gameObject.transform.position = new Vector3(num, posY + 0.5f, posZ);
-			this.propLists.Add(gameObject);
-			this.robPropLists.Add(gameObject);
-			gameObject.transform.parent = this.createObjParent.transform;
+			GameObject weaponProp = UnityEngine.Object.Instantiate(GamePrefabsLoad.propList["PropWeapon"]) as GameObject;
+			weaponProp.name = "PropWeapon";
+			float posX = this.CreatePos(randId);
+			weaponProp.transform.position = new Vector3(posX, posY + 0.5f, posZ);
+			this.propLists.Add(weaponProp);
+			this.robPropLists.Add(weaponProp);
+			weaponProp.transform.parent = this.createObjParent.transform;
 		} );
 	}
 	
 	public void CreateChallengeWeapon(int randId, float posZ)
 	{
-		GameObject gameObject = UnityEngine.Object.Instantiate(GamePrefabsLoad.challengeList["ChallengeGuideMissile"]) as GameObject;
-		gameObject.name = "ChallengeGuideMissile";
-		float num = this.CreatePos(randId);
-		gameObject.transform.position = new Vector3(num, 0.5f, posZ);
-		this.propLists.Add(gameObject);
-		gameObject.transform.parent = this.createObjParent.transform;
+		GameObject missile = UnityEngine.Object.Instantiate(GamePrefabsLoad.challengeList["ChallengeGuideMissile"]) as GameObject;
+		missile.name = "ChallengeGuideMissile";
+		float posX = this.CreatePos(randId);
+		missile.transform.position = new Vector3(posX, 0.5f, posZ);
+		this.propLists.Add(missile);
+		missile.transform.parent = this.createObjParent.transform;
 	}
 	
 	/// <summary>
@@ -1098,25 +1098,25 @@ public class Brain : MonoBehaviour
 			assetPath
 		}, GamePrefabsLoad.LoadPrefabsType.Barrier,  delegate
 		{
-			GameObject gameObject = GamePrefabsLoad.barrierList[assetPath];
-			if (gameObject != null)
+			GameObject prefab = GamePrefabsLoad.barrierList[assetPath];
+			if (prefab != null)
 			{
-				GameObject gameObject2 = UnityEngine.Object.Instantiate(gameObject) as GameObject;
+				GameObject barrier = UnityEngine.Object.Instantiate(prefab) as GameObject;
 				if (string.IsNullOrEmpty(name))
 				{
-					gameObject2.name = gameObject.name;
+					barrier.name = prefab.name;
 				}
 				else
 				{
-					gameObject2.name = name;
+					barrier.name = name;
 				}
-				float num = this.CreatePos(randId);
-				gameObject2.transform.position = new Vector3(num, 0f, posZ);
-				this.barrierLists.Add(gameObject2);
-				BarrierControl component = gameObject2.GetComponent<BarrierControl>();
+				float posX = this.CreatePos(randId);
+				barrier.transform.position = new Vector3(posX, 0f, posZ);
+				this.barrierLists.Add(barrier);
+				BarrierControl barrierCtrl = barrier.GetComponent<BarrierControl>();
 				if (callBack != null)
 				{
-					callBack(component);
+					callBack(barrierCtrl);
 				}
 			}
 		} );
@@ -1134,24 +1134,24 @@ public class Brain : MonoBehaviour
 			assetPath
 		}, GamePrefabsLoad.LoadPrefabsType.Barrier,  delegate
 		{
-			GameObject gameObject = GamePrefabsLoad.barrierList[assetPath];
-			if (gameObject != null)
+			GameObject prefab = GamePrefabsLoad.barrierList[assetPath];
+			if (prefab != null)
 			{
-				GameObject gameObject2 = UnityEngine.Object.Instantiate(gameObject) as GameObject;
+				GameObject barrier = UnityEngine.Object.Instantiate(prefab) as GameObject;
 				if (string.IsNullOrEmpty(name))
 				{
-					gameObject2.name = gameObject.name;
+					barrier.name = prefab.name;
 				}
 				else
 				{
-					gameObject2.name = name;
+					barrier.name = name;
 				}
-				gameObject2.transform.position = new Vector3(posX, 0f, posZ);
-				this.barrierLists.Add(gameObject2);
-				BarrierControl component = gameObject2.GetComponent<BarrierControl>();
+				barrier.transform.position = new Vector3(posX, 0f, posZ);
+				this.barrierLists.Add(barrier);
+				BarrierControl barrierCtrl = barrier.GetComponent<BarrierControl>();
 				if (callBack != null)
 				{
-					callBack(component);
+					callBack(barrierCtrl);
 				}
 			}
 		} );
@@ -1175,25 +1175,25 @@ public class Brain : MonoBehaviour
 			path
 		}, GamePrefabsLoad.LoadPrefabsType.Barrier,  delegate
 		{
-			GameObject gameObject = GamePrefabsLoad.barrierList[path];
-			if (gameObject != null)
+			GameObject prefab = GamePrefabsLoad.barrierList[path];
+			if (prefab != null)
 			{
-				GameObject gameObject2 = UnityEngine.Object.Instantiate(gameObject) as GameObject;
-				BarrierControl component = gameObject2.GetComponent<BarrierControl>();
-				if (component != null && itemPropertyModel != null)
+				GameObject seaFire = UnityEngine.Object.Instantiate(prefab) as GameObject;
+				BarrierControl barrierCtrl = seaFire.GetComponent<BarrierControl>();
+				if (barrierCtrl != null && itemPropertyModel != null)
 				{
-					component.atk = itemPropertyModel.ItemHurt;
-					component.hp = itemPropertyModel.ItemHp;
+					barrierCtrl.atk = itemPropertyModel.ItemHurt;
+					barrierCtrl.hp = itemPropertyModel.ItemHp;
 				}
 				else
 				{
-					component.hp = 1f;
+					barrierCtrl.hp = 1f;
 				}
-				gameObject2.name = gameObject.name;
-				float num = this.CreatePos(randId);
-				gameObject2.transform.position = new Vector3(num, 0f, posZ);
-				this.seaFireList.Add(gameObject2);
-				gameObject2.transform.parent = this.createObjParent.transform;
+				seaFire.name = prefab.name;
+				float posX = this.CreatePos(randId);
+				seaFire.transform.position = new Vector3(posX, 0f, posZ);
+				this.seaFireList.Add(seaFire);
+				seaFire.transform.parent = this.createObjParent.transform;
 			}
 			this.IsBarrierGuide(36);
 		} );
@@ -1336,22 +1336,22 @@ public class Brain : MonoBehaviour
 			"BoxBarrier"
 		}, GamePrefabsLoad.LoadPrefabsType.Barrier,  delegate
 		{
-			GameObject gameObject = UnityEngine.Object.Instantiate(GamePrefabsLoad.barrierList["BoxBarrier"]) as GameObject;
-			gameObject.name = "BoxBarrier";
-			float num = this.CreatePos(randId);
-			gameObject.transform.position = new Vector3(num, 0f, posZ);
-			this.barrierLists.Add(gameObject);
-			BarrierControl component = gameObject.GetComponent<BarrierControl>();
+			GameObject barrier = UnityEngine.Object.Instantiate(GamePrefabsLoad.barrierList["BoxBarrier"]) as GameObject;
+			barrier.name = "BoxBarrier";
+			float posX = this.CreatePos(randId);
+			barrier.transform.position = new Vector3(posX, 0f, posZ);
+			this.barrierLists.Add(barrier);
+			BarrierControl barrierCtrl = barrier.GetComponent<BarrierControl>();
 			if (mip != null)
 			{
-				component.hp = mip.ItemHp;
-				component.atk = mip.ItemHurt;
+				barrierCtrl.hp = mip.ItemHp;
+				barrierCtrl.atk = mip.ItemHurt;
 			}
 			else
 			{
-				component.hp = 1000f;
+				barrierCtrl.hp = 1000f;
 			}
-			gameObject.transform.parent = this.createObjParent.transform;
+			barrier.transform.parent = this.createObjParent.transform;
 		} );
 	}
 	
@@ -1363,26 +1363,26 @@ public class Brain : MonoBehaviour
 			"Barrier4"
 		}, GamePrefabsLoad.LoadPrefabsType.Barrier,  delegate
 		{
-			GameObject gameObject = null;
+			GameObject barrier = null;
 			if (barId == 0)
 			{
-				gameObject = (UnityEngine.Object.Instantiate(GamePrefabsLoad.barrierList["Barrier3"]) as GameObject);
-				gameObject.name = "Barrier3";
+				barrier = UnityEngine.Object.Instantiate(GamePrefabsLoad.barrierList["Barrier3"]) as GameObject;
+				barrier.name = "Barrier3";
 			}
 			else
 			{
-				gameObject = (UnityEngine.Object.Instantiate(GamePrefabsLoad.barrierList["Barrier4"]) as GameObject);
-				gameObject.name = "Barrier4";
+				barrier = UnityEngine.Object.Instantiate(GamePrefabsLoad.barrierList["Barrier4"]) as GameObject;
+				barrier.name = "Barrier4";
 			}
-			float num = this.CreatePos(randId);
-			gameObject.transform.position = new Vector3(num, 0f, posZ);
-			this.barrierLists.Add(gameObject);
-			gameObject.transform.parent = this.createObjParent.transform;
+			float posX = this.CreatePos(randId);
+			barrier.transform.position = new Vector3(posX, 0f, posZ);
+			this.barrierLists.Add(barrier);
+			barrier.transform.parent = this.createObjParent.transform;
 			if (mip != null)
 			{
-				BarrierControl component = gameObject.GetComponent<BarrierControl>();
-				component.hp = mip.ItemHp;
-				component.atk = mip.ItemHurt;
+				BarrierControl barrierCtrl = barrier.GetComponent<BarrierControl>();
+				barrierCtrl.hp = mip.ItemHp;
+				barrierCtrl.atk = mip.ItemHurt;
 			}
 		} );
 	}
@@ -1394,21 +1394,21 @@ public class Brain : MonoBehaviour
 			"AcceleratingRibbon"
 		}, GamePrefabsLoad.LoadPrefabsType.Barrier,  delegate
 		{
-			GameObject gameObject = UnityEngine.Object.Instantiate(GamePrefabsLoad.barrierList["AcceleratingRibbon"]) as GameObject;
-			gameObject.name = "AcceleratingRibbon";
-			float num = this.CreatePos(randId);
+			GameObject ribbon = UnityEngine.Object.Instantiate(GamePrefabsLoad.barrierList["AcceleratingRibbon"]) as GameObject;
+			ribbon.name = "AcceleratingRibbon";
+			float posX = this.CreatePos(randId);
 			if (parent == null)
 			{
-				gameObject.transform.position = new Vector3(num, 0f, posZ);
+				ribbon.transform.position = new Vector3(posX, 0f, posZ);
 			}
 			else
 			{
-				gameObject.transform.localEulerAngles = parent.transform.localEulerAngles;
-				gameObject.transform.parent = parent.transform;
-				gameObject.transform.localPosition = new Vector3(num, 0f, posZ);
+				ribbon.transform.localEulerAngles = parent.transform.localEulerAngles;
+				ribbon.transform.parent = parent.transform;
+				ribbon.transform.localPosition = new Vector3(posX, 0f, posZ);
 			}
-			this.barrierLists.Add(gameObject);
-			gameObject.transform.parent = this.createObjParent.transform;
+			this.barrierLists.Add(ribbon);
+			ribbon.transform.parent = this.createObjParent.transform;
 			this.IsBarrierGuide(37);
 		} );
 	}
@@ -1420,21 +1420,21 @@ public class Brain : MonoBehaviour
 			"DecelerationStrip"
 		}, GamePrefabsLoad.LoadPrefabsType.Barrier,  delegate
 		{
-			GameObject gameObject = UnityEngine.Object.Instantiate(GamePrefabsLoad.barrierList["DecelerationStrip"]) as GameObject;
-			gameObject.name = "DecelerationStrip";
-			float num = this.CreatePos(randId);
+			GameObject strip = UnityEngine.Object.Instantiate(GamePrefabsLoad.barrierList["DecelerationStrip"]) as GameObject;
+			strip.name = "DecelerationStrip";
+			float posX = this.CreatePos(randId);
 			if (parent == null)
 			{
-				gameObject.transform.position = new Vector3(num, 0f, posZ);
+				strip.transform.position = new Vector3(posX, 0f, posZ);
 			}
 			else
 			{
-				gameObject.transform.localEulerAngles = parent.transform.localEulerAngles;
-				gameObject.transform.parent = parent.transform;
-				gameObject.transform.localPosition = new Vector3(num, 0f, posZ);
+				strip.transform.localEulerAngles = parent.transform.localEulerAngles;
+				strip.transform.parent = parent.transform;
+				strip.transform.localPosition = new Vector3(posX, 0f, posZ);
 			}
-			this.barrierLists.Add(gameObject);
-			gameObject.transform.parent = this.createObjParent.transform;
+			this.barrierLists.Add(strip);
+			strip.transform.parent = this.createObjParent.transform;
 			this.IsBarrierGuide(38);
 		} );
 	}
@@ -1446,19 +1446,19 @@ public class Brain : MonoBehaviour
 			"BigForklift"
 		}, GamePrefabsLoad.LoadPrefabsType.Barrier,  delegate
 		{
-			GameObject gameObject = UnityEngine.Object.Instantiate(GamePrefabsLoad.barrierList["BigForklift"]) as GameObject;
-			gameObject.name = "BigForklift";
-			float num = this.CreatePos(randId);
-			gameObject.transform.position = new Vector3(num, 0f, posZ);
-			gameObject.transform.eulerAngles = new Vector3(gameObject.transform.eulerAngles.x, 180f, gameObject.transform.eulerAngles.z);
-			this.barrierLists.Add(gameObject);
+			GameObject forklift = UnityEngine.Object.Instantiate(GamePrefabsLoad.barrierList["BigForklift"]) as GameObject;
+			forklift.name = "BigForklift";
+			float posX = this.CreatePos(randId);
+			forklift.transform.position = new Vector3(posX, 0f, posZ);
+			forklift.transform.eulerAngles = new Vector3(forklift.transform.eulerAngles.x, 180f, forklift.transform.eulerAngles.z);
+			this.barrierLists.Add(forklift);
 			if (mip != null)
 			{
-				BarrierControl component = gameObject.GetComponent<BarrierControl>();
-				component.hp = 100000f;
-				component.atk = mip.ItemHurt;
+				BarrierControl barrierCtrl = forklift.GetComponent<BarrierControl>();
+				barrierCtrl.hp = 100000f;
+				barrierCtrl.atk = mip.ItemHurt;
 			}
-			gameObject.transform.parent = this.createObjParent.transform;
+			forklift.transform.parent = this.createObjParent.transform;
 		} );
 	}
 	
@@ -1477,14 +1477,14 @@ public class Brain : MonoBehaviour
 			"SlopeBarrierRotation"
 		}, GamePrefabsLoad.LoadPrefabsType.Barrier,  delegate
 		{
-			GameObject gameObject = null;
+			GameObject slope = null;
 			switch (randSlopeType)
 			{
 			case 0:
-				gameObject = (UnityEngine.Object.Instantiate(GamePrefabsLoad.barrierList["SlopeBarrier"]) as GameObject);
+				slope = UnityEngine.Object.Instantiate(GamePrefabsLoad.barrierList["SlopeBarrier"]) as GameObject;
 				break;
 			case 1:
-				gameObject = (UnityEngine.Object.Instantiate(GamePrefabsLoad.barrierList["SlopeBarrier2"]) as GameObject);
+				slope = UnityEngine.Object.Instantiate(GamePrefabsLoad.barrierList["SlopeBarrier2"]) as GameObject;
 				// The second slope type is kept off the outer lanes: lane 0 moves to 1 and lane 4
 				// to 3.
 				if (randId == 0)
@@ -1497,14 +1497,14 @@ public class Brain : MonoBehaviour
 				}
 				break;
 			case 3:
-				gameObject = (UnityEngine.Object.Instantiate(GamePrefabsLoad.barrierList["SlopeBarrierRotation"]) as GameObject);
+				slope = UnityEngine.Object.Instantiate(GamePrefabsLoad.barrierList["SlopeBarrierRotation"]) as GameObject;
 				this.IsBarrierGuide(39);
 				break;
 			}
-			float num = this.CreatePos(randId);
-			gameObject.transform.position = new Vector3(num, 0f, posZ);
-			this.barrierLists.Add(gameObject);
-			gameObject.transform.parent = this.createObjParent.transform;
+			float posX = this.CreatePos(randId);
+			slope.transform.position = new Vector3(posX, 0f, posZ);
+			this.barrierLists.Add(slope);
+			slope.transform.parent = this.createObjParent.transform;
 		} );
 	}
 	
@@ -1515,21 +1515,21 @@ public class Brain : MonoBehaviour
 			"TurretBarrier"
 		}, GamePrefabsLoad.LoadPrefabsType.Challenge,  delegate
 		{
-			GameObject gameObject = UnityEngine.Object.Instantiate(GamePrefabsLoad.challengeList["TurretBarrier"]) as GameObject;
-			float num = this.CreatePos(randId);
-			gameObject.transform.position = new Vector3(num, 0f, posZ);
-			this.barrierLists.Add(gameObject);
-			BarrierControl component = gameObject.GetComponent<BarrierControl>();
+			GameObject turret = UnityEngine.Object.Instantiate(GamePrefabsLoad.challengeList["TurretBarrier"]) as GameObject;
+			float posX = this.CreatePos(randId);
+			turret.transform.position = new Vector3(posX, 0f, posZ);
+			this.barrierLists.Add(turret);
+			BarrierControl barrierCtrl = turret.GetComponent<BarrierControl>();
 			if (mip != null)
 			{
-				component.hp = mip.ItemHp;
-				component.atk = mip.ItemHurt;
+				barrierCtrl.hp = mip.ItemHp;
+				barrierCtrl.atk = mip.ItemHurt;
 			}
 			else
 			{
-				component.hp = 1000f;
+				barrierCtrl.hp = 1000f;
 			}
-			gameObject.transform.parent = this.createObjParent.transform;
+			turret.transform.parent = this.createObjParent.transform;
 		} );
 	}
 	
@@ -1543,39 +1543,39 @@ public class Brain : MonoBehaviour
 			// The lane argument is ignored: the warning and the giant object always target the
 			// player's current lane, 180 units ahead.
 			randId = this.carContorl.wheelID;
-			GameObject gameObject = UnityEngine.Object.Instantiate(GamePrefabsLoad.challengeList["RedFlickerTipEffect"]) as GameObject;
-			float num = this.CreatePos(randId);
-			gameObject.transform.position = new Vector3(num, 0f, this.carContorl.transform.position.z + 180f);
-			gameObject.transform.parent = this.createObjParent.transform;
+			GameObject warning = UnityEngine.Object.Instantiate(GamePrefabsLoad.challengeList["RedFlickerTipEffect"]) as GameObject;
+			float posX = this.CreatePos(randId);
+			warning.transform.position = new Vector3(posX, 0f, this.carContorl.transform.position.z + 180f);
+			warning.transform.parent = this.createObjParent.transform;
 			if (type == 0)
 			{
 				base.StartCoroutine(this.CreateGiantBomb(randId, new GameObject[]
 				{
-					gameObject
+					warning
 				}, null));
 			}
 			else
 			{
-				GameObject gameObject2 = UnityEngine.Object.Instantiate(GamePrefabsLoad.challengeList["RedFlickerTipEffect"]) as GameObject;
-				int num2 = randId;
-				num2++;
+				GameObject secondWarning = UnityEngine.Object.Instantiate(GamePrefabsLoad.challengeList["RedFlickerTipEffect"]) as GameObject;
+				int secondLane = randId;
+				secondLane++;
 				// The second warning marks the lane to the right, except from lane 3, where it
 				// stays at 4, and from lane 4, where it goes to 3. Lane 1 pairs with 2.
 				if (randId == 3)
 				{
-					num2 = 4;
+					secondLane = 4;
 				}
 				else if (randId == 4)
 				{
-					num2 = 3;
+					secondLane = 3;
 				}
-				num = this.CreatePos(num2);
-				gameObject2.transform.position = new Vector3(num, 0f, this.carContorl.transform.position.z + 180f);
-				gameObject2.transform.parent = this.createObjParent.transform;
+				posX = this.CreatePos(secondLane);
+				secondWarning.transform.position = new Vector3(posX, 0f, this.carContorl.transform.position.z + 180f);
+				secondWarning.transform.parent = this.createObjParent.transform;
 				base.StartCoroutine(this.CreateGiantTruck(randId, new GameObject[]
 				{
-					gameObject,
-					gameObject2
+					warning,
+					secondWarning
 				}, null));
 			}
 		} );
@@ -1591,15 +1591,15 @@ public class Brain : MonoBehaviour
 			"GiantTruck"
 		}, GamePrefabsLoad.LoadPrefabsType.Challenge,  delegate
 		{
-			GameObject gameObject = UnityEngine.Object.Instantiate(GamePrefabsLoad.challengeList["GiantTruck"]) as GameObject;
-			GiantBombControl component = gameObject.GetComponent<GiantBombControl>();
+			GameObject truck = UnityEngine.Object.Instantiate(GamePrefabsLoad.challengeList["GiantTruck"]) as GameObject;
+			GiantBombControl bombCtrl = truck.GetComponent<GiantBombControl>();
 			if (mip != null)
 			{
-				component.atk = mip.ItemHurt;
+				bombCtrl.atk = mip.ItemHurt;
 			}
 			else
 			{
-				component.atk = StaticInfo.ModelItemProperty[17].ItemHurt;
+				bombCtrl.atk = StaticInfo.ModelItemProperty[17].ItemHurt;
 			}
 			// The truck spans two lanes and is shifted 1.85 right of the lane centre, so its lane
 			// is capped at 3 to keep it on the road.
@@ -1607,13 +1607,13 @@ public class Brain : MonoBehaviour
 			{
 				randId = 3;
 			}
-			float num = this.CreatePos(randId);
-			num += 1.85f;
-			gameObject.transform.eulerAngles = new Vector3(0f, 180f, 0f);
-			gameObject.transform.position = new Vector3(num, 0f, this.carContorl.transform.position.z + 180f);
-			this.barrierLists.Add(gameObject);
+			float posX = this.CreatePos(randId);
+			posX += 1.85f;
+			truck.transform.eulerAngles = new Vector3(0f, 180f, 0f);
+			truck.transform.position = new Vector3(posX, 0f, this.carContorl.transform.position.z + 180f);
+			this.barrierLists.Add(truck);
 			base.StartCoroutine(this.DestoryRedFlickerTipEffect(obj));
-			gameObject.transform.parent = this.createObjParent.transform;
+			truck.transform.parent = this.createObjParent.transform;
 		} );
 	}
 	
@@ -1625,22 +1625,22 @@ public class Brain : MonoBehaviour
 			"GiantBomb"
 		}, GamePrefabsLoad.LoadPrefabsType.Challenge,  delegate
 		{
-			GameObject gameObject = UnityEngine.Object.Instantiate(GamePrefabsLoad.challengeList["GiantBomb"]) as GameObject;
-			GiantBombControl component = gameObject.GetComponent<GiantBombControl>();
+			GameObject bomb = UnityEngine.Object.Instantiate(GamePrefabsLoad.challengeList["GiantBomb"]) as GameObject;
+			GiantBombControl bombCtrl = bomb.GetComponent<GiantBombControl>();
 			if (mip != null)
 			{
-				component.atk = mip.ItemHurt;
+				bombCtrl.atk = mip.ItemHurt;
 			}
 			else
 			{
-				component.atk = StaticInfo.ModelItemProperty[16].ItemHurt;
+				bombCtrl.atk = StaticInfo.ModelItemProperty[16].ItemHurt;
 			}
-			float num = this.CreatePos(randId);
-			gameObject.transform.eulerAngles = new Vector3(0f, 180f, 0f);
-			gameObject.transform.position = new Vector3(num, 0f, this.carContorl.transform.position.z + 180f);
-			this.barrierLists.Add(gameObject);
+			float posX = this.CreatePos(randId);
+			bomb.transform.eulerAngles = new Vector3(0f, 180f, 0f);
+			bomb.transform.position = new Vector3(posX, 0f, this.carContorl.transform.position.z + 180f);
+			this.barrierLists.Add(bomb);
 			base.StartCoroutine(this.DestoryRedFlickerTipEffect(obj));
-			gameObject.transform.parent = this.createObjParent.transform;
+			bomb.transform.parent = this.createObjParent.transform;
 		} );
 	}
 	
@@ -1716,16 +1716,16 @@ public class Brain : MonoBehaviour
 			{
 				((GameOutput)this.carContorl.gamelog).AddCreateProp(9);
 			}
-			GameObject gameObject = UnityEngine.Object.Instantiate(GamePrefabsLoad.propList["GemRedProp"]) as GameObject;
-			gameObject.name = "GemRedProp";
-			float num = this.CreatePos(randId);
-			gameObject.transform.position = new Vector3(num, 0f, posZ);
+			GameObject gem = UnityEngine.Object.Instantiate(GamePrefabsLoad.propList["GemRedProp"]) as GameObject;
+			gem.name = "GemRedProp";
+			float posX = this.CreatePos(randId);
+			gem.transform.position = new Vector3(posX, 0f, posZ);
 			if (isMagnet)
 			{
-				gameObject.GetComponent<GoldCoin>().isMagnet = true;
+				gem.GetComponent<GoldCoin>().isMagnet = true;
 			}
-			this.propLists.Add(gameObject);
-			gameObject.transform.parent = this.createObjParent.transform;
+			this.propLists.Add(gem);
+			gem.transform.parent = this.createObjParent.transform;
 		} );
 	}
 	public List<GameObject> runeObjList
@@ -1755,36 +1755,36 @@ public class Brain : MonoBehaviour
 			"RuneBig"
 		}, GamePrefabsLoad.LoadPrefabsType.Prop,  delegate
 		{
-			GameObject gameObject = null;
-			string text = string.Empty;
+			GameObject rune = null;
+			string runeName = string.Empty;
 			if (type == 0)
 			{
-				text = "RuneSmall";
+				runeName = "RuneSmall";
 			}
 			else if (type == 1)
 			{
-				text = "RuneBig";
+				runeName = "RuneBig";
 			}
-			gameObject = (UnityEngine.Object.Instantiate(GamePrefabsLoad.propList[text]) as GameObject);
-			gameObject.name = text;
-			if (this.goodsDataDictonary.ContainsKey(text))
+			rune = UnityEngine.Object.Instantiate(GamePrefabsLoad.propList[runeName]) as GameObject;
+			rune.name = runeName;
+			if (this.goodsDataDictonary.ContainsKey(runeName))
 			{
-				gameObject.GetComponent<PropControl>().addValue = this.goodsDataDictonary[text].Value;
+				rune.GetComponent<PropControl>().addValue = this.goodsDataDictonary[runeName].Value;
 			}
 			else
 			{
-				gameObject.GetComponent<PropControl>().addValue = 1f;
+				rune.GetComponent<PropControl>().addValue = 1f;
 			}
-			float num = this.CreatePos(randId);
-			gameObject.transform.position = new Vector3(num, 0f, posZ);
-			this.propLists.Add(gameObject);
-			gameObject.GetComponent<GoldCoin>().isMagnet = isMagnet;
+			float posX = this.CreatePos(randId);
+			rune.transform.position = new Vector3(posX, 0f, posZ);
+			this.propLists.Add(rune);
+			rune.GetComponent<GoldCoin>().isMagnet = isMagnet;
 			if (this.runeObjList == null)
 			{
 				this.runeObjList = new List<GameObject>();
 			}
-			this.runeObjList.Add(gameObject);
-			gameObject.transform.parent = this.createObjParent.transform;
+			this.runeObjList.Add(rune);
+			rune.transform.parent = this.createObjParent.transform;
 		} );
 	}
 	
@@ -1843,37 +1843,37 @@ public class Brain : MonoBehaviour
 			fileName
 		}, GamePrefabsLoad.LoadPrefabsType.Prop,  delegate
 		{
-			GameObject gameObject = UnityEngine.Object.Instantiate(GamePrefabsLoad.propList[fileName]) as GameObject;
-			gameObject.name = fileName;
+			GameObject prop = UnityEngine.Object.Instantiate(GamePrefabsLoad.propList[fileName]) as GameObject;
+			prop.name = fileName;
 			if (this.goodsDataDictonary.ContainsKey(fileName))
 			{
 				// CoinProp is a group: each child pickup gets the MoneyProp value, not a value of
 				// its own.
 				if (fileName.Equals("CoinProp"))
 				{
-					for (int i = 0; i < gameObject.transform.childCount; i++)
+					for (int i = 0; i < prop.transform.childCount; i++)
 					{
-						gameObject.transform.GetChild(i).GetComponent<PropControl>().addValue = this.goodsDataDictonary["MoneyProp"].Value;
+						prop.transform.GetChild(i).GetComponent<PropControl>().addValue = this.goodsDataDictonary["MoneyProp"].Value;
 					}
 				}
 				else
 				{
-					PropControl component = gameObject.GetComponent<PropControl>();
-					if (component != null)
+					PropControl propControl = prop.GetComponent<PropControl>();
+					if (propControl != null)
 					{
-						component.addValue = this.goodsDataDictonary[fileName].Value;
+						propControl.addValue = this.goodsDataDictonary[fileName].Value;
 					}
 				}
 			}
 			else
 			{
-				gameObject.GetComponent<PropControl>().addValue = 1f;
+				prop.GetComponent<PropControl>().addValue = 1f;
 			}
-			float num = this.CreatePos(randId);
-			gameObject.transform.position = new Vector3(num, posY, posZ);
-			this.propLists.Add(gameObject);
-			this.robPropLists.Add(gameObject);
-			gameObject.transform.parent = this.createObjParent.transform;
+			float posX = this.CreatePos(randId);
+			prop.transform.position = new Vector3(posX, posY, posZ);
+			this.propLists.Add(prop);
+			this.robPropLists.Add(prop);
+			prop.transform.parent = this.createObjParent.transform;
 		} );
 	}
 
@@ -1886,24 +1886,24 @@ public class Brain : MonoBehaviour
 		}, GamePrefabsLoad.LoadPrefabsType.Prop,  delegate
 		{
 			this.challengeCoinValue = this.goodsDataDictonary["MoneyProp"].Value;
-			GameObject gameObject = UnityEngine.Object.Instantiate(GamePrefabsLoad.propList["CoinPropChallenge"]) as GameObject;
-			gameObject.name = "CoinPropChallenge";
-			for (int i = 0; i < gameObject.transform.childCount; i++)
+			GameObject coins = UnityEngine.Object.Instantiate(GamePrefabsLoad.propList["CoinPropChallenge"]) as GameObject;
+			coins.name = "CoinPropChallenge";
+			for (int i = 0; i < coins.transform.childCount; i++)
 			{
-				gameObject.transform.GetChild(i).GetComponent<PropControl>().addValue = this.challengeCoinValue;
+				coins.transform.GetChild(i).GetComponent<PropControl>().addValue = this.challengeCoinValue;
 			}
-			float num = this.CreatePos(randId);
-			gameObject.transform.position = new Vector3(num, 0f, posZ);
-			this.propLists.Add(gameObject);
+			float posX = this.CreatePos(randId);
+			coins.transform.position = new Vector3(posX, 0f, posZ);
+			this.propLists.Add(coins);
 			this.carContorl.gamelog.money_come += 3;
-			gameObject.transform.parent = this.createObjParent.transform;
+			coins.transform.parent = this.createObjParent.transform;
 		} );
 	}
 	
 	private void CreateByColliderNpc(string fileName,  int randId,  float z)
 	{
-		GameObject gameObject = UIPrefabManager.share.Create(fileName);
-		NpcControl npcControl = gameObject.GetComponent<NpcControl>();
+		GameObject npc = UIPrefabManager.share.Create(fileName);
+		NpcControl npcControl = npc.GetComponent<NpcControl>();
 		npcControl.GetCarRelyOnScript();
 		npcControl.carMaxHp = this.carContorl.carMaxHp;
 		npcControl.brain = this;
@@ -1919,11 +1919,11 @@ public class Brain : MonoBehaviour
 			7.4f
 		};
 		npcControl.wheelID = randId;
-		gameObject.transform.position = new Vector3(npcControl.wheelPosX[npcControl.wheelID], npcControl.groundHigh, z);
+		npc.transform.position = new Vector3(npcControl.wheelPosX[npcControl.wheelID], npcControl.groundHigh, z);
 		npcControl.myDestoryPosZ = -100f;
 		npcControl.isSurnResurgence = false;
 		this.carLists.Add(npcControl);
-		gameObject.transform.parent = this.createObjParent.transform;
+		npc.transform.parent = this.createObjParent.transform;
 	}
 	
 	public GameObject CreateNpc(string fileName,  int type,  int randId,  float z,  ModelNpcData mnd = null,  int carTeamType = 0)
@@ -1935,7 +1935,7 @@ public class Brain : MonoBehaviour
 			return null;
 		}
 		ModelNpcData modelNpcData = null;
-		GameObject gameObject = null;
+		GameObject npc = null;
 		if (mnd == null)
 		{
 			if (this.createModelNpcData.ContainsKey(fileName))
@@ -1954,24 +1954,24 @@ public class Brain : MonoBehaviour
 		{
 			return null;
 		}
-		float num = modelNpcData.MaxSpeed;
-		float num2 = modelNpcData.MaxAcceleration;
-		float num3 = modelNpcData.MaxControllability / 50f;
-		float num4 = modelNpcData.MaxHp;
-		float num5 = modelNpcData.MaxDefense;
-		gameObject = UIPrefabManager.share.Create(fileName);
-		if (gameObject == null)
+		float speed = modelNpcData.MaxSpeed;
+		float acceleration = modelNpcData.MaxAcceleration;
+		float controllability = modelNpcData.MaxControllability / 50f;
+		float hp = modelNpcData.MaxHp;
+		float defense = modelNpcData.MaxDefense;
+		npc = UIPrefabManager.share.Create(fileName);
+		if (npc == null)
 		{
 			return null;
 		}
-		NpcControl npcControl = gameObject.GetComponent<NpcControl>();
-		NpcCheckJump npcCheckJump = gameObject.GetComponentInChildren<NpcCheckJump>();
+		NpcControl npcControl = npc.GetComponent<NpcControl>();
+		NpcCheckJump npcCheckJump = npc.GetComponentInChildren<NpcCheckJump>();
 		if (npcCheckJump != null)
 		{
 			npcCheckJump.SetNpcControl(npcControl);
 		}
 		npcControl.GetCarRelyOnScript();
-		gameObject.name = fileName;
+		npc.name = fileName;
 		npcControl.brain = this;
 		npcControl.wheelPosX = new float[]
 		{
@@ -1983,11 +1983,11 @@ public class Brain : MonoBehaviour
 		};
 		npcControl.groundHigh = 0f;
 		npcControl.wheelID = randId;
-		npcControl.def = num5;
-		npcControl.acceleration = num2;
-		npcControl.maxSpeed = num;
-		npcControl.carMaxHp = num4;
-		npcControl.wheelSpeed = num3;
+		npcControl.def = defense;
+		npcControl.acceleration = acceleration;
+		npcControl.maxSpeed = speed;
+		npcControl.carMaxHp = hp;
+		npcControl.wheelSpeed = controllability;
 		npcControl.myDestoryPosZ = -50f;
 		if (fileName.Equals("NpcContorl_JHJYC"))
 		{
@@ -2007,22 +2007,22 @@ public class Brain : MonoBehaviour
 		case 400:
 		{
 			npcControl.runeTypeEffect = CarEffect.RuneType.Recover;
-			NpcAI_Emergency npcAI_Emergency = gameObject.AddComponent<NpcAI_Emergency>();
+			NpcAI_Emergency npcAI_Emergency = npc.AddComponent<NpcAI_Emergency>();
 			npcAI_Emergency.InitNpcAI(this.carContorl, npcControl);
-			gameObject.transform.position = new Vector3(npcControl.wheelPosX[npcControl.wheelID], npcControl.groundHigh, z);
+			npc.transform.position = new Vector3(npcControl.wheelPosX[npcControl.wheelID], npcControl.groundHigh, z);
 			break;
 		}
 		case 300:
 		{
 			npcControl.runeTypeEffect = CarEffect.RuneType.Warning;
-			NpcAI_Alarm npcAI_Alarm2 = gameObject.AddComponent<NpcAI_Alarm>();
+			NpcAI_Alarm npcAI_Alarm2 = npc.AddComponent<NpcAI_Alarm>();
 			npcAI_Alarm2.InitNpcAI(this.carContorl, npcControl);
-			gameObject.transform.position = new Vector3(npcControl.wheelPosX[npcControl.wheelID], npcControl.groundHigh, z);
+			npc.transform.position = new Vector3(npcControl.wheelPosX[npcControl.wheelID], npcControl.groundHigh, z);
 			break;
 		}
 		case 200:
 		{
-			gameObject.transform.position = new Vector3(npcControl.wheelPosX[npcControl.wheelID], npcControl.groundHigh, z);
+			npc.transform.position = new Vector3(npcControl.wheelPosX[npcControl.wheelID], npcControl.groundHigh, z);
 			// Type 200 traffic moves at a tenth of the player's current speed and is cleared just
 			// 5 units behind.
 			npcControl.maxSpeed = this.carContorl.speed * 0.1f;
@@ -2033,35 +2033,35 @@ public class Brain : MonoBehaviour
 		{
 			if (fileName.Equals("NpcContorl_JYC"))
 			{
-				npcControl.maxSpeed = num * 0.5f;
+				npcControl.maxSpeed = speed * 0.5f;
 			}
-			gameObject.transform.position = new Vector3(npcControl.wheelPosX[npcControl.wheelID], npcControl.groundHigh, z);
+			npc.transform.position = new Vector3(npcControl.wheelPosX[npcControl.wheelID], npcControl.groundHigh, z);
 			npcControl.myDestoryPosZ = -8f;
 			break;
 		}
 		case 0:
 		{
-			NpcAI_Normal npcAI_Normal = gameObject.AddComponent<NpcAI_Normal>();
+			NpcAI_Normal npcAI_Normal = npc.AddComponent<NpcAI_Normal>();
 			npcAI_Normal.InitNpcAI(this.carContorl, npcControl);
-			gameObject.transform.position = new Vector3(npcControl.wheelPosX[npcControl.wheelID], npcControl.groundHigh, z);
+			npc.transform.position = new Vector3(npcControl.wheelPosX[npcControl.wheelID], npcControl.groundHigh, z);
 			break;
 		}
 		case 1:
 		{
 			npcControl.carType = CarControl.CarType.Collider;
-			NPC_2_AI_ImpactCar nPC_2_AI_ImpactCar = gameObject.AddComponent<NPC_2_AI_ImpactCar>();
+			NPC_2_AI_ImpactCar nPC_2_AI_ImpactCar = npc.AddComponent<NPC_2_AI_ImpactCar>();
 			nPC_2_AI_ImpactCar.hitRate = (float)StaticInfoAI.npc2_p.NPC2_Leve_impacteRate;
 			nPC_2_AI_ImpactCar.hitCD_setting_Time = (float)StaticInfoAI.npc2_p.NPC2_Leve_cdsetting_time;
 			// Type 1 rammers start 50 units behind the player, whatever z was asked for.
-			gameObject.transform.position = new Vector3(npcControl.wheelPosX[npcControl.wheelID], npcControl.groundHigh, this.carContorl.transform.position.z - 50f);
+			npc.transform.position = new Vector3(npcControl.wheelPosX[npcControl.wheelID], npcControl.groundHigh, this.carContorl.transform.position.z - 50f);
 			break;
 		}
 		case 2:
 		{
 			npcControl.carType = CarControl.CarType.Collider;
-			NpcAI_CrashBySide npcAI_CrashBySide = gameObject.AddComponent<NpcAI_CrashBySide>();
+			NpcAI_CrashBySide npcAI_CrashBySide = npc.AddComponent<NpcAI_CrashBySide>();
 			npcAI_CrashBySide.InitNpcAI(this.carContorl, npcControl);
-			gameObject.transform.position = new Vector3(npcControl.wheelPosX[npcControl.wheelID], npcControl.groundHigh, z);
+			npc.transform.position = new Vector3(npcControl.wheelPosX[npcControl.wheelID], npcControl.groundHigh, z);
 			break;
 		}
 		case 3:
@@ -2069,9 +2069,9 @@ public class Brain : MonoBehaviour
 		{
 			npcControl.carType = CarControl.CarType.Thief;
 			npcControl.thiefCount = this.careerMission.securicarStealCoin;
-			NpcAI_CrashBySide npcAI_CrashBySide2 = gameObject.AddComponent<NpcAI_CrashBySide>();
+			NpcAI_CrashBySide npcAI_CrashBySide2 = npc.AddComponent<NpcAI_CrashBySide>();
 			npcAI_CrashBySide2.InitNpcAI(this.carContorl, npcControl);
-			gameObject.transform.position = new Vector3(npcControl.wheelPosX[npcControl.wheelID], npcControl.groundHigh, z);
+			npc.transform.position = new Vector3(npcControl.wheelPosX[npcControl.wheelID], npcControl.groundHigh, z);
 			break;
 		}
 		case 5:
@@ -2081,7 +2081,7 @@ public class Brain : MonoBehaviour
 			{
 				npcControl.runeTypeEffect = CarEffect.RuneType.Attack;
 			}
-			NpcAI_WeaponAtk npcAI_WeaponAtk = gameObject.AddComponent<NpcAI_WeaponAtk>();
+			NpcAI_WeaponAtk npcAI_WeaponAtk = npc.AddComponent<NpcAI_WeaponAtk>();
 			npcAI_WeaponAtk.InitNpcAI(this.carContorl, npcControl, this, modelNpcData, true);
 			if (modelNpcData.IsGatlingGun == 1)
 			{
@@ -2095,7 +2095,7 @@ public class Brain : MonoBehaviour
 			{
 				npcAI_WeaponAtk.TakeWeapon(CarWeapon.WeaponTyep.GuidedMissle, false);
 			}
-			gameObject.transform.position = new Vector3(npcControl.wheelPosX[npcControl.wheelID], npcControl.groundHigh, z);
+			npc.transform.position = new Vector3(npcControl.wheelPosX[npcControl.wheelID], npcControl.groundHigh, z);
 			break;
 		}
 		case 6:
@@ -2105,7 +2105,7 @@ public class Brain : MonoBehaviour
 			{
 				npcControl.runeTypeEffect = CarEffect.RuneType.Attack;
 			}
-			NpcAI_WeaponAtk npcAI_WeaponAtk2 = gameObject.AddComponent<NpcAI_WeaponAtk>();
+			NpcAI_WeaponAtk npcAI_WeaponAtk2 = npc.AddComponent<NpcAI_WeaponAtk>();
 			npcAI_WeaponAtk2.InitNpcAI(this.carContorl, npcControl, this, modelNpcData, false);
 			if (modelNpcData.IsGatlingGun == 1)
 			{
@@ -2117,77 +2117,77 @@ public class Brain : MonoBehaviour
 			}
 			// Type 6 attackers start 50 units behind the player and live until 100 units behind.
 			z = this.carContorl.transform.position.z - 50f;
-			gameObject.transform.position = new Vector3(npcControl.wheelPosX[npcControl.wheelID], npcControl.groundHigh, z);
+			npc.transform.position = new Vector3(npcControl.wheelPosX[npcControl.wheelID], npcControl.groundHigh, z);
 			npcControl.myDestoryPosZ = -100f;
 			break;
 		}
 		case 7:
 		{
-			this.armsNpcObj = gameObject;
+			this.armsNpcObj = npc;
 			this.armsNpcObj.name = fileName;
 			npcControl.carType = CarControl.CarType.ArmsNpc;
 			// This assigns only the local speed value, after maxSpeed was already set, so it does
 			// not change the car.
-			num = this.carContorl.maxSpeed * 0.3f;
-			gameObject.transform.position = new Vector3(npcControl.wheelPosX[npcControl.wheelID], npcControl.groundHigh, z);
+			speed = this.carContorl.maxSpeed * 0.3f;
+			npc.transform.position = new Vector3(npcControl.wheelPosX[npcControl.wheelID], npcControl.groundHigh, z);
 			break;
 		}
 		case 8:
 		{
-			GameObject gameObject2 = UnityEngine.Object.Instantiate(Resources.Load("Game/OilTankBombTrigger")) as GameObject;
-			gameObject2.transform.parent = gameObject.transform;
-			gameObject2.transform.position = gameObject.transform.position;
-			OilTankBombTrigger component = gameObject2.GetComponent<OilTankBombTrigger>();
-			component.npcControl = npcControl;
-			component.brain = this;
-			gameObject.transform.position = new Vector3(npcControl.wheelPosX[npcControl.wheelID], npcControl.groundHigh, z);
+			GameObject oilTankTrigger = UnityEngine.Object.Instantiate(Resources.Load("Game/OilTankBombTrigger")) as GameObject;
+			oilTankTrigger.transform.parent = npc.transform;
+			oilTankTrigger.transform.position = npc.transform.position;
+			OilTankBombTrigger oilTankBombTrigger = oilTankTrigger.GetComponent<OilTankBombTrigger>();
+			oilTankBombTrigger.npcControl = npcControl;
+			oilTankBombTrigger.brain = this;
+			npc.transform.position = new Vector3(npcControl.wheelPosX[npcControl.wheelID], npcControl.groundHigh, z);
 			break;
 		}
 		case 9:
 		{
 			npcControl.runeTypeEffect = CarEffect.RuneType.Warning;
-			NpcAI_Alarm npcAI_Alarm = gameObject.AddComponent<NpcAI_Alarm>();
+			NpcAI_Alarm npcAI_Alarm = npc.AddComponent<NpcAI_Alarm>();
 			npcAI_Alarm.InitNpcAI(this.carContorl, npcControl);
 			npcAI_Alarm.InitCallPlane(50f, 10f, 4500f);
-			gameObject.transform.position = new Vector3(npcControl.wheelPosX[npcControl.wheelID], npcControl.groundHigh, z);
+			npc.transform.position = new Vector3(npcControl.wheelPosX[npcControl.wheelID], npcControl.groundHigh, z);
 			break;
 		}
 		case 10:
 		{
 			npcControl.runeTypeEffect = CarEffect.RuneType.Recover;
-			NpcAI_Cure npcAI_Cure = gameObject.AddComponent<NpcAI_Cure>();
+			NpcAI_Cure npcAI_Cure = npc.AddComponent<NpcAI_Cure>();
 			npcAI_Cure.npcControl = npcControl;
 			npcAI_Cure.brain = this;
-			gameObject.transform.position = new Vector3(npcControl.wheelPosX[npcControl.wheelID], npcControl.groundHigh, z);
+			npc.transform.position = new Vector3(npcControl.wheelPosX[npcControl.wheelID], npcControl.groundHigh, z);
 			break;
 		}
 		case 11:
 		{
-			NpcAI_Barrier npcAI_Barrier = gameObject.AddComponent<NpcAI_Barrier>();
-			GameObject gameObject3 = UnityEngine.Object.Instantiate(Resources.Load("Game/BarrierTruckTrigger")) as GameObject;
-			gameObject3.transform.parent = gameObject.transform;
-			gameObject3.transform.position = gameObject.transform.position;
-			BarrierTruckTrigger component2 = gameObject3.GetComponent<BarrierTruckTrigger>();
-			component2.npcControl = npcControl;
-			component2.npcAiBar = npcAI_Barrier;
+			NpcAI_Barrier npcAI_Barrier = npc.AddComponent<NpcAI_Barrier>();
+			GameObject truckTrigger = UnityEngine.Object.Instantiate(Resources.Load("Game/BarrierTruckTrigger")) as GameObject;
+			truckTrigger.transform.parent = npc.transform;
+			truckTrigger.transform.position = npc.transform.position;
+			BarrierTruckTrigger barrierTruckTrigger = truckTrigger.GetComponent<BarrierTruckTrigger>();
+			barrierTruckTrigger.npcControl = npcControl;
+			barrierTruckTrigger.npcAiBar = npcAI_Barrier;
 			npcAI_Barrier.npcControl = npcControl;
-			npcAI_Barrier.barrierTruckTrigger = gameObject3;
+			npcAI_Barrier.barrierTruckTrigger = truckTrigger;
 			npcAI_Barrier.atk = 3000f;
-			gameObject.transform.position = new Vector3(npcControl.wheelPosX[npcControl.wheelID], npcControl.groundHigh, z);
+			npc.transform.position = new Vector3(npcControl.wheelPosX[npcControl.wheelID], npcControl.groundHigh, z);
 			break;
 		}
 		}
 		npcControl.SetCurCarTeamType(carTeamType);
 		npcControl.isSurnResurgence = false;
 		this.carLists.Add(npcControl);
-		gameObject.transform.parent = this.createObjParent.transform;
-		return gameObject;
+		npc.transform.parent = this.createObjParent.transform;
+		return npc;
 	}
 	
 	public GameObject CreateGuideBossNpc(string fileName,  int moveWheelID)
 	{
 		ModelNpcData modelNpcData = null;
-		GameObject gameObject = null;
+		GameObject npc = null;
 		if (this.createModelNpcData.ContainsKey(fileName))
 		{
 			modelNpcData = this.createModelNpcData[fileName];
@@ -2196,19 +2196,19 @@ public class Brain : MonoBehaviour
 		{
 			return null;
 		}
-		gameObject = UIPrefabManager.share.Create(fileName);
-		if (gameObject == null)
+		npc = UIPrefabManager.share.Create(fileName);
+		if (npc == null)
 		{
 			return null;
 		}
-		NpcControl npcControl = gameObject.GetComponent<NpcControl>();
-		NpcCheckJump npcCheckJump = gameObject.GetComponentInChildren<NpcCheckJump>();
+		NpcControl npcControl = npc.GetComponent<NpcControl>();
+		NpcCheckJump npcCheckJump = npc.GetComponentInChildren<NpcCheckJump>();
 		if (npcCheckJump != null)
 		{
 			npcCheckJump.SetNpcControl(npcControl);
 		}
 		npcControl.GetCarRelyOnScript();
-		gameObject.name = fileName;
+		npc.name = fileName;
 		npcControl.brain = this;
 		npcControl.wheelPosX = new float[]
 		{
@@ -2226,23 +2226,23 @@ public class Brain : MonoBehaviour
 		npcControl.carMaxHp = 100f;
 		npcControl.wheelSpeed = this.carContorl.wheelSpeed;
 		npcControl.carType = CarControl.CarType.Attack;
-		NpcAI_Guide npcAI_Guide = gameObject.AddComponent<NpcAI_Guide>();
+		NpcAI_Guide npcAI_Guide = npc.AddComponent<NpcAI_Guide>();
 		npcAI_Guide.brain = this;
 		npcAI_Guide.npcControl = npcControl;
 		npcAI_Guide.movePosID = moveWheelID;
 		// Random.Range with int bounds excludes the upper bound, so this draws 1 or 2.
-		int num = UnityEngine.Random.Range(1, 3);
-		if (num == 1)
+		int weaponRoll = UnityEngine.Random.Range(1, 3);
+		if (weaponRoll == 1)
 		{
 			npcControl.npcAttack = new List<NpcAttack>();
 			npcControl.npcAttack.Add(this.CreateNpcGatlingGun(npcControl, 50f, true));
 		}
-		else if (num == 2)
+		else if (weaponRoll == 2)
 		{
 			npcControl.npcAttack = new List<NpcAttack>();
 			npcControl.npcAttack.Add(this.CreateNpcLaserGun(npcControl, 300f, true));
 		}
-		else if (num == 3)
+		else if (weaponRoll == 3)
 		{
 			this.ResetFireGMPosList();
 			npcControl.npcAttack = new List<NpcAttack>();
@@ -2256,17 +2256,17 @@ public class Brain : MonoBehaviour
 		npcControl.weaponTrigger.SetActive(false);
 		npcControl.overtakeTrigger.SetActive(false);
 		this.carLists.Add(npcControl);
-		gameObject.transform.parent = this.createObjParent.transform;
-		return gameObject;
+		npc.transform.parent = this.createObjParent.transform;
+		return npc;
 	}
 	
 	public NpcControl CreateBossNpc(int wheelID,  float z,  float gatlingAtk,  float guidedMissileAtk,  float laserAtk)
 	{
 		string name = this.bossNpcName[UnityEngine.Random.Range(0, this.bossNpcName.Length)];
-		GameObject gameObject = UIPrefabManager.share.Create(name);
-		NpcControl npcControl = gameObject.GetComponent<NpcControl>();
+		GameObject npc = UIPrefabManager.share.Create(name);
+		NpcControl npcControl = npc.GetComponent<NpcControl>();
 		npcControl.GetCarRelyOnScript();
-		gameObject.name = name;
+		npc.name = name;
 		npcControl.brain = this;
 		npcControl.wheelPosX = new float[]
 		{
@@ -2284,18 +2284,18 @@ public class Brain : MonoBehaviour
 		npcControl.carMaxHp = 250f;
 		npcControl.wheelSpeed = UnityEngine.Random.Range(25, 30) / 50f;
 		npcControl.myDestoryPosZ = -50f;
-		int num = UnityEngine.Random.Range(1, 3);
-		if (num == 1)
+		int weaponRoll = UnityEngine.Random.Range(1, 3);
+		if (weaponRoll == 1)
 		{
 			npcControl.npcAttack = new List<NpcAttack>();
 			npcControl.npcAttack.Add(this.CreateNpcGatlingGun(npcControl, gatlingAtk, false));
 		}
-		else if (num == 2)
+		else if (weaponRoll == 2)
 		{
 			npcControl.npcAttack = new List<NpcAttack>();
 			npcControl.npcAttack.Add(this.CreateNpcLaserGun(npcControl, laserAtk, false));
 		}
-		else if (num == 3)
+		else if (weaponRoll == 3)
 		{
 			this.ResetFireGMPosList();
 			npcControl.npcAttack = new List<NpcAttack>();
@@ -2306,10 +2306,10 @@ public class Brain : MonoBehaviour
 			}
 		}
 		npcControl.carType = CarControl.CarType.BossNpc;
-		gameObject.transform.position = new Vector3(npcControl.wheelPosX[npcControl.wheelID], npcControl.groundHigh, z);
+		npc.transform.position = new Vector3(npcControl.wheelPosX[npcControl.wheelID], npcControl.groundHigh, z);
 		npcControl.isSurnResurgence = false;
 		this.carLists.Add(npcControl);
-		gameObject.transform.parent = this.createObjParent.transform;
+		npc.transform.parent = this.createObjParent.transform;
 		return npcControl;
 	}
 
@@ -2345,8 +2345,8 @@ public class Brain : MonoBehaviour
 	
 	private void CreateSpecialNpcCallBack(GameObject mianAssets)
 	{
-		GameObject gameObject = mianAssets;
-		NpcControl npcControl = gameObject.GetComponent<NpcControl>();
+		GameObject npc = mianAssets;
+		NpcControl npcControl = npc.GetComponent<NpcControl>();
 		npcControl.GetCarRelyOnScript();
 		npcControl.carType = CarControl.CarType.Special;
 		npcControl.wheelPosX = new float[]
@@ -2359,15 +2359,15 @@ public class Brain : MonoBehaviour
 		};
 		npcControl.groundHigh = 0f;
 		npcControl.wheelID = this.specialNpcRandId;
-		gameObject.transform.position = new Vector3(npcControl.wheelPosX[npcControl.wheelID], npcControl.groundHigh, this.specialNpcZ);
+		npc.transform.position = new Vector3(npcControl.wheelPosX[npcControl.wheelID], npcControl.groundHigh, this.specialNpcZ);
 		npcControl.GetComponent<NPC_Detector>().brain = this;
 		npcControl.def = this.carContorl.def * 0.8f;
 		npcControl.myDestoryPosZ = -200f;
-		NPC_AIListeners component = npcControl.GetComponent<NPC_AIListeners>();
-		component.impact_Rate = 50;
-		component.attack_Rate = 0;
-		component.N2o_Rate = 0;
-		component.Dodge_impactRate = 100;
+		NPC_AIListeners listeners = npcControl.GetComponent<NPC_AIListeners>();
+		listeners.impact_Rate = 50;
+		listeners.attack_Rate = 0;
+		listeners.N2o_Rate = 0;
+		listeners.Dodge_impactRate = 100;
 		npcControl.carMaxHp = this.levelImmobi.bigCarHP;
 		if (mianAssets.name.Equals("NpcContorlCoin"))
 		{
@@ -2395,14 +2395,14 @@ public class Brain : MonoBehaviour
 	
 	public NpcControl CreateAINPC(int i,  UserPcar userPcar,  int randId,  float z,  string npcName,  bool isNotResurgence)
 	{
-		GameObject gameObject = UIPrefabManager.share.Create(this.AINpcCarName[i]);
-		gameObject.name = userPcar.FileName;
-		CarControl carControl = gameObject.GetComponent<CarControl>();
+		GameObject aiCar = UIPrefabManager.share.Create(this.AINpcCarName[i]);
+		aiCar.name = userPcar.FileName;
+		CarControl carControl = aiCar.GetComponent<CarControl>();
 		// The prefab's player controller is removed and replaced by NpcControl, so the AI drives
 		// this car instead of input.
 		UnityEngine.Object.Destroy(carControl);
 		carControl = null;
-		NpcControl npcControl = gameObject.AddComponent<NpcControl>();
+		NpcControl npcControl = aiCar.AddComponent<NpcControl>();
 		npcControl.carType = CarControl.CarType.AINPC;
 		npcControl.GetCarRelyOnScript();
 		npcControl.carNitrogen.InitNpcNitrogen(StaticInfo.CurrentCarN2O);
@@ -2417,24 +2417,24 @@ public class Brain : MonoBehaviour
 		};
 		npcControl.groundHigh = 0f;
 		npcControl.wheelID = randId;
-		gameObject.transform.position = new Vector3(npcControl.wheelPosX[npcControl.wheelID], npcControl.groundHigh, z);
+		aiCar.transform.position = new Vector3(npcControl.wheelPosX[npcControl.wheelID], npcControl.groundHigh, z);
 		switch (StaticInfo.GameModel)
 		{
 		case StaticInfo.ModelType.Hurricane:
 		{
-			AI aI = gameObject.AddComponent<AI>();
+			AI aI = aiCar.AddComponent<AI>();
 			aI.Initialize(npcControl, AIConfigFactory.GetConfig("地下狂飙AI"));
 			break;
 		}
 		case StaticInfo.ModelType.Arena:
 		{
-			AI aI2 = gameObject.AddComponent<AI>();
+			AI aI2 = aiCar.AddComponent<AI>();
 			aI2.Initialize(npcControl, AIConfigFactory.GetConfig("竞技场AI"));
 			break;
 		}
 		default:
 		{
-			NpcControlNetAIManage npcControlNetAIManage = gameObject.AddComponent<NpcControlNetAIManage>();
+			NpcControlNetAIManage npcControlNetAIManage = aiCar.AddComponent<NpcControlNetAIManage>();
 			npcControlNetAIManage.myControl = npcControl;
 			break;
 		}
@@ -2450,7 +2450,7 @@ public class Brain : MonoBehaviour
 			// returned, before it is registered anywhere.
 			if (!npcControl.carCheckObj.AddComponent<NpcCheckJump>().SetNpcControl(npcControl))
 			{
-				UnityEngine.Object.Destroy(gameObject);
+				UnityEngine.Object.Destroy(aiCar);
 				return null;
 			}
 		}
@@ -2465,7 +2465,7 @@ public class Brain : MonoBehaviour
 		npcControl.carRanking = new CarRanking();
 		npcControl.carRanking.carName = npcName;
 		npcControl.aiNpcName = npcName;
-		npcControl.carRanking.z = gameObject.transform.position.z;
+		npcControl.carRanking.z = aiCar.transform.position.z;
 		npcControl.carRanking.carControl = npcControl;
 		this.rankingCarList.Add(npcControl.carRanking);
 		npcControl.isSurnResurgence = true;
@@ -2478,7 +2478,7 @@ public class Brain : MonoBehaviour
 			this.promotionCarList.Add(npcControl.promotionData);
 		}
 		this.carLists.Add(npcControl);
-		gameObject.transform.parent = this.createObjParent.transform;
+		aiCar.transform.parent = this.createObjParent.transform;
 		return npcControl;
 	}
 	
@@ -2567,12 +2567,12 @@ public class Brain : MonoBehaviour
 				3,
 				4
 			};
-			int num5 = 4;
+			int nextIndex = 4;
 			for (int l = 0; l < count; l++)
 			{
 				int[] aiNpcIndexListNew = new int[]
 				{
-					aiNpcIndexList[num5]
+					aiNpcIndexList[nextIndex]
 				};
 				int randomWheelId = UnityEngine.Random.Range(0, source.Length);
 				randomWheelId = source[randomWheelId];
@@ -2586,24 +2586,24 @@ public class Brain : MonoBehaviour
 					dicWheelId[randomWheelId] = repeatZOffset;
 				}
 				this.CreateAINpcList(1, aiNpcIndexListNew, carTeamType, beginIsPullGun, isSurnResurgence,repeatZOffset, randomWheelId);
-				num5++;
+				nextIndex++;
 			}
 		}
 	}
 	
 	public NpcControl CreateCareerAINPC(int i,  int randId,  float z,  string nameNpc = "")
 	{
-		GameObject gameObject = UIPrefabManager.share.Create(this.AINpcCarName[i]);
-		gameObject.name = "NpcControl";
-		CarControl carControl = gameObject.GetComponent<CarControl>();
+		GameObject aiCar = UIPrefabManager.share.Create(this.AINpcCarName[i]);
+		aiCar.name = "NpcControl";
+		CarControl carControl = aiCar.GetComponent<CarControl>();
 		UnityEngine.Object.Destroy(carControl);
 		carControl = null;
-		NpcControl npcControl = gameObject.AddComponent<NpcControl>();
+		NpcControl npcControl = aiCar.AddComponent<NpcControl>();
 		npcControl.carType = CarControl.CarType.AINPC;
 		npcControl.GetCarRelyOnScript();
 		npcControl.carNitrogen.InitNpcNitrogen(StaticInfo.CurrentCarN2O);
-		int num = UnityEngine.Random.Range(0, 3);
-		npcControl.carSkinID = num;
+		int skinId = UnityEngine.Random.Range(0, 3);
+		npcControl.carSkinID = skinId;
 		npcControl.wheelPosX = new float[]
 		{
 			-7.4f,
@@ -2614,8 +2614,8 @@ public class Brain : MonoBehaviour
 		};
 		npcControl.groundHigh = 0f;
 		npcControl.wheelID = randId;
-		gameObject.transform.position = new Vector3(npcControl.wheelPosX[npcControl.wheelID], npcControl.groundHigh, z);
-		AI aI = gameObject.AddComponent<AI>();
+		aiCar.transform.position = new Vector3(npcControl.wheelPosX[npcControl.wheelID], npcControl.groundHigh, z);
+		AI aI = aiCar.AddComponent<AI>();
 		aI.Initialize(npcControl, AIConfigFactory.GetConfig("生涯模式AI"));
 		if (npcControl.carCheckObj != null)
 		{
@@ -2626,14 +2626,14 @@ public class Brain : MonoBehaviour
 			}
 			if (!npcControl.carCheckObj.AddComponent<NpcCheckJump>().SetNpcControl(npcControl))
 			{
-				UnityEngine.Object.Destroy(gameObject);
+				UnityEngine.Object.Destroy(aiCar);
 				return null;
 			}
 		}
-		GameObject gameObject2 = UnityEngine.Object.Instantiate(Resources.Load("Game/DodgeColliderNpc")) as GameObject;
-		gameObject2.transform.position = gameObject.transform.position;
-		gameObject2.transform.parent = gameObject.transform;
-		NpcDodge npcDodge = gameObject2.GetComponent<NpcDodge>();
+		GameObject dodgeCollider = UnityEngine.Object.Instantiate(Resources.Load("Game/DodgeColliderNpc")) as GameObject;
+		dodgeCollider.transform.position = aiCar.transform.position;
+		dodgeCollider.transform.parent = aiCar.transform;
+		NpcDodge npcDodge = dodgeCollider.GetComponent<NpcDodge>();
 		npcDodge.carControl = npcControl;
 		npcControl.frontNpcDodge = npcDodge;
 		npcControl.brain = this;
@@ -2643,18 +2643,18 @@ public class Brain : MonoBehaviour
 		// speed varies by plus or minus 1.2.
 		float d = 0.024f * StaticInfo.frameAdjustValue;
        
-		float num2 = UnityEngine.Random.Range( this.carContorl.maxSpeed - d , this.carContorl.maxSpeed + d );
-		npcControl.maxSpeed = num2;
+		float speed = UnityEngine.Random.Range( this.carContorl.maxSpeed - d , this.carContorl.maxSpeed + d );
+		npcControl.maxSpeed = speed;
 		float d2 = 0.001f * StaticInfo.frameAdjustValue;
 		      
-		float num3 = UnityEngine.Random.Range( this.carContorl.acceleration - d2 , this.carContorl.acceleration + d2);
-		npcControl.acceleration = num3;
-		float num4 = UnityEngine.Random.Range( this.carContorl.carMaxHp - 8f  , this.carContorl.carMaxHp + 8f);
-		npcControl.carMaxHp = num4;
+		float acceleration = UnityEngine.Random.Range( this.carContorl.acceleration - d2 , this.carContorl.acceleration + d2);
+		npcControl.acceleration = acceleration;
+		float hp = UnityEngine.Random.Range( this.carContorl.carMaxHp - 8f  , this.carContorl.carMaxHp + 8f);
+		npcControl.carMaxHp = hp;
 		float d3 = 0.1f * StaticInfo.frameAdjustValue;
 
-		float num5 = UnityEngine.Random.Range( this.carContorl.wheelSpeed - d3  , this.carContorl.wheelSpeed + d3);
-		npcControl.wheelSpeed = num5;
+		float controllability = UnityEngine.Random.Range( this.carContorl.wheelSpeed - d3  , this.carContorl.wheelSpeed + d3);
+		npcControl.wheelSpeed = controllability;
 		
 		npcControl.isSurnResurgence = true;
 		npcControl.carRanking = new CarRanking();
@@ -2672,11 +2672,11 @@ public class Brain : MonoBehaviour
 		npcControl.leagueRandPlayer = leagueRandPlayer;
 		npcControl.carRanking.carName = string.Empty;
 		npcControl.aiNpcName = nameNpc;
-		npcControl.carRanking.z = gameObject.transform.position.z;
+		npcControl.carRanking.z = aiCar.transform.position.z;
 		npcControl.carRanking.carControl = npcControl;
 		this.rankingCarList.Add(npcControl.carRanking);
 		this.carLists.Add(npcControl);
-		gameObject.transform.parent = this.createObjParent.transform;
+		aiCar.transform.parent = this.createObjParent.transform;
 		return npcControl;
 	}
 	
@@ -2694,18 +2694,18 @@ public class Brain : MonoBehaviour
 			}
 			return npcControl;
 		}
-		GameObject gameObject = UIPrefabManager.share.Create(this.AINpcCarName[i]);
-		gameObject.name = "NpcControl";
-		CarControl carControl = gameObject.GetComponent<CarControl>();
+		GameObject aiCar = UIPrefabManager.share.Create(this.AINpcCarName[i]);
+		aiCar.name = "NpcControl";
+		CarControl carControl = aiCar.GetComponent<CarControl>();
 		UnityEngine.Object.Destroy(carControl);
 		carControl = null;
-		NpcControl npcControl2 = gameObject.AddComponent<NpcControl>();
+		NpcControl npcControl2 = aiCar.AddComponent<NpcControl>();
 		npcControl2.carType = CarControl.CarType.AINPC;
 		npcControl2.SetCurCarTeamType(curTeamType);
 		npcControl2.GetCarRelyOnScript();
 		npcControl2.carNitrogen.InitNpcNitrogen(StaticInfo.CurrentCarN2O);
-		int num = UnityEngine.Random.Range(0, 3);
-		npcControl2.carSkinID = num;
+		int skinId = UnityEngine.Random.Range(0, 3);
+		npcControl2.carSkinID = skinId;
 		npcControl2.wheelPosX = new float[]
 		{
 			-7.4f,
@@ -2716,8 +2716,8 @@ public class Brain : MonoBehaviour
 		};
 		npcControl2.groundHigh = 0f;
 		npcControl2.wheelID = randId;
-		gameObject.transform.position = new Vector3(npcControl2.wheelPosX[npcControl2.wheelID], npcControl2.groundHigh, z);
-		NpcControlAIManage npcControlAIManage = gameObject.AddComponent<NpcControlAIManage>();
+		aiCar.transform.position = new Vector3(npcControl2.wheelPosX[npcControl2.wheelID], npcControl2.groundHigh, z);
+		NpcControlAIManage npcControlAIManage = aiCar.AddComponent<NpcControlAIManage>();
 		npcControlAIManage.Initialize(this.carContorl, npcControl2);
 		if (npcControl2.carCheckObj != null)
 		{
@@ -2728,14 +2728,14 @@ public class Brain : MonoBehaviour
 			}
 			if (!npcControl2.carCheckObj.AddComponent<NpcCheckJump>().SetNpcControl(npcControl2))
 			{
-				UnityEngine.Object.Destroy(gameObject);
+				UnityEngine.Object.Destroy(aiCar);
 				return null;
 			}
 		}
-		GameObject gameObject2 = UnityEngine.Object.Instantiate(Resources.Load("Game/DodgeColliderNpc")) as GameObject;
-		gameObject2.transform.position = gameObject.transform.position;
-		gameObject2.transform.parent = gameObject.transform;
-		NpcDodge npcDodge = gameObject2.GetComponent<NpcDodge>();
+		GameObject dodgeCollider = UnityEngine.Object.Instantiate(Resources.Load("Game/DodgeColliderNpc")) as GameObject;
+		dodgeCollider.transform.position = aiCar.transform.position;
+		dodgeCollider.transform.parent = aiCar.transform;
+		NpcDodge npcDodge = dodgeCollider.GetComponent<NpcDodge>();
 		npcDodge.carControl = npcControl2;
 		npcControl2.frontNpcDodge = npcDodge;
 		npcControl2.brain = this;
@@ -2751,11 +2751,11 @@ public class Brain : MonoBehaviour
 		npcControl2.leagueRandPlayer = leagueRandPlayer;
 		npcControl2.carRanking.carName = string.Empty;
 		npcControl2.aiNpcName = nameNpc;
-		npcControl2.carRanking.z = gameObject.transform.position.z;
+		npcControl2.carRanking.z = aiCar.transform.position.z;
 		npcControl2.carRanking.carControl = npcControl2;
 		this.rankingCarList.Add(npcControl2.carRanking);
 		this.carLists.Add(npcControl2);
-		gameObject.transform.parent = this.createObjParent.transform;
+		aiCar.transform.parent = this.createObjParent.transform;
 		return npcControl2;
 	}
 	
@@ -2799,24 +2799,24 @@ public class Brain : MonoBehaviour
 	private NpcAttack CreateNpcGatlingGun(NpcControl npcC,  float atk,  bool isForward = false)
 	{
 		NpcAttack result = null;
-		GameObject gameObject = UnityEngine.Object.Instantiate(GamePrefabsLoad.weaponList["NpcGatlingGun"]) as GameObject;
-		result = gameObject.GetComponent<NpcAttack>();
+		GameObject gatlingGun = UnityEngine.Object.Instantiate(GamePrefabsLoad.weaponList["NpcGatlingGun"]) as GameObject;
+		result = gatlingGun.GetComponent<NpcAttack>();
 		result.curWeaponType = NpcAttack.WeaponType.Gatling;
-		NpcAttackGatling component = gameObject.GetComponent<NpcAttackGatling>();
-		component.isForward = isForward;
-		component.useControl = npcC;
-		component.atk = atk;
-		result.npcAttackGatling = component;
-		gameObject.transform.parent = npcC.npcWeaponMountPoint.transform;
-		gameObject.transform.position = npcC.npcWeaponMountPoint.transform.position;
-		gameObject.transform.localScale = new Vector3(1f, 1f, 1f);
+		NpcAttackGatling gatling = gatlingGun.GetComponent<NpcAttackGatling>();
+		gatling.isForward = isForward;
+		gatling.useControl = npcC;
+		gatling.atk = atk;
+		result.npcAttackGatling = gatling;
+		gatlingGun.transform.parent = npcC.npcWeaponMountPoint.transform;
+		gatlingGun.transform.position = npcC.npcWeaponMountPoint.transform.position;
+		gatlingGun.transform.localScale = new Vector3(1f, 1f, 1f);
 		if (isForward)
 		{
-			gameObject.transform.eulerAngles = npcC.npcWeaponMountPoint.transform.eulerAngles + new Vector3(0f, 180f, 0f);
+			gatlingGun.transform.eulerAngles = npcC.npcWeaponMountPoint.transform.eulerAngles + new Vector3(0f, 180f, 0f);
 		}
 		else
 		{
-			gameObject.transform.eulerAngles = npcC.npcWeaponMountPoint.transform.eulerAngles;
+			gatlingGun.transform.eulerAngles = npcC.npcWeaponMountPoint.transform.eulerAngles;
 		}
 		return result;
 	}
@@ -2824,23 +2824,23 @@ public class Brain : MonoBehaviour
 	private NpcAttack CreateNpcLaserGun(NpcControl npcC,  float atk,  bool isForward = false)
 	{
 		NpcAttack result = null;
-		GameObject gameObject = UnityEngine.Object.Instantiate(GamePrefabsLoad.weaponList["NpcLaserGun"]) as GameObject;
-		result = gameObject.GetComponent<NpcAttack>();
+		GameObject laserGun = UnityEngine.Object.Instantiate(GamePrefabsLoad.weaponList["NpcLaserGun"]) as GameObject;
+		result = laserGun.GetComponent<NpcAttack>();
 		result.curWeaponType = NpcAttack.WeaponType.Laser;
-		NpcAttackLaser component = gameObject.GetComponent<NpcAttackLaser>();
-		component.useControl = npcC;
-		component.atk = atk;
-		result.npcAttackLaser = component;
-		gameObject.transform.parent = npcC.npcWeaponMountPoint.transform;
-		gameObject.transform.position = npcC.npcWeaponMountPoint.transform.position;
-		gameObject.transform.localScale = new Vector3(1f, 1f, 1f);
+		NpcAttackLaser laser = laserGun.GetComponent<NpcAttackLaser>();
+		laser.useControl = npcC;
+		laser.atk = atk;
+		result.npcAttackLaser = laser;
+		laserGun.transform.parent = npcC.npcWeaponMountPoint.transform;
+		laserGun.transform.position = npcC.npcWeaponMountPoint.transform.position;
+		laserGun.transform.localScale = new Vector3(1f, 1f, 1f);
 		if (isForward)
 		{
-			gameObject.transform.localEulerAngles = new Vector3(0f, 90f, 90f);
+			laserGun.transform.localEulerAngles = new Vector3(0f, 90f, 90f);
 		}
 		else
 		{
-			gameObject.transform.localEulerAngles = new Vector3(0f, -90f, -90f);
+			laserGun.transform.localEulerAngles = new Vector3(0f, -90f, -90f);
 		}
 		return result;
 	}
@@ -2848,25 +2848,25 @@ public class Brain : MonoBehaviour
 	private NpcAttack CreateNpcGuidedMissile(int i,  NpcControl npcC,  float atk,  bool isForward = false)
 	{
 		NpcAttack result = null;
-		GameObject gameObject = UnityEngine.Object.Instantiate(GamePrefabsLoad.weaponList["NpcGuidedMissile"]) as GameObject;
-		result = gameObject.GetComponent<NpcAttack>();
+		GameObject missileLauncher = UnityEngine.Object.Instantiate(GamePrefabsLoad.weaponList["NpcGuidedMissile"]) as GameObject;
+		result = missileLauncher.GetComponent<NpcAttack>();
 		result.curWeaponType = NpcAttack.WeaponType.GuidedMissile;
-		NpcAttackGuidedMissile component = gameObject.GetComponent<NpcAttackGuidedMissile>();
-		component.isForward = isForward;
-		component.useControl = npcC;
-		component.atk = atk;
+		NpcAttackGuidedMissile guidedMissile = missileLauncher.GetComponent<NpcAttackGuidedMissile>();
+		guidedMissile.isForward = isForward;
+		guidedMissile.useControl = npcC;
+		guidedMissile.atk = atk;
 		// The two missiles sit 1 unit left and right of the mount point: i of 0 gives -1 and i of
 		// 1 gives +1.
-		Vector3 vector = npcC.npcWeaponMountPoint.transform.position + new Vector3(-1 + i * 2, 0f, 0f);
-		component.pos = vector;
+		Vector3 mountPos = npcC.npcWeaponMountPoint.transform.position + new Vector3(-1 + i * 2, 0f, 0f);
+		guidedMissile.pos = mountPos;
 		int index = UnityEngine.Random.Range(0, this.fireGMPosList.Count);
-		component.firePosX = npcC.wheelPosX[this.fireGMPosList[index]];
+		guidedMissile.firePosX = npcC.wheelPosX[this.fireGMPosList[index]];
 		this.fireGMPosList.RemoveAt(index);
-		result.npcAttackGM = component;
-		gameObject.transform.parent = npcC.npcWeaponMountPoint.transform;
-		gameObject.transform.position = vector;
-		gameObject.transform.eulerAngles = npcC.npcWeaponMountPoint.transform.eulerAngles + new Vector3(270f, 0f, 0f);
-		gameObject.transform.localScale = new Vector3(1f, 1f, 1f);
+		result.npcAttackGM = guidedMissile;
+		missileLauncher.transform.parent = npcC.npcWeaponMountPoint.transform;
+		missileLauncher.transform.position = mountPos;
+		missileLauncher.transform.eulerAngles = npcC.npcWeaponMountPoint.transform.eulerAngles + new Vector3(270f, 0f, 0f);
+		missileLauncher.transform.localScale = new Vector3(1f, 1f, 1f);
 		return result;
 	}
 	
@@ -2879,18 +2879,18 @@ public class Brain : MonoBehaviour
 	public GameObject CreateBossNotInit()
 	{
 		int bossNameIndex = GamePrefabsLoad.BossNameIndex;
-		string text = "BossControl";
+		string bossName = "BossControl";
 		if (bossNameIndex == 2)
 		{
-			text = "BossControl2";
+			bossName = "BossControl2";
 		}
 		else if (bossNameIndex == 3)
 		{
-			text = "BossControl3";
+			bossName = "BossControl3";
 		}
-		GameObject gameObject = UnityEngine.Object.Instantiate(GamePrefabsLoad.bossList[text]) as GameObject;
-		gameObject.transform.parent = this.createObjParent.transform;
-		return gameObject;
+		GameObject boss = UnityEngine.Object.Instantiate(GamePrefabsLoad.bossList[bossName]) as GameObject;
+		boss.transform.parent = this.createObjParent.transform;
+		return boss;
 	}
 	
 	public void CreateByColliderNpc()
@@ -3012,23 +3012,23 @@ public class Brain : MonoBehaviour
 		{
 			this.createFlotageMaxTime = UnityEngine.Random.Range(25, 30);
 			this.createFlotageCDTime = 0f;
-			int num = UnityEngine.Random.Range(1, 3);
-			GameObject gameObject = null;
-			if (num < 2)
+			int flotageType = UnityEngine.Random.Range(1, 3);
+			GameObject flotage = null;
+			if (flotageType < 2)
 			{
 				if (this.airshipContorl != null)
 				{
-					gameObject = (UnityEngine.Object.Instantiate(this.airshipContorl) as GameObject);
+					flotage = UnityEngine.Object.Instantiate(this.airshipContorl) as GameObject;
 				}
 			}
 			else if (this.fireBalloonContorl != null)
 			{
-				gameObject = (UnityEngine.Object.Instantiate(this.fireBalloonContorl) as GameObject);
+				flotage = UnityEngine.Object.Instantiate(this.fireBalloonContorl) as GameObject;
 			}
-			if (gameObject != null)
+			if (flotage != null)
 			{
-				FlyObjContorl component = gameObject.GetComponent<FlyObjContorl>();
-				component.type = num;
+				FlyObjContorl flyObj = flotage.GetComponent<FlyObjContorl>();
+				flyObj.type = flotageType;
 			}
 		}
 	}
@@ -3037,7 +3037,7 @@ public class Brain : MonoBehaviour
 	{
 		if (this.curOriginPoint == null)
 		{
-			this.curOriginPoint = (UnityEngine.Object.Instantiate(this.originPoint) as GameObject);
+			this.curOriginPoint = UnityEngine.Object.Instantiate(this.originPoint) as GameObject;
 			this.curOriginPoint.transform.position = new Vector3(0f, 0f, z);
 			this.curOriginPoint.transform.parent = this.createObjParent.transform;
 		}
@@ -3047,7 +3047,7 @@ public class Brain : MonoBehaviour
 	{
 		if (this.curCheckPoint == null)
 		{
-			this.curCheckPoint = (UnityEngine.Object.Instantiate(Resources.Load("Game/Road/CheckPoint")) as GameObject);
+			this.curCheckPoint = UnityEngine.Object.Instantiate(Resources.Load("Game/Road/CheckPoint")) as GameObject;
 			this.curCheckPoint.transform.position = new Vector3(0f, 0f, z);
 			this.curCheckPoint.transform.parent = this.createObjParent.transform;
 		}
@@ -3069,7 +3069,7 @@ public class Brain : MonoBehaviour
 	{
 		if (this.curEndPointObj == null)
 		{
-			this.curEndPointObj = (UnityEngine.Object.Instantiate(this.endPointObj) as GameObject);
+			this.curEndPointObj = UnityEngine.Object.Instantiate(this.endPointObj) as GameObject;
 			this.curEndPointObj.transform.position = new Vector3(0f, 0f, z);
 			this.curEndPointObj.transform.parent = this.createObjParent.transform;
 		}
@@ -3134,13 +3134,13 @@ public class Brain : MonoBehaviour
 		}
 		if (GamePrefabsLoad.effectList.ContainsKey("E_PZ_Bomb2"))
 		{
-			GameObject gameObject = UnityEngine.Object.Instantiate(GamePrefabsLoad.effectList["E_PZ_Bomb2"]) as GameObject;
-			gameObject.transform.position = pos;
-			gameObject.transform.parent = this.bombEffectMountPoint.transform;
-			gameObject.transform.localScale = scale;
+			GameObject bombEffect = UnityEngine.Object.Instantiate(GamePrefabsLoad.effectList["E_PZ_Bomb2"]) as GameObject;
+			bombEffect.transform.position = pos;
+			bombEffect.transform.parent = this.bombEffectMountPoint.transform;
+			bombEffect.transform.localScale = scale;
 			if (parent != null)
 			{
-				gameObject.transform.parent = parent.transform;
+				bombEffect.transform.parent = parent.transform;
 			}
 		}
 	}
@@ -3316,12 +3316,12 @@ public class Brain : MonoBehaviour
 			StaticInfo.GamingMusicSource.StopMusic();
 			if (isWin)
 			{
-				int num = UnityEngine.Random.Range(0, 3);
-				if (num == 0)
+				int voiceRoll = UnityEngine.Random.Range(0, 3);
+				if (voiceRoll == 0)
 				{
 					StaticInfo.GamingMusicSource.PlayVoice("Win_1", VoiceType.Common);
 				}
-				else if (num == 1)
+				else if (voiceRoll == 1)
 				{
 					StaticInfo.GamingMusicSource.PlayVoice("Win_2", VoiceType.Common);
 				}
@@ -3400,7 +3400,7 @@ public class Brain : MonoBehaviour
 	
 	public void InitAllCarName()
 	{
-		string[] array = new string[]
+		string[] carIds = new string[]
 		{
 			"2",
 			"3",
@@ -3418,10 +3418,10 @@ public class Brain : MonoBehaviour
 			"18",
 			"19"
 		};
-		this.AINpcCarName = new string[array.Length];
-		for (int i = 0; i < array.Length; i++)
+		this.AINpcCarName = new string[carIds.Length];
+		for (int i = 0; i < carIds.Length; i++)
 		{
-			this.AINpcCarName[i] = "G_PlayerControl" + array[i];
+			this.AINpcCarName[i] = "G_PlayerControl" + carIds[i];
 		}
 	}
 	

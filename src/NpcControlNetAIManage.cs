@@ -210,10 +210,10 @@ public class NpcControlNetAIManage : MonoBehaviour
 
 	private void Start()
 	{
-		GameObject gameObject = UnityEngine.Object.Instantiate(Resources.Load("Game/NetAIManageTrigger")) as GameObject;
-		gameObject.transform.position = this.myControl.transform.position;
-		gameObject.transform.parent = this.myControl.transform;
-		this.netAITrigger = gameObject.GetComponent<NetAIManageTrigger>();
+		GameObject trigger = UnityEngine.Object.Instantiate(Resources.Load("Game/NetAIManageTrigger")) as GameObject;
+		trigger.transform.position = this.myControl.transform.position;
+		trigger.transform.parent = this.myControl.transform;
+		this.netAITrigger = trigger.GetComponent<NetAIManageTrigger>();
 		this.myWheelPosX = this.myControl.wheelPosX;
 		this.player = StaticInfo.brain.carContorl;
 		// Dodge rolls against a 95 percent chance of steering around a deceleration strip.
@@ -351,18 +351,18 @@ public class NpcControlNetAIManage : MonoBehaviour
 	{
 		// Random.Range with int arguments excludes the upper bound; if maxNitrogen is at most 15
 		// the result is always 15.
-		int num = UnityEngine.Random.Range(15, (int)this.myControl.carNitrogen.maxNitrogen);
-		if (num < this.myControl.carNitrogen.curNitrogen)
+		int threshold = UnityEngine.Random.Range(15, (int)this.myControl.carNitrogen.maxNitrogen);
+		if (threshold < this.myControl.carNitrogen.curNitrogen)
 		{
-			if (num >= this.percentageNitrogen * 0.8f)
+			if (threshold >= this.percentageNitrogen * 0.8f)
 			{
 				this.selectNitrogenUrge.Roll();
 			}
-			else if (num >= this.percentageNitrogen * 0.5f)
+			else if (threshold >= this.percentageNitrogen * 0.5f)
 			{
 				this.selectNitrogenNormal.Roll();
 			}
-			else if (num >= this.percentageNitrogen * 0.2f)
+			else if (threshold >= this.percentageNitrogen * 0.2f)
 			{
 				this.selectNitrogenNormal.Roll();
 			}
@@ -422,10 +422,10 @@ public class NpcControlNetAIManage : MonoBehaviour
 		{
 			if (!(this.netAITrigger.npcList[i] == null))
 			{
-				CarControl component = this.netAITrigger.npcList[i].GetComponent<CarControl>();
-				if (component.carStatus.curStatus != (int)CarStatus.status.Die)
+				CarControl car = this.netAITrigger.npcList[i].GetComponent<CarControl>();
+				if (car.carStatus.curStatus != (int)CarStatus.status.Die)
 				{
-					if (this.myControl.wheelID == this.checkObjPos(component.gameObject))
+					if (this.myControl.wheelID == this.checkObjPos(car.gameObject))
 					{
 						if (this.inAttackRange(this.netAITrigger.npcList[i].transform))
 						{
@@ -492,33 +492,33 @@ public class NpcControlNetAIManage : MonoBehaviour
 	/// </summary>
 	private void dodgeAttackDos()
 	{
-		int num = this.myControl.wheelID;
+		int lane = this.myControl.wheelID;
 		if (Probability.FiftyPercent.Next)
 		{
-			num--;
-			if (num <= 0)
+			lane--;
+			if (lane <= 0)
 			{
-				num = 1;
+				lane = 1;
 			}
 		}
 		else
 		{
-			num++;
-			if (num >= this.myControl.wheelPosX.Length)
+			lane++;
+			if (lane >= this.myControl.wheelPosX.Length)
 			{
-				num = this.myControl.wheelPosX.Length - 1;
+				lane = this.myControl.wheelPosX.Length - 1;
 			}
 		}
-		this.changeLane(num);
+		this.changeLane(lane);
 		this.myControl.ResetSubCarType();
 		this.changeAIStateTo(NpcControlNetAIManage.AIState.ChangeRoad);
 	}
 
 	private bool inPickupRange(Transform target)
 	{
-		float num = target.position.z - this.myControl.transform.position.z;
+		float distance = target.position.z - this.myControl.transform.position.z;
 		// Only items between 20 units ahead and the per-frame random look-ahead are chased.
-		return num < this.pickupRandomNumber && num > 20f;
+		return distance < this.pickupRandomNumber && distance > 20f;
 	}
 
 	private bool needPickup()
@@ -554,8 +554,8 @@ public class NpcControlNetAIManage : MonoBehaviour
 
 	private bool barrierInRange(Transform barrier)
 	{
-		float num = barrier.position.z - this.myControl.transform.position.z;
-		return num > 20f && num < this.dodgeRandomNumber;
+		float distance = barrier.position.z - this.myControl.transform.position.z;
+		return distance > 20f && distance < this.dodgeRandomNumber;
 	}
 
 	private bool needDodgeBarrier()
@@ -579,7 +579,7 @@ public class NpcControlNetAIManage : MonoBehaviour
 
 	private void dodgeDos()
 	{
-		bool flag = false;
+		bool shouldDodge = false;
 		// Dispatch on the GameObject name: accelerating ribbons are driven onto with 80 percent
 		// chance, deceleration strips avoided with 95 percent, anything else always avoided.
 		string name = this.dodgeTarget.name;
@@ -594,38 +594,38 @@ public class NpcControlNetAIManage : MonoBehaviour
 		case "DecelerationStrip":
 			if (this.ninetyFive.Next)
 			{
-				flag = true;
+				shouldDodge = true;
 			}
 			break;
 		default:
-			flag = true;
+			shouldDodge = true;
 			break;
 		}
-		if (flag)
+		if (shouldDodge)
 		{
 			// Edge lanes can only move inward; middle lanes pick a side at random.
-			int num = this.myControl.wheelID;
-			if (num <= 0)
+			int lane = this.myControl.wheelID;
+			if (lane <= 0)
 			{
-				num++;
+				lane++;
 			}
-			else if (num >= this.myControl.wheelPosX.Length - 1)
+			else if (lane >= this.myControl.wheelPosX.Length - 1)
 			{
-				num--;
+				lane--;
 			}
 			else if (Probability.FiftyPercent.Next)
 			{
-				num--;
-				if (num <= 0)
+				lane--;
+				if (lane <= 0)
 				{
-					num = 1;
+					lane = 1;
 				}
 			}
 			else
 			{
-				num++;
+				lane++;
 			}
-			this.changeLane(num);
+			this.changeLane(lane);
 		}
 	}
 
@@ -658,28 +658,28 @@ public class NpcControlNetAIManage : MonoBehaviour
 
 	private void overtakeDos()
 	{
-		int num = this.myControl.wheelID;
-		if (num <= 0)
+		int lane = this.myControl.wheelID;
+		if (lane <= 0)
 		{
-			num++;
+			lane++;
 		}
-		else if (num >= this.myControl.wheelPosX.Length - 1)
+		else if (lane >= this.myControl.wheelPosX.Length - 1)
 		{
-			num--;
+			lane--;
 		}
 		else if (Probability.FiftyPercent.Next)
 		{
-			num--;
-			if (num <= 0)
+			lane--;
+			if (lane <= 0)
 			{
-				num = 1;
+				lane = 1;
 			}
 		}
 		else
 		{
-			num++;
+			lane++;
 		}
-		this.changeLane(num);
+		this.changeLane(lane);
 		this.changeAIStateTo(NpcControlNetAIManage.AIState.ChangeRoad);
 	}
 
