@@ -379,9 +379,9 @@ public class ArenaPattern : GamePattern, INetworkProcessor
             score += Mathf.CeilToInt(Mathf.Min(50f, (5000f / ((float)(this.modelArena.WinTime - this.curGameTime))) - 40f));
             // With a score gap of 30, 30/10=3 is added to winScore. The added amount is clamped to
             // the range 0 to 5.
-            float num2 = (float)(ArenaConfig.currentChallengeScore - ArenaConfig.currentPlayerScore);
-            float num3 = Mathf.Max(0f, Mathf.Min(5f, num2 / 10f));
-            winScore += num3;
+            float scoreGap = (float)(ArenaConfig.currentChallengeScore - ArenaConfig.currentPlayerScore);
+            float bonus = Mathf.Max(0f, Mathf.Min(5f, scoreGap / 10f));
+            winScore += bonus;
         }
         lastScore = score + winScore;
     }

@@ -415,12 +415,11 @@ public class NewBiePattern : GamePattern
 		{
 			// Ready, order 0: after 0.2 s a BossPlayingMethod is attached to the player, then the
 			// boss comes on. Order 1 moves on to 2, and order 2 waits 1 s.
-			int num = this.aloneOrderID;
-			if (num != 0)
+			if (this.aloneOrderID != 0)
 			{
-				if (num != 1)
+				if (this.aloneOrderID != 1)
 				{
-					if (num == 2)
+					if (this.aloneOrderID == 2)
 					{
 						this.aloneCDTime += Time.deltaTime;
 						if (this.aloneCDTime >= 1f)
@@ -703,7 +702,7 @@ public class NewBiePattern : GamePattern
 	/// </summary>
 	public string RoadRand()
 	{
-		string text = string.Empty;
+		string roadName = string.Empty;
 		if (this.isInitRandRoad)
 		{
 			this.ChangeRandRoadType(NewBiePattern.RandRoadType.Common);
@@ -721,7 +720,7 @@ public class NewBiePattern : GamePattern
 				this.ChangeRandRoadType(NewBiePattern.RandRoadType.ExcessiveTunnel);
 			}
 			this.randRoadCount--;
-			text = this.randRoadCommonName;
+			roadName = this.randRoadCommonName;
 			break;
 		case NewBiePattern.RandRoadType.Tunnel:
 			if (this.randRoadCount <= 1)
@@ -730,10 +729,10 @@ public class NewBiePattern : GamePattern
 				this.ChangeRandRoadType(NewBiePattern.RandRoadType.ExcessiveTunnel);
 			}
 			this.randRoadCount--;
-			text = "M_S_05";
+			roadName = "M_S_05";
 			break;
 		case NewBiePattern.RandRoadType.ExcessiveTunnel:
-			text = "M_S_SD";
+			roadName = "M_S_SD";
 			if (this.inAndOutTunnel)
 			{
 				this.ChangeRandRoadType(NewBiePattern.RandRoadType.Tunnel);
@@ -745,7 +744,7 @@ public class NewBiePattern : GamePattern
 			}
 			break;
 		}
-		return text;
+		return roadName;
 	}
 
 	private void ChangeRandRoadType(NewBiePattern.RandRoadType type)

@@ -16,48 +16,47 @@ public class OnRoadItemType
 
 	public override bool Equals(object obj)
 	{
-		GameObject gameObject = obj as GameObject;
-		if (gameObject == null)
+		GameObject target = obj as GameObject;
+		if (target == null)
 		{
 			return false;
 		}
-		int num = this.index;
-		switch (num)
+		switch (this.index)
 		{
 		case 1:
-			return gameObject.name.Equals("NitrogenbottleProp");
+			return target.name.Equals("NitrogenbottleProp");
 		case 2:
-			return gameObject.name.Equals("HpProp");
+			return target.name.Equals("HpProp");
 		case 3:
-			return gameObject.name.Equals("MoneyProp");
+			return target.name.Equals("MoneyProp");
 		case 4:
-			return gameObject.name.Equals("GoldHeapProp");
+			return target.name.Equals("GoldHeapProp");
 		case 5:
-			return gameObject.name.Equals("BigNitrogenbottleProp");
+			return target.name.Equals("BigNitrogenbottleProp");
 		case 6:
-			return gameObject.name.Equals("GemBlueProp");
+			return target.name.Equals("GemBlueProp");
 		case 7:
-			return gameObject.name.Equals("DebrisProp");
+			return target.name.Equals("DebrisProp");
 		case 8:
-			return gameObject.name.Equals("WreckageProp");
+			return target.name.Equals("WreckageProp");
 		case 9:
-			return gameObject.name.Equals("GemRedProp");
+			return target.name.Equals("GemRedProp");
 		case 10:
-			return gameObject.name.Equals("WeaponProp");
+			return target.name.Equals("WeaponProp");
 		case 11:
-			return gameObject.name.Equals("SuperProp");
+			return target.name.Equals("SuperProp");
 		case 12:
-			return gameObject.name.Equals("RoadKingProp");
+			return target.name.Equals("RoadKingProp");
 		case 13:
-			return gameObject.name.Equals("GhostProp");
+			return target.name.Equals("GhostProp");
 		case 14:
-			return gameObject.name.Equals("AirplaneProp");
+			return target.name.Equals("AirplaneProp");
 		case 15:
-			return gameObject.name.Equals("RuneBig");
+			return target.name.Equals("RuneBig");
 		case 16:
-			return gameObject.name.Equals("RuneSmall");
+			return target.name.Equals("RuneSmall");
 		case 17:
-			return gameObject.name.Equals("RecoverRuneProp");
+			return target.name.Equals("RecoverRuneProp");
 		default:
 			return false;
 		}

@@ -26,53 +26,52 @@ public class OnRoadTrapType
 
 	public override bool Equals(object obj)
 	{
-		GameObject gameObject = obj as GameObject;
-		if (gameObject == null)
+		GameObject target = obj as GameObject;
+		if (target == null)
 		{
 			return false;
 		}
-		int num = this.index;
-		switch (num)
+		switch (this.index)
 		{
 		case 1:
-			return gameObject.name.Equals("AcceleratingRibbon");
+			return target.name.Equals("AcceleratingRibbon");
 		case 2:
-			return gameObject.name.Equals("DecelerationStrip");
+			return target.name.Equals("DecelerationStrip");
 		case 3:
-			return gameObject.name.Equals("SlopeBarrier");
+			return target.name.Equals("SlopeBarrier");
 		case 4:
-			return gameObject.name.Equals("SlopeBarrier2");
+			return target.name.Equals("SlopeBarrier2");
 		case 5:
-			return gameObject.name.Equals("SpiralSlopeR");
+			return target.name.Equals("SpiralSlopeR");
 		case 6:
-			return gameObject.name.Equals("BigForklift");
+			return target.name.Equals("BigForklift");
 		case 7:
-			return gameObject.name.Equals("Barrier4");
+			return target.name.Equals("Barrier4");
 		case 8:
-			return gameObject.name.Equals("Barrier3");
+			return target.name.Equals("Barrier3");
 		case 9:
-			return gameObject.name.Equals("BoxBarrier");
+			return target.name.Equals("BoxBarrier");
 		case 10:
-			return gameObject.name.Equals("SeaFireBarrier");
+			return target.name.Equals("SeaFireBarrier");
 		case 11:
-			return gameObject.name.Equals("HurdleBarrier");
+			return target.name.Equals("HurdleBarrier");
 		case 12:
-			return gameObject.name.Equals("BangaloreBarrier");
+			return target.name.Equals("BangaloreBarrier");
 		case 13:
-			return gameObject.name.Equals("ConcreteWallBarrier");
+			return target.name.Equals("ConcreteWallBarrier");
 		case 14:
-			return gameObject.name.Equals("ConcreteBarrier");
+			return target.name.Equals("ConcreteBarrier");
 		case 15:
-			return gameObject.name.Equals("TurretBarrier");
+			return target.name.Equals("TurretBarrier");
 		case 16:
-			return gameObject.name.Equals("GiantBomb");
+			return target.name.Equals("GiantBomb");
 		case 17:
-			return gameObject.name.Equals("GiantTruck");
+			return target.name.Equals("GiantTruck");
 		// Indices 10 and 18 both match "SeaFireBarrier".
 		case 18:
-			return gameObject.name.Equals("SeaFireBarrier");
+			return target.name.Equals("SeaFireBarrier");
 		case 19:
-			return gameObject.name.Equals("SlopeBarrierRotation");
+			return target.name.Equals("SlopeBarrierRotation");
 		default:
 			return false;
 		}
