@@ -1549,7 +1549,7 @@ public class Brain : MonoBehaviour
 			warning.transform.parent = this.createObjParent.transform;
 			if (type == 0)
 			{
-				base.StartCoroutine(this.CreateGiantBomb(randId, new GameObject[]
+				StartCoroutine(this.CreateGiantBomb(randId, new GameObject[]
 				{
 					warning
 				}, null));
@@ -1572,7 +1572,7 @@ public class Brain : MonoBehaviour
 				posX = this.CreatePos(secondLane);
 				secondWarning.transform.position = new Vector3(posX, 0f, this.carContorl.transform.position.z + 180f);
 				secondWarning.transform.parent = this.createObjParent.transform;
-				base.StartCoroutine(this.CreateGiantTruck(randId, new GameObject[]
+				StartCoroutine(this.CreateGiantTruck(randId, new GameObject[]
 				{
 					warning,
 					secondWarning
@@ -1612,7 +1612,7 @@ public class Brain : MonoBehaviour
 			truck.transform.eulerAngles = new Vector3(0f, 180f, 0f);
 			truck.transform.position = new Vector3(posX, 0f, this.carContorl.transform.position.z + 180f);
 			this.barrierLists.Add(truck);
-			base.StartCoroutine(this.DestoryRedFlickerTipEffect(obj));
+			StartCoroutine(this.DestoryRedFlickerTipEffect(obj));
 			truck.transform.parent = this.createObjParent.transform;
 		} );
 	}
@@ -1639,7 +1639,7 @@ public class Brain : MonoBehaviour
 			bomb.transform.eulerAngles = new Vector3(0f, 180f, 0f);
 			bomb.transform.position = new Vector3(posX, 0f, this.carContorl.transform.position.z + 180f);
 			this.barrierLists.Add(bomb);
-			base.StartCoroutine(this.DestoryRedFlickerTipEffect(obj));
+			StartCoroutine(this.DestoryRedFlickerTipEffect(obj));
 			bomb.transform.parent = this.createObjParent.transform;
 		} );
 	}
@@ -3230,7 +3230,7 @@ public class Brain : MonoBehaviour
 		}
 		// Cached car and NPC prefabs are cleared after a 0.2 second delay, once the Destroy calls
 		// above have taken effect.
-		base.StartCoroutine(this.ClearNpcAndCar());
+		StartCoroutine(this.ClearNpcAndCar());
 		switch (StaticInfo.GameModel)
 		{
 		case StaticInfo.ModelType.Common:

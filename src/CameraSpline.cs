@@ -10,7 +10,7 @@ public class CameraSpline : MonoBehaviour {
 	private BezierSpline move, look;
 
 	void Awake() {
-		BezierSpline[] splineArray = base.gameObject.GetComponentsInChildren<BezierSpline>();
+		BezierSpline[] splineArray = gameObject.GetComponentsInChildren<BezierSpline>();
 		foreach (BezierSpline oneSpline in splineArray) {
 			switch(oneSpline.name) {
 			case "Move":

@@ -132,7 +132,7 @@ public class HurricanePattern : GamePattern, INetworkProcessor
 	/// </summary>
 	private void RankLogic()
 	{
-		if (!(StaticInfo.brain.carContorl == null))
+		if (StaticInfo.brain.carContorl != null)
 		{
 			if (this.brain.rankingCarList.Count > 1)
 			{
@@ -151,7 +151,7 @@ public class HurricanePattern : GamePattern, INetworkProcessor
 					{
 						if (this.brain.rankingCarList[i] != null)
 						{
-							if (!(this.brain.rankingCarList[i].carControl == null))
+							if (this.brain.rankingCarList[i].carControl != null)
 							{
 								if (this.brain.rankingCarList[i].carControl.transform.position.z >= this.brain.endPointPos)
 								{

@@ -179,7 +179,7 @@ public class NewBiePattern : GamePattern
 			}
 			break;
 		case NewBiePattern.NewBieModel.DisposeAiNpc:
-			if (!(this.newBieNpc == null) && !(this.newBieNpc.gameObject == null))
+			if (this.newBieNpc != null && this.newBieNpc.gameObject != null)
 			{
 				// Each frame the guide NPC is forced to 2.5x the player's top speed, so it pulls
 				// away.
@@ -236,7 +236,7 @@ public class NewBiePattern : GamePattern
 	{
 		for (int i = 0; i < this.brain.carLists.Count; i++)
 		{
-			if (!(this.brain.carLists[i] == null))
+			if (this.brain.carLists[i] != null)
 			{
 				if (this.brain.carLists[i].carType != CarControl.CarType.Player)
 				{
@@ -501,7 +501,7 @@ public class NewBiePattern : GamePattern
 
 	private void CheckBossIsTriggerCar()
 	{
-		if (!(this.carContorl == null) && !(this.bossControl == null))
+		if (this.carContorl != null && this.bossControl != null)
 		{
 			if (this.carContorl.transform.position.z - this.bossControl.transform.position.z < 20f)
 			{

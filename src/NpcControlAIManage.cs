@@ -115,7 +115,7 @@ public class NpcControlAIManage : MonoBehaviour {
 
 	private bool haveWeapon {
 		get {
-			return !(npcControl.commonWeapon == null);
+			return npcControl.commonWeapon != null;
 		}
 	}
 

@@ -91,7 +91,7 @@ public class NpcControlNetAIManage : MonoBehaviour
 	{
 		get
 		{
-			return !(this.myControl == null) && !StaticInfo.IsPauseGame && StaticInfo.IsBeginOperationStatus && this.myControl.brain.isOperationGame;
+			return this.myControl != null && !StaticInfo.IsPauseGame && StaticInfo.IsBeginOperationStatus && this.myControl.brain.isOperationGame;
 		}
 	}
 
@@ -420,7 +420,7 @@ public class NpcControlNetAIManage : MonoBehaviour
 		}
 		for (int i = 0; i < this.netAITrigger.npcList.Count; i++)
 		{
-			if (!(this.netAITrigger.npcList[i] == null))
+			if (this.netAITrigger.npcList[i] != null)
 			{
 				CarControl car = this.netAITrigger.npcList[i].GetComponent<CarControl>();
 				if (car.carStatus.curStatus != (int)CarStatus.status.Die)
@@ -525,7 +525,7 @@ public class NpcControlNetAIManage : MonoBehaviour
 	{
 		for (int i = 0; i < this.netAITrigger.propList.Count; i++)
 		{
-			if (!(this.netAITrigger.propList[i] == null))
+			if (this.netAITrigger.propList[i] != null)
 			{
 				if (this.inPickupRange(this.netAITrigger.propList[i].transform))
 				{
@@ -562,7 +562,7 @@ public class NpcControlNetAIManage : MonoBehaviour
 	{
 		foreach (GameObject current in this.netAITrigger.barrierList)
 		{
-			if (!(current == null))
+			if (current != null)
 			{
 				if (this.barrierInRange(current.transform))
 				{
@@ -641,7 +641,7 @@ public class NpcControlNetAIManage : MonoBehaviour
 	{
 		for (int i = 0; i < this.netAITrigger.npcList.Count; i++)
 		{
-			if (!(this.netAITrigger.npcList[i] == null))
+			if (this.netAITrigger.npcList[i] != null)
 			{
 				Vector3 position = this.netAITrigger.npcList[i].transform.position;
 				Vector3 position2 = this.myControl.transform.position;

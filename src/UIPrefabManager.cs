@@ -694,7 +694,7 @@ public class UIPrefabManager {
 
 	public bool GarageIsLoaded {
 		get {
-			return !(m_Garage == null);
+			return m_Garage != null;
 		}
 	}
 	
