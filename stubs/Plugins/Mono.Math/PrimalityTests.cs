@@ -8,7 +8,7 @@ namespace Mono.Math.Prime
     {
         private static int GetSPPRounds(BigInteger bi, ConfidenceFactor confidence)
         {
-            long bc = (long)bi.Value.GetBitLength();
+            long bc = bi.Value.GetBitLength();
 
             int Rounds;
 
