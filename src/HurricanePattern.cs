@@ -184,15 +184,15 @@ public class HurricanePattern : GamePattern, INetworkProcessor
 		{
 			this.npcRandPosX.Add(i);
 		}
-		// Random.Range with ints excludes the upper bound, so num is a valid index into the
+		// Random.Range with ints excludes the upper bound, so slot is a valid index into the
 		// remaining slots.
-		int num = UnityEngine.Random.Range(0, this.npcRandPosZ.Count);
-		this.brain.CreatePlayer(this.npcRandPosX[num], this.npcRandPosZ[num]);
+		int slot = UnityEngine.Random.Range(0, this.npcRandPosZ.Count);
+		this.brain.CreatePlayer(this.npcRandPosX[slot], this.npcRandPosZ[slot]);
 		// Only the player car runs the 3-2-1 start.
 		this.brain.carContorl.isExecuteBegin321 = true;
 		this.accountManager.SetCarControl(this.brain.carContorl);
-		this.npcRandPosX.RemoveAt(num);
-		this.npcRandPosZ.RemoveAt(num);
+		this.npcRandPosX.RemoveAt(slot);
+		this.npcRandPosZ.RemoveAt(slot);
 		// playerRankCount counts every car placed. The player starts ranked last, at that count.
 		this.playerRankCount++;
 		SpeedRespone speedRespone = UndergroundMatchingManager.speedRespone;
@@ -203,7 +203,7 @@ public class HurricanePattern : GamePattern, INetworkProcessor
 				// Rank entry 2 is never spawned as a rival.
 				if (i != 2)
 				{
-					num = UnityEngine.Random.Range(0, this.npcRandPosZ.Count);
+					slot = UnityEngine.Random.Range(0, this.npcRandPosZ.Count);
 					// A rank with no base info, or with uid "-1", is filled with a generated car.
 					// It copies the player's defence, speed, acceleration, HP and handling, with a
 					// random skin 0-2 and the player's weapon.
@@ -221,13 +221,13 @@ public class HurricanePattern : GamePattern, INetworkProcessor
 						speedRespone.ranks[i].baseInfo.userGirl = new UserGirl();
 						speedRespone.ranks[i].baseInfo.userWeapon = StaticInfo.Setting.pn.userWeaponObj;
 					}
-					NpcControl npcControl = this.brain.CreateAINPC(i, speedRespone.ranks[i].baseInfo.userPcar, this.npcRandPosX[num], this.npcRandPosZ[num], speedRespone.ranks[i].name, false);
+					NpcControl npcControl = this.brain.CreateAINPC(i, speedRespone.ranks[i].baseInfo.userPcar, this.npcRandPosX[slot], this.npcRandPosZ[slot], speedRespone.ranks[i].name, false);
 					npcControl.InitEquipGirl(speedRespone.ranks[i].baseInfo.userGirl);
 					npcControl.InitWeaponProperty(speedRespone.ranks[i].baseInfo.userWeapon);
 					this.accountManager.SetNpcCarControl(npcControl, false);
 					this.playerRankCount++;
-					this.npcRandPosX.RemoveAt(num);
-					this.npcRandPosZ.RemoveAt(num);
+					this.npcRandPosX.RemoveAt(slot);
+					this.npcRandPosZ.RemoveAt(slot);
 				}
 			}
 		}
