@@ -188,16 +188,16 @@ public class CallBackGrobal {
                         StaticInfo.Setting.pn.accPieces = user.value;
                         break;
                     case "bodyPieces":
-                        StaticInfo.Setting.pn.cups = user.value;
+                        StaticInfo.Setting.pn.bodyPieces = user.value;
                         break;
                     case "defensePieces":
                         StaticInfo.Setting.pn.defencePieces = user.value;
                         break;
                     case "levelValue":
-                        StaticInfo.Setting.pn.cups = user.value;
+                        StaticInfo.Setting.pn.levelValue = user.value;
                         break;
                     case "useNitrogenValue":
-                        StaticInfo.Setting.pn.levelValue = user.value;
+                        StaticInfo.Setting.pn.useNitrogenValue = user.value;
                         break;
                     case "useWeaponValue":
                         StaticInfo.Setting.pn.useWeaponValue = user.value;
@@ -218,7 +218,7 @@ public class CallBackGrobal {
                         StaticInfo.Setting.pn.cardValue = user.value;
                         break;
                     case "overtakeValue":
-                        StaticInfo.Setting.pn.cups = user.value;
+                        StaticInfo.Setting.pn.overtakeValue = user.value;
                         break;
                     case "gemValue":
                         StaticInfo.Setting.pn.gemValue = user.value;
@@ -739,16 +739,16 @@ public class CallBackGrobal {
                             StaticInfo.Setting.pn.accPieces = user.value;
                             break;
                         case "bodyPieces":
-                            StaticInfo.Setting.pn.cups = user.value;
+                            StaticInfo.Setting.pn.bodyPieces = user.value;
                             break;
                         case "defensePieces":
                             StaticInfo.Setting.pn.defencePieces = user.value;
                             break;
                         case "levelValue":
-                            StaticInfo.Setting.pn.cups = user.value;
+                            StaticInfo.Setting.pn.levelValue = user.value;
                             break;
                         case "useNitrogenValue":
-                            StaticInfo.Setting.pn.levelValue = user.value;
+                            StaticInfo.Setting.pn.useNitrogenValue = user.value;
                             break;
                         case "useWeaponValue":
                             StaticInfo.Setting.pn.useWeaponValue = user.value;
@@ -769,7 +769,7 @@ public class CallBackGrobal {
                             StaticInfo.Setting.pn.cardValue = user.value;
                             break;
                         case "overtakeValue":
-                            StaticInfo.Setting.pn.cups = user.value;
+                            StaticInfo.Setting.pn.overtakeValue = user.value;
                             break;
                         case "gemValue":
                             StaticInfo.Setting.pn.gemValue = user.value;

@@ -68,6 +68,18 @@ public class SocialPushTests : SocialScene
         Assert.True(DialyTaskData.DefaultCenter().Data["u-1"].IsComplete);
         Assert.Equal(1, StaticInfo.DailyTaskNum);
     }
+
+    [Fact]
+    public void PropertyPushesEachGoIntoTheirOwnCounter()
+    {
+        StaticInfo.Setting.pn.cups = 40;
+        Push(1004, "{\"uid\":\"u1\",\"field\":\"bodyPieces\",\"value\":7}");
+        Push(1004, "{\"uid\":\"u1\",\"field\":\"levelValue\",\"value\":5}");
+        Push(1004, "{\"uid\":\"u1\",\"field\":\"useNitrogenValue\",\"value\":3}");
+        Push(1004, "{\"uid\":\"u1\",\"field\":\"overtakeValue\",\"value\":2}");
+        PlayerProfileNet pn = StaticInfo.Setting.pn;
+        Assert.Equal((7, 5, 3, 2, 40), (pn.bodyPieces, pn.levelValue, pn.useNitrogenValue, pn.overtakeValue, pn.cups));
+    }
 }
 
 /// <summary>Mail: system mail and stamina gifts in the mailbox list.</summary>
