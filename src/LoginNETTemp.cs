@@ -94,14 +94,14 @@ public class LoginNETTemp : MonoBehaviour {
                 break;
             case CMD.CMD_ADDUSER:
                 {  
-                    // The girls request goes out before the status check, so it is sent even when
-                    // the status later turns out to be -1.
-                    girlValue();
-
                     NET_ADDUSER user = (NET_ADDUSER)data;
                     Debug.Log(StaticInfo.Setting.Uid);
                     Debug.Log(user.status);
                     StaticInfo.Setting.Uid = user.user.uid;
+                    // The girls request goes out with the uid just stored and before the status
+                    // check, so it is sent even when the status later turns out to be -1.
+                    girlValue();
+
                     // The user-info request and saveNetMono also run before the -1 status check
                     // below, using the uid from this reply.
                     TheNet.CreateTheNet(CallBack).GetUserInfo(StaticInfo.Setting.Uid);

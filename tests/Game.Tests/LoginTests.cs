@@ -87,6 +87,7 @@ public class LoginTests : BootServerScene
             Assert.Equal(CMD.CMD_ADDUSER, asked[0].Cmd);
             Assert.Equal("654002", (string)asked[0].Json["account"]);
             Assert.Equal(9, asked.Count); // add user, then its eight follow-ups
+            Assert.Equal("u654", (string)asked.Find(f => f.Cmd == 635).Json["uid"]); // the girls, for the new uid
             Assert.Equal("u654", (string)stages.Json["uid"]);
 
             // the stage progress answered, the load reaches Finish and the hand-off (for a new account,
