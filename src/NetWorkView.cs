@@ -27,7 +27,7 @@ public class NetWorkView
         NetWorking(cmd);
         // The handler is set after the request is queued, so a synchronous reply would arrive
         // before it exists.
-        _doingEvent = doEvent;
+        _event = doEvent;
     }
 
     /// <summary>

@@ -100,6 +100,13 @@ public class ModeChallengeTests : ModeScene
             StaticInfo.Setting.pn.uid = "p7";
             NetWorkEndless net = NetWorkEndless.DefaultCenter();
             object got = null;
+            NetWait wait = UiScene.WaitScreen();
+            net.NetWorking(2502, data => got = data); // the form that queues the request and opens the wait
+            server.Frame(2502);
+            Assert.True(Reply(net, 2502, "{'addition':0.25}"));
+            Assert.Equal(0.25f, Assert.IsType<ChallengeRespone>(got).addition);
+            Assert.False(wait.UIWait.gameObject.activeSelf);
+
             net.NetWorkingNew(2502, data => got = data);
             JsonData req = server.Frame(2502);
             Assert.Equal(("p7", 1, 30), ((string)req["uid"], (int)req["start"], (int)req["end"]));
