@@ -503,9 +503,8 @@ public class CarGarageUpgrade : MonoBehaviour {
 			SetNormalImprove(ItemSpeedAdd);
 			
 		GarageConfiguration config = new GarageConfiguration();
-		// Cost lookups use the accStarLevel, not the life star level.
-		int pieces = config.GetPieceByCar(uCar.userCarScale, uCar.accStarLevel);
-		int gold = config.GetGoldByCar(uCar.userCarScale,uCar.accStarLevel);
+		int pieces = config.GetPieceByCar(uCar.userCarScale, uCar.lifeStarLevel);
+		int gold = config.GetGoldByCar(uCar.userCarScale,uCar.lifeStarLevel);
 		
 		UserPcar uCar2 = GetUserPCarByName(car.FileName);
 		ItemSpeed.transform.FindChild("Item-Progress").gameObject.SetActive(true);
@@ -561,9 +560,8 @@ public class CarGarageUpgrade : MonoBehaviour {
 			SetNormalImprove(ItemSpeedAdd);
 			
 		GarageConfiguration config = new GarageConfiguration();
-		// Cost here comes from the owned copy's accStarLevel, as in onUpgradeSpeed.
-		int pieces = config.GetPieceByCar(uCar.userCarScale, uCar.accStarLevel);
-		int gold = config.GetGoldByCar(uCar.userCarScale,uCar.accStarLevel);
+		int pieces = config.GetPieceByCar(uCar.userCarScale, uCar.speedStarLevel);
+		int gold = config.GetGoldByCar(uCar.userCarScale,uCar.speedStarLevel);
 		
 		UserPcar uCar2 = GetUserPCarByName(car.FileName);
 		ItemHP.transform.FindChild("Item-Progress").gameObject.SetActive(true);
@@ -657,8 +655,8 @@ public class CarGarageUpgrade : MonoBehaviour {
 			return;
 		UserPcar uCar = (UserPcar)StaticInfo.Setting.pn.pcarList[scar_number];
 		GarageConfiguration config = new GarageConfiguration();
-		int pieces = config.GetPieceByCar(uCar.userCarScale, uCar.accStarLevel);
-		int gold = config.GetGoldByCar(uCar.userCarScale, uCar.accStarLevel);
+		int pieces = config.GetPieceByCar(uCar.userCarScale, uCar.lifeStarLevel);
+		int gold = config.GetGoldByCar(uCar.userCarScale, uCar.lifeStarLevel);
 		// Pieces are checked first, so a player short of both sees only the material message.
 		if (StaticInfo.Setting.pn.lifePieces < pieces) {
 			NetworkMono.Show("确定", "材料不足", null);
@@ -693,8 +691,8 @@ public class CarGarageUpgrade : MonoBehaviour {
 			return;
 		UserPcar uCar = (UserPcar)StaticInfo.Setting.pn.pcarList[scar_number];
 		GarageConfiguration config = new GarageConfiguration();
-		int pieces = config.GetPieceByCar(uCar.userCarScale, uCar.accStarLevel);
-		int gold = config.GetGoldByCar(uCar.userCarScale, uCar.accStarLevel);
+		int pieces = config.GetPieceByCar(uCar.userCarScale, uCar.speedStarLevel);
+		int gold = config.GetGoldByCar(uCar.userCarScale, uCar.speedStarLevel);
 		if (StaticInfo.Setting.pn.speedPieces < pieces) {
 			NetworkMono.Show("确定", "材料不足", null);
 			return;
@@ -1100,7 +1098,7 @@ public class CarGarageUpgrade : MonoBehaviour {
 					}
 					GarageConfiguration config = new GarageConfiguration();
 					// Cost and pieces are read for star level 0 here, unlike the upgrade handlers,
-					// which pass the car's accStarLevel.
+					// which pass the upgraded stat's star level.
 					int pieces = config.GetPieceByCar(uCar.userCarScale, 0);
 					int gold = config.GetGoldByCar(uCar.userCarScale,0);
 					int speedpieces = 0;

@@ -112,6 +112,22 @@ public class GarageTests : TestScene
     }
 
     [Fact]
+    public void GarageUpgradeOfLifeCostsTheLifeStarLevelsPieces()
+    {
+        PlayerProfileNet pn = Player();
+        (pn.gold, pn.lifePieces) = (5000, 10);
+        NetTip tip = UiDialogTests.BuildNetTip();
+        StaticInfo.CarData = new[] { new Car { FileName = "Car01" } };
+        pn.pcarList.Add(new UserPcar { CARID = "c1", FileName = "Car01", userCarScale = "A", lifeStarLevel = 1, accStarLevel = 3 });
+        GarageConfiguration.m_StrengthCostData = JsonMapper.ToObject("{\"strengthCarEntitie\":[" +
+            "{\"userCarScale\":\"A\",\"strengthLevel\":1,\"strengthCostDesc\":50,\"strengthCostGold\":100}," +
+            "{\"userCarScale\":\"A\",\"strengthLevel\":3,\"strengthCostDesc\":5,\"strengthCostGold\":100}]}");
+
+        Ui<CarGarageUpgrade>("CarGarageUpgrade").onUpgradeHP();
+        Assert.Equal("材料不足", tip.TipText.GetComponent<UILabel>().text);  // 50 pieces at life level 1, not 5 at acc level 3
+    }
+
+    [Fact]
     public void GarageCarPushReplacesTheOwnedCarOfThatFile()
     {
         PlayerProfileNet pn = Player();
