@@ -436,7 +436,7 @@ public abstract class NPC_AI_Base
         {
             Dodge_turnOn = false;
             int i = UnityEngine.Random.Range(0, 99);
-            if ((int)Dodge_impactTate_arraylist[i] >1)
+            if ((int)Dodge_impactTate_arraylist[i] == 1)
             {
                 DodgeEven();
                 Dodge_n = 1;

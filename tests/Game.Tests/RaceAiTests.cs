@@ -62,6 +62,23 @@ public class RaceAiTests : RaceScene
     }
 
     [Fact]
+    public void NpcDodgesAnObstacleWhenItsDodgeRollComesUp()
+    {
+        GameObject car = new GameObject("Npc");
+        NPC_AIListeners ai = car.AddComponent<NPC_AIListeners>();
+        ai.nd = car.AddComponent<NPC_Detector>();
+        ai.nd.enabled = false;
+        ai.Dodge_impactRate = 100;   // every roll dodges
+        FrameLoop.Step();
+
+        ai.nd.sd = NPC_Detector.stateCar_Dodge.DodgeLeft;
+        FrameLoop.Step();
+        Assert.IsType<NPC_Behavior_Dodge>(ai.NPCState_List[0]);
+        Assert.Equal(NPC_AIListeners.NPC_AIState.Enter, ai.Npcstate_now);
+        Assert.Equal(NPC_Detector.stateCar_Dodge.DodgeLeft, ai.nd.sd);
+    }
+
+    [Fact]
     public void ChainRunsItsOrdersOneAfterAnother()
     {
         CarControl rival = Car(CarControl.CarType.AINPC);
