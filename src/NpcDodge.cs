@@ -26,10 +26,9 @@ public class NpcDodge : MonoBehaviour
     void FixedUpdate()
     {
         if (carControl == null || carControl.carStatus == null) { return; }
-        // This guard requires all five conditions together. It does not skip the step when only
-        // one of them is set.
-        if (carControl.carStatus.curStatus == (int)CarStatus.status.Die && carControl.isInSWheel
-            && carControl.isInTortuous && carControl.isWheelL && carControl.isWheelR)
+        // A dying car, or one on an S-bend, a winding road or in a lane change, skips the step.
+        if (carControl.carStatus.curStatus == (int)CarStatus.status.Die || carControl.isInSWheel
+            || carControl.isInTortuous || carControl.isWheelL || carControl.isWheelR)
         { return; }
         if (isExistObj && isOpenDodge)
         {

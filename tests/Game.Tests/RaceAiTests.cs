@@ -79,6 +79,19 @@ public class RaceAiTests : RaceScene
     }
 
     [Fact]
+    public void DyingNpcDoesNotDodge()
+    {
+        NpcControl npc = Car<NpcControl>(CarControl.CarType.NPC, 0f);
+        NpcDodge dodge = new GameObject("Dodge").AddComponent<NpcDodge>();
+        dodge.carControl = npc;
+        FrameLoop.Step();
+        npc.carStatus.curStatus = (int)CarStatus.status.Die;
+        dodge.isExistObj = dodge.isOpenDodge = true;
+        FrameLoop.Step();
+        Assert.True(dodge.isExistObj && dodge.isOpenDodge);   // the sighting is not used up
+    }
+
+    [Fact]
     public void ChainRunsItsOrdersOneAfterAnother()
     {
         CarControl rival = Car(CarControl.CarType.AINPC);
