@@ -35,7 +35,6 @@ public class TurretControl : MonoBehaviour {
 		
 		fireTime -= Time.deltaTime;
 		if (fireTime <= 0) {
-			// Case 3 never resets, so once picked the turret stays idle.
 			switch (randID) {
 			case 0:
 				FrieGatlingGunLogic();
@@ -47,6 +46,7 @@ public class TurretControl : MonoBehaviour {
 				CreateGuidedMissile();
 				break;
 			case 3:
+				ResetRandCount();
 				break;
 			}
 		}
