@@ -129,7 +129,7 @@ public class ChangeCarFunction : MonoBehaviour
                 break;
         }
         // When the assistance time runs out, the helper is swapped back only if CheckSpecialRoad
-        // and IsSureFriendCar allow it. A refusal from IsSureFriendCar re-arms a 0.2 s retry.
+        // and IsSureFriendCar allow it. A refusal from either re-arms a 0.2 s retry.
         if (isUseFriendCar) {
             if (showFrendTime>0) {
                 showFrendTime -= Time.deltaTime;
@@ -161,6 +161,7 @@ public class ChangeCarFunction : MonoBehaviour
             delayCheckRoadDis += carControl.moveSpeedS;
             if (delayCheckRoadDis>=220&&delayCheckRoadDis<900)
             {
+                showFrendTime = 0.2f;
                 return true;
             }
         }
