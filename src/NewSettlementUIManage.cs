@@ -285,8 +285,8 @@ public class NewSettlementUIManage : MonoBehaviour
         this.score = score;
         this.gold = gold; 
 
-        // The wait indicator opens here. It is closed in the shown code only when EndGame returns
-        // a non-zero result.
+        // The wait indicator opens here. It is closed when the ranking reply arrives, or when
+        // EndGame returns a non-zero result.
         NetworkMono.StartWait();
         // The score and gold are kept in fields so that the retry in ButtomLeft can send the same
         // values again.
@@ -336,8 +336,7 @@ public class NewSettlementUIManage : MonoBehaviour
                     if (endGame.result == 0)
                     {
                         // After a successful upload it requests the race ranking with arguments 0
-                        // and 6. That reply goes to this CallBack, whose switch handles only
-                        // EndGame.
+                        // and 6. That reply comes back to this CallBack as command 100.
                         TheNet.CreateTheNet(CallBack).RaceRank(StaticInfo.Setting.Uid, 0, StaticInfo.KoRaceLevel, 0, 6);
                     }
                     else
@@ -347,6 +346,10 @@ public class NewSettlementUIManage : MonoBehaviour
                     }
                 }
                 break; 
+            case CMD.CMD_RACERANK:
+                StaticInfo.RaceRank = (NET_RACERANK)data;
+                NetworkMono.CloseWait();
+                break;
         }
     }
 

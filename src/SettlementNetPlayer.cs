@@ -274,7 +274,7 @@ public class SettlementNetPlayer : MonoBehaviour {
     }
     /// <summary>
     /// Command 80 is the end-game reply; a zero result goes on to request ranks 0 to 6 for this
-    /// race level.
+    /// race level, which come back as command 100.
     /// </summary>
     void CallBack(short cmd, NetState code, object data)
     {
@@ -295,6 +295,9 @@ public class SettlementNetPlayer : MonoBehaviour {
                         NetworkMonoTip.ShowFrame(code, ButtomLeft);
                     }
                     NetworkMono.CloseWait();
+                    break;
+                case CMD.CMD_RACERANK:
+                    StaticInfo.RaceRank = (NET_RACERANK)data;
                     break;
             }
         }

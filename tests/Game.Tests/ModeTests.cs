@@ -34,6 +34,49 @@ public class ModeLeagueTests : ModeScene
         LevelLeagueScript.GetTimeSpan(slots);
         Assert.Equal((0, 0.0), (StaticInfo.KoRaceLevel, StaticInfo.RaceTime));
     }
+
+    [Fact]
+    public void RaceEndUploadsTheScoreThenKeepsTheRaceRanking()
+    {
+        NetTip tip = UiDialogTests.BuildNetTip();
+        NetWait wait = UiScene.WaitScreen();
+        if (DiffieHellmanUtil.getInstanse().secret == null) DiffieHellmanUtil.getInstanse().secret = "12345";
+        using (NetworkGameServer server = new NetworkGameServer { Secret = DiffieHellmanUtil.getInstanse().secret })
+        {
+            SocketTransporter transporter = SocketTransporter.getInstanse();
+            transporter.Connect("127.0.0.1", server.Port, (sender, args) => { });
+            server.Accept();
+            typeof(NetworkMono).GetField("NetDel", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+            tip.GetComponent<NetworkMono>().StartCoroutine("disposeEvent");
+            try
+            {
+                // the career end panel, then the league (promotion) end panel
+                foreach (Action<int, int> endGame in new Action<int, int>[] { new GameObject("EndPanel").AddComponent<NewSettlementUIManage>().EndGame, new GameObject("PromotionEnd").AddComponent<SettlementNetPlayer>().EndGame })
+                {
+                    StaticInfo.RaceRank = null;
+                    var serverSide = NetworkSocketTests.Serve(() =>
+                    {
+                        NetworkGameServer.Frame f;
+                        while ((f = server.Read()).Cmd != CMD.CMD_ENDGAME) { }  // requests earlier tests left queued go first
+                        server.Write(CMD.CMD_ENDGAME, f.Seq, "{\"result\":0}");
+                        while ((f = server.Read()).Cmd != CMD.CMD_RACERANK) { }
+                        server.Write(CMD.CMD_RACERANK, f.Seq, "{\"content\":[{\"name\":\"a\",\"score\":\"9\"}]}");
+                        return f;
+                    });
+                    endGame(300, 20);
+                    NetworkSocketTests.Await(serverSide);
+                    Assert.True(SocialScene.Until(() => StaticInfo.RaceRank != null));
+                    Assert.Equal("a", StaticInfo.RaceRank.content[0].name);
+                    Assert.False(wait.UIWait.gameObject.activeSelf);
+                }
+            }
+            finally
+            {
+                transporter.SocketDispose();
+                transporter.CancelEventHandle();
+            }
+        }
+    }
 }
 
 public class ModeArenaTests : ModeScene
