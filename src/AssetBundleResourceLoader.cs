@@ -17,8 +17,8 @@ public class AssetBundleResourceLoader
     }
 
     /// <summary>
-    /// Marks the matching entry in dictDependence as done only on success; on a failed load the
-    /// entry stays false.
+    /// Marks the matching entry in dictDependence as done, after a failed load too, so that
+    /// GetResource stops waiting and goes on to the main bundle.
     /// </summary>
     IEnumerator LoadDependenceAsync(string url, List<WWW> newWWWs 
         , Dictionary<BundleLocation, bool> dictDependence)
@@ -30,6 +30,17 @@ public class AssetBundleResourceLoader
             Debug.Log("ops www.assetBundle null.");
                 Debug.Log(www.error);
             Debug.Log(url);
+            lock (this)
+            {
+                foreach (BundleLocation key in dictDependence.Keys)
+                {
+                    if (string.Compare(key.fullPath, url, StringComparison.OrdinalIgnoreCase) == 0)
+                    {
+                        dictDependence[key] = true;
+                        break;
+                    }
+                }
+            }
             yield break;
         }
         www.assetBundle.LoadAll();
