@@ -99,7 +99,7 @@ public class LoginNormalMediator : Mediator
 	public void onLoginButtonTouched()
 	{
 		m_LoginTryTimes = 3;
-		string uri = string.Format("{0}/LoginServer/login!login?userId={1}&pwd={2}&phoneMark={3}",GlobalDefine.LoginHost,Component.Account.value,CryptoHelper.StrEncode("654321#" + Component.Password.value),SystemInfo.deviceUniqueIdentifier);
+		string uri = string.Format("{0}/LoginServer/login!login?userId={1}&pwd={2}&phoneMark={3}",GlobalDefine.LoginHost,WWW.EscapeURL(Component.Account.value),CryptoHelper.StrEncode("654321#" + Component.Password.value),SystemInfo.deviceUniqueIdentifier);
 		HttpNetwork.Request(uri, 5000, onLoginCallback);
 	}
 	private void onLoginCallback(WebRequest req , WebResponse resp , WebException ex)

@@ -81,7 +81,7 @@ public class TheNet : ANetworkData
         
         
           
-        param = string.Format (param, userName, pwd, SystemInfo.deviceUniqueIdentifier);
+        param = string.Format (param, WWW.EscapeURL(userName), pwd, SystemInfo.deviceUniqueIdentifier);
         
         
         string httpURL = 
@@ -118,7 +118,7 @@ public class TheNet : ANetworkData
 
         string url = "LoginServer/login!modifyPwd?";
         string param = "userId={0}&pwd={1}&newPwd={2}&phoneMark={3}";
-        param = string.Format(param, userName, pwd, newPwd, SystemInfo.deviceUniqueIdentifier);
+        param = string.Format(param, WWW.EscapeURL(userName), pwd, newPwd, SystemInfo.deviceUniqueIdentifier);
 
         string httpURL = 
             "http://203.0.113.10:8080/" + url + param;
@@ -135,7 +135,7 @@ public class TheNet : ANetworkData
 
         string url = "LoginServer/login!binding?";
         string param = "userId={0}&pwd={1}&mail={2}&phoneNumber={3}&phoneMark={4}";
-        param = string.Format(param, userName, pwd, mail, phoneNum, SystemInfo.deviceUniqueIdentifier);
+        param = string.Format(param, WWW.EscapeURL(userName), pwd, mail, phoneNum, SystemInfo.deviceUniqueIdentifier);
 
         string httpURL =
             "http://203.0.113.10:8080/" + url + param; ;
@@ -165,7 +165,7 @@ public class TheNet : ANetworkData
 
         string url = "LoginServer/login!findUserByMailAndUserId?";
         string param = "userId={0}&mail={1}&phoneMark={2}";
-        param = string.Format(param, userName, mail, SystemInfo.deviceUniqueIdentifier);
+        param = string.Format(param, WWW.EscapeURL(userName), mail, SystemInfo.deviceUniqueIdentifier);
 
         string httpURL = 
             "http://203.0.113.10:8080/" + url + param;
