@@ -62,6 +62,36 @@ public class RaceAiTests : RaceScene
     }
 
     [Fact]
+    public void NpcDodgesAnObstacleWhenItsDodgeRollComesUp()
+    {
+        GameObject car = new GameObject("Npc");
+        NPC_AIListeners ai = car.AddComponent<NPC_AIListeners>();
+        ai.nd = car.AddComponent<NPC_Detector>();
+        ai.nd.enabled = false;
+        ai.Dodge_impactRate = 100;   // every roll dodges
+        FrameLoop.Step();
+
+        ai.nd.sd = NPC_Detector.stateCar_Dodge.DodgeLeft;
+        FrameLoop.Step();
+        Assert.IsType<NPC_Behavior_Dodge>(ai.NPCState_List[0]);
+        Assert.Equal(NPC_AIListeners.NPC_AIState.Enter, ai.Npcstate_now);
+        Assert.Equal(NPC_Detector.stateCar_Dodge.DodgeLeft, ai.nd.sd);
+    }
+
+    [Fact]
+    public void DyingNpcDoesNotDodge()
+    {
+        NpcControl npc = Car<NpcControl>(CarControl.CarType.NPC, 0f);
+        NpcDodge dodge = new GameObject("Dodge").AddComponent<NpcDodge>();
+        dodge.carControl = npc;
+        FrameLoop.Step();
+        npc.carStatus.curStatus = (int)CarStatus.status.Die;
+        dodge.isExistObj = dodge.isOpenDodge = true;
+        FrameLoop.Step();
+        Assert.True(dodge.isExistObj && dodge.isOpenDodge);   // the sighting is not used up
+    }
+
+    [Fact]
     public void ChainRunsItsOrdersOneAfterAnother()
     {
         CarControl rival = Car(CarControl.CarType.AINPC);
