@@ -488,8 +488,7 @@ public abstract class NPC_AI_Base
             else
             {
                 changRoad_turnOn = true;
-                // Resets the overtake sensor rather than the change-road one.
-                nd.so = NPC_Detector.stateCar_Overtake.Idle;
+                nd.cr = NPC_Detector.ChangeRoad.Idel;
             }
         }
     }
@@ -507,8 +506,7 @@ public abstract class NPC_AI_Base
             else
             {
                 overtake_turnOn = true;
-                // Resets the change-road sensor rather than the overtake one.
-                nd.cr = NPC_Detector.ChangeRoad.Idel;
+                nd.so = NPC_Detector.stateCar_Overtake.Idle;
             }
         }
 

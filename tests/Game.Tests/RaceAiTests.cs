@@ -79,6 +79,27 @@ public class RaceAiTests : RaceScene
     }
 
     [Fact]
+    public void NpcStandsDownFromAnOvertakeOrLaneChangeWhoseRollFails()
+    {
+        GameObject car = new GameObject("Npc");
+        NPC_AIListeners ai = car.AddComponent<NPC_AIListeners>();
+        ai.nd = car.AddComponent<NPC_Detector>();
+        ai.nd.enabled = false;
+        ai.overtake_rate = 0;    // with changeRoad_rate 0, every roll fails
+        FrameLoop.Step();
+
+        ai.nd.so = NPC_Detector.stateCar_Overtake.overtake;
+        ai.nd.cr = NPC_Detector.ChangeRoad.CD;
+        FrameLoop.Step();
+        Assert.Equal((NPC_Detector.stateCar_Overtake.Idle, NPC_Detector.ChangeRoad.CD), (ai.nd.so, ai.nd.cr));
+
+        ai.nd.cr = NPC_Detector.ChangeRoad.changeRoad;
+        ai.nd.so = NPC_Detector.stateCar_Overtake.CD;
+        FrameLoop.Step();
+        Assert.Equal((NPC_Detector.stateCar_Overtake.CD, NPC_Detector.ChangeRoad.Idel), (ai.nd.so, ai.nd.cr));
+    }
+
+    [Fact]
     public void DyingNpcDoesNotDodge()
     {
         NpcControl npc = Car<NpcControl>(CarControl.CarType.NPC, 0f);
