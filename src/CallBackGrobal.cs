@@ -648,8 +648,6 @@ public class CallBackGrobal {
 
                     DebugWrapper.RedLog("user.uid=" + user.uid + "|user.field=" + user.field + "|user.value=" + user.value);
    
-                    // Unlike Process, this switch has no "honor" case, so an honor push changes
-                    // nothing here but still fires the event and saves the profile.
                     switch (user.field)
                     {
                         case "gold":
@@ -794,6 +792,9 @@ public class CallBackGrobal {
                             break;
                         case "lottery":
                             StaticInfo.Setting.pn.lottery = user.value;
+                            break;
+                        case "honor":
+                            StaticInfo.Setting.pn.honor = user.value;
                             break;
                         default:
                             break;
