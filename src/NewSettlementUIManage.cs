@@ -286,7 +286,7 @@ public class NewSettlementUIManage : MonoBehaviour
         this.gold = gold; 
 
         // The wait indicator opens here. It is closed when the ranking reply arrives, or when
-        // EndGame returns a non-zero result.
+        // EndGame returns a non-zero result or fails.
         NetworkMono.StartWait();
         // The score and gold are kept in fields so that the retry in ButtomLeft can send the same
         // values again.
@@ -321,6 +321,7 @@ public class NewSettlementUIManage : MonoBehaviour
             default:
                 // Every failure offers a retry. Confirming calls EndGame again with the saved
                 // values.
+                NetworkMono.CloseWait();
                 NetworkMono.Show("确定","取消", "上传数据失败, 是否重新上传 ?", ButtomLeft);
                 break;
         }

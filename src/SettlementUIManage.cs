@@ -57,7 +57,7 @@ public class SettlementUIManage : MonoBehaviour
     {
         this.score = score;
         this.gold = gold;
-        // The wait indicator stays up until a rank reply or an end-game rejection closes it.
+        // The wait indicator stays up until a rank reply, an end-game rejection or a failure closes it.
         NetworkMono.StartWait();
         TheNet.CreateTheNet(new ANetworkData.ConnectedResult(CallBack)).EndGame(StaticInfo.Setting.Uid, 0, StaticInfo.KoRaceLevel, gold, score, StaticInfo.RaceSecret);
     }
@@ -76,6 +76,7 @@ public class SettlementUIManage : MonoBehaviour
     {
         Debug.Log("CallBack  code = " + code);
         // Any network failure offers a retry that resends the same stored score and gold.
+        NetworkMono.CloseWait();
         NetworkMono.Show("确定", "取消", "上传数据失败, 是否重新上传 ?", ButtomLeft, null);
     }
     void ButtomLeft()

@@ -69,9 +69,21 @@ public class ModeLeagueTests : ModeScene
                     Assert.Equal("a", StaticInfo.RaceRank.content[0].name);
                     Assert.False(wait.UIWait.gameObject.activeSelf);
                 }
+
+                // offline, on the career and the league end panels: the retry is offered and the wait does not stay up
+                Application.internetReachability = NetworkReachability.NotReachable;
+                foreach (Action<int, int> endGame in new Action<int, int>[] { new GameObject("EndPanel").AddComponent<NewSettlementUIManage>().EndGame, new GameObject("LeagueEnd").AddComponent<SettlementUIManage>().EndGame })
+                {
+                    NetworkMono.ShowTip = false;
+                    endGame(300, 20);
+                    FrameLoop.Run(2);
+                    Assert.True(NetworkMono.ShowTip);
+                    Assert.False(wait.UIWait.gameObject.activeSelf);
+                }
             }
             finally
             {
+                Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
                 transporter.SocketDispose();
                 transporter.CancelEventHandle();
             }
