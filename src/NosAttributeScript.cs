@@ -56,6 +56,7 @@ public class NosAttributeScript : MonoBehaviour {
 	public void InitialNosMethod()
 	{
 		GetNosValue();
+		DisplayNosData(StaticInfo.CurrentCarN2O);
 		
 		// A full bar means the stat is at its limit, so both upgrade buttons give way to the max
 		// notice.
@@ -65,8 +66,6 @@ public class NosAttributeScript : MonoBehaviour {
 			nosConfirmButton.SetActive(false);
 			MaxInfo.SetActive(true);
 		}
-		
-		DisplayNosData(StaticInfo.CurrentCarN2O);
 	}
 	
 	public void GetNosValue()

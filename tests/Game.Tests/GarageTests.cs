@@ -185,6 +185,7 @@ public class GarageTests : TestScene
         UserN2O n2o = StaticInfo.CurrentCarN2O = new UserN2O { N2OID = "n1", currentRestoreRatiotime = 3, limitRestoreRatio = 10, n2o_restoreRate = 2f };
         NosAttributeScript row = NitroRow(N2oProperty.RESTORE);
         Assert.Equal("Lv.3", row.nosLevel.GetComponent<UILabel>().text);
+        Assert.True(row.nosAddButton.activeSelf, "3 of 10 is not the limit");
 
         row.AddBtnClick();
         Assert.Equal("250", row.displayExpendGold.text);
