@@ -133,7 +133,7 @@ public class QTELogic : MonoBehaviour
 			}
 			if(second.y > first.y + 20)
 			{
-				WinCallback (Dir.Right);
+				WinCallback (Dir.Down);
 				if (carControl.GetQTEUIType () == 1) {
 					carControl.ClickSureQTE ();
 				} else {
@@ -143,7 +143,7 @@ public class QTELogic : MonoBehaviour
 			}
 			if(second.x > first.x +20)
 			{
-				WinCallback (Dir.Up);
+				WinCallback (Dir.Right);
 				if (carControl.GetQTEUIType () == 3) {
 					carControl.ClickSureQTE ();
 				} else {
@@ -153,7 +153,7 @@ public class QTELogic : MonoBehaviour
 			}
 			if(second.y < first.y -20)
 			{
-				WinCallback (Dir.Down);
+				WinCallback (Dir.Up);
 				if (carControl.GetQTEUIType () == 0) {
 					carControl.ClickSureQTE ();
 				} else {
