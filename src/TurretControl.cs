@@ -110,8 +110,9 @@ public class TurretControl : MonoBehaviour {
     private void CreateGuidedMissile()
 	{
 		string[] nameArray = { "TurreGuidedMissile" };
-		// ResetRandCount runs only inside the load callback, so fireTime stays at or below zero
-		// until it runs.
+		// The two seconds start again before the load, so the steps until its callback
+		// (which picks again) queue no second missile.
+		fireTime = maxFireTime;
 		GamePrefabsLoad.LoadAllPrefabs(this, nameArray, GamePrefabsLoad.LoadPrefabsType.Weapon, delegate() {
 			GameObject guidedMissleObj = GameObject.Instantiate(GamePrefabsLoad.weaponList["TurreGuidedMissile"]) as GameObject;
 			guidedMissleObj.transform.position = mountPointObj.transform.position;
