@@ -216,6 +216,7 @@ public class NpcControlNetAIManage : MonoBehaviour
 		this.netAITrigger = trigger.GetComponent<NetAIManageTrigger>();
 		this.myWheelPosX = this.myControl.wheelPosX;
 		this.player = StaticInfo.brain.carContorl;
+		this.percentageNitrogen = this.myControl.carNitrogen.maxNitrogen;
 		// Dodge rolls against a 95 percent chance of steering around a deceleration strip.
 		this.ninetyFive = new Probability(95f);
 		this.moveDirection = NpcControlNetAIManage.MoveDir.Wait;
