@@ -137,6 +137,7 @@ public class ChangeCarFunction : MonoBehaviour
                     if (!CheckSpecialRoad() && IsSureFriendCar()) {
                         ChangeCar();
                         isUseFriendCar = false;
+                        isCloseChange = false;
                     }
                 }
             }
@@ -214,7 +215,7 @@ public class ChangeCarFunction : MonoBehaviour
         brian.uiLogic.infoUIManage.fireBtn2Parent.SetActive(false);
 
         // The summon is counted before ChangeCar. isCloseChange lets ResetChangeCar swap back
-        // once.
+        // once, unless the assistance time has already swapped back.
         showFriendNum--;
 
         ChangeCar();
