@@ -77,11 +77,10 @@ public class SocialPushTests : SocialScene
         Push(1004, "{\"uid\":\"u1\",\"field\":\"levelValue\",\"value\":5}");
         Push(1004, "{\"uid\":\"u1\",\"field\":\"useNitrogenValue\",\"value\":3}");
         Push(1004, "{\"uid\":\"u1\",\"field\":\"overtakeValue\",\"value\":2}");
-        Push(1004, "{\"uid\":\"u1\",\"field\":\"honor\",\"value\":9}");
         PlayerProfileNet pn = StaticInfo.Setting.pn;
-        Assert.Equal((7, 5, 3, 2, 40, 9), (pn.bodyPieces, pn.levelValue, pn.useNitrogenValue, pn.overtakeValue, pn.cups, pn.honor));
+        Assert.Equal((7, 5, 3, 2, 40), (pn.bodyPieces, pn.levelValue, pn.useNitrogenValue, pn.overtakeValue, pn.cups));
 
-        // the same push on the transporter's connection, which NetworkMono hands to GlobalCallBack
+        // an honor push on the transporter's connection, which NetworkMono hands to GlobalCallBack
         new GameObject("NetworkMonoTest").AddComponent<NetworkMono>().StartCoroutine("disposeEvent");
         SocketGlobalCallback.SetGlobalCallback(CallBackGrobal.GlobalCallBack);
         SocketGlobalCallback.SocketPushHandler(new SocketSendCompletedEventArgs { Cmd = 1004, Result = System.Text.Encoding.UTF8.GetBytes("{\"uid\":\"u1\",\"field\":\"honor\",\"value\":4}") });
