@@ -30,23 +30,17 @@ public class AssetBundleResourceLoader
             Debug.Log("ops www.assetBundle null.");
                 Debug.Log(www.error);
             Debug.Log(url);
+        }
+        else
+        {
+            www.assetBundle.LoadAll();
             lock (this)
             {
-                foreach (BundleLocation key in dictDependence.Keys)
-                {
-                    if (string.Compare(key.fullPath, url, StringComparison.OrdinalIgnoreCase) == 0)
-                    {
-                        dictDependence[key] = true;
-                        break;
-                    }
-                }
+                newWWWs.Add(www);
             }
-            yield break;
         }
-        www.assetBundle.LoadAll();
         lock (this) 
         {
-            newWWWs.Add(www);
             foreach (KeyValuePair<BundleLocation, bool> kv in dictDependence)
             {
                 // Matches by fullPath ignoring case, so the dependency's fullPath must equal the
